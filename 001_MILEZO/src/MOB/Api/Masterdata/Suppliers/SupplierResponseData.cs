@@ -1,0 +1,36 @@
+using System;
+using MILEZO.Shared.Core.Data;
+using MILEZO.Shared.Plugins.Main.Supplier.V1;
+
+namespace MILEZO.MOB.Api.Masterdata.Suppliers
+{
+    /// <summary>
+    /// Supplier record for a single farm; records marked IsDeleted are removed from the client
+    /// during sync.
+    /// </summary>
+    public class SupplierResponseData : BaseResponseDto, ISupplierResponseData
+    {
+        public Guid Id { get; set; }
+        public Guid FarmId { get; set; }
+        public string Name { get; set; }
+        public string Street { get; set; }
+        public string PostalCode { get; set; }
+        public string City { get; set; }
+        public string Region { get; set; }
+        public string Country { get; set; }
+        public string ContactPerson { get; set; }
+        public string Phone { get; set; }
+        public string Email { get; set; }
+        public string Fax { get; set; }
+
+        /// <summary>
+        /// Explicit forwarding keeps the interface members and the inherited BaseResponseDto
+        /// members on one set of values.
+        /// </summary>
+        bool ISupplierResponseData.IsDeleted { get => base.IsDeleted; set => base.IsDeleted = value; }
+        long IBaseResponseData.Ctime { get => base.Ctime; set => base.Ctime = value; }
+        long IBaseResponseData.Mtime { get => base.Mtime; set => base.Mtime = value; }
+        Guid IBaseResponseData.Cby { get => base.Cby; set => base.Cby = value; }
+        Guid IBaseResponseData.Mby { get => base.Mby; set => base.Mby = value; }
+    }
+}

@@ -1,0 +1,17 @@
+using MILEZO.MOB.Api.Data;
+using MILEZO.Shared.Plugins.DuckMgmt.Web.V1.Note;
+using System;
+
+namespace MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.Notes
+{
+    /// <summary>
+    /// Note request using the V1 contract. The text goes in Note.
+    /// </summary>
+    public class DuckBroilerNoteRequestData : BaseSyncRequestData, IDuckNoteRequestDto
+    {
+        public Guid? Id { get; set; }
+        public Guid? LocationId { get; set; }
+        public long? ActivityTick { get; set; }
+        public string Note { get; set; }
+    }
+}

@@ -1,0 +1,63 @@
+using MILEZO.Shared.Core.Data;
+using MILEZO.Shared.Plugins.Main.Farm.V1;
+using System;
+
+namespace MILEZO.MOB.Api.Farm.Activities.Alarms
+{
+    /// <summary>
+    /// Alarm as returned; its flags and audit fields live in the base DTO.
+    /// </summary>
+    public class FarmAlarmResponseData : BaseResponseDto, IAlarmResponseData
+    {
+        #region Constructor
+        public FarmAlarmResponseData()
+        {
+        }
+        #endregion
+
+        #region Property
+        public Guid Id { get; set; }
+        public Guid FarmId { get; set; }
+        public long ActivityTick { get; set; }
+        public string Description { get; set; }
+
+        #region IBaseResponseData
+        /// <summary>
+        /// Explicit members route the flags to the base DTO.
+        /// </summary>
+        bool IAlarmResponseData.IsObsolete {
+            get => base.IsObsolete;
+            set => base.IsObsolete = value;
+        }
+
+        bool IAlarmResponseData.IsDeleted {
+            get => base.IsDeleted;
+            set => base.IsDeleted = value;
+        }
+
+        /// <summary>
+        /// Audit fields forward to the base DTO.
+        /// </summary>
+        long IBaseResponseData.Ctime {
+            get => base.Ctime;
+            set => base.Ctime = value;
+        }
+
+        long IBaseResponseData.Mtime {
+            get => base.Mtime;
+            set => base.Mtime = value;
+        }
+
+        Guid IBaseResponseData.Cby {
+            get => base.Cby;
+            set => base.Cby = value;
+        }
+
+        Guid IBaseResponseData.Mby {
+            get => base.Mby;
+            set => base.Mby = value;
+        }
+        #endregion
+        #endregion
+    }
+}

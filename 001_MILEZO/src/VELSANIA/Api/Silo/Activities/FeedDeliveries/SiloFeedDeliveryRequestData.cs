@@ -1,0 +1,28 @@
+using MILEZO.VELSANIA.Api.Data;
+using MILEZO.Shared.Core.Enums;
+using MILEZO.Shared.Plugins.Main.Silo.V1;
+using MILEZO.Shared.Plugins.FeedMgmt.Component.V2;
+namespace MILEZO.VELSANIA.Api.Silo.Activities.FeedDeliveries
+{
+    /// <summary>
+    /// All fields are nullable so a partial sync payload can leave values unset. SupplyNo is a
+    /// string, so an unset value is null.
+    /// </summary>
+    public class SiloFeedDeliveryRequestData
+        : BaseSyncRequestData
+        , ISiloFeedDeliveryRequestData
+    {
+        #region ISiloFeedDeliveryRequestData Members
+
+        public System.Guid? Id { get; set; }
+        public System.Guid? SiloId { get; set; }
+        public System.Guid? FeedSupplierId { get; set; }
+        public System.Guid? ComponentId { get; set; }
+        public System.Decimal? Amount { get; set; }
+        public string SupplyNo { get; set; }
+        public long? ActivityTick { get; set; }
+
+        #endregion
+
+    }
+}

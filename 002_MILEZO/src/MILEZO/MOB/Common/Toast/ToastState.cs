@@ -1,0 +1,10 @@
+namespace MILEZO.MOB.Common.Toast
+{
+    public enum ToastState
+    {
+        /// <summary>
+        /// Info is first, so a default ToastState is Info.
+        /// </summary>
+        Info, Error, Warning, Success
+    }
+}

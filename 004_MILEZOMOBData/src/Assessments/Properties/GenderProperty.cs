@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Enums;
+using MILEZO.Shared.Plugins.Assessment.Web.Answer;
+
+namespace MILEZO.MOB.Data.Assessments.Properties
+{
+    /// <summary>
+    /// Choice list for the flock's gender, stored as the enum's int value.
+    /// </summary>
+    public class GenderProperty : BaseTypeEnumObjProperty<Assessment, Gender>
+    {
+        public static readonly string METADATA_ID = "gender";
+        protected override int? InternalValue
+        {
+            get { return Obj.Gender; }
+            set { Obj.Gender = value; }
+        }
+
+        /// <summary>
+        /// The constructor defaults to false, which includes AS_HATCHED.
+        /// </summary>
+        public GenderProperty(bool isLayerCommercial = false)
+        {
+            AssessmentObjectInfo metaData = new AssessmentObjectInfo();
+            Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                DisplayName = MasterDataPropertyStrings.GenderPropertyName_Gender,
+                Required = metaData.Gender.Required,
+                ValueType = DataType.Enum,
+            };
+
+            // Insertion order sets the display order: AS_HATCHED (if present), then male, then
+            // female.
+            Enums = new Dictionary<int, string>();
+
+            if (!isLayerCommercial)
+            {
+                // At the moment we don't expect layer commercial to have AS_HATCHED option
+                Enums.Add((int)Gender.AS_HATCHED, MasterDataPropertyStrings.GenderPropertyDisplay_AsHatched);
+            }
+
+            Enums.Add((int)Gender.MALE, MasterDataPropertyStrings.GenderPropertyDisplay_Male);
+            Enums.Add((int)Gender.FEMALE, MasterDataPropertyStrings.GenderPropertyDisplay_Female);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using MILEZO.MOB.Data.Helper;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Resources;
+using System;
+
+namespace MILEZO.MOB.Data.Farms.Members.Property
+{
+    /// <summary>
+    /// Read-only, hidden created time of a membership, stored as ticks and shown through the farm
+    /// time zone helper.
+    /// </summary>
+    public class CreatedTimeProperty : BaseTypeDateTimeObjProperty<FarmMember>
+    {
+        public static readonly string METADATA_ID = "createdtime";
+
+        protected override long? InternalTicksValue
+        {
+            get => Obj.CreatedTime;
+            set => Obj.CreatedTime = value;
+        }
+
+        public CreatedTimeProperty(FarmTimeZoneHelper farmTimeZoneHelper) : base(farmTimeZoneHelper)
+        {
+            Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                DisplayName = DataStrings.PropertyName_Created,
+                ValueType = DataType.DateTime,
+                ReadOnly = true,
+                Visible = false
+            };
+        }
+    }
+}

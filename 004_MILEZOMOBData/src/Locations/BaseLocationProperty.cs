@@ -1,0 +1,51 @@
+using MILEZO.MOB.Data.Helper;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Resources;
+using MILEZO.MOB.Data.Settings;
+using MILEZO.Shared.Core;
+using MILEZO.Shared.Core.Enums;
+using MOB.Common.Error;
+using System;
+using System.Collections.Generic;
+
+namespace MILEZO.MOB.Data.Locations
+{
+    /// <summary>
+    /// Location reference that can carry a production type and a list of ids used for filtering.
+    /// </summary>
+    public interface ILocationProperty : IObjProperty
+    {
+        ProductionType? ProdType { get; set; }
+        List<string> FilterIds { get; set; }
+    }
+
+    /// <summary>
+    /// Base for properties that reference a location. FilterIds starts as an empty list, never
+    /// null, so callers can add to it directly.
+    /// </summary>
+    public abstract class BaseLocationProperty<TObj> : Property.BaseTypeObjectObjProperty<TObj, Location>, ILocationProperty where TObj : class
+    {
+        public override string ResourceId => "locations";
+        public ProductionType? ProdType { get; set; }
+        public List<string> FilterIds { get; set; }
+
+        protected BaseLocationProperty(Property.ITypeObjectPropModelManager<Location> manager)
+            : base(manager)
+        {
+            FilterIds = new List<string>();
+            Metadata = new Property.ObjMetadata
+            {
+                DisplayName = PropertyStrings.LocationPropertyDisplay_House,
+                ValueType = Property.DataType.Object
+            };
+        }
+
+        /// <summary>
+        /// A missing location is shown as "-".
+        /// </summary>
+        protected override string GetString(Location obj)
+        {
+            return obj != null ? obj.Name : "-";
+        }
+    }
+}

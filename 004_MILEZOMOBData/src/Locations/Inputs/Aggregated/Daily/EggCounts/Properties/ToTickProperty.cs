@@ -1,0 +1,28 @@
+using MILEZO.MOB.Data.Helper;
+using MILEZO.MOB.Data.Property;
+using System;
+namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.EggCounts.Properties
+{
+    /// <summary>
+    /// Egg count end time as a time value, converted through the farm time zone helper.
+    /// </summary>
+    public class ToTickProperty : BaseTypeDateTimeObjProperty<LocationEggCountDailyAggr>
+    {
+        public static readonly string METADATA_ID = "totick";
+
+        /// <summary>
+        /// Null is stored and returned unchanged.
+        /// </summary>
+        protected override long? InternalTicksValue { get => Obj.ToTick; set => Obj.ToTick = value; }
+
+        public ToTickProperty(FarmTimeZoneHelper farmTimeZoneHelper) : base(farmTimeZoneHelper)
+        {
+            Metadata = new ObjMetadata()
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                ValueType = DataType.Time
+            };
+        }
+    }
+}

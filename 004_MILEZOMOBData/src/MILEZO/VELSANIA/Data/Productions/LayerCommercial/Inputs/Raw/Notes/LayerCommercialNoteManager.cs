@@ -1,0 +1,58 @@
+using MILEZO.Shared.Production.Note;
+using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.VELSANIA.Data.Model;
+using MILEZO.VELSANIA.Data.Productions.Common;
+using MILEZO.VELSANIA.Data.Productions.Common.Inputs.Raw.Notes.Properties;
+using MILEZO.VELSANIA.Data.Property;
+using MILEZO.VELSANIA.Data.Property.Common;
+using MILEZO.VELSANIA.Data.Settings;
+using MILEZO.VELSANIA.Data.Sync;
+
+using VELSANIA.Common.DB;
+
+using System.Collections.Generic;
+
+namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+{
+    /// <summary>
+    /// Local storage and editable field list for notes; the constructor takes the sync service
+    /// before the database service.
+    /// </summary>
+    public class LayerCommercialNoteManager :
+        BaseProductionDailyInputModelManager<LayerCommercialNote>
+    {
+        public LayerCommercialNoteManager(
+            ISyncService dataSyncService, IDatabaseService dbService,
+            ApplicationSettings appSettings,
+            FarmTimeZoneHelper farmTimeZoneHelper)
+            : base(dbService, dataSyncService, appSettings, farmTimeZoneHelper)
+        {
+            PluginType = "ProductionsCore";
+            UiPluginType = "ProductionsCore";
+            ResourceType = "layercommercial/notes";
+        }
+
+        /// <summary>
+        /// Lists the note fields with Id first and the time fields last; LocationId uses its
+        /// default settings.
+        /// </summary>
+        public override List<IObjProperty> GetPropertyList()
+        {
+            var apiInfo = new NoteObjectInfo();
+
+            List<IObjProperty> propList = new List<IObjProperty> {
+                new IdProperty<LayerCommercialNote>(),
+
+                new ActivityTickProperty<LayerCommercialNote>(mFarmTimeZoneHelper,
+                    apiInfo.ActivityTick),
+                new NoteProperty<LayerCommercialNote>(apiInfo.Note),
+                new LocationIdProperty<LayerCommercialNote>(),
+
+                new ModifiedTimeProperty<LayerCommercialNote>(mFarmTimeZoneHelper),
+                new CreatedTimeProperty<LayerCommercialNote>(mFarmTimeZoneHelper)
+            };
+
+            return propList;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
+using MILEZO.VELSANIA.Data.Helper;
+
+using System;
+
+namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+{
+    /// <summary>
+    /// Builds the server request for a note; Id must be a valid Guid string or Guid.Parse throws.
+    /// </summary>
+    public static class LayerCommercialNoteRequestDataExtensions
+    {
+        public static LayerCommercialNoteRequestData ToApiModel(
+            this LayerCommercialNote requestData)
+        {
+            return new LayerCommercialNoteRequestData
+            {
+                Id = Guid.Parse(requestData.Id),
+                LocationId = DataParsingHelper.StringToNullableGuid(requestData.LocationId),
+                ActivityTick = requestData.ActivityTick,
+                Note = requestData.Note,
+                Ctime = requestData.CreatedTime,
+                Mtime = requestData.ModifiedTime
+            };
+        }
+    }
+}

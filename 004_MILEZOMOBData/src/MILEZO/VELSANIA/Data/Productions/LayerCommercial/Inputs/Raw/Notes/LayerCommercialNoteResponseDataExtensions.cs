@@ -1,0 +1,30 @@
+using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
+using MILEZO.VELSANIA.Data.Helper;
+
+
+namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+{
+    /// <summary>
+    /// Converts a server note response into the local model.
+    /// </summary>
+    public static class LayerCommercialNoteResponseDataExtensions
+    {
+        public static LayerCommercialNote ToModel(this LayerCommercialNoteResponseData responseData)
+        {
+            LayerCommercialNote model = new LayerCommercialNote();
+
+            // Common fields are parsed first; assignments below overwrite any overlap.
+            DataParsingHelper.ParseCommonApiModel(model, responseData);
+
+            model.Id = responseData.Id.ToString();
+            model.FarmId = responseData.FarmId.ToString();
+            // A missing location becomes an empty string, not null.
+            model.LocationId = responseData.LocationId.ToString();
+            model.Note = responseData.Note;
+
+            model.ActivityTick = responseData.ActivityTick;
+
+            return model;
+        }
+    }
+}

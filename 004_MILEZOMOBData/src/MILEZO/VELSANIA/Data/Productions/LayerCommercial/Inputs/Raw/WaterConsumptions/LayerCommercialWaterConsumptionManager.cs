@@ -1,0 +1,69 @@
+using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.VELSANIA.Data.Model;
+using MILEZO.VELSANIA.Data.Productions.Common.Inputs.Raw.WaterConsumptions.Properties;
+using MILEZO.VELSANIA.Data.Property;
+using MILEZO.VELSANIA.Data.Property.Common;
+using MILEZO.VELSANIA.Data.Settings;
+using MILEZO.VELSANIA.Data.Sync;
+using MILEZO.Shared.Production.WaterConsumption;
+using MILEZO.Shared.Plugins.LayerCommercialMgmt.Web;
+
+using VELSANIA.Common.DB;
+
+using System.Collections.Generic;
+
+namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
+{
+    /// <summary>
+    /// Local storage and editable field list for water consumption records; the constructor takes
+    /// the sync service before the database service.
+    /// </summary>
+    public class LayerCommercialWaterConsumptionManager :
+        BaseProductionDailyInputModelManager<LayerCommercialWaterConsumption>
+    {
+        public LayerCommercialWaterConsumptionManager(
+            ISyncService dataSyncService, IDatabaseService dbService,
+            ApplicationSettings appSettings,
+            FarmTimeZoneHelper farmTimeZoneHelper)
+            : base(dbService, dataSyncService, appSettings, farmTimeZoneHelper)
+        {
+            // Uses the shared productions core plugin for both data and UI.
+            PluginType = "ProductionsCore";
+            UiPluginType = "ProductionsCore";
+            ResourceType = "layercommercial/waterconsumptions";
+        }
+
+        /// <summary>
+        /// Lists the fields for a water consumption record, with labels and limits from the shared
+        /// water consumption object info.
+        /// </summary>
+        public override List<IObjProperty> GetPropertyList()
+        {
+            var apiInfo = new WaterConsumptionObjectInfo();
+
+            // LocationId and SourceType take no object info, so they use their default settings.
+            List<IObjProperty> propList = new List<IObjProperty> {
+                new IdProperty<LayerCommercialWaterConsumption>(),
+
+                new ActivityTickProperty<LayerCommercialWaterConsumption>(mFarmTimeZoneHelper,
+                    apiInfo.ActivityTick),
+                new WaterConsumptionTotalProperty<LayerCommercialWaterConsumption>(
+                    mAppSettings, apiInfo.TotalWaterConsumption),
+                new SourceTypeProperty<LayerCommercialWaterConsumption>(),
+                new LocationIdProperty<LayerCommercialWaterConsumption>(),
+                new CommentProperty<LayerCommercialWaterConsumption>(apiInfo.Comment),
+                new AdditiveUsedProperty<LayerCommercialWaterConsumption>(apiInfo.Additive),
+                new AdditiveUsedCommentProperty<LayerCommercialWaterConsumption>(
+                    apiInfo.AdditiveComment),
+                new WaterTreatmentProperty<LayerCommercialWaterConsumption>(apiInfo.WaterTreatment),
+                new WaterTreatmentCommentProperty<LayerCommercialWaterConsumption>(
+                    apiInfo.WaterTreatmentComment),
+
+                new ModifiedTimeProperty<LayerCommercialWaterConsumption>(mFarmTimeZoneHelper),
+                new CreatedTimeProperty<LayerCommercialWaterConsumption>(mFarmTimeZoneHelper)
+            };
+
+            return propList;
+        }
+    }
+}

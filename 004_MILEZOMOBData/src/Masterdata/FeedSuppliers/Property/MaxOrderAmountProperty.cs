@@ -1,0 +1,104 @@
+using System;
+using MOB.Common.DB.Attribute;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Settings;
+using MILEZO.MOB.Data.Model;
+using MOB.Common.Error;
+using MILEZO.MOB.Data.Error;
+using MILEZO.MOB.Data.Utility;
+using MILEZO.MOB.Data.Exception;
+using MILEZO.MOB.Data.Resources;
+
+namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property
+{
+    /// <summary>
+    /// Largest order amount, kept to one decimal place. Its bounds come from the shared metadata,
+    /// and the displayed unit depends on the user's unit system.
+    /// </summary>
+    public class MaxOrderAmountProperty : BaseTypeNumericObjProperty<FeedSupplier>
+    {
+        public static readonly string METADATA_ID = "maxorderamount";
+
+        protected override decimal? InternalValue
+        {
+            get { return Obj.MaxOrderAmount; }
+            set { Obj.MaxOrderAmount = value; }
+        }
+
+        ApplicationSettings mAppSettings;
+
+        #region Constractor
+
+        public MaxOrderAmountProperty(ApplicationSettings appSettings)
+        {
+            mAppSettings = appSettings;
+            var objInfo = new FeedSupplierObjectInfoExtensions();
+
+            Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                DisplayName = MasterDataPropertyStrings.FeedSupplierPropertyName_MaxOrderAmount,
+                Precision = 1,
+                Required = objInfo.MaxOrderAmount.Required,
+                ValueType = DataType.NumericV2
+            };
+            Min = objInfo.MaxOrderAmount.Min;
+            Max = objInfo.MaxOrderAmount.Max;
+        }
+
+        #endregion
+
+        #region Initialize
+
+        public override void Initialize()
+        {
+            base.Initialize();
+
+            // Standard and Imperial show pounds. Unknown, SI and any unlisted value fall back to
+            // kilograms.
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
+            {
+                case Shared.Core.Units.UnitSystem.Unknown:
+                    Metadata.Unit = new Shared.Core.Units.Kilogram();
+                    break;
+                case Shared.Core.Units.UnitSystem.SI:
+                    Metadata.Unit = new Shared.Core.Units.Kilogram();
+                    break;
+                case Shared.Core.Units.UnitSystem.Standard:
+                case Shared.Core.Units.UnitSystem.Imperial:
+                    Metadata.Unit = new Shared.Core.Units.Pound();
+                    break;
+                default:
+                    Metadata.Unit = new Shared.Core.Units.Kilogram();
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        public override MobErrorInfo Validate()
+        {
+            var err = base.Validate();
+            if (err != null) return err;
+
+            // A range error is raised only when both amounts are set, for example min 500 with max
+            // 200. If either amount is empty, there is no check.
+            if (Metadata.Visible && !Metadata.ReadOnly && Obj != null &&
+                Obj.MinOrderAmount != null && Obj.MaxOrderAmount != null &&
+                Obj.MinOrderAmount > Obj.MaxOrderAmount)
+            {
+                var dataErrorHelper = new DataErrorHelper();
+                // Raised as a warning, not as a blocking error.
+                err = dataErrorHelper.GetMobErrorInfo<DataErrorCode>(DataErrorCode.PropertyOutOfRange, MobErrorType.Warning);
+                err.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName);
+                return err;
+            }
+            return null;
+        }
+
+        #endregion
+    }
+}

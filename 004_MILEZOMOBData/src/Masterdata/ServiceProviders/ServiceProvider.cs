@@ -1,0 +1,21 @@
+using MILEZO.MOB.Data.Model;
+
+namespace MILEZO.MOB.Data.Masterdata.ServiceProviders
+{
+    /// <summary>
+    /// Local service provider record; the id, farm and timestamps come from BaseFarmModel.
+    /// </summary>
+    public class ServiceProvider : BaseFarmModel
+    {
+        public string Name { get; set; }
+        public string Street { get; set; }
+        public string PostalCode { get; set; }
+        public string City { get; set; }
+        public string Region { get; set; }
+        public string Country { get; set; }
+        public string ContactPerson { get; set; }
+        public string Phone { get; set; }
+        public string Email { get; set; }
+        public string Fax { get; set; }
+    }
+}

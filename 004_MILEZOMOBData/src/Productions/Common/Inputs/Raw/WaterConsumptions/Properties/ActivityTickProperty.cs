@@ -1,0 +1,61 @@
+using MILEZO.MOB.Data.Helper;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Metadata;
+
+namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.WaterConsumptions.Properties
+{
+    public static class ActivityTickProperty
+    {
+        #region Constants
+
+        public static readonly string METADATA_ID = "activitytick";
+
+        #endregion
+    }
+    /// <summary>
+    /// The same time field as the weight version, but bound to water consumption records.
+    /// </summary>
+    public class ActivityTickProperty<TObj>: BaseTypeDateTimeObjProperty<TObj> where TObj: class, IWaterConsumption
+    {
+        #region Properties
+
+        protected override long? InternalTicksValue
+        {
+            get { return Obj.ActivityTick; }
+            set { Obj.ActivityTick = value; }
+        }
+
+        #endregion
+
+        #region Constructors
+
+        public ActivityTickProperty(FarmTimeZoneHelper farmTimeZoneHelper): base(farmTimeZoneHelper)
+        {
+            Init();
+        }
+
+        /// <summary>
+        /// Only Required is taken from the metadata.
+        /// </summary>
+        public ActivityTickProperty(FarmTimeZoneHelper farmTimeZoneHelper, TickPropMetadata propMetaData): base(farmTimeZoneHelper)
+        {
+            Init();
+            Metadata.Required = propMetaData.Required;
+        }
+
+        private void Init()
+        {
+            Metadata = new ObjMetadata()
+            {
+                Category = "time",
+                Id = ActivityTickProperty.METADATA_ID,
+                Name = ActivityTickProperty.METADATA_ID,
+                DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Time,
+                DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_RecordTime,
+                ValueType = DataType.Time
+            };
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,66 @@
+using MILEZO.Shared.Core.Metadata;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Resources;
+using MILEZO.MOB.Data.Settings.MetadataIds;
+using System;
+
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts.Properties
+{
+    /// <summary>
+    /// Class A count for size M, stored in ClassA_M.
+    /// </summary>
+    public class ClassAMProperty : BaseTypeNumericObjProperty<LayerCommercialEggCount>
+    {
+        #region Obj Properties
+
+        protected override decimal? InternalValue
+        {
+            get { return Obj.ClassA_M; }
+            set { Obj.ClassA_M = value; }
+        }
+
+        #endregion Obj Properties
+
+        #region Constructors
+
+        public ClassAMProperty() : base()
+        {
+            Init();
+        }
+
+        /// <summary>
+        /// Required, Min and Max are copied from propMeta after Init, because Init replaces
+        /// Metadata and would drop an earlier Required value.
+        /// </summary>
+        public ClassAMProperty(NumericPropMetadata propMeta) : base()
+        {
+            Init();
+            Metadata.Required = propMeta.Required;
+            Min = propMeta.Min;
+            Max = propMeta.Max;
+        }
+
+        private void Init()
+        {
+            // Hidden by default; Category "classa" groups this field with the other class A sizes.
+            Metadata = new ObjMetadata
+            {
+                Category = "classa",
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                DisplayCategory = ProductionsPropertyStrings.EggCountPropertyName_ClassA,
+                DisplayName = ProductionsPropertyStrings.EggCountPropertyName_M,
+                ValueType = DataType.NumericV2,
+                Visible = false
+            };
+        }
+
+        #endregion Constructors
+
+        #region Metadata
+
+        public static readonly string METADATA_ID = EggClassificationMetadataId.ClassA_M_METADATA_ID;
+
+        #endregion Metadata
+    }
+}

@@ -1,0 +1,53 @@
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Resources;
+using MILEZO.MOB.Data.Settings.MetadataIds;
+using MILEZO.Shared.Core.Enums;
+using System;
+
+namespace MILEZO.MOB.Data.Settings.UiSettingData.EggClassifications.Properties
+{
+	/// <summary>
+	/// Yes/no editor field for whether the Class B polar cap changed grade is shown in the egg
+	/// grade setting.
+	/// </summary>
+	public class ClassBPolarCapChangedProperty: BaseTypeBooleanObjProperty<EggClassificationSettingData>
+    {
+        public static readonly string METADATA_ID = EggClassificationMetadataId.ClassB_PolarCapChanged_METADATA_ID;
+
+        private string[] mBoolDisplay;
+        public override string[] BoolDisplay { get { return mBoolDisplay; } }
+
+        /// <summary>
+        /// Reads and writes the PolarCapChanged flag on the edited object directly, so changes
+        /// apply to Obj right away.
+        /// </summary>
+        protected override bool? InternalValue
+        {
+            get
+            {
+                return Obj.ClassB_PolarCapChanged;
+            }
+            set
+            {
+                Obj.ClassB_PolarCapChanged = value;
+            }
+        }
+
+        public ClassBPolarCapChangedProperty()
+        {
+            Metadata = new ObjMetadata()
+            {
+                Category = "classb",
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                DisplayCategory = ProductionsPropertyStrings.EggCountPropertyName_ClassB,
+                DisplayName = ProductionsPropertyStrings.EggCountPropertyName_PolarCapChanged,
+                ValueType = DataType.Boolean
+            };
+            // Index 0 is No and index 1 is Yes, matching false and true; keep this order.
+            mBoolDisplay = new string[] {
+                DataStrings.BooleanPropertyValue_No,
+                DataStrings.BooleanPropertyValue_Yes };
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using MILEZO.MOB.Core.Security;
+using MILEZO.MOB.Data.CurveProfiles.LightValues;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Sync.Controller;
+using MILEZO.MOB.Data.Sync.Model.Table;
+using MOB.Common.DB;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Security;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges
+{
+    /// <summary>
+    /// Pull-only sync for curve light values, registered under both the global farm scope and the
+    /// farm scope.
+    /// </summary>
+    public class CurveLightValueSyncChangesController : BaseSyncChangesController
+    {
+        private readonly CurveLightValueApiManager mApiManager;
+
+        public CurveLightValueSyncChangesController(CurveLightValueApiManager apiManager)
+        {
+            mApiManager = apiManager;
+        }
+
+        public override async Task<MilezoEventArgs> SyncChangesFromServer(string contextId, CancellationToken ct)
+        {
+            // The same instance type serves both scopes, so the context id is the only thing that
+            // tells them apart.
+            return await mApiManager.GetUpdatedData(contextId, ct);
+        }
+
+        /// <summary>
+        /// Upload is not supported, so no task is returned.
+        /// </summary>
+        protected override Task<MilezoEventArgs> SyncChangesToServerAction(MasterChangeInfo changesInfo, List<DetailChangeInfo> changeList, CancellationToken ct)
+        {
+            return null;
+        }
+
+        public override void PostSyncChangesAction(DatabaseUnitOfWork writableDb, MasterChangeInfo changesInfo, List<DetailChangeInfo> changeList)
+        {
+        }
+
+        /// <summary>
+        /// No local changes are tracked for this kind.
+        /// </summary>
+        public override List<IObjProperty> GetPropertyWithChangedData(DatabaseUnitOfWork readableDb, MasterChangeInfo changesInfo)
+        {
+            return null;
+        }
+    }
+}

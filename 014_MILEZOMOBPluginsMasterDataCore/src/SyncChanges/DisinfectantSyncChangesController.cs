@@ -1,0 +1,34 @@
+using MILEZO.MOB.Api.Masterdata.Disinfectants;
+using MILEZO.MOB.Api.Param;
+using MILEZO.MOB.Data.Masterdata.Disinfectants;
+using System.Threading;
+using System.Threading.Tasks;
+using MILEZO.MOB.Data.Sync.Controller;
+
+namespace MILEZO.MOB.Plugins.MasterData.Core.SyncChanges
+{
+    /// <summary>
+    /// Sync controller for disinfectants; it fetches server changes within the farm context given
+    /// by the context id.
+    /// </summary>
+    public class DisinfectantSyncChangesController : BaseResourceSyncChangesController<
+                Disinfectant,
+                DisinfectantResponseData,
+                DisinfectantRequestData,
+                GetFarmObjsParam>
+    {
+        public DisinfectantSyncChangesController(DisinfectantManager modelManager, DisinfectantApiManager apiManager)
+        {
+            mModelManager = modelManager;
+            mApiManager = apiManager;
+        }
+
+        public override async Task<MilezoEventArgs> SyncChangesFromServer(string contextId, CancellationToken ct)
+        {
+            // The API manager is cast back to its concrete type because GetUpdatedData is only on
+            // that type.
+            return await (mApiManager as DisinfectantApiManager).GetUpdatedData(contextId, ct);
+        }
+
+    }
+}

@@ -1,0 +1,34 @@
+using MILEZO.MOB.Api.Masterdata.GasServices;
+using MILEZO.MOB.Api.Param;
+using MILEZO.MOB.Data.Masterdata.GasServices;
+using System.Threading;
+using System.Threading.Tasks;
+using MILEZO.MOB.Data.Sync.Controller;
+
+namespace MILEZO.MOB.Plugins.MasterData.Core.SyncChanges
+{
+    /// <summary>
+    /// Sync controller for gas services; it fetches server changes within the farm context given by
+    /// the context id.
+    /// </summary>
+    public class GasServiceSyncChangesController : BaseResourceSyncChangesController<
+                GasService,
+                GasServiceResponseData,
+                GasServiceRequestData,
+                GetFarmObjsParam>
+    {
+        public GasServiceSyncChangesController(GasServiceManager modelManager, GasServiceApiManager apiManager)
+        {
+            mModelManager = modelManager;
+            mApiManager = apiManager;
+        }
+
+        public override async Task<MilezoEventArgs> SyncChangesFromServer(string contextId, CancellationToken ct)
+        {
+            // The API manager is cast back to its concrete type because GetUpdatedData is only on
+            // that type.
+            return await (mApiManager as GasServiceApiManager).GetUpdatedData(contextId, ct);
+        }
+
+    }
+}

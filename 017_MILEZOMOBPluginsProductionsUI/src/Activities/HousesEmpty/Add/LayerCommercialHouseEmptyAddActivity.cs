@@ -1,0 +1,21 @@
+using Android.App;
+using Android.Content.PM;
+using MILEZO.MOB.UI;
+
+namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
+{
+    /// <summary>
+    /// Portrait-only screen for adding a layer commercial house-empty record.
+    /// </summary>
+    [Activity(Theme = "@style/ApplicationTheme", Label = "@string/app_name", ScreenOrientation = ScreenOrientation.Portrait)]
+    public class LayerCommercialHouseEmptyAddActivity : BaseAddActivity
+    {
+        /// <summary>
+        /// Maps the location id passed to this screen to the layer commercial add fragment.
+        /// </summary>
+        protected override BaseFragment GetAddFragment(string locationId)
+        {
+            return LayerCommercialHouseEmptyAddFragment.NewInstance(locationId);
+        }
+    }
+}

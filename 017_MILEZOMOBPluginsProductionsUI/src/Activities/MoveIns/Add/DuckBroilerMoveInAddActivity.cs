@@ -1,0 +1,23 @@
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add;
+using MILEZO.MOB.UI;
+
+namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
+{
+    /// <summary>
+    /// Hosts the duck broiler move-in add fragment for the location given to the base activity.
+    /// </summary>
+    [Activity(Label = "@string/app_name", Theme = "@style/ApplicationTheme", ScreenOrientation = ScreenOrientation.Portrait)]
+    public class DuckBroilerMoveInAddActivity : BaseAddActivity
+    {
+        protected override BaseFragment GetAddFragment(string locationId)
+        {
+            return DuckBroilerMoveInAddFragment.NewInstance(locationId);
+        }
+    }
+}

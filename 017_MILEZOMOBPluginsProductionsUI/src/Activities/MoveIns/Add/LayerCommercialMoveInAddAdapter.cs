@@ -1,0 +1,24 @@
+using Android.Icu.Util;
+using Android.Views;
+using MILEZO.MOB.Core;
+using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Productions.LayerCommercial.Activities.MoveIns;
+using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
+using MILEZO.MOB.UI;
+using MILEZO.MOB.UI.Property;
+using MOB.Common.Tool.TimeHelper;
+
+namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
+{
+    /// <summary>
+    /// The adapter for commercial layer move-ins, with all row editing inherited from the
+    /// property-editable base adapter.
+    /// </summary>
+    internal class LayerCommercialMoveInAddAdapter : BaseMoveInAddAdapter<LayerCommercialMoveIn>
+    {
+        public LayerCommercialMoveInAddAdapter(ModelData<LayerCommercialMoveIn> datas)
+            : base(datas)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights
+{
+    using Android.App;
+    using Android.Content;
+    using Android.OS;
+    using Android.Runtime;
+    using Android.Views;
+    using Android.Widget;
+    using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights;
+    using MILEZO.MOB.UI;
+    using MILEZO.MOB.UI.Common.Animation;
+
+    /// <summary>
+    /// All behaviour comes from DailyInputActivity; this type only supplies the label and theme.
+    /// </summary>
+    [Activity(Label = "@string/app_name", Theme = "@style/ApplicationTheme")]
+    public class EggWeightActivity : DailyInputActivity
+    {
+    }
+}

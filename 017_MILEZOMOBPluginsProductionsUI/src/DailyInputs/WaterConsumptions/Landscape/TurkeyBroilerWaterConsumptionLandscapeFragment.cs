@@ -1,0 +1,33 @@
+using MILEZO.MOB.Data.Productions;
+using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
+using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Landscape;
+using MILEZO.MOB.UI;
+using MOB.Common.Domain.Contracts;
+
+namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Landscape
+{
+    /// <summary>
+    /// Landscape table of turkey water entries. It takes no batch day.
+    /// </summary>
+    public class TurkeyBroilerWaterConsumptionLandscapeFragment : DailyInputLandscapeFragment
+    {
+        /// <summary>
+        /// Production data travels in Arguments so it is kept when Android recreates the fragment.
+        /// </summary>
+        public static TurkeyBroilerWaterConsumptionLandscapeFragment NewInstance(ProductionData prodData)
+        {
+            var fragment = new TurkeyBroilerWaterConsumptionLandscapeFragment();
+            fragment.Arguments = CreateArgument(prodData);
+
+            return fragment;
+        }        
+
+        /// <summary>
+        /// Controller comes from the SimpleInjector container registration.
+        /// </summary>
+        public override BaseDailyInputLandscapeController GetController()
+        {
+            return AppState.Instance.Container.GetInstance<TurkeyBroilerWaterConsumptionLandscapeController>();
+        }
+    }
+}

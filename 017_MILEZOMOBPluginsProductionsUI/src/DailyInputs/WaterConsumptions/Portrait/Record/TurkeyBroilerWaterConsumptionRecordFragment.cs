@@ -1,0 +1,43 @@
+using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
+using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Portrait;
+using MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portrait.Edit;
+using MILEZO.MOB.UI;
+using Android.Content;
+
+namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portrait.Record
+{
+	/// <summary>
+	/// Turkey broiler record list; opens TurkeyBroilerWaterConsumptionEditActivity for a tapped
+	/// row.
+	/// </summary>
+	internal class TurkeyBroilerWaterConsumptionRecordFragment : BaseWaterConsumptionRecordFragment
+	{
+		public static TurkeyBroilerWaterConsumptionRecordFragment NewInstance(MILEZO.MOB.Data.Productions.ProductionData prodData, int batchDay)
+		{
+			var fragment = new TurkeyBroilerWaterConsumptionRecordFragment();
+			fragment.Arguments = CreateArgument(prodData, batchDay);
+			return fragment;
+		}
+
+		/// <summary>
+		/// The controller type decides which species' records are loaded.
+		/// </summary>
+		public override IDailyInputListController GetController()
+		{
+			return AppState.Instance.Container
+				.GetInstance<TurkeyBroilerWaterConsumptionDetailController>();
+		}
+
+		public override BaseWaterConsumptionRecordAdapter GetAdapter()
+		{
+			// Called from OnCreateView, by which time OnCreate has set Data and the fragment has
+			// its Activity.
+			return new BaseWaterConsumptionRecordAdapter(Activity, Data);
+		}
+
+		public override Intent GetEditRecordIntent()
+		{
+			return new Intent(Context, typeof(TurkeyBroilerWaterConsumptionEditActivity));
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace MILEZO.Shared.Core.Error
+{
+    /// <summary>
+    /// NotDefined is zero, so a default or missing value reads as NotDefined.
+    /// </summary>
+    public enum ErrorType
+    {
+        NotDefined = 0,
+        Error = 1,
+        Warning = 2
+    }
+}

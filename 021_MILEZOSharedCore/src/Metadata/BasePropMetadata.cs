@@ -1,0 +1,16 @@
+namespace MILEZO.Shared.Core.Metadata
+{
+    /// <summary>
+    /// This base class for property metadata holds only whether a value is required. Subclasses add
+    /// the limits that apply to their type.
+    /// </summary>
+    public class BasePropMetadata
+    {
+        public BasePropMetadata(bool required)
+        {
+            this.Required = required;
+        }
+
+        public bool Required { get; set; }
+    }
+}

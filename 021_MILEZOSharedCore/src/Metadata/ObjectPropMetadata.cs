@@ -1,0 +1,11 @@
+namespace MILEZO.Shared.Core.Metadata
+{
+    /// <summary>
+    /// This type only marks an object property; it adds no limits beyond Required.
+    /// </summary>
+    public class ObjectPropMetadata : BasePropMetadata
+    {
+        public ObjectPropMetadata(bool required) : base(required)
+        { }
+    }
+}

@@ -1,0 +1,14 @@
+namespace MILEZO.Shared.Core.Metadata
+{
+    public class StringPropMetadata : BasePropMetadata
+    {
+        /// <summary>
+        /// The constructor stores maxLength as given, without any range check.
+        /// </summary>
+        public StringPropMetadata(bool required, int maxLength) : base(required)
+        {
+            this.MaxLength = maxLength;
+        }
+        public int MaxLength { get; set; }
+    }
+}

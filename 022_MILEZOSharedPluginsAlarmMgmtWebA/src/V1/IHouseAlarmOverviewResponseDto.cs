@@ -1,0 +1,57 @@
+using MILEZO.Shared.Core.Enums;
+using System;
+
+namespace MILEZO.Shared.Plugins.AlarmMgmt.Web.Alarm.V1
+{
+    /// <summary>
+    /// Interface IHouseAlarmOverviewResponseDto
+    /// </summary>
+    public interface IHouseAlarmOverviewResponseDto
+    {
+        /// <summary>
+        /// Client's unique identifier
+        /// </summary>
+        Guid FarmId { get; set; }
+
+        /// <summary>
+        /// House's unique identifier
+        /// </summary>
+        Guid HouseId { get; set; }
+
+        /// <summary>
+        /// House name
+        /// </summary>
+        string HouseName { get; set; }
+
+        /// <summary>
+        /// House priority
+        /// </summary>
+        int HousePriority { get; set; }
+
+        /// <summary>
+        /// Number of active alarms
+        /// </summary>
+        int ActiveCount { get; set; }
+
+        /// <summary>
+        /// Number of acknowledged alarms
+        /// </summary>
+        int AcknowledgedCount { get; set; }
+
+        /// <summary>
+        /// Number of inactive controller
+        /// </summary>
+        int InactiveControllerCount { get; set; }
+
+        /// <summary>
+        /// Number of controller
+        /// </summary>
+        int TotalControllerCount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the status.
+        /// </summary>
+        /// <value>The status.</value>
+        AlarmStatus Status { get; set; }
+    }
+}

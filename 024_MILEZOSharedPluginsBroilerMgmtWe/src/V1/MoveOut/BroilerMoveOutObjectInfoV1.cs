@@ -1,0 +1,6 @@
+namespace MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.MoveOut
+{
+    public class BroilerMoveOutObjectInfoV1 : BroilerMoveOutObjectInfo
+    {
+    }
+}

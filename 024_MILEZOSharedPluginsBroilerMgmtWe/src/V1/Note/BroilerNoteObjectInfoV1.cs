@@ -1,0 +1,6 @@
+namespace MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.Note
+{
+    public class BroilerNoteObjectInfoV1 : BroilerNoteObjectInfo
+    {
+    }
+}

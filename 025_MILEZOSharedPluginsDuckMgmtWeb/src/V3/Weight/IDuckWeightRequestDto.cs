@@ -1,0 +1,40 @@
+using System;
+
+namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V3.Weight
+{
+    /// <summary>
+    /// Duck Weight Request object interface.
+    /// </summary>
+    public interface IDuckWeightRequestDto
+    {
+        /// <summary>
+        /// Duck Weight identifier.
+        /// </summary>
+        Guid? Id { get; set; }
+
+        /// <summary>
+        /// Duck Management Location relationship.
+        /// </summary>
+        Guid? LocationId { get; set; }
+
+        /// <summary>
+        /// Uniformity percentage 0-1, not mandatory field by default.
+        /// </summary>
+        Decimal? UniformityPercentage { get; set; }
+
+        /// <summary>
+        /// Animal weight, mandatory field.
+        /// </summary>
+        Decimal? WeightPerAnimal { get; set; }
+
+        /// <summary>
+        /// Date of the activity tick.
+        /// </summary>
+        Int64? ActivityTick { get; set; }
+
+        /// <summary>
+        /// Free text, not mandatory field by default.
+        /// </summary>
+        String Comment { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using MILEZO.Shared.Core.Metadata;
+using MILEZO.Shared.Production.FeedConsumption;
+
+namespace MILEZO.Shared.Plugins.LayerCommercialMgmt.Web
+{
+    /// <summary>
+    /// Layer feed use inherits the shared feed rules but relaxes the silo.
+    /// </summary>
+    public class LayerFeedConsumptionObjectInfo : FeedConsumptionObjectInfo
+    {
+        /// <summary>
+        /// Silo is optional for layers, so feed can be logged without naming one.
+        /// </summary>
+        public override ObjectPropMetadata SiloId => new ObjectPropMetadata(false);
+    }
+}

@@ -1,0 +1,10 @@
+namespace MILEZO.Shared.Plugins.Main.Location.V1
+{
+    /// <summary>
+    /// Water use is totalled with Sum.
+    /// </summary>
+    public interface ILocationWaterAggrResponseDto : ILocationAggrResponseDto
+    {
+        decimal Sum { get; set; }    
+    }
+}

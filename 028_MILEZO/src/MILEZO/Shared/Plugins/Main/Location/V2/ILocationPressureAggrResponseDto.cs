@@ -1,0 +1,10 @@
+namespace MILEZO.Shared.Plugins.Main.Location.V2
+{
+    /// <summary>
+    /// Pressure readings are averaged.
+    /// </summary>
+    public interface ILocationPressureAggrResponseDto : ILocationAggrResponseDto
+    {
+        decimal Avg { get; set; }    
+    }
+}

@@ -1,0 +1,10 @@
+namespace MILEZO.Shared.Plugins.Main.Location.V2
+{
+    /// <summary>
+    /// Weight is averaged.
+    /// </summary>
+    public interface ILocationWeightAggrResponseDto : ILocationAggrResponseDto
+    {
+        decimal Avg { get; set; }    
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using MILEZO.Shared.Core.Data;
+
+namespace MILEZO.Shared.Plugins.Main.Location.V2
+{
+    /// <summary>
+    /// V2 temperature reading request, with the same members as V1.
+    /// </summary>
+    public interface ITemperatureRequestDto : IBaseSyncRequestData
+    {
+        Guid? Id { get; set; }
+        Guid? LocationId { get; set; }
+        decimal? Temperature { get; set; }
+        long? ActivityTick { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using MILEZO.Shared.Core.Metadata;
+
+namespace MILEZO.Shared.Plugins.Main.Silo.V1
+{
+    /// <summary>
+    /// Adds nothing yet; version 1 inherits every fill level field.
+    /// </summary>
+    public class SiloFillLevelObjectInfoV1 : SiloFillLevelObjectInfo
+    {
+    }
+}

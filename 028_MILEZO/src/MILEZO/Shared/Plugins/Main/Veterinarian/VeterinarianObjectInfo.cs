@@ -1,0 +1,36 @@
+using MILEZO.Shared.Core.Metadata;
+
+namespace MILEZO.Shared.Plugins.Main.Veterinarian
+{
+    /// <summary>
+    /// Same field set and limits as the supplier, service provider and power service records; keep
+    /// them aligned when changing one.
+    /// </summary>
+    public class VeterinarianObjectInfo
+    {
+        public virtual ObjectPropMetadata FarmId => new ObjectPropMetadata(true);
+
+        public virtual StringPropMetadata Name => new StringPropMetadata(true, 100);
+
+        public virtual StringPropMetadata Street => new StringPropMetadata(false, 50);
+
+        public virtual StringPropMetadata PostalCode => new StringPropMetadata(false, 20);
+
+        public virtual StringPropMetadata City => new StringPropMetadata(false, 50);
+
+        public virtual StringPropMetadata Region => new StringPropMetadata(false, 50);
+
+        public virtual ObjectPropMetadata Country => new ObjectPropMetadata(false);
+
+        public virtual StringPropMetadata ContactPerson => new StringPropMetadata(false, 100);
+
+        public virtual StringPropMetadata Email => new StringPropMetadata(false, 100);
+
+        /// <summary>
+        /// Phone and fax share a 40 character limit; only Name and FarmId are required.
+        /// </summary>
+        public virtual StringPropMetadata Phone => new StringPropMetadata(false, 40);
+
+        public virtual StringPropMetadata Fax => new StringPropMetadata(false, 40);
+    }
+}

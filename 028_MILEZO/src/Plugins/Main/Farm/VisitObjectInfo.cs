@@ -1,0 +1,22 @@
+using MILEZO.Shared.Core.Metadata;
+
+namespace MILEZO.Shared.Plugins.Main.Farm
+{
+    #region Based Metadata Class
+
+    /// <summary>
+    /// Field rules for a farm visit, with the same layout as the alarm.
+    /// </summary>
+    public class VisitObjectInfo
+    {
+        #region Columns
+
+        public virtual ObjectPropMetadata FarmId { get { return new ObjectPropMetadata(true); } }
+
+        public virtual StringPropMetadata Description { get { return new StringPropMetadata(false, 250); } }
+
+        public virtual TickPropMetadata ActivityTick { get { return new TickPropMetadata(true); } }
+        #endregion
+    }
+    #endregion
+}

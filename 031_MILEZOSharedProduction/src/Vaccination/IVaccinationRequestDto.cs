@@ -1,0 +1,42 @@
+using System;
+using MILEZO.Shared.Core.Data;
+using MILEZO.Shared.Core.Enums;
+
+namespace MILEZO.Shared.Production.Vaccination
+{
+    /// <summary>
+    /// Request for a vaccination; same fields as a treatment but with VaccineId.
+    /// </summary>
+    public interface IVaccinationRequestDto : IBaseSyncRequestData
+    {
+        Guid? Id { get; set; }
+
+        Guid? LocationId { get; set; }
+
+        long? ActivityTick { get; set; }
+
+        Guid? VaccineId { get; set; }
+
+        string DeliverySlipNo { get; set; }
+
+        decimal? Dosage { get; set; }
+
+        DosageUnit? DosageUnit { get; set; }
+
+        int? TreatmentDays { get; set; }
+
+        int? WaitingTime { get; set; }
+
+        string Description { get; set; }
+
+        string DocumentNo { get; set; }
+
+        RouteType? RouteType { get; set; }
+
+        Guid? ApplyingPersonId { get; set; }
+
+        Guid? VeterinarianId { get; set; }
+
+        string ChargeNumber { get; set; }
+    }
+}

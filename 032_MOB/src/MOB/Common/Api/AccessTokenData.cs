@@ -1,0 +1,7 @@
+namespace MOB.Common.Api
+{
+    public class AccessTokenData
+    {
+        public string AccessToken { get; set; }
+    }
+}

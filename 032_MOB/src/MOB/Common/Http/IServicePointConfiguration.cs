@@ -1,0 +1,10 @@
+namespace MOB.Common.Http
+{
+    public interface IServicePointConfiguration
+    {
+
+        void SetPublicKey(string publicKey);
+
+        void Start();
+    }
+}

@@ -1,0 +1,8 @@
+namespace MOB.Common.Security
+{
+	public struct MsgDigestStruct
+	{
+    public uint A, B, C, D;
+  };
+  
+}
