@@ -14,8 +14,8 @@ namespace MILEZO.Shared.Core.Helper
             {
                 switch (mode)
                 {
-                    case SiteMode.BigFarmNetOnline:
-                    case SiteMode.BigFarmNetOnPremises:
+                    case SiteMode.BFNPig:
+                    case SiteMode.BFNPoultry:
                         return "BFNF";
                     default:
                         return "MILEZO";
@@ -23,8 +23,8 @@ namespace MILEZO.Shared.Core.Helper
             }
             switch (mode)
             {
-                case SiteMode.BigFarmNetOnline:
-                case SiteMode.BigFarmNetOnPremises:
+                case SiteMode.BFNPig:
+                case SiteMode.BFNPoultry:
                     return "BigFarmNet Fusion";
                 default:
                     return "FarmBookpro";
@@ -38,8 +38,8 @@ namespace MILEZO.Shared.Core.Helper
         {
             switch (mode)
             {
-                case SiteMode.BigFarmNetOnline:
-                case SiteMode.BigFarmNetOnPremises:
+                case SiteMode.BFNPig:
+                case SiteMode.BFNPoultry:
                     return "#EA6F18";
                 default:
                     return "#009688";
@@ -50,8 +50,8 @@ namespace MILEZO.Shared.Core.Helper
         {
             switch (mode)
             {
-                case SiteMode.BigFarmNetOnline:
-                case SiteMode.BigFarmNetOnPremises:
+                case SiteMode.BFNPig:
+                case SiteMode.BFNPoultry:
                     return "#F4BD9B";
                 default:
                     return "#7FCAC3";

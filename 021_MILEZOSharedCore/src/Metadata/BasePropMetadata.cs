@@ -6,9 +6,9 @@ namespace MILEZO.Shared.Core.Metadata
     /// </summary>
     public class BasePropMetadata
     {
-        public BasePropMetadata(bool required)
+        public BasePropMetadata(bool mandatory)
         {
-            this.Required = required;
+            this.Required = mandatory;
         }
 
         public bool Required { get; set; }

@@ -5,7 +5,7 @@ namespace MILEZO.Shared.Core.Metadata
     /// </summary>
     public class BooleanPropMetadata : BasePropMetadata
     {
-        public BooleanPropMetadata(bool required) : base(required)
+        public BooleanPropMetadata(bool mandatory) : base(mandatory)
         { }
     }
 }

@@ -5,10 +5,10 @@ namespace MILEZO.Shared.Core.Metadata
         /// <summary>
         /// The constructor does not check that min is at most max.
         /// </summary>
-        public NumericPropMetadata(bool required, decimal min, decimal max) : base(required)
+        public NumericPropMetadata(bool mandatory, decimal minValue, decimal maxValue) : base(mandatory)
         {
-            this.Min = min;
-            this.Max = max;
+            this.Min = minValue;
+            this.Max = maxValue;
         }
 
         public decimal Min { get; set; }

@@ -5,7 +5,7 @@ namespace MILEZO.Shared.Core.Metadata
     /// </summary>
     public class ObjectPropMetadata : BasePropMetadata
     {
-        public ObjectPropMetadata(bool required) : base(required)
+        public ObjectPropMetadata(bool mandatory) : base(mandatory)
         { }
     }
 }

@@ -5,7 +5,7 @@ namespace MILEZO.Shared.Core.Metadata
         /// <summary>
         /// The constructor stores maxLength as given, without any range check.
         /// </summary>
-        public StringPropMetadata(bool required, int maxLength) : base(required)
+        public StringPropMetadata(bool mandatory, int maxLength) : base(mandatory)
         {
             this.MaxLength = maxLength;
         }

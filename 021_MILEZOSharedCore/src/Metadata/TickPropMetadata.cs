@@ -5,7 +5,7 @@ namespace MILEZO.Shared.Core.Metadata
     /// </summary>
     public class TickPropMetadata : BasePropMetadata
     {
-        public TickPropMetadata(bool required) : base(required)
+        public TickPropMetadata(bool mandatory) : base(mandatory)
         { }
     }
 }

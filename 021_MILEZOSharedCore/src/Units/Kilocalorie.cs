@@ -1,4 +1,4 @@
-using MILEZO.Shared.Core.Data.Units;
+using MILEZO.Shared.Core.Units;
 
 namespace MILEZO.Shared.Core.Units
 {

@@ -40,7 +40,7 @@ namespace MILEZO.Shared.Production.Fcr {
             decimal? result = 0;
             decimal? asHatchedFcr = null;
             switch (gender) {
-                case Gender.GENDER_UNKNOWN: {
+                case Gender.AsHatched: {
                     List<FcrRequestArg> allLocationFcrRequestArgs = new List<FcrRequestArg>();
                     allLocationFcrRequestArgs.AddRange(requestArgBeforeMove);
                     allLocationFcrRequestArgs.AddRange(requestArgAfterMove);
@@ -48,9 +48,9 @@ namespace MILEZO.Shared.Production.Fcr {
                     break;
                 }
 
-                case Gender.MALE:
-                case Gender.FEMALE: {
-                    if (activityType == ActivityType.MIGRATION) {
+                case Gender.Male:
+                case Gender.Female: {
+                    if (activityType == ActivityType.Move) {
                         asHatchedFcr = CalculateTotalFcrByArgs(requestArgBeforeMove, startBatchDay, endBatchDay);
                     } else {
                         //for mating move out, endDay = move date - 1
@@ -86,7 +86,7 @@ namespace MILEZO.Shared.Production.Fcr {
             int numberOfDaysExcludeMoveOutDay = daysInHouse + 1;
 
             switch (gender) {
-                case Gender.GENDER_UNKNOWN: {
+                case Gender.AsHatched: {
                     if (fcrAsHatchedRequestArgs.Where(p =>
                         p.FeedConsumption != null && p.Weight != null
                     ).Count() != numberOfDaysExcludeMoveOutDay) {
@@ -95,8 +95,8 @@ namespace MILEZO.Shared.Production.Fcr {
                     break;
                 }
 
-                case Gender.MALE:
-                case Gender.FEMALE: {
+                case Gender.Male:
+                case Gender.Female: {
 
                     // Both ends of startDay..endDay are included, giving daysInHouse + 1 days to
                     // match the expected count.
@@ -256,13 +256,13 @@ namespace MILEZO.Shared.Production.Fcr {
             // is used. With a week or less the week crosses the move and both lists go into the
             // result.
             if (daysInHouse > numberOfDays) {
-                IEnumerable<FcrRequestArg> data = activityType == ActivityType.MIGRATION ? fcrAsHatchedRequestArgs : fcrFemaleMaleRequestArgs;
+                IEnumerable<FcrRequestArg> data = activityType == ActivityType.Move ? fcrAsHatchedRequestArgs : fcrFemaleMaleRequestArgs;
                 var startWeekDay = endBatchDay - numberOfDays; // 14
                 var endWeekDay = weekEndDay; // 20
                 result = CalculateWeeklyFcrByArgs(data, startWeekDay, endWeekDay);
             } else { // result fcr bang total fcr tu ngay moved in
                 switch (gender) {
-                    case Gender.GENDER_UNKNOWN: { // CR dùng cho mixed
+                    case Gender.AsHatched: { // CR dùng cho mixed
                         List<FcrRequestArg> allLocationFcrRequestArgs = new List<FcrRequestArg>();
                         allLocationFcrRequestArgs.AddRange(fcrAsHatchedRequestArgs);
                         allLocationFcrRequestArgs.AddRange(fcrFemaleMaleRequestArgs);
@@ -274,12 +274,12 @@ namespace MILEZO.Shared.Production.Fcr {
                         break;
                     }
 
-                    case Gender.MALE:
-                    case Gender.FEMALE: {
+                    case Gender.Male:
+                    case Gender.Female: {
                         #region CR giống như quá trình tính Total Fcr
                         var asHatchedStartDay = endBatchDay - numberOfDays; // move in: 7, 14--> 20 (includes)
                         int asHatchedEndDay = weekEndDay; //giữ nguyên, vì vẫn là tính đỗi tượng con cha me
-                        if (activityType != ActivityType.MIGRATION) { //for mating move out, move date -1
+                        if (activityType != ActivityType.Move) { //for mating move out, move date -1
                             // Non-migration data before the move ends daysInHouse days before the
                             // week end, so the after-move days are left out.
                             asHatchedEndDay = weekEndDay - daysInHouse;
@@ -426,7 +426,7 @@ namespace MILEZO.Shared.Production.Fcr {
             int femaleMaleEndDay = 0;
 
             switch (gender) {
-                case Gender.GENDER_UNKNOWN: {
+                case Gender.AsHatched: {
                     asHatchedStartDay = startDay;
                     asHatchedEndDay = endDay;
                     if (fcrAsHatchedRequestArgs.Where(p =>
@@ -438,8 +438,8 @@ namespace MILEZO.Shared.Production.Fcr {
                     break;
                 }
 
-                case Gender.MALE:
-                case Gender.FEMALE: {
+                case Gender.Male:
+                case Gender.Female: {
                     // With less than a week in the house, the week is split between the two
                     // locations: numberOfDays - daysInHouse days before the move and daysInHouse
                     // days after it.

@@ -7,11 +7,11 @@ namespace MILEZO.Shared.Production.SplitGender
     /// </summary>
     public class SplitGenderObjectInfo
     {
-        public virtual ObjectPropMetadata LocationId => new ObjectPropMetadata(deflt: true);
-        public virtual TickPropMetadata ActivityTick => new TickPropMetadata(deflt: true);
+        public virtual ObjectPropMetadata LocationId => new ObjectPropMetadata(mandatory: true);
+        public virtual TickPropMetadata ActivityTick => new TickPropMetadata(mandatory: true);
         /// <summary>
         /// At least one female is required, and at most 999999.
         /// </summary>
-        public virtual NumericPropMetadata NumberOfFemale => new NumericPropMetadata(deflt: true, min: 1, max: 999999);
+        public virtual NumericPropMetadata NumberOfFemale => new NumericPropMetadata(mandatory: true, minValue: 1, maxValue: 999999);
     }
 }

@@ -13,13 +13,13 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V1.FeedConsumption
         /// <summary>
         /// The silo is optional here, so a request without it still validates.
         /// </summary>
-        public override ObjectPropMetadata SiloId => new ObjectPropMetadata(required: false);
+        public override ObjectPropMetadata SiloId => new ObjectPropMetadata(mandatory: false);
 
         /// <summary>
         /// Optional, from 0 to 9999 inclusive.
         /// </summary>
         public NumericPropMetadata FeedConsumptionPerAnimal =>
-            new NumericPropMetadata(required: false, minInclusive: decimal.Zero, maxInclusive: 9999M);
+            new NumericPropMetadata(mandatory: false, minValue: decimal.Zero, maxValue: 9999M);
 
         /// <summary>
         /// Keeps the base range for the total but drops the requirement, so a request may send only

@@ -12,7 +12,7 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V1.MoveIn
         /// <summary>
         /// The breed is required only in version 1. The version 2 contract has no BreedId.
         /// </summary>
-        public ObjectPropMetadata BreedId => new ObjectPropMetadata(required: true);
+        public ObjectPropMetadata BreedId => new ObjectPropMetadata(mandatory: true);
 
         public DuckMoveInObjectInfoV1() : base()
         {

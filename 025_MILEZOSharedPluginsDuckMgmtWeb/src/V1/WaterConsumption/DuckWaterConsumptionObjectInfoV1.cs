@@ -14,7 +14,7 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V1.WaterConsumption
         /// Optional, from 0 to 9999 inclusive, so 9999.5 fails and 0 passes.
         /// </summary>
         public NumericPropMetadata WaterConsumptionPerAnimal =>
-            new NumericPropMetadata(required: false, minInclusive: decimal.Zero, maxInclusive: 9999M);
+            new NumericPropMetadata(mandatory: false, minValue: decimal.Zero, maxValue: 9999M);
 
         /// <summary>
         /// Keeps the base range for the total but drops the requirement, so a request giving only

@@ -12,7 +12,7 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V1.Weight
         /// <summary>
         /// Required in version 1.
         /// </summary>
-        public virtual ObjectPropMetadata Uniformity => new ObjectPropMetadata(required: true);
+        public virtual ObjectPropMetadata Uniformity => new ObjectPropMetadata(mandatory: true);
 
         #endregion // Properties
     }

@@ -12,7 +12,7 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V2.FeedConsumption
         /// <summary>
         /// The silo is optional here, matching version 1.
         /// </summary>
-        public override ObjectPropMetadata SiloId => new ObjectPropMetadata(required: false);
+        public override ObjectPropMetadata SiloId => new ObjectPropMetadata(mandatory: false);
 
         public DuckFeedConsumptionObjectInfoV2() : base()
         {

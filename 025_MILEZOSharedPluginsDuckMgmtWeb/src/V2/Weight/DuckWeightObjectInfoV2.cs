@@ -13,7 +13,7 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V2.Weight
         /// Required in version 2. Version 3 replaces it with the optional UniformityPercentage.
         /// </summary>
         public virtual ObjectPropMetadata Uniformity =>
-            new ObjectPropMetadata(required: true);
+            new ObjectPropMetadata(mandatory: true);
 
         #endregion // Properties
     }

@@ -15,13 +15,13 @@ namespace MILEZO.Shared.Plugins.DuckMgmt.Web.V3.Weight
         /// sent as 0.95.
         /// </summary>
         public virtual NumericPropMetadata UniformityPercentage =>
-            new NumericPropMetadata(required: false, minInclusive: decimal.Zero, maxInclusive: decimal.One);
+            new NumericPropMetadata(mandatory: false, minValue: decimal.Zero, maxValue: decimal.One);
 
         /// <summary>
         /// Optional free text, at most 250 characters.
         /// </summary>
         public virtual StringPropMetadata Comment =>
-            new StringPropMetadata(required: false, maxLen: 250);
+            new StringPropMetadata(mandatory: false, maxLength: 250);
 
         #endregion // Properties
     }

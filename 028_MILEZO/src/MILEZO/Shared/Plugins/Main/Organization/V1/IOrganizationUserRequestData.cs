@@ -2,9 +2,6 @@ using System;
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Permission;
 using MILEZO.Shared.Core.Enums;
-using MILEZO.Shared.Core.Models.V1;
-using MILEZO.Shared.Core.Logging;
-using MILEZO.Shared.Core.Serialization;
 
 namespace MILEZO.Shared.Plugins.Main.Organization.V1
 {

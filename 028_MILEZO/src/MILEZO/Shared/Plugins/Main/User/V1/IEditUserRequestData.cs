@@ -1,9 +1,6 @@
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Permission;
 using MILEZO.Shared.Core.Enums;
-using MILEZO.Shared.Core.Models.V1;
-using MILEZO.Shared.Core.Logging;
-using MILEZO.Shared.Core.Serialization;
 using MILEZO.Shared.Core.Units;
 
 namespace MILEZO.Shared.Plugins.Main.User.V1
