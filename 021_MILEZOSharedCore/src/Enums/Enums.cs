@@ -219,7 +219,35 @@ namespace MILEZO.Shared.Core.Enums
 
         StepByStep = 124,
 
-        System = 125
+        System = 125,
+        WindSpeed,
+        HouseCO2,
+        Stock,
+        ProductionPerformance,
+        HatchPerformance,
+        HatchReminder,
+        EggMass,
+        EggSoldStat,
+        SpecificGravity,
+        WaterConsumption,
+        DeadMortality,
+        ExceedingStandard,
+        InitialStock,
+        EmergencyNote,
+        FeedConsumption,
+        MetabolizedEnergy,
+        TotalExcreta,
+        CatchPreparation,
+        Shipping,
+        Alert,
+        Vaccination,
+        Treatment,
+        Culling,
+        SesnorOffRearing,
+        SesnorOffLayer,
+        DelayedVaccination,
+        BroilerVaccination,
+        DuckVaccination
     }
 
     public enum AlarmState
@@ -402,7 +430,14 @@ namespace MILEZO.Shared.Core.Enums
         [EnumMember(Value = "culled_general")]
         Culled_General = 80, // general culled
         [EnumMember(Value = "culled_cannibalism")]
-        Culled_Cannibalism = 81
+        Culled_Cannibalism = 81,
+        MILEZO_Broiler_Death_Headcounts,
+        MILEZO_Broiler_Dead_Tokyo,
+        MILEZO_Broiler_Dead_Eggs,
+        MILEZO_Broiler_Death_BroilerBegin,
+        MILEZO_Broiler_Death_BroilerEnd,
+        MILEZO_Broiler_Death_CountError,
+        MILEZO_Broiler_BroilerDeathReasonManagement_Title
     }
 
     public enum DemoRequestStatus
@@ -594,7 +629,8 @@ namespace MILEZO.Shared.Core.Enums
         LayerVaccine,
         Rearing,
         Finisher,
-        Sows
+        Sows,
+        Production
     }
 
     public enum ReportFormat

@@ -7,6 +7,7 @@ namespace MILEZO.Shared.Core.Error
     {
         NotDefined = 0,
         Error = 1,
-        Warning = 2
+        Warning = 2,
+        Developer = 3
     }
 }

@@ -9,6 +9,8 @@ namespace MILEZO.Shared.Core.Units
         Metric = 0,
         Us,
         Imperial,
-        Scientific
+        Scientific,
+        None,
+        Default
     }
 }
