@@ -8,6 +8,8 @@ namespace MILEZO.Shared.Core.Error
         NotDefined = 0,
         Error = 1,
         Warning = 2,
-        Developer = 3
+        Developer = 3,
+        Validation = 4,
+        Cancelled = 5
     }
 }

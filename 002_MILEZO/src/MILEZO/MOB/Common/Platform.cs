@@ -18,5 +18,8 @@ namespace MILEZO.MOB.Common
         Debug,
         Beta,
         Release,
+        BuildFromLocal,
+        Emulator,
+        Test,
     }
 }

@@ -35,18 +35,18 @@ namespace MILEZO.MOB.Helper
         }
 
         /// <summary>
-        /// A value other than the two known types falls back to SiteMode.MILEZO.
+        /// A value other than the two known types falls back to SiteMode.MILEZOPoultry.
         /// </summary>
         public static SiteMode GetAppSiteMode()
         {
             switch (AppConstants.APP_TYPE)
             {
                 case AppConstants.AppType.MILEZOPoultry:
-                    return SiteMode.MILEZO;
+                    return SiteMode.MILEZOPoultry;
                 case AppConstants.AppType.BFNPoultry:
-                    return SiteMode.BFN;
+                    return SiteMode.BFNPoultry;
             }
-            return SiteMode.MILEZO;
+            return SiteMode.MILEZOPoultry;
         }
     }
 }

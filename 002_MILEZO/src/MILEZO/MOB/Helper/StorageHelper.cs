@@ -47,7 +47,7 @@ namespace MILEZO.MOB.Helper
         /// Returns true only when all four folders could be made. Every folder is tried even if an
         /// earlier one fails, and any exception turns into false.
         /// </summary>
-        public static bool PrepareAttachmentStorage(IInputOutputHelper ioHelper)
+        public static bool PrepareAttachmentStorage(this IInputOutputHelper ioHelper)
         {
             try
             {

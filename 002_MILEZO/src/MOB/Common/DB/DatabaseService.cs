@@ -54,5 +54,10 @@ namespace MOB.Common.DB
             DatabaseUnitOfWork uow = new DatabaseUnitOfWork(db, mergedDb);
             return uow;
         }
+
+        public DatabaseUnitOfWork CreateTransaction()
+        {
+            return CreateWritable(true);
+        }
     }
 }

@@ -8,5 +8,10 @@ namespace MOB.Common.DB
         DatabaseUnitOfWork CreateWritable(bool inTransaction = true);
 
         DatabaseUnitOfWork CreateReadable();
+
+        /// <summary>
+        /// A writable unit of work inside a transaction.
+        /// </summary>
+        DatabaseUnitOfWork CreateTransaction();
     }
 }

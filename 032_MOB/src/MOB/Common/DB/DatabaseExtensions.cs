@@ -43,7 +43,7 @@ namespace MOB.Common.DB
                 {
                     newTableInstance.ExecutePreUpgrade(conn, numOldTableVer, numNewTableVer);
                 }
-                numByteAffectedDuringTable = conn.CreateTable<T>();
+                numByteAffectedDuringTable = (int)conn.CreateTable<T>();
                 if (numNewTableVer > numOldTableVer)
                 {
                     newTableInstance.ExecutePostUpgrade(conn, numOldTableVer, numNewTableVer);

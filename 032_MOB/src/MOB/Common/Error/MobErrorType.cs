@@ -10,6 +10,22 @@ namespace MOB.Common.Error
     {
         NotDefined,
         Error,
-        Warning
+        Warning,
+        Validation,
+        Cancelled,
+        Network,
+        System,
+        Critical,
+        Info,
+        Fatal,
+        ALERT,
+        REMOVABLE,
+        Program,
+        LogicalProblem,
+        LOG,
+        IgnoreLog,
+        Default,
+        Confirmation,
+        ClientError
     }
 }

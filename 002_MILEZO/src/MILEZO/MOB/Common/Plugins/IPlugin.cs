@@ -27,7 +27,8 @@ namespace MILEZO.MOB.Common.Plugins
         HouseSetup, SiloSetup,
         MasterdataList, ObjectSelection, Activity,
         ExitDemo, DataGenerator, Plugins, FarmAddActivity, FarmEditActivity, LocationAddActivity, LocationEditActivity,
-        SiloAddActivity, SiloEditActivity, BroilerAddActivity, BroilerEditActivity, ProductionAddActivity, ProductionEditActivity, FarmDetail, OrganizationDetail
+        SiloAddActivity, SiloEditActivity, BroilerAddActivity, BroilerEditActivity, ProductionAddActivity, ProductionEditActivity, FarmDetail, OrganizationDetail,
+        HelpReferences, FarmAssignmentInfo, FARM_MNGT, MoveInActivity
     }
 
     public interface IPlugin

@@ -5,6 +5,6 @@ namespace MILEZO.MOB.Common.Toast
         /// <summary>
         /// Info is first, so a default ToastState is Info.
         /// </summary>
-        Info, Error, Warning, Success
+        Info, Error, Warning, Success, None, Default, Message
     }
 }
