@@ -519,7 +519,7 @@ namespace MILEZO.MOB.Api
 
                 if (errData != null)
                 {
-                    MILEZOAuthError errorType = MILEZOAuthError.Unknown;
+                    MILEZOAuthError errorType = MILEZOAuthError.unknown;
                     // The match ignores case, so "invalid_grant" and "INVALID_GRANT" are treated
                     // alike only as far as the enum names allow. Strings that match no case below
                     // keep ApiOAuthUnknownError.
@@ -528,22 +528,22 @@ namespace MILEZO.MOB.Api
                     ApiErrorCode errorCode = ApiErrorCode.ApiOAuthUnknownError;
                     switch (errorType)
                     {
-                        case MILEZOAuthError.InvalidRequest:
+                        case MILEZOAuthError.invalid_request:
                             errorCode = ApiErrorCode.ApiOAuthInvalidRequestError;
                             break;
-                        case MILEZOAuthError.InvalidClient:
+                        case MILEZOAuthError.invalid_client:
                             errorCode = ApiErrorCode.ApiOAuthInvalidClientError;
                             break;
-                        case MILEZOAuthError.InvalidGrant:
+                        case MILEZOAuthError.invalid_grant:
                             errorCode = ApiErrorCode.ApiOAuthInvalidGrantError;
                             break;
-                        case MILEZOAuthError.UnauthorizedClient:
+                        case MILEZOAuthError.unauthorized_client:
                             errorCode = ApiErrorCode.ApiOAuthUnauthorizedClientError;
                             break;
-                        case MILEZOAuthError.UnsupportedGrantType:
+                        case MILEZOAuthError.unsupported_grant_type:
                             errorCode = ApiErrorCode.ApiOAuthUnsupportedGrantTypeError;
                             break;
-                        case MILEZOAuthError.InvalidScope:
+                        case MILEZOAuthError.invalid_scope:
                             errorCode = ApiErrorCode.ApiOAuthInvalidScopeError;
                             break;
                     }

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using System.Threading;
 using MOB.Common.Api;
 using MOB.Common.Http;
-using MOB.Common.Http.Requests;
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
 

@@ -1,6 +1,5 @@
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
-using MILEZO.Shared.Core.Utils;
 using MOB.Common.Http;
 using MOB.Common.Json;
 using System;

@@ -84,6 +84,10 @@ namespace MILEZO.MOB.Api.Error
         /// </summary>
         ConnectionToServerError,
         ServiceUnavailable,
+        /// <summary>
+        /// An exception that no other code describes.
+        /// </summary>
+        UnhandledException,
         #endregion
 
     }

@@ -18,7 +18,7 @@ namespace MILEZO.MOB.Api.Error
             ParentErrorHelper.Add(new SharedCoreErrorHelper());
         }
 
-        public override PlatformType ErrorPlatform => PlatformType.Api;
+        public override PlatformType ErrorPlatform => PlatformType.Mobile;
 
         public override int Plugin => 0;
 

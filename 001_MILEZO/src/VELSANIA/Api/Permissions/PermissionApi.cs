@@ -2,20 +2,18 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using MILEZO.Shared;
-using MILEZO.VELSANIA.Api.Param;
-using MILEZO.VELSANIA.Api.Data;
-using MILEZO.Shared.Core.Exceptions;
+using MILEZO.MOB.Api.Param;
+using MILEZO.MOB.Api.Data;
 
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Permission;                       // AccessLevel
 using MILEZO.Shared.Plugins.Main.Role.V1;
 
-using VELSANIA.Common.Api;                                   // IApiAuthService
-using VELSANIA.Common.Http;                                  // IHttpService, HttpQueryParamAttribute
-using VELSANIA.Common.Utils;
+using MOB.Common.Api;                                   // IApiAuthService
+using MOB.Common.Http;                                  // IHttpService, HttpQueryParamAttribute
 
 
-namespace MILEZO.VELSANIA.Api.Permissions
+namespace MILEZO.MOB.Api.Permissions
 {
     public class PermissionApi : BaseMilezoApi
     {

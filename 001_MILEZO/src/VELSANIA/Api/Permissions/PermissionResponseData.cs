@@ -3,7 +3,7 @@ using MILEZO.Shared.Core.Permission;
 using MILEZO.Shared.Plugins.Main.Role.V1;
 
 
-namespace MILEZO.VELSANIA.Api.Permissions
+namespace MILEZO.MOB.Api.Permissions
 {
     /// <summary>
     /// Type and Code are plain ints. ContextId is Guid.Empty when absent.

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Role.V1;
 
-namespace MILEZO.VELSANIA.Api.Roles
+namespace MILEZO.MOB.Api.Roles
 {
     /// <summary>
     /// Permissions may be null in a request, and then no permission list is sent.

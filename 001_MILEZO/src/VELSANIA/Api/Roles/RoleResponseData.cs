@@ -4,7 +4,7 @@ using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Role.V1;
 
-namespace MILEZO.VELSANIA.Api.Roles
+namespace MILEZO.MOB.Api.Roles
 {
     /// <summary>
     /// Role responses forward only IsDeleted. They have no obsolete flag.

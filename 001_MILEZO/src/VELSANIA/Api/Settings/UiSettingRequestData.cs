@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Setting.V1;
 using System;
-namespace MILEZO.VELSANIA.Api.Settings
+namespace MILEZO.MOB.Api.Settings
 {
     /// <summary>
     /// Revision is nullable, so a request can leave it unset. ObjectId may be null even in the

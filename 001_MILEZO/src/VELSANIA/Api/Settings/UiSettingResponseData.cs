@@ -2,7 +2,7 @@ using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Setting.V1;
 using System;
-namespace MILEZO.VELSANIA.Api.Settings
+namespace MILEZO.MOB.Api.Settings
 {
     /// <summary>
     /// This type forwards only the audit members. Unlike the silo records, it adds no explicit

@@ -1,7 +1,6 @@
 using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 using MOB.Common.Api;
-using MOB.Common.Dto;
 using MOB.Common.Http;
 using System.Threading;
 using System.Threading.Tasks;

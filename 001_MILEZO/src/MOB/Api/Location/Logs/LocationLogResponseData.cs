@@ -1,5 +1,4 @@
 using MILEZO.Shared.Core.Data;
-using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Location;
 using MILEZO.Shared.Plugins.Main.Location.V1;
 using System;

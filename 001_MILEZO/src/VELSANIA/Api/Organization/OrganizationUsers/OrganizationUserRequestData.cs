@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Organization.V1;
 using System;
-namespace MILEZO.VELSANIA.Api.Organization.OrganizationUsers
+namespace MILEZO.MOB.Api.Organization.OrganizationUsers
 {
     /// <summary>
     /// A request carries only the editable fields. Phone, fax and status appear only in the

@@ -3,7 +3,7 @@ using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Organization.V1;
 using System;
 
-namespace MILEZO.VELSANIA.Api.Organization.OrganizationUsers
+namespace MILEZO.MOB.Api.Organization.OrganizationUsers
 {
     /// <summary>
     /// UserId is nullable, so an organization user may have no linked user account.

@@ -1,17 +1,15 @@
-using MILEZO.VELSANIA.Api.Param;
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Param;
+using MILEZO.MOB.Api.Data;
 
 using MILEZO.Shared;
-using MILEZO.Shared.Core.Exceptions;
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Plugins.Main.Organization.V1;
 
-using VELSANIA.Common.Api;                                   // IApiAuthService
-using VELSANIA.Common.Http;                                  // IHttpService, HttpQueryParamAttribute
-using VELSANIA.Common.Utils;
+using MOB.Common.Api;                                   // IApiAuthService
+using MOB.Common.Http;                                  // IHttpService, HttpQueryParamAttribute
 
 
-namespace MILEZO.VELSANIA.Api.Organization.Organizations
+namespace MILEZO.MOB.Api.Organization.Organizations
 {
     /// <summary>
     /// Uses the plain GetObjsParam, so organization lists have no extra filter.

@@ -1,17 +1,14 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.VELSANIA.Api.Data;
-using MILEZO.VELSANIA.Api.Param;
+using MILEZO.MOB.Api.Data;
+using MILEZO.MOB.Api.Param;
 using MILEZO.Shared.Core.Data;
-using MILEZO.Shared.Core.Services;
-using MILEZO.Shared.Plugins.Main.Offer.V1;
-using VELSANIA.Common.Api;
-using VELSANIA.Common.Http;
-using VELSANIA.Common.Utils;
+using MOB.Common.Api;
+using MOB.Common.Http;
 
 
-namespace MILEZO.VELSANIA.Api.Reports.ReportTokens
+namespace MILEZO.MOB.Api.Reports.ReportTokens
 {
     public class ReportTokenApi : BaseMilezoApi
     {

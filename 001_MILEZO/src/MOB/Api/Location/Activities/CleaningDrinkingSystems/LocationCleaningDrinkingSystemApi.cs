@@ -1,6 +1,5 @@
 using MILEZO.MOB.Api.Param;
 using MOB.Common.Api;
-using MOB.Common.Dto;
 using MOB.Common.Http;
 
 namespace MILEZO.MOB.Api.Location.Activities.CleaningDrinkingSystems

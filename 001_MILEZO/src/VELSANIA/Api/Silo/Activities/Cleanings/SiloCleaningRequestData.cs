@@ -1,7 +1,7 @@
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V1;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.Cleanings
+namespace MILEZO.MOB.Api.Silo.Activities.Cleanings
 {
     /// <summary>
     /// Same shape as the disinfection request, with CleaningSubstanceId in place of DisinfectantId.

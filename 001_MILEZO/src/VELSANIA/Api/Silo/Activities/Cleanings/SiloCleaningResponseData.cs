@@ -1,7 +1,7 @@
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V1;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.Cleanings
+namespace MILEZO.MOB.Api.Silo.Activities.Cleanings
 {
     /// <summary>
     /// CleaningSubstanceId is non-nullable, so if it is absent it reads as Guid.Empty. Dosage and

@@ -1,7 +1,7 @@
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V2;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.Disinfections
+namespace MILEZO.MOB.Api.Silo.Activities.Disinfections
 {
     /// <summary>
     /// Dosage is nullable here and stays nullable in the response, so a missing dosage is a valid

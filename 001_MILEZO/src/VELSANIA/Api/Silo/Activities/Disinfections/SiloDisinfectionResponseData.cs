@@ -1,7 +1,7 @@
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V2;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.Disinfections
+namespace MILEZO.MOB.Api.Silo.Activities.Disinfections
 {
     /// <summary>
     /// DisinfectantId is required in the response but ServiceProviderId and Dosage may be null.

@@ -1,8 +1,7 @@
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V1;
-using MILEZO.Shared.Plugins.FeedMgmt.Component.V2;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.FeedDeliveries
+namespace MILEZO.MOB.Api.Silo.Activities.FeedDeliveries
 {
     /// <summary>
     /// All fields are nullable so a partial sync payload can leave values unset. SupplyNo is a

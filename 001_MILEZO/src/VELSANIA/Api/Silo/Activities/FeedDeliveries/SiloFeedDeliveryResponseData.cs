@@ -1,8 +1,7 @@
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V1;
-using MILEZO.Shared.Plugins.FeedMgmt.Component.V2;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.FeedDeliveries
+namespace MILEZO.MOB.Api.Silo.Activities.FeedDeliveries
 {
     /// <summary>
     /// Supplier, component and amount are non-nullable in the response, so if the server omits them

@@ -2,17 +2,15 @@ using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Plugins.Main.Silo.V2;
 
 
-using MILEZO.VELSANIA.Api.Data;
-using MILEZO.VELSANIA.Api.Slaughter.Shipments;
+using MILEZO.MOB.Api.Data;
 
 
-using VELSANIA.Common.Api;                                   // IApiAuthService
-using VELSANIA.Common.Http;                                  // IHttpService, HttpQueryParamAttribute
-using VELSANIA.Common.Utils;
+using MOB.Common.Api;                                   // IApiAuthService
+using MOB.Common.Http;                                  // IHttpService, HttpQueryParamAttribute
 
 
 
-namespace MILEZO.VELSANIA.Api.Silo.Activities.FillLevels
+namespace MILEZO.MOB.Api.Silo.Activities.FillLevels
 {
     /// <summary>
     /// Fill levels use version 2 of the endpoint, like disinfections. Feed deliveries and cleanings

@@ -1,7 +1,7 @@
-using MILEZO.VELSANIA.Api.Data;
+using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V2;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.FillLevels
+namespace MILEZO.MOB.Api.Silo.Activities.FillLevels
 {
     /// <summary>
     /// Every field is nullable, so a field left null means "not set" rather than zero or an empty

@@ -1,7 +1,7 @@
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Main.Silo.V2;
-namespace MILEZO.VELSANIA.Api.Silo.Activities.FillLevels
+namespace MILEZO.MOB.Api.Silo.Activities.FillLevels
 {
     /// <summary>
     /// Amount and SourceType are non-nullable here, so a fill level the server returns without them

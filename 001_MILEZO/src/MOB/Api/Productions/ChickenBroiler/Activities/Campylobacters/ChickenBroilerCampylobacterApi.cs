@@ -1,6 +1,5 @@
 using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.Campylobacter;
-using MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.HouseMoveIn;
 using MOB.Common.Api;
 using MOB.Common.Http;
 

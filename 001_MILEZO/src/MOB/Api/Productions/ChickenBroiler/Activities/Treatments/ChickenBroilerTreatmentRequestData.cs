@@ -3,6 +3,7 @@ using MILEZO.MOB.Api.Param;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.Treatment;
 using System;
+using MILEZO.Shared.Production.Treatment;
 
 namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments
 {
@@ -10,7 +11,7 @@ namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments
     /// Outgoing treatment. Its fields mirror the vaccination request, with MedicamentId in place of
     /// VaccineId.
     /// </summary>
-    public class ChickenBroilerTreatmentRequestData : BaseSyncRequestData, IBroilerTreatmentRequestDto
+    public class ChickenBroilerTreatmentRequestData : BaseSyncRequestData, ITreatmentRequestDto
     {
         public Guid? Id { get; set; }
 

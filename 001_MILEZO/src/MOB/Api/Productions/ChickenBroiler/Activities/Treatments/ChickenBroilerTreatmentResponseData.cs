@@ -2,6 +2,7 @@ using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.Treatment;
 using System;
+using MILEZO.Shared.Production.Treatment;
 
 namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments
 {
@@ -9,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments
     /// Treatment from the server. RouteType, ApplyingPersonId and VeterinarianId stay nullable,
     /// while dosage fields do not.
     /// </summary>
-    public class ChickenBroilerTreatmentResponseData : BaseResponseDto, IBroilerTreatmentResponseDto
+    public class ChickenBroilerTreatmentResponseData : BaseResponseDto, ITreatmentResponseDto
     {
         public Guid Id { get; set; }
 

@@ -3,6 +3,7 @@ using MILEZO.MOB.Api.Param;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.Vaccination;
 using System;
+using MILEZO.Shared.Production.Vaccination;
 
 namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Vaccinations
 {
@@ -10,7 +11,7 @@ namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Vaccinations
     /// Outgoing vaccination. All fields are nullable, but in the response VaccineId, Dosage,
     /// DosageUnit, TreatmentDays and WaitingTime are not.
     /// </summary>
-    public class ChickenBroilerVaccinationRequestData : BaseSyncRequestData, IBroilerVaccinationRequestDto
+    public class ChickenBroilerVaccinationRequestData : BaseSyncRequestData, IVaccinationRequestDto
     {
         public Guid? Id { get; set; }
 

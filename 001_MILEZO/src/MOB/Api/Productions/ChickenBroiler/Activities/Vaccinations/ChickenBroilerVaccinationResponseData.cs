@@ -2,6 +2,7 @@ using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V1.Vaccination;
 using System;
+using MILEZO.Shared.Production.Vaccination;
 
 namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Vaccinations
 {
@@ -9,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Vaccinations
     /// Vaccination from the server. Value-type fields that were null when sent come back as their
     /// defaults, for example 0 or Guid.Empty.
     /// </summary>
-    public class ChickenBroilerVaccinationResponseData : BaseResponseDto, IBroilerVaccinationResponseDto
+    public class ChickenBroilerVaccinationResponseData : BaseResponseDto, IVaccinationResponseDto
     {
         public Guid Id { get; set; }
 

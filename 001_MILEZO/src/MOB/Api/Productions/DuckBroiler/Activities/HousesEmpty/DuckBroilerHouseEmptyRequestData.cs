@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.HousesEmpty
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerHouseEmptyRequestData : BaseSyncRequestData, IDuckHouseEmptyRequestDto
+    public class DuckBroilerHouseEmptyRequestData : BaseSyncRequestData, IHouseEmptyRequestDto
     {
         /// <summary>
         /// 

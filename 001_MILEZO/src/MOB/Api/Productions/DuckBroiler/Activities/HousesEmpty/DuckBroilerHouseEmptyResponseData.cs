@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.HousesEmpty
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerHouseEmptyResponseData : BaseResponseDto, IDuckHouseEmptyResponseDto
+    public class DuckBroilerHouseEmptyResponseData : BaseResponseDto, IHouseEmptyResponseDto
     {
         /// <summary>
         /// 

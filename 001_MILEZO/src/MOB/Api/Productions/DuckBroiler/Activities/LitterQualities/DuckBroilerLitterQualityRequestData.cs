@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.LitterQualities
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerLitterQualityRequestData : BaseSyncRequestData, IDuckMaintainLitterQualityRequestDto
+    public class DuckBroilerLitterQualityRequestData : BaseSyncRequestData, IMaintainLitterQualityRequestDto
     {
         /// <summary>
         /// 

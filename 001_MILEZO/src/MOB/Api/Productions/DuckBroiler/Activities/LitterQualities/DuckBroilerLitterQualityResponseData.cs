@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.LitterQualities
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerLitterQualityResponseData : BaseResponseDto, IDuckMaintainLitterQualityResponseDto
+    public class DuckBroilerLitterQualityResponseData : BaseResponseDto, IMaintainLitterQualityResponseDto
     {
         /// <summary>
         /// 

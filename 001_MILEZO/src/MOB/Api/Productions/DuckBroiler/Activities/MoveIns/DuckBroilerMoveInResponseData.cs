@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.MoveIns
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerMoveInResponseData : BaseResponseDto, IDuckMoveInResponseDto
+    public class DuckBroilerMoveInResponseData : BaseResponseDto, IDuckMoveInResponseDto, IBaseResponseData
     {
         /// <summary>
         /// 

@@ -2,7 +2,6 @@ using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.DuckMgmt.Web.V1.MoveOut;
 using MILEZO.Shared.Production.MoveOut;
-using MOB.Common.Entities.Persistenter;
 using System;
 
 namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.MoveOuts
@@ -10,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.MoveOuts
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerMoveOutRequestData : BaseSyncRequestData, IDuckMoveOutRequestDto
+    public class DuckBroilerMoveOutRequestData : BaseSyncRequestData, IMoveOutRequestDto
     {
         /// <summary>
         /// 

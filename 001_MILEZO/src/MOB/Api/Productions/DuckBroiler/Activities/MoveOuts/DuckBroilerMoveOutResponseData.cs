@@ -4,7 +4,6 @@ using MILEZO.Shared.Plugins.DuckMgmt.Web.V1.MoveOut;
 using MILEZO.Shared.Production.MoveOut;
 using MOB.Common.Api;
 using MOB.Common.Http;
-using MOB.Common.Utils;
 using System;
 
 namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.MoveOuts
@@ -12,7 +11,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.MoveOuts
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerMoveOutResponseData : BaseResponseDto, IDuckMoveOutResponseDto
+    public class DuckBroilerMoveOutResponseData : BaseResponseDto, IMoveOutResponseDto
     {
         /// <summary>
         /// 

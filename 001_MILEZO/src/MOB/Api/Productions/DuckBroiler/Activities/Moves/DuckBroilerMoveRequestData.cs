@@ -2,7 +2,6 @@ using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.DuckMgmt.Web.V1.Move;
 using MILEZO.Shared.Production.Move;
-using MOB.Common.Entities.Persistenter;
 using System;
 
 namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Moves
@@ -10,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Moves
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerMoveRequestData : BaseSyncRequestData, IDuckMoveRequestDto
+    public class DuckBroilerMoveRequestData : BaseSyncRequestData, IMoveRequestDto
     {
         /// <summary>
         /// 

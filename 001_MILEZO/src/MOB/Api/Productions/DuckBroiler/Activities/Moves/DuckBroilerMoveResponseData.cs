@@ -5,7 +5,6 @@ using MILEZO.Shared.Plugins.DuckMgmt.Web.V1.Move;
 using MILEZO.Shared.Production.Move;
 using MOB.Common.Api;
 using MOB.Common.Http;
-using MOB.Common.Utils;
 using System;
 
 namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Moves
@@ -13,7 +12,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Moves
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerMoveResponseData : BaseResponseDto, IDuckMoveResponseDto
+    public class DuckBroilerMoveResponseData : BaseResponseDto, IMoveResponseDto
     {
         /// <summary>
         /// 

@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Treatments
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerTreatmentRequestData : BaseSyncRequestData, IDuckTreatmentRequestDto
+    public class DuckBroilerTreatmentRequestData : BaseSyncRequestData, ITreatmentRequestDto
     {
         /// <summary>
         /// 

@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Treatments
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerTreatmentResponseData : BaseResponseDto, IDuckTreatmentResponseDto
+    public class DuckBroilerTreatmentResponseData : BaseResponseDto, ITreatmentResponseDto
     {
         /// <summary>
         /// 

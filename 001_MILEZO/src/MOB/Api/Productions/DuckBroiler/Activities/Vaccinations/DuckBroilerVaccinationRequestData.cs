@@ -2,13 +2,14 @@ using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.DuckMgmt.Web.V1.Vaccination;
 using System;
+using MILEZO.Shared.Production.Vaccination;
 
 namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Vaccinations
 {
     /// <summary>
     /// Vaccination request. All fields are nullable, so a partial record can be sent.
     /// </summary>
-    public class DuckBroilerVaccinationRequestData : BaseSyncRequestData, IDuckVaccinationRequestDto
+    public class DuckBroilerVaccinationRequestData : BaseSyncRequestData, IVaccinationRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

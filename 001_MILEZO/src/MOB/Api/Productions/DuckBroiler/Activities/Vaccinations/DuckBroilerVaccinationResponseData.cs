@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Activities.Vaccinations
     /// <summary>
     /// 
     /// </summary>
-    public class DuckBroilerVaccinationResponseData : BaseResponseDto, IDuckVaccinationResponseDto
+    public class DuckBroilerVaccinationResponseData : BaseResponseDto, IVaccinationResponseDto
     {
         /// <summary>
         /// 

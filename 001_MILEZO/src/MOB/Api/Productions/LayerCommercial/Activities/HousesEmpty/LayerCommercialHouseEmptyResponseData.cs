@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.HousesEmpty
     /// <summary>
     /// Empty-house response. MoveInId is required here, so each record points to a move-in.
     /// </summary>
-    public class LayerCommercialHouseEmptyResponseData : BaseResponseDto, ILayerHouseEmptyResponseDto
+    public class LayerCommercialHouseEmptyResponseData : BaseResponseDto, IHouseEmptyResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -1,6 +1,7 @@
 using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Plugins.LayerCommercialMgmt.Web.V1.MoveOut;
 using System;
+using MILEZO.Shared.Production.MoveOut;
 
 namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.MoveOuts
 {
@@ -8,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.MoveOuts
     /// Request body for a layer move-out sync. Every field is nullable so the client can send a
     /// partial record and leave unset values out.
     /// </summary>
-    public class LayerCommercialMoveOutRequestData : BaseSyncRequestData, ILayerMoveOutRequestDto
+    public class LayerCommercialMoveOutRequestData : BaseSyncRequestData, IMoveOutRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

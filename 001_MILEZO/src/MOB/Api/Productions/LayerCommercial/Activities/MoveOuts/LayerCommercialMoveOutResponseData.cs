@@ -10,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.MoveOuts
     /// Move-out as the server returns it. Unlike the request, the required fields are non-nullable,
     /// so a missing value reads back as its type default.
     /// </summary>
-    public class LayerCommercialMoveOutResponseData : BaseResponseDto, ILayerMoveOutResponseDto
+    public class LayerCommercialMoveOutResponseData : BaseResponseDto, IMoveOutResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

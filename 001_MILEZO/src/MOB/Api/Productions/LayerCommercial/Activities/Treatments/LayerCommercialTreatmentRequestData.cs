@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.Treatments
     /// <summary>
     /// Treatment upload; it matches the vaccination record apart from MedicamentId.
     /// </summary>
-    public class LayerCommercialTreatmentRequestData : BaseSyncRequestData, ILayerTreatmentRequestDto
+    public class LayerCommercialTreatmentRequestData : BaseSyncRequestData, ITreatmentRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

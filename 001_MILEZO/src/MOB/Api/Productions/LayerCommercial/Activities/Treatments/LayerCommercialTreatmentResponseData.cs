@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.Treatments
     /// <summary>
     /// Server treatment record; unset numeric fields come back as 0, not null.
     /// </summary>
-    public class LayerCommercialTreatmentResponseData : BaseResponseDto, ILayerTreatmentResponseDto
+    public class LayerCommercialTreatmentResponseData : BaseResponseDto, ITreatmentResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -10,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.Vaccinations
     /// Vaccination upload; its fields match the treatment record except that VaccineId replaces
     /// MedicamentId.
     /// </summary>
-    public class LayerCommercialVaccinationRequestData : BaseSyncRequestData, ILayerVaccinationRequestDto
+    public class LayerCommercialVaccinationRequestData : BaseSyncRequestData, IVaccinationRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

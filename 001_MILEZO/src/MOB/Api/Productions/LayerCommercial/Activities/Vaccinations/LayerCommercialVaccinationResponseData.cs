@@ -10,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Activities.Vaccinations
     /// Server vaccination record; dosage and day counts are non-nullable, while route and the
     /// people involved stay optional.
     /// </summary>
-    public class LayerCommercialVaccinationResponseData : BaseResponseDto, ILayerVaccinationResponseDto
+    public class LayerCommercialVaccinationResponseData : BaseResponseDto, IVaccinationResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -4,6 +4,7 @@ using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.Campylobacter;
 using MOB.Common.Api;
 using MOB.Common.Http;
 using System;
+using MILEZO.Shared.Production.Campylobacter;
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Campylobacters {
     /// <summary>
@@ -15,7 +16,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Campylobacters {
         public TurkeyBroilerCampylobacterApi(IHttpService httpService, IApiAuthService authService) : base(httpService, authService) { }
     }
 
-    public class TurkeyBroilerCampylobacterRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, ITurkeyCampylobacterRequestDto
+    public class TurkeyBroilerCampylobacterRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, ICampylobacterRequestDto
     {
         public System.Guid? Id { get; set; }
         public System.Guid? LocationId { get; set; }
@@ -27,7 +28,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Campylobacters {
         public string Description { get; set; }
     }
 
-    public class TurkeyBroilerCampylobacterResponseData : BaseResponseDto, ITurkeyCampylobacterResponseDto
+    public class TurkeyBroilerCampylobacterResponseData : BaseResponseDto, ICampylobacterResponseDto
     {
         public System.Guid Id { get; set; }
         public System.Guid LocationId { get; set; }

@@ -4,6 +4,7 @@ using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.GritFeeding;
 using MOB.Common.Api;
 using MOB.Common.Http;
 using System;
+using MILEZO.Shared.Production.GritFeeding;
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.GritFeedings {
     /// <summary>
@@ -15,7 +16,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.GritFeedings {
         public TurkeyBroilerGritFeedingApi(IHttpService httpService, IApiAuthService authService) : base(httpService, authService) { }
     }
 
-    public class TurkeyBroilerGritFeedingRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, ITurkeyGritFeedingRequestDto
+    public class TurkeyBroilerGritFeedingRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, IGritFeedingRequestDto
     {
         public System.Guid? Id { get; set; }
         public System.Guid? LocationId { get; set; }
@@ -27,7 +28,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.GritFeedings {
         public long? ActivityTick { get; set; }
     }
 
-    public class TurkeyBroilerGritFeedingResponseData : BaseResponseDto, ITurkeyGritFeedingResponseDto
+    public class TurkeyBroilerGritFeedingResponseData : BaseResponseDto, IGritFeedingResponseDto
     {
         public System.Guid Id { get; set; }
         public System.Guid FarmId { get; set; }

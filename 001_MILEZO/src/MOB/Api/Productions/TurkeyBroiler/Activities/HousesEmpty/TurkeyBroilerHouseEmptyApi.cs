@@ -2,6 +2,7 @@ using MILEZO.MOB.Api.Param;
 using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.HouseEmpty;
 using MOB.Common.Api;
 using MOB.Common.Http;
+using MILEZO.Shared.Production.HouseEmpty;
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.HousesEmpty {
     /// <summary>
@@ -14,7 +15,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.HousesEmpty {
         public TurkeyBroilerHouseEmptyApi(IHttpService httpService, IApiAuthService authService) : base(httpService, authService) { }
     }
 
-    public class TurkeyBroilerHouseEmptyRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, ITurkeyHouseEmptyRequestDto
+    public class TurkeyBroilerHouseEmptyRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, IHouseEmptyRequestDto
     {
         public System.Guid? Id { get; set; }
         public System.Guid? LocationId { get; set; }
@@ -25,7 +26,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.HousesEmpty {
         public System.Guid? MoveInId { get; set; }
     }
 
-    public class TurkeyBroilerHouseEmptyResponseData : MILEZO.Shared.Core.Data.BaseResponseDto, ITurkeyHouseEmptyResponseDto
+    public class TurkeyBroilerHouseEmptyResponseData : MILEZO.Shared.Core.Data.BaseResponseDto, IHouseEmptyResponseDto
     {
         public System.Guid Id { get; set; }
         public System.Guid FarmId { get; set; }

@@ -2,6 +2,7 @@ using MILEZO.MOB.Api.Param;
 using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.MaintainLitterQuality;
 using MOB.Common.Api;
 using MOB.Common.Http;
+using MILEZO.Shared.Production.MaintainLitterQuality;
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.LitterQualities {
     /// <summary>
@@ -14,7 +15,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.LitterQualities {
         public TurkeyBroilerLitterQualityApi(IHttpService httpService, IApiAuthService authService) : base(httpService, authService) { }
     }
 
-    public class TurkeyBroilerLitterQualityRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, ITurkeyMaintainLitterQualityRequestDto
+    public class TurkeyBroilerLitterQualityRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, IMaintainLitterQualityRequestDto
     {
         public System.Guid? Id { get; set; }
         public System.Guid? LocationId { get; set; }
@@ -26,7 +27,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.LitterQualities {
         public long? ActivityTick { get; set; }
     }
 
-    public class TurkeyBroilerLitterQualityResponseData : MILEZO.Shared.Core.Data.BaseResponseDto, ITurkeyMaintainLitterQualityResponseDto
+    public class TurkeyBroilerLitterQualityResponseData : MILEZO.Shared.Core.Data.BaseResponseDto, IMaintainLitterQualityResponseDto
     {
         public System.Guid Id { get; set; }
         public System.Guid FarmId { get; set; }

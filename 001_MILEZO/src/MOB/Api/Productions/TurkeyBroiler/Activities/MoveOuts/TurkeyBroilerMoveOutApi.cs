@@ -4,6 +4,7 @@ using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.MoveOut;
 using MOB.Common.Api;
 using MOB.Common.Http;
+using MILEZO.Shared.Production.MoveOut;
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.MoveOuts {
     /// <summary>
@@ -16,7 +17,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.MoveOuts {
         public TurkeyBroilerMoveOutApi(IHttpService httpService, IApiAuthService authService) : base(httpService, authService) { }
     }
 
-    public class TurkeyBroilerMoveOutRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, ITurkeyMoveOutRequestDto
+    public class TurkeyBroilerMoveOutRequestData : MILEZO.MOB.Api.Data.BaseSyncRequestData, IMoveOutRequestDto
     {
         public System.Guid? Id { get; set; }
         public System.Guid? LocationId { get; set; }
@@ -36,7 +37,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.MoveOuts {
     /// <summary>
     /// SourceType appears only in the response, so the client reads it but never sends it.
     /// </summary>
-    public class TurkeyBroilerMoveOutResponseData : BaseResponseDto, ITurkeyMoveOutResponseDto
+    public class TurkeyBroilerMoveOutResponseData : BaseResponseDto, IMoveOutResponseDto
     {
         public System.Guid Id { get; set; }
         public System.Guid FarmId { get; set; }

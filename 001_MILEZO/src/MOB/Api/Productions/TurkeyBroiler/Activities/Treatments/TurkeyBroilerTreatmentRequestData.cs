@@ -2,6 +2,7 @@ using System;
 using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.Treatment;
+using MILEZO.Shared.Production.Treatment;
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Treatments
 {
@@ -9,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Treatments
     /// Treatment to send. It has the same shape as a vaccination, but refers to a medicament
     /// instead of a vaccine.
     /// </summary>
-    public class TurkeyBroilerTreatmentRequestData : BaseSyncRequestData, ITurkeyTreatmentRequestDto
+    public class TurkeyBroilerTreatmentRequestData : BaseSyncRequestData, ITreatmentRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

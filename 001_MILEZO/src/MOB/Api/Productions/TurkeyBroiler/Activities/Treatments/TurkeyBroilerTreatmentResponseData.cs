@@ -11,7 +11,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Treatments
     /// Treatment from the server. The medicament, dosage, unit, treatment days and waiting time
     /// always have values. Route, applying person and veterinarian may be null.
     /// </summary>
-    public class TurkeyBroilerTreatmentResponseData : BaseResponseDto, ITurkeyTreatmentResponseDto
+    public class TurkeyBroilerTreatmentResponseData : BaseResponseDto, ITreatmentResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

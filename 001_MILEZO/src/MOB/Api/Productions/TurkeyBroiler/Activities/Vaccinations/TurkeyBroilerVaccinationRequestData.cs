@@ -2,6 +2,7 @@ using System;
 using MILEZO.MOB.Api.Data;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.TurkeyMgmt.Web.V1.Vaccination;
+using MILEZO.Shared.Production.Vaccination;
 
 
 namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Vaccinations
@@ -9,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Vaccinations
     /// <summary>
     /// Vaccination to send. All fields are nullable, so any of them can be omitted.
     /// </summary>
-    public class TurkeyBroilerVaccinationRequestData : BaseSyncRequestData, ITurkeyVaccinationRequestDto
+    public class TurkeyBroilerVaccinationRequestData : BaseSyncRequestData, IVaccinationRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

@@ -11,7 +11,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Vaccinations
     /// Vaccination from the server. The vaccine, dosage, unit, treatment days and waiting time are
     /// non-nullable here. Route, applying person and veterinarian may still be null.
     /// </summary>
-    public class TurkeyBroilerVaccinationResponseData : BaseResponseDto, ITurkeyVaccinationResponseDto
+    public class TurkeyBroilerVaccinationResponseData : BaseResponseDto, IVaccinationResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

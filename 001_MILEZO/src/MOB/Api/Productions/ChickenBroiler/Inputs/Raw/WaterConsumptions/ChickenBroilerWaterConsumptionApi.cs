@@ -1,7 +1,4 @@
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Inputs.Holds.WaterConsumptions;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V3.WaterConsumption;
-using MILEZO.Shared.Plugins.Main.Web.V11.DailyInput;
-using MILEZO.Shared.Production.DailyInput;
 using MILEZO.Shared.Production.WaterConsumption;
 using MOB.Common.Api;
 using MOB.Common.Http;

@@ -1,8 +1,5 @@
 using MILEZO.MOB.Api.Param;
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Inputs.Holds.Weights;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web.V3.Weight;
-using MILEZO.Shared.Plugins.Main.Web.V11.DailyInput;
-using MILEZO.Shared.Production.DailyInput;
 using MILEZO.Shared.Production.Weight;
 using MOB.Common.Api;
 using MOB.Common.Http;

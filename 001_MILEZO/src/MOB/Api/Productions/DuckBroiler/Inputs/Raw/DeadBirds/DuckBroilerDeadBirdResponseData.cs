@@ -10,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.DeadBirds
     /// Death response. It uses the same value type as the request, so items round-trip unchanged.
     /// </summary>
     public class DuckBroilerDeadBirdResponseData : BaseResponseDto,
-        IDuckDeadAnimalResponseDto<DuckBroilerDeadAnimalValue>
+        IDuckDeadAnimalResponseDto<DuckBroilerDeadAnimalValue>, IBaseResponseData
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

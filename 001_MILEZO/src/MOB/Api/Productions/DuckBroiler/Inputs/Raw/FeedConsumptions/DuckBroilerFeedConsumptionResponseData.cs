@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.FeedConsumptions
     /// <summary>
     /// Feed response. Both SiloId and TotalFeedConsumption may be null.
     /// </summary>
-    public class DuckBroilerFeedConsumptionResponseData : BaseResponseDto, IDuckFeedConsumptionResponseDto
+    public class DuckBroilerFeedConsumptionResponseData : BaseResponseDto, IDuckFeedConsumptionResponseDto, IFeedConsumptionResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -9,7 +9,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.Notes
     /// <summary>
     /// Note response. It carries no SourceType, unlike the other duck responses.
     /// </summary>
-    public class DuckBroilerNoteResponseData : BaseResponseDto, IDuckNoteResponseDto
+    public class DuckBroilerNoteResponseData : BaseResponseDto, INoteResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -10,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.WaterConsumptions
     /// Water response. The flags are non-nullable, so a missing value reads as false, while
     /// TotalWaterConsumption may be null.
     /// </summary>
-    public class DuckBroilerWaterConsumptionResponseData : BaseResponseDto, IDuckWaterConsumptionResponseDto
+    public class DuckBroilerWaterConsumptionResponseData : BaseResponseDto, IDuckWaterConsumptionResponseDto, IWaterConsumptionResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.Weights
     /// <summary>
     /// Weight response. WeightPerAnimal is required, but UniformityPercentage may be absent.
     /// </summary>
-    public class DuckBroilerWeightResponseData : BaseResponseDto, IDuckWeightResponseDto
+    public class DuckBroilerWeightResponseData : BaseResponseDto, IDuckWeightResponseDto, IBaseResponseData
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

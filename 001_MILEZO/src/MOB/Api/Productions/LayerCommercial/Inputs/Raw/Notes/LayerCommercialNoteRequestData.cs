@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Notes
     /// <summary>
     /// Upload form of a note; a null Id is left for the server to handle.
     /// </summary>
-    public class LayerCommercialNoteRequestData : BaseSyncRequestData, ILayerNoteRequestDto
+    public class LayerCommercialNoteRequestData : BaseSyncRequestData, INoteRequestDto
     {
         public Guid? Id { get; set; }
         public Guid? LocationId { get; set; }

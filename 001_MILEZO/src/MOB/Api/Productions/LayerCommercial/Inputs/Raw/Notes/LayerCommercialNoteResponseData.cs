@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Notes
     /// <summary>
     /// Server note record; it has no SourceType, unlike the other daily inputs.
     /// </summary>
-    public class LayerCommercialNoteResponseData : BaseResponseDto, ILayerNoteResponseDto
+    public class LayerCommercialNoteResponseData : BaseResponseDto, INoteResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

@@ -10,7 +10,7 @@ namespace MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.Notes
     /// Note from the server. ActivityTick is non-nullable here, so it always has a value, while
     /// Note may still be null.
     /// </summary>
-    public class TurkeyBroilerNoteResponseData : BaseResponseDto, ITurkeyNoteResponseDto
+    public class TurkeyBroilerNoteResponseData : BaseResponseDto, INoteResponseDto
     {
         public Guid Id { get; set; }
         public Guid FarmId { get; set; }

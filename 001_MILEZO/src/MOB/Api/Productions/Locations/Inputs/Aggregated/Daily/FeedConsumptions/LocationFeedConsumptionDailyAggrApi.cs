@@ -1,4 +1,3 @@
-using MILEZO.Shared.Plugins.FeedMgmt.Web.V1.FeedConsumption;
 using MILEZO.Shared.Plugins.Main.Location.V1;
 using MOB.Common.Api;
 using MOB.Common.Http;

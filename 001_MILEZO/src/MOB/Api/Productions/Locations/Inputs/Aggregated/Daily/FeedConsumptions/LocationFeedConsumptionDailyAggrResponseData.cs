@@ -1,6 +1,5 @@
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Enums;
-using MILEZO.Shared.Plugins.FeedMgmt.Web.V1.FeedConsumption;
 using MILEZO.Shared.Plugins.Main.Location.V1;
 using System;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.Shared.Plugins.FeedMgmt.Web.V1.FeedConsumption;
 using MILEZO.Shared.Plugins.Main.Location.V2;
 using MOB.Common.Api;
 using MOB.Common.Http;

@@ -1,0 +1,17 @@
+using System;
+using MILEZO.MOB.Api.Data;
+using MILEZO.Shared.Plugins.Main.CleaningSubstance.V1;
+
+namespace MILEZO.MOB.Api.Masterdata.CleaningSubstances
+{
+    /// <summary>
+    /// Id and FarmId are nullable so a sync request can leave them out.
+    /// </summary>
+    public class CleaningSubstanceRequestData : BaseSyncRequestData, ICleaningSubstanceRequestData
+    {
+        public Guid? Id { get; set; }
+        public Guid? FarmId { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+}

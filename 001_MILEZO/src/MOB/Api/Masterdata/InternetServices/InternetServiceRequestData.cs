@@ -1,0 +1,27 @@
+using System;
+using MILEZO.MOB.Api.Data;
+
+namespace MILEZO.MOB.Api.Masterdata.InternetServices
+{
+    /// <summary>
+    /// Sync payload for an internet service. Id and FarmId are nullable so a request can leave them
+    /// unset.
+    /// </summary>
+    public class InternetServiceRequestData : BaseSyncRequestData
+    {
+        public Guid? Id { get; set; }
+        public Guid? FarmId { get; set; }
+
+        public string Name { get; set; }
+        public string Street { get; set; }
+        public string PostalCode { get; set; }
+        public string City { get; set; }
+        public string Region { get; set; }
+        public string Country { get; set; }
+
+        public string ContactPerson { get; set; }
+        public string Phone { get; set; }
+        public string Email { get; set; }
+        public string Fax { get; set; }
+    }
+}
