@@ -1,12 +1,10 @@
 using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
-using MILEZO.MOB.Data.ConfigMap;
 using MILEZO.MOB.Data.Error;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Data.SQLite.Model;
 using MILEZO.MOB.Data.Sync.Helper;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
@@ -133,7 +131,7 @@ namespace MILEZO.MOB.Data
                             // answered.
                             UpdateLastUpdatedTime(timeKey, apiResult.Data.LastUpdatedTime, writableDb);
 
-                            var milezoResult = new MilezoEventArgs(ResultState.Succeed);
+                            var milezoResult = new MilezoEventArgs(ResultState.Success);
 
                             writableDb.Commit();
 
@@ -159,7 +157,7 @@ namespace MILEZO.MOB.Data
                         return milezoResult;
                     }
                 } else {
-                    return new MilezoEventArgs(ResultState.Succeed);
+                    return new MilezoEventArgs(ResultState.Success);
                 }                 
             }
             catch (OperationCanceledException) {

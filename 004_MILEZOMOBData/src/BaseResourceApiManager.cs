@@ -56,7 +56,7 @@ namespace MILEZO.MOB.Data {
                                      , id
                                      , ToModel
                                      , ( config ) => mApi.GetById( id, config, ct )
-                                     , onApiRequestCompleted: ( TModel model, DatabaseUnitOfWork writableDb, ApiEventArgs< TResponseData > apiResult ) => {
+                                     , afterDbAction: ( TModel model, DatabaseUnitOfWork writableDb, ApiEventArgs< TResponseData > apiResult ) => {
                                            // Without a model manager there is no local copy to
                                            // sync, so only the fetch result is returned.
                                            if ( this.mModelManager != null ) {

@@ -1,8 +1,6 @@
 using MILEZO.MOB.Api;
 using MILEZO.MOB.Data.Error;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Sync.External;
-using MILEZO.MOB.Data.Sync.WebApi;
 using MOB.Common.Error;
 using System.Threading;
 using System.Threading.Tasks;

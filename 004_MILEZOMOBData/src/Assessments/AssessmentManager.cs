@@ -45,7 +45,7 @@ namespace MILEZO.MOB.Data.Assessments
             // the choices that can be selected. Only production locations are offered.
             return new List<IObjProperty>
             {
-                new Common.IdProperty<Assessment>(),
+                new global::MILEZO.MOB.Data.Property.Common.IdProperty<Assessment>(),
                 new NameProperty(),
                 new ActivityTickProperty(mFarmTimeZoneHelper),
                 new LocationProperty(mLocationManager, ProductionType.Production),
@@ -55,8 +55,8 @@ namespace MILEZO.MOB.Data.Assessments
                 new SampleCountProperty(),
                 new CommentProperty(),
                 new QuestionGroupIdProperty(mAssessmentQuestionGroupManager),
-                new Common.CreatedTimeProperty<Assessment>(mFarmTimeZoneHelper),
-                new Common.ModifiedTimeProperty<Assessment>(mFarmTimeZoneHelper),
+                new global::MILEZO.MOB.Data.Property.Common.CreatedTimeProperty<Assessment>(mFarmTimeZoneHelper),
+                new global::MILEZO.MOB.Data.Property.Common.ModifiedTimeProperty<Assessment>(mFarmTimeZoneHelper),
             };
         }
 

@@ -32,13 +32,13 @@ namespace MILEZO.MOB.Data.AttachmentSources
             this.Enums = new Dictionary<int, string>()
             {
                 { (int)AttachmentSourceType.Camera, PropertyStrings.AttachmentSourcePropertyType_Camera },
-                { (int)AttachmentSourceType.Gallery, PropertyStrings.AttachmentSourcePropertyType_Gallery},
+                { (int)AttachmentSourceType.GalleryDirectory, PropertyStrings.AttachmentSourcePropertyType_Gallery},
             };
 
             // Min and Max both equal Gallery, so range checks accept only Gallery even though
             // Camera is listed.
-            this.Min = (int)AttachmentSourceType.Gallery;
-            this.Max = (int)AttachmentSourceType.Gallery;
+            this.Min = (int)AttachmentSourceType.GalleryDirectory;
+            this.Max = (int)AttachmentSourceType.GalleryDirectory;
         }
     }
 }

@@ -15,7 +15,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MILEZO.MOB.Api.Attachments;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Data.Extensions;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Api;
 using MILEZO.MOB.Data.Sync.Model;

@@ -36,7 +36,7 @@ namespace MILEZO.MOB.Data.ChangedResources
             {
                 if (apiResult.IsCancelled)
                 {
-                    return new MilezoEventArgs<List<ChangedResourceItem>>(global::MOB.Common.Data.ResultState.CANCELLED);
+                    return new MilezoEventArgs<List<ChangedResourceItem>>(global::MOB.Common.Data.ResultState.Cancelled);
                 }
 
                 return new MilezoEventArgs<List<ChangedResourceItem>>(GetErrorInfo(apiResult));

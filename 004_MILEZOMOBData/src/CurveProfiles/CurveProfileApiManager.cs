@@ -4,7 +4,6 @@ using MILEZO.MOB.Api.CurveProfiles;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.Shared.Common.Logs;
 using MOB.Common.DB;
 using MOB.Common.Http;
 using System;

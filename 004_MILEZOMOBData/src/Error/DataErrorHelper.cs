@@ -5,7 +5,6 @@ using MILEZO.Shared.Core.Error;
 using MOB.Common.Data.Helper;
 using System;
 using System.Text;
-using Converters = MILEZO.MOB.Common.Converters;
 using Date = MILEZO.MOB.Data;
 
 namespace MILEZO.MOB.Data.Error
@@ -16,7 +15,7 @@ namespace MILEZO.MOB.Data.Error
     /// </summary>
     public class DataErrorHelper : BaseMilezoErrorHelper
     {
-        public override PlatformType ErrorPlatform { get { return PlatformType.Data; } }
+        public override PlatformType ErrorPlatform { get { return PlatformType.Mobile; } }
         public override int Plugin { get { return 1; } }
 
         public DataErrorHelper()

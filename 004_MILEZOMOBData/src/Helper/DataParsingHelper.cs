@@ -14,7 +14,7 @@ namespace MILEZO.MOB.Data.Helper
         /// </summary>
         /// <param name="model"></param>
         /// <param name="responseData"></param>
-        public static void ParseCommonApiModel(BaseModel model, BaseResponseDto responseData)
+        public static void ParseCommonApiModel(this BaseModel model, BaseResponseDto responseData)
         {
             // Copies the audit fields from the response into the model without conversion.
             model.CreatedBy = responseData.Cby;
@@ -29,7 +29,7 @@ namespace MILEZO.MOB.Data.Helper
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static Guid? StringToNullableGuid(string data)
+        public static Guid? StringToNullableGuid(this string data)
         {
             // Null or empty gives null; any other text that is not a valid guid throws
             // FormatException from Guid.Parse.
@@ -46,7 +46,7 @@ namespace MILEZO.MOB.Data.Helper
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static string NullableGuidToString(Guid? data)
+        public static string NullableGuidToString(this Guid? data)
         {
             // Null maps to an empty string, so the result is never null.
             if(data == null)

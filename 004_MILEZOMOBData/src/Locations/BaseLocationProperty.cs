@@ -11,32 +11,23 @@ using System.Collections.Generic;
 namespace MILEZO.MOB.Data.Locations
 {
     /// <summary>
-    /// Location reference that can carry a production type and a list of ids used for filtering.
-    /// </summary>
-    public interface ILocationProperty : IObjProperty
-    {
-        ProductionType? ProdType { get; set; }
-        List<string> FilterIds { get; set; }
-    }
-
-    /// <summary>
     /// Base for properties that reference a location. FilterIds starts as an empty list, never
     /// null, so callers can add to it directly.
     /// </summary>
-    public abstract class BaseLocationProperty<TObj> : Property.BaseTypeObjectObjProperty<TObj, Location>, ILocationProperty where TObj : class
+    public abstract class BaseLocationProperty<TObj> : global::MILEZO.MOB.Data.Property.BaseTypeObjectObjProperty<TObj, Location>, ILocationProperty where TObj : class
     {
         public override string ResourceId => "locations";
         public ProductionType? ProdType { get; set; }
         public List<string> FilterIds { get; set; }
 
-        protected BaseLocationProperty(Property.ITypeObjectPropModelManager<Location> manager)
+        protected BaseLocationProperty(global::MILEZO.MOB.Data.Property.ITypeObjectPropModelManager<Location> manager)
             : base(manager)
         {
             FilterIds = new List<string>();
-            Metadata = new Property.ObjMetadata
+            Metadata = new global::MILEZO.MOB.Data.Property.ObjMetadata
             {
                 DisplayName = PropertyStrings.LocationPropertyDisplay_House,
-                ValueType = Property.DataType.Object
+                ValueType = global::MILEZO.MOB.Data.Property.DataType.Object
             };
         }
 

@@ -1,3 +1,4 @@
+using MILEZO.MOB.Data.Property;
 using MILEZO.Shared.Core.Enums;
 using System.Collections.Generic;
 
@@ -6,7 +7,7 @@ namespace MILEZO.MOB.Data.Locations
     /// <summary>
     /// Content providing the list of locations can implement this.
     /// </summary>
-    public interface ILocationProperty
+    public interface ILocationProperty : IObjProperty
     {
         /// <summary>
         /// Null leaves the list unfiltered by production type.

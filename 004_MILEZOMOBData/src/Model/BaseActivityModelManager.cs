@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MOB.Common.DB;
-using MOB.Common.DB.Query;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Logs;
 using MILEZO.MOB.Data.Property;

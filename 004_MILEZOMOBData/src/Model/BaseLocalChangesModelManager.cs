@@ -5,7 +5,6 @@ using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
-using MOB.Common.DB.Query;
 using SQLite;
 
 namespace MILEZO.MOB.Data.Model
@@ -106,8 +105,8 @@ namespace MILEZO.MOB.Data.Model
         /// <param name="contextId">Farm Id or Org Id</param>
         protected virtual void MergeAllLocalChanges(DatabaseUnitOfWork readableDb, List<TModel> models, string contextId = null)
         {
-            // Statuses Unsync, TemporaryFailure and Conflict all count as pending, so failed or
-            // conflicting changes still show locally.
+            // Statuses Pending and Failed both count as pending, so failed changes still show
+            // locally.
             List<MasterChangeInfo> changeInfoList = GetMasterChangeInfoListByStatus(readableDb, UnsyncStatus, contextId);
             foreach (MasterChangeInfo changeInfo in changeInfoList)
             {
@@ -351,7 +350,7 @@ namespace MILEZO.MOB.Data.Model
         {
             // UTC ticks; the same value is stored as both created and last-updated time.
             long currentTimeTicks = System.DateTimeOffset.UtcNow.Ticks;
-            MasterChangeInfo changesInfo = new MasterChangeInfo { Id = changeId, PluginType = this.PluginType, UIPluginType = this.UiPluginType, ResourceType = this.ResourceType, SubType = subType, ContextId = contextId, ObjectId = objId, Status = (int)ChangesStatus.Unsync, CreatedTicks = currentTimeTicks, LastUpdateTicks = currentTimeTicks };
+            MasterChangeInfo changesInfo = new MasterChangeInfo { Id = changeId, PluginType = this.PluginType, UIPluginType = this.UiPluginType, ResourceType = this.ResourceType, SubType = subType, ContextId = contextId, ObjectId = objId, Status = (int)ChangesStatus.Pending, CreatedTicks = currentTimeTicks, LastUpdateTicks = currentTimeTicks };
             writableDb.Db.Connection.Insert(changesInfo);
             return changesInfo;
         }

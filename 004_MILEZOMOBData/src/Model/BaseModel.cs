@@ -1,5 +1,4 @@
 using System;
-using MOB.Common.DB.Query;
 using MOB.Common.DB.Tables;
 using SQLite;
 

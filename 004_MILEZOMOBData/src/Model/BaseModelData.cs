@@ -104,7 +104,7 @@ namespace MILEZO.MOB.Data.Model
                 {
                     if(property.Metadata.Visible && property.Metadata.Required && property.IsEmptyValue())
                     {
-                        var error = new DataErrorHelper().GetMobErrorInfo(DataErrorCode.RequiredField, MobErrorType.Client);
+                        var error = new DataErrorHelper().GetMobErrorInfo(DataErrorCode.RequiredField, MobErrorType.ClientError);
                         error.Message = string.Format(Resources.DataStrings.Error_MessagePropertyRequired, property.Metadata.DisplayName);
 
                         return error;

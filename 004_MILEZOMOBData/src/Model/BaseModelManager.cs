@@ -5,7 +5,6 @@ using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
-using MOB.Common.DB.Query;
 using SQLite;
 
 namespace MILEZO.MOB.Data.Model
@@ -15,7 +14,7 @@ namespace MILEZO.MOB.Data.Model
         /// <summary>
         /// Statuses treated as not yet synced when merging local changes.
         /// </summary>
-        protected static readonly int[] UnsyncStatus = { (int)ChangesStatus.Unsync, (int)ChangesStatus.TemporaryFailure, (int)ChangesStatus.Conflict };
+        protected static readonly int[] UnsyncStatus = { (int)ChangesStatus.Pending, (int)ChangesStatus.Failed };
 
         protected ISyncService mDataSyncService;
         protected IDatabaseService mDbService;

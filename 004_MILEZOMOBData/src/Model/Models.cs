@@ -1,7 +1,5 @@
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
-using MOB.Common.ExtensionMethods;
-using MOB.Common.IO;
 using SQLite;
 using MOB.Common.Error;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using MILEZO.MOB.Api.Address;
 using MILEZO.MOB.Api.Organization.Organizations;
 using MILEZO.MOB.Api.Organization.OrganizationUsers;
 using MILEZO.MOB.Data.Helper;

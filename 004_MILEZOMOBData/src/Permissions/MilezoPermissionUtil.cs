@@ -107,69 +107,69 @@ namespace MILEZO.MOB.Data.Permissions
             // Dictionary.Add throws on a duplicate key, so every permission name may appear only
             // once or the type initializer fails.
             Dictionary<string, RolePermission> hash = new Dictionary<string, RolePermission>();
-            hash.Add(READ_ORG, new RolePermission() { Code = 10000, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_ORG, new RolePermission() { Code = 10000, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_ORG, new RolePermission() { Code = 10000, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_ORG, new RolePermission() { Code = 10000, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_ORG_USER, new RolePermission() { Code = 10010, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_ORG_USER, new RolePermission() { Code = 10010, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_ORG_USER, new RolePermission() { Code = 10010, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_ORG_USER, new RolePermission() { Code = 10010, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(WRITE_PAYMENT, new RolePermission() { Code = 10100, AccessLevel = AccessLevel.FULL });
+            hash.Add(WRITE_PAYMENT, new RolePermission() { Code = 10100, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_LICENSE, new RolePermission() { Code = 10200, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_LICENSE, new RolePermission() { Code = 10200, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_LICENSE, new RolePermission() { Code = 10200, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_LICENSE, new RolePermission() { Code = 10200, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_ROLE, new RolePermission() { Code = 10300, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_ROLE, new RolePermission() { Code = 10300, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_ROLE, new RolePermission() { Code = 10300, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_ROLE, new RolePermission() { Code = 10300, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_FARM, new RolePermission() { Code = 10400, AccessLevel = AccessLevel.READ });
-            hash.Add(CREATE_DELETE_FARM, new RolePermission() { Code = 10400, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_FARM, new RolePermission() { Code = 10400, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(CREATE_DELETE_FARM, new RolePermission() { Code = 10400, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_FARM_ACTIVITY, new RolePermission() { Code = 10410, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_FARM_ACTIVITY, new RolePermission() { Code = 10410, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_FARM_ACTIVITY, new RolePermission() { Code = 10410, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_FARM_ACTIVITY, new RolePermission() { Code = 10410, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_FARM_MEMBER_MANAGEMENT, new RolePermission() { Code = 10420, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_FARM_MEMBER_MANAGEMENT, new RolePermission() { Code = 10420, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_FARM_MEMBER_MANAGEMENT, new RolePermission() { Code = 10420, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_FARM_MEMBER_MANAGEMENT, new RolePermission() { Code = 10420, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_LOCATION, new RolePermission() { Code = 10800, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_LOCATION, new RolePermission() { Code = 10800, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_LOCATION, new RolePermission() { Code = 10800, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_LOCATION, new RolePermission() { Code = 10800, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_LOCATION_ACTIVITY, new RolePermission() { Code = 10810, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_LOCATION_ACTIVITY, new RolePermission() { Code = 10810, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_LOCATION_ACTIVITY, new RolePermission() { Code = 10810, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_LOCATION_ACTIVITY, new RolePermission() { Code = 10810, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_SILO, new RolePermission() { Code = 10900, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_SILO, new RolePermission() { Code = 10900, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_SILO, new RolePermission() { Code = 10900, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_SILO, new RolePermission() { Code = 10900, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_SILO_ACTIVITY, new RolePermission() { Code = 10910, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_SILO_ACTIVITY, new RolePermission() { Code = 10910, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_SILO_ACTIVITY, new RolePermission() { Code = 10910, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_SILO_ACTIVITY, new RolePermission() { Code = 10910, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_MASTERDATA, new RolePermission() { Code = 10500, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_MASTERDATA, new RolePermission() { Code = 10500, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_MASTERDATA, new RolePermission() { Code = 10500, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_MASTERDATA, new RolePermission() { Code = 10500, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_ATTACHMENT, new RolePermission() { Code = 10600, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_ATTACHMENT, new RolePermission() { Code = 10600, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_ATTACHMENT, new RolePermission() { Code = 10600, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_ATTACHMENT, new RolePermission() { Code = 10600, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_HISTORY_LOG, new RolePermission() { Code = 10700, AccessLevel = AccessLevel.READ });
+            hash.Add(READ_HISTORY_LOG, new RolePermission() { Code = 10700, AccessLevel = AccessLevel.ReadOnly });
 
-            hash.Add(READ_BROILER, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_BROILER, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_BROILER, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_BROILER, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_MOVE_IN, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.READ});
-            hash.Add(WRITE_MOVE_IN, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_MOVE_IN, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.ReadOnly});
+            hash.Add(WRITE_MOVE_IN, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_MOVE_OUT, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_MOVE_OUT, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_MOVE_OUT, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_MOVE_OUT, new RolePermission() { Code = 20000, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_BROILER_DAILY_INPUT, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_BROILER_DAILY_INPUT, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_BROILER_DAILY_INPUT, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_BROILER_DAILY_INPUT, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_BROILER_NOTE, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_BROILER_NOTE, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_BROILER_NOTE, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_BROILER_NOTE, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_BROILER_ACTIVITY, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_BROILER_ACTIVITY, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_BROILER_ACTIVITY, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_BROILER_ACTIVITY, new RolePermission() { Code = 20010, AccessLevel = AccessLevel.ReadWrite });
 
-            hash.Add(READ_BATCH_REMINDER, new RolePermission() { Code = 20100, AccessLevel = AccessLevel.READ });
-            hash.Add(WRITE_BATCH_REMINDER, new RolePermission() { Code = 20100, AccessLevel = AccessLevel.FULL });
+            hash.Add(READ_BATCH_REMINDER, new RolePermission() { Code = 20100, AccessLevel = AccessLevel.ReadOnly });
+            hash.Add(WRITE_BATCH_REMINDER, new RolePermission() { Code = 20100, AccessLevel = AccessLevel.ReadWrite });
 
             sRolePermissionList = hash;
             #endregion

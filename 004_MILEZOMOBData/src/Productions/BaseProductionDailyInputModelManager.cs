@@ -2,7 +2,6 @@ using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Sync.Global;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
 using MOB.Common.Error;

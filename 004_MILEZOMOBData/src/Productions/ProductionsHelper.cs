@@ -200,7 +200,7 @@ namespace MILEZO.MOB.Data.Productions
         public bool IsGenderBased(ProductionData prodData, long tick)
         {
             return prodData.ProductionType == ProductionType.Turkey 
-                && (prodData.RootGender != Gender.Null || IsSplitted(prodData, tick));
+                && (prodData.RootGender != Gender.AsHatched || IsSplitted(prodData, tick));
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace MILEZO.MOB.Data.Productions
         /// </summary>
         public bool IsSplitted(ProductionData prodData, long tick)
         {
-            if (prodData.SplitTick.HasValue && prodData.RootGender == Gender.Null)
+            if (prodData.SplitTick.HasValue && prodData.RootGender == Gender.AsHatched)
             {
                 if (tick >= prodData.SplitTick.Value)
                 {
@@ -306,7 +306,7 @@ namespace MILEZO.MOB.Data.Productions
                 case ProductionType.ChickenBroiler:
                     return mChickenBroilerHelper;
 
-                case ProductionType.DuckBroiler:
+                case ProductionType.Ducks:
                     return mDuckBroilerHelper;
 
                 case ProductionType.LayerCommercial:

@@ -182,7 +182,7 @@ namespace MILEZO.MOB.Data.Property
                 {
                     // The unit symbol goes before or after the number with a single space, for
                     // example "12.50 kg" as a suffix.
-                    if (this.Metadata.Unit.Direction == Shared.Core.Units.UnitDirection.Prefix)
+                    if (this.Metadata.Unit.Direction == Shared.Core.Units.UnitDirection.Left)
                         strVal = string.Format("{0} {1}", this.Metadata.Unit.Symbol, strVal);
                     else
                         strVal = string.Format("{0} {1}", strVal, this.Metadata.Unit.Symbol);

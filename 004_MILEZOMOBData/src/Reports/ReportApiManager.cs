@@ -1,4 +1,4 @@
-using MILEZO.MOB.Api.ApiResult;
+using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Reports;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Data.Error;
@@ -6,6 +6,7 @@ using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Helper;
+using MILEZO.Shared.Core.Enums;
 using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.Data;
@@ -54,7 +55,7 @@ namespace MILEZO.MOB.Data.Reports
                 HttpConfig config = GetApiConfig(false);
                 //url: base-url/api/production/reports/assessments/details/?token={token}&assessmentId={assessmentId}&format=pdf
                 string url = $"{ (string.IsNullOrEmpty(mAppSettings.ServerUrl) ? AppConstants.BASE_SERVER : mAppSettings.ServerUrl) }{ResourceId}" +
-                    $"?token={token}&assessmentId={assessmentId}&format={(int)Format.Pdf}&culture={LocaleHelper.CurrentLocale}" +
+                    $"?token={token}&assessmentId={assessmentId}&format={(int)ReportFormat.PDF}&culture={LocaleHelper.CurrentLocale}" +
                     $"&siteMode={((int)AppTypeHelper.GetAppSiteMode()).ToString()}";
 
                 ApiEventArgs<System.Net.Http.HttpContent> response = await mApi.GetFile(url, config, ct);
@@ -64,7 +65,7 @@ namespace MILEZO.MOB.Data.Reports
                     // A cancelled request is reported as Cancel rather than as an error.
                     if (response.IsCancelled)
                     {
-                        return new MilezoEventArgs<string>(ResultState.Cancel);
+                        return new MilezoEventArgs<string>(ResultState.Cancelled);
                     }
 
                     return new MilezoEventArgs<string>(GetErrorInfo(response));
@@ -97,7 +98,7 @@ namespace MILEZO.MOB.Data.Reports
             }
             catch (OperationCanceledException)
             {
-                return new MilezoEventArgs<string>(ResultState.Cancel);
+                return new MilezoEventArgs<string>(ResultState.Cancelled);
             }
             catch (Exception ex)
             {

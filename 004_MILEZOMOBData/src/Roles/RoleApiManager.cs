@@ -1,4 +1,3 @@
-using MILEZO.MOB.Api.ApiResult;
 using MILEZO.MOB.Api.Roles;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;

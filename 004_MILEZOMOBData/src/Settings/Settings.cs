@@ -44,4 +44,11 @@ namespace MILEZO.MOB.Data.Settings
 
         DemoFileVersion,
     }
+
+    /// <summary>
+    /// Keys of DatabaseSettings, one per setting property (the names must match).
+    /// </summary>
+    public enum DatabaseSettingType
+    {
+    }
 }

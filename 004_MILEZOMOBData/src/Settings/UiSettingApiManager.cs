@@ -3,7 +3,6 @@ using MILEZO.MOB.Api.Settings;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Model;
-using MOB.Common.Data.Http;
 using MOB.Common.DB;
 using System;
 using System.Threading;
@@ -31,18 +30,18 @@ namespace MILEZO.MOB.Data.Settings
             {
                 FarmId = farmId
             };
-            // The farm id is passed as the tag, so the updates are tracked per farm.
+            // The farm id is passed as the context id, so the updates are tracked per farm.
             Task<MilezoEventArgs> t = GetUpdatedDataAction(
                 resourceId: this.ResourceId,
-                tag: farmId,
-                parameter: parameter,
-                toModelAction: ToModel,
-                getApiResultAction: (config, param) =>
+                contextId: farmId,
+                reqParam: parameter,
+                toModelFunc: ToModel,
+                apiFunc: (config, param) =>
                 {
                     // call and get latest data from API
                     return this.mApi.Get(param, config, ct);
-                }, apiSchemaValidator: null,
-                postApiSavingDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
+                }, beforeDbAction: null,
+                afterDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
                 {
                     // post-action to be executed after local data deletion
                     mModelManager.DeleteLocalData(writableDb, deletedModels); // with get, local data db saving here, for others saving at db sync service

@@ -2,12 +2,11 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings.MetadataIds;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Sync.Action.Db;
-using MILEZO.MOB.Data.Sync.Action.DbSync;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Data.Settings.Property;
 using MILEZO.Shared.Core.Enums;
 using MOB.Common.DB;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using MILEZO.Shared.Core;
@@ -92,47 +91,46 @@ namespace MILEZO.MOB.Data.Settings
                     // hide anything.
                     switch ((DeathReason)item)
                     {
-                        // Euthanasia maps to DEAD_METADATA_ID, not a separately named id.
-                        case DeathReason.Euthanasia:
+                        case DeathReason.Death_Dead:
                             hideMetadata.Add(DeadReasonMetadataId.DEAD_METADATA_ID);
                             break;
-                        case DeathReason.CardiacDeath:
+                        case DeathReason.Death_CardiacDeath:
                             hideMetadata.Add(DeadReasonMetadataId.CARDIACDEATH_METADATA_ID);
                             break;
-                        case DeathReason.Suffocation:
+                        case DeathReason.Death_Suffocation:
                             hideMetadata.Add(DeadReasonMetadataId.SUFFOCATION_METADATA_ID);
                             break;
-                        case DeathReason.Crushed:
+                        case DeathReason.Death_Crushed:
                             hideMetadata.Add(DeadReasonMetadataId.CRUSHED_METADATA_ID);
                             break;
-                        case DeathReason.Predator:
+                        case DeathReason.Death_Predators:
                             hideMetadata.Add(DeadReasonMetadataId.PREDATOR_METADATA_ID);
                             break;
-                        case DeathReason.Abnormal:
+                        case DeathReason.Culled_Abnormal:
                             hideMetadata.Add(DeadReasonMetadataId.ABNORMAL_METADATA_ID);
                             break;
-                        case DeathReason.Small:
+                        case DeathReason.Culled_Small:
                             hideMetadata.Add(DeadReasonMetadataId.SMALL_METADATA_ID);
                             break;
-                        case DeathReason.Emaciated:
+                        case DeathReason.Culled_Skinny:
                             hideMetadata.Add(DeadReasonMetadataId.EMACIATED_METADATA_ID);
                             break;
-                        case DeathReason.Cannibalism:
+                        case DeathReason.Culled_Cannibalism:
                             hideMetadata.Add(DeadReasonMetadataId.CANNIBALISM_METADATA_ID);
                             break;
-                        case DeathReason.LegProblem:
+                        case DeathReason.Culled_LegProblem:
                             hideMetadata.Add(DeadReasonMetadataId.LEGPROBLEM_METADATA_ID);
                             break;
-                        case DeathReason.Diarrhea:
+                        case DeathReason.Culled_Diarrhea:
                             hideMetadata.Add(DeadReasonMetadataId.DIARRHEA_METADATA_ID);
                             break;
-                        case DeathReason.RespiratoryDiseases:
+                        case DeathReason.Culled_RespiratoryDiseases:
                             hideMetadata.Add(DeadReasonMetadataId.RESPIRATORYDISEASES_METADATA_ID);
                             break;
-                        case DeathReason.OtherDiseases:
+                        case DeathReason.Culled_OtherDiseases:
                             hideMetadata.Add(DeadReasonMetadataId.OTHERDISEASES_METADATA_ID);
                             break;
-                        case DeathReason.OtherReasons:
+                        case DeathReason.Culled_OtherReasons:
                             hideMetadata.Add(DeadReasonMetadataId.OTHERREASONS_METADATA_ID);
                             break;
                         default:
@@ -190,28 +188,28 @@ namespace MILEZO.MOB.Data.Settings
                         case EggClassification.ClassA_XS:
                             hideMetadata.Add(EggClassificationMetadataId.ClassA_XS_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_CrackedEggs:
+                        case EggClassification.ClassB_Cracked:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_CrackedEggs_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_Blood:
+                        case EggClassification.ClassB_ShellWithBlood:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_Blood_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_Feces:
+                        case EggClassification.ClassB_ShellWithFeces:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_Feces_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_Stability:
+                        case EggClassification.ClassB_ShellInstable:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_Stability_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_PolarCapChanged:
+                        case EggClassification.ClassB_ShellPolarCapChanged:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_PolarCapChanged_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_Deposits:
+                        case EggClassification.ClassB_ShellDeposit:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_Deposits_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_Round:
+                        case EggClassification.ClassB_RoundShape:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_Round_METADATA_ID);
                             break;
-                        case EggClassification.ClassB_Undulated:
+                        case EggClassification.ClassB_UndulatedShape:
                             hideMetadata.Add(EggClassificationMetadataId.ClassB_Undulated_METADATA_ID);
                             break;
                         case EggClassification.ClassB_Floor:

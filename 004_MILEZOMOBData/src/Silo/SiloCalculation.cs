@@ -127,7 +127,7 @@ namespace MILEZO.MOB.Data.Silo
             foreach (var location in farmLocationList)
             {
                 var pdata = prodHelper.GetLocationProductionData(readableDb, location.Id, DateTime.UtcNow.Ticks);
-                if (pdata.State == ProductionState.NewProduction)
+                if (pdata.State == ProductionState.Occupied)
                 {
                     moveInTickList.Add(pdata.MoveInTick);
                 }

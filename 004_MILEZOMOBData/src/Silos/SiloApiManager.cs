@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Silo.Silos;
-using MILEZO.MOB.Data.Api;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Resources;

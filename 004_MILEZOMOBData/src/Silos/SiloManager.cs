@@ -8,7 +8,6 @@ using SQLite;
 using MILEZO.MOB.Data.Silos.Property;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Metadata;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Model;
@@ -67,7 +66,7 @@ namespace MILEZO.MOB.Data.Silos
         {
             return new List<IObjProperty>()
             {
-                new IdProperty(),
+                new Property.IdProperty(),
                 new NameProperty(),
                 new FarmIdProperty(mFarmManager),
                 new CapacityProperty(this.mAppSettings),
@@ -78,8 +77,8 @@ namespace MILEZO.MOB.Data.Silos
                 new LastFeedDeliveryProperty(this.mFarmTimeZoneHelper),
                 new FeedUnloadTodayProperty(this.mAppSettings),
                 new EmptyForecastProperty(this.mFarmTimeZoneHelper),
-                new CreatedTimeProperty(this.mFarmTimeZoneHelper),
-                new ModifiedTimeProperty(this.mFarmTimeZoneHelper)
+                new Property.CreatedTimeProperty(this.mFarmTimeZoneHelper),
+                new Property.ModifiedTimeProperty(this.mFarmTimeZoneHelper)
             };
         }
 
@@ -267,7 +266,7 @@ namespace MILEZO.MOB.Data.Silos
         {
             List<SiloFeedDelivery> feedDeliveryActList = readableDb.Db.Connection.Table<SiloFeedDelivery>().ToList();
 
-            var statusNumList = new string[] { ((int)ChangeStatuses.Succeed).ToString(), ((int)ChangeStatuses.Pending).ToString(), ((int)ChangeStatuses.Paused).ToString() };
+            var statusNumList = new string[] { ((int)ChangesStatus.Success).ToString(), ((int)ChangesStatus.Pending).ToString(), ((int)ChangesStatus.Failed).ToString() };
             string query = MasterChangeInfo.GetQueryForTypeWithStatus(
                 "SiloCore", "silos/feeddeliveries", statusNumList);
             List<MasterChangeInfo> changeInfoList = readableDb.Db.Connection.Query<MasterChangeInfo>(query);
@@ -372,7 +371,7 @@ namespace MILEZO.MOB.Data.Silos
                 readableDb.Db.Connection.Table<SiloFeedDelivery>()
                 .Where(x => x.FarmId == contextId).ToList();
 
-            var statusNumList = new string[] { ((int)ChangeStatuses.Succeed).ToString(), ((int)ChangeStatuses.Pending).ToString(), ((int)ChangeStatuses.Paused).ToString() };
+            var statusNumList = new string[] { ((int)ChangesStatus.Success).ToString(), ((int)ChangesStatus.Pending).ToString(), ((int)ChangesStatus.Failed).ToString() };
             string query = MasterChangeInfo.GetQueryForTypeWithStatusByContext(
                 "SiloCore", "silos/feeddeliveries", contextId, statusNumList);
 

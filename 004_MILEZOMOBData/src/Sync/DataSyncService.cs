@@ -1,7 +1,6 @@
 using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.Error;
-using MOB.Common.Input;
 using MOB.Common.LocalEvents;
 using MOB.Common.TaskAction;
 using MOB.Common.Util;
@@ -242,7 +241,7 @@ namespace MILEZO.MOB.Data.Sync
                         // the interval is zero or less.
                         StartGetThread(mAppSettings.SynchronizationInterval, mCts).Forget();
                     }
-                    else if (changedResourceResult.State == ResultState.Fail)
+                    else if (changedResourceResult.State == ResultState.Error)
                     {
                         SetStatus(SyncStatus.DownloadingEnd);
                         StartGetThread(mAppSettings.SynchronizationInterval, mCts).Forget();
@@ -606,7 +605,7 @@ namespace MILEZO.MOB.Data.Sync
             {
                 changesInfo.LastExecuteTicks = DateTimeOffset.Now.Ticks;
 
-                if (args.State == ResultState.Fail)
+                if (args.State == ResultState.Error)
                 {
                     changesInfo.RetryCount += 1;
                     changesInfo.ErrorCode = args.ErrData.Code;
@@ -616,9 +615,9 @@ namespace MILEZO.MOB.Data.Sync
                     var platform = mErrorHelper.GetPlatformType(args.ErrData.Code);
                     var plugin = mErrorHelper.GetPlugin(args.ErrData.Code);
                     var error = mErrorHelper.GetError(args.ErrData.Code);
-					// Only common-platform errors with plugin 0 and these error numbers go back to
+					// Only mobile-platform errors with plugin 0 (the API layer) and these error numbers go back to
 					// Pending for a retry. Every other failure is final until handled elsewhere.
-					if (platform == PlatformType.Common && plugin == 0)
+					if (platform == PlatformType.Mobile && plugin == 0)
 					{
 					   switch (error)
 					   {

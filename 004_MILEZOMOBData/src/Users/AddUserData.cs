@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Units;
 using MILEZO.Shared.Plugins.Main.User.V1;
 using MILEZO.Shared.Core.Units;
 using MILEZO.Shared.Core.Enums;

@@ -1,7 +1,6 @@
 using System;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Plugin;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Users.Property;
 using MOB.Common.DB.Tables;

@@ -630,7 +630,8 @@ namespace MILEZO.Shared.Core.Enums
         Rearing,
         Finisher,
         Sows,
-        Production
+        Production,
+        Plant_Based
     }
 
     public enum ReportFormat

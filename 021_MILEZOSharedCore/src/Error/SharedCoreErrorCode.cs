@@ -18,6 +18,7 @@ namespace MILEZO.Shared.Core.Error
         InvalidOrgAccess = 7, // Org not found or permission not granted
         InvalidModel = 8, // Model is invalid
         ServiceUnavailable = 9, // Server is unavailable
+        ClientShutdown = 10, // Client shut the connection down
         ConnectionTimeout = 11, // Server is busy, so connection timeout        
         InvalidFarmPermission = 12, // No farm permission
 

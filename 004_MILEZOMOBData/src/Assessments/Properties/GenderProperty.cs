@@ -40,11 +40,11 @@ namespace MILEZO.MOB.Data.Assessments.Properties
             if (!isLayerCommercial)
             {
                 // At the moment we don't expect layer commercial to have AS_HATCHED option
-                Enums.Add((int)Gender.AS_HATCHED, MasterDataPropertyStrings.GenderPropertyDisplay_AsHatched);
+                Enums.Add((int)Gender.AsHatched, MasterDataPropertyStrings.GenderPropertyDisplay_AsHatched);
             }
 
-            Enums.Add((int)Gender.MALE, MasterDataPropertyStrings.GenderPropertyDisplay_Male);
-            Enums.Add((int)Gender.FEMALE, MasterDataPropertyStrings.GenderPropertyDisplay_Female);
+            Enums.Add((int)Gender.Male, MasterDataPropertyStrings.GenderPropertyDisplay_Male);
+            Enums.Add((int)Gender.Female, MasterDataPropertyStrings.GenderPropertyDisplay_Female);
         }
     }
 }

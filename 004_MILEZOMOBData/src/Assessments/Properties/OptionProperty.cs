@@ -32,8 +32,8 @@ namespace MILEZO.MOB.Data.Assessments.Properties
 
             Enums = new Dictionary<int, string>
             {
-                { (int)AssessmentOption.Intact, PropertyStrings.OptionPropertyName_BeakType_Intact },
-                { (int)AssessmentOption.Trimmed, PropertyStrings.OptionPropertyName_BeakType_Trimmed },
+                { (int)AssessmentOption.BeakType_Intact, PropertyStrings.OptionPropertyName_BeakType_Intact },
+                { (int)AssessmentOption.BeakType_Trimmed, PropertyStrings.OptionPropertyName_BeakType_Trimmed },
             };
         }
     }

@@ -29,8 +29,8 @@ namespace MILEZO.MOB.Data.CurveProfiles.ClimateValues
             mAppSettings = appSettings;
             mFarmTimeZoneHelper = farmTimeZoneHelper;
 
-            PluginType = MILEZO.Shared.Core.Plugin.PluginType.MainCore.ToString();
-            UiPluginType = MILEZO.Shared.Core.Plugin.PluginType.MainCore.ToString();
+            PluginType = AppPlugin.MAIN;
+            UiPluginType = AppPlugin.MAIN;
             // Matches the resource id the API manager uses for this data.
             ResourceType = "curveprofiles/climatevalues";
         }

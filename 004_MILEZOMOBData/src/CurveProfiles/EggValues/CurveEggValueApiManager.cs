@@ -8,6 +8,7 @@ using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;
+using MILEZO.MOB.Api;
 
 namespace MILEZO.MOB.Data.CurveProfiles.EggValues
 {

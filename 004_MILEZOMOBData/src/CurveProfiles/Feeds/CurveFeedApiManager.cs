@@ -1,10 +1,6 @@
-using MILEZO.MOB.Api.Base;
-using MILEZO.MOB.Api.Config;
 using MILEZO.MOB.Api.CurveProfiles.Feeds;
 using MILEZO.MOB.Api.CurveProfiles.Liveabilities;
 using MILEZO.MOB.Api.Param;
-using MILEZO.MOB.Data.CurveProfiles.Feeds.Extensions;
-using MILEZO.MOB.Data.Extensions;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
@@ -12,7 +8,6 @@ using MOB.Common.DB;
 using MOB.Common.Util;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Api.Param.Extensions;
 
 namespace MILEZO.MOB.Data.CurveProfiles.Feeds
 {

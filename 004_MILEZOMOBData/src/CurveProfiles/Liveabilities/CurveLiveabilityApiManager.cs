@@ -9,7 +9,6 @@ using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.Shared.Core.Utils;
 using MOB.Common.DB;
 
 namespace MILEZO.MOB.Data.CurveProfiles.Liveabilities

@@ -36,8 +36,8 @@ namespace MILEZO.MOB.Data.CurveProfiles.Property
             Enums = new System.Collections.Generic.Dictionary<int, string>
             {
                 { (int)ProductionType.ChickenBroiler, PropertyStrings.LocationPropertyDisplay_Production_ChickenBroiler },
-                { (int)ProductionType.TurkeyBroiler, PropertyStrings.LocationPropertyDisplay_Production_TurkeyBroiler },
-                { (int)ProductionType.DuckBroiler, PropertyStrings.LocationPropertyDisplay_Production_DuckBroiler },
+                { (int)ProductionType.Turkey, PropertyStrings.LocationPropertyDisplay_Production_TurkeyBroiler },
+                { (int)ProductionType.Ducks, PropertyStrings.LocationPropertyDisplay_Production_DuckBroiler },
                 { (int)ProductionType.LayerCommercial, PropertyStrings.LocationPropertyDisplay_Production_LayerCommercial },
             };
         }

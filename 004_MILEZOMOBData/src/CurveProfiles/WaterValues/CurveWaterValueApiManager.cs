@@ -4,14 +4,12 @@ using MILEZO.MOB.Api.CurveProfiles.WaterValues;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.Shared.Common.Logs;
 using MOB.Common.DB;
 using MOB.Common.Http;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MOB.Common.Logs;
 using MILEZO.Shared.Plugins.TurkeyMgmt;
 
 namespace MILEZO.MOB.Data.CurveProfiles.WaterValues

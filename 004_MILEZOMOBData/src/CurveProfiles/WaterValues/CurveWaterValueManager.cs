@@ -5,9 +5,7 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.Shared.Core.Utils;
 using MOB.Common.DB;
-using MOB.Common.DB.Query;
 
 namespace MILEZO.MOB.Data.CurveProfiles.WaterValues
 {

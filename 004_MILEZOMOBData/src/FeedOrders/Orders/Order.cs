@@ -1,5 +1,4 @@
 using MILEZO.MOB.Data.Model;
-using MILEZO.Shared.Core.Mapping;
 using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 
 namespace MILEZO.MOB.Data.FeedOrders.Orders

@@ -13,7 +13,6 @@ using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 using MOB.Common.Data;
 using MOB.Common.DB;
 using MOB.Common.Error;
-using MOB.Common.Extensions.Collections;
 using MOB.Common.Http;
 
 namespace MILEZO.MOB.Data.FeedOrders.Orders

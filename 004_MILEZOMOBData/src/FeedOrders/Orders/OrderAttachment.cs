@@ -1,6 +1,5 @@
 using System;
 using MILEZO.MOB.Data.Model;
-using MILEZO.Shared.Core.Mapping;
 
 namespace MILEZO.MOB.Data.FeedOrders.Orders
 {

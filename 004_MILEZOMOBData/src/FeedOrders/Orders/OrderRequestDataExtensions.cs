@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MILEZO.MOB.Data.Helper;
-using MILEZO.Shared.Core.Mapping;
 using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 
 namespace MILEZO.MOB.Data.FeedOrders.Orders

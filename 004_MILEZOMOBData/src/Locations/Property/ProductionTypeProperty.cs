@@ -46,8 +46,8 @@ namespace MILEZO.MOB.Data.Locations.Property
             // duplicate key, so each enum value may appear once.
             this.Enums = new Dictionary<int, string>();
             this.Enums.Add(Convert.ToInt32(Shared.Core.Enums.ProductionType.ChickenBroiler), PropertyStrings.LocationPropertyDisplay_Production_ChickenBroiler);
-            this.Enums.Add(Convert.ToInt32(Shared.Core.Enums.ProductionType.TurkeyBroiler), PropertyStrings.LocationPropertyDisplay_Production_TurkeyBroiler);
-            this.Enums.Add(Convert.ToInt32(Shared.Core.Enums.ProductionType.DuckBroiler), PropertyStrings.LocationPropertyDisplay_Production_DuckBroiler);
+            this.Enums.Add(Convert.ToInt32(Shared.Core.Enums.ProductionType.Turkey), PropertyStrings.LocationPropertyDisplay_Production_TurkeyBroiler);
+            this.Enums.Add(Convert.ToInt32(Shared.Core.Enums.ProductionType.Ducks), PropertyStrings.LocationPropertyDisplay_Production_DuckBroiler);
             this.Enums.Add(Convert.ToInt32(Shared.Core.Enums.ProductionType.LayerCommercial), PropertyStrings.LocationPropertyDisplay_Production_LayerCommercial);
         }
     }

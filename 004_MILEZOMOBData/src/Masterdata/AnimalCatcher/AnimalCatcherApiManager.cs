@@ -2,12 +2,10 @@ using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Masterdata.AnimalCatcher;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Integrity;
-using MILEZO.MOB.Data.Interface.Logistic;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model;
-using MOB.Common.Context;
 using MOB.Common.DB;
 using MOB.Common.Http;
 using System.Threading;
@@ -30,13 +28,13 @@ namespace MILEZO.MOB.Data.Masterdata.AnimalCatcher
         public Task<MilezoEventArgs> GetUpdatedData(string farmId, CancellationToken ct)
         {
             return GetUpdatedDataAction(ResourceId, farmId,
-            param: new GetObsFarmObjsParam
+            reqParam: new GetObsFarmObjsParam
             {
                 FarmId = farmId
             },
-            modelConverter: ToModel,
-            apiCall: (config, param) => mApi.Get(param, config, ct),
-            updateLocalData: (deletedModels, updatedModels, writableDb, apiResult) =>
+            toModelFunc: ToModel,
+            apiFunc: (config, param) => mApi.Get(param, config, ct),
+            afterDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
             {
                 // Deletes run before updates, so a row that is both deleted and updated in one
                 // batch ends up written.

@@ -1,9 +1,7 @@
-using MILEZO.MOB.Api.FarmTime;
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
-using MILEZO.MOB.Data.Interface.Feed;
 using MILEZO.MOB.Data.Logs;
 using MILEZO.MOB.Data.Masterdata.AnimalCatcher.Property;
 using MILEZO.MOB.Data.Masterdata.AnimalSuppliers;
@@ -13,7 +11,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
-using MILEZO.MOB.Data.Transports;
 using MILEZO.Shared.Plugins.Main.AnimalCatcher;
 using MOB.Common.DB;
 using MOB.Common.Helper;

@@ -15,7 +15,7 @@ namespace MILEZO.MOB.Data.Masterdata.AnimalCatcher
             Metadata = new Data.Property.ObjMetadata
             {
                 DisplayName = Resources.MasterDataPropertyStrings.AnimalCatcherPropertyName,
-                ValueType = Data.Property.DataType.Object
+                ValueType = global::MILEZO.MOB.Data.Property.DataType.Object
             };
         }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MOB.Common.Exception;
 using MOB.Common.DB.Attribute;
 using System.Linq;
 using MILEZO.MOB.Data.Model;

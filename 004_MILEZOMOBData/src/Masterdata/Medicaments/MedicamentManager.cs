@@ -7,7 +7,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
-using MOB.Common.Helpers;
 using SQLite;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using MILEZO.MOB.Data.Model;
-using MILEZO.Shared.Core.Attribute;
 
 namespace MILEZO.MOB.Data.Masterdata.Oils
 {

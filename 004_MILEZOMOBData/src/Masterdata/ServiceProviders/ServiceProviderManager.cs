@@ -8,7 +8,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
-using MOB.Common.DB.Extensions;
 using SQLite;
 using System.Collections.Generic;
 

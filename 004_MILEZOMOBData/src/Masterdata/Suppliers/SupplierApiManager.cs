@@ -29,8 +29,8 @@ namespace MILEZO.MOB.Data.Masterdata.Suppliers
             };
             return GetUpdatedDataAction(ResourceId, farmId, searchParams, ToModel,
                 (config, param) => mApi.Get(param, config, ct), 
-                deleteRemoteData: null,
-                fastOrSlowCallback: (deletedModels, updatedModels, writableDb, apiResult) =>
+                beforeDbAction: null,
+                afterDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
                 {
                     // delete local first otherwise if update and delete the same data in 1 response, local update can cause it to un-delete
                     mModelManager.DeleteLocalData(writableDb, deletedModels);

@@ -2,7 +2,6 @@ using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Masterdata.Vaccines;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Integrity;
-using MILEZO.MOB.Data.Masterdata.Breeds;
 using MILEZO.MOB.Data.Masterdata.Suppliers;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;

@@ -227,7 +227,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler
         {
             var p = new ProductionData()
             {
-                ProductionType = MILEZO.Shared.Core.Enums.ProductionType.DuckBroiler,
+                ProductionType = MILEZO.Shared.Core.Enums.ProductionType.Ducks,
                 LocationId = locationId,
                 MomentTick = lastTick,
             };

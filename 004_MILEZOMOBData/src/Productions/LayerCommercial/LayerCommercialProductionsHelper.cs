@@ -25,7 +25,6 @@ using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggWeights;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts;
 using MILEZO.Shared.Core.Enums;
-using MILEZO.Shared.Core.Utils;
 using MILEZO.MOB.Data.Logs;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial
@@ -348,11 +347,11 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial
                     var datasInBatchDay = dbDatas.Where(x => x.ActivityTick >= s && x.ActivityTick <= e);
 
                     // Undefined holds all deaths of the day. AsHatched holds only those recorded
-                    // with Gender.Undefined.
+                    // with Gender.AsHatched.
                     datas[j].DeadBirds = new ProductionGenderedData
                     {
                         Undefined = ProductionCalculator.GetTotalDeadBird(datasInBatchDay),
-                        AsHatched = ProductionCalculator.GetTotalDeadBird(datasInBatchDay, Gender.Undefined),
+                        AsHatched = ProductionCalculator.GetTotalDeadBird(datasInBatchDay, Gender.AsHatched),
                         Male = ProductionCalculator.GetTotalDeadBird(datasInBatchDay, Gender.Male),
                         Female = ProductionCalculator.GetTotalDeadBird(datasInBatchDay, Gender.Female),
                     };

@@ -2,8 +2,6 @@ using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions.LightInputs;
-using MILEZO.MOB.Api.Service;
-using MILEZO.MOB.Data.Db;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;
 using MOB.Common.Http;
@@ -72,7 +70,7 @@ namespace MILEZO.MOB.Data.Productions.LightInputs
                 // Cancellation is reported as CANCELED rather than as an error, so callers can
                 // tell a user abort from a failure.
                 return response.IsCancelled ?
-                    new MilezoEventArgs<List<LightInput>>(global::MOB.Common.Data.ResultState.CANCELED) :
+                    new MilezoEventArgs<List<LightInput>>(global::MOB.Common.Data.ResultState.Cancelled) :
                     new MilezoEventArgs<List<LightInput>>(this.GetErrorInfo(response));
             }
 

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Db;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;

@@ -81,7 +81,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
         {
             var prodData = new ProductionData()
             {
-                ProductionType = ProductionType.TurkeyOrBroiler,
+                ProductionType = ProductionType.Turkey,
                 LocationId = locationId,
                 MomentTick = lastTick
             };
@@ -96,7 +96,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
         {
             // Split information only matters for a mixed flock; a single-gender root never reads
             // it.
-            if (prodData.State == ProductionState.Occupied && prodData.RootGender == Gender.Undefined)
+            if (prodData.State == ProductionState.Occupied && prodData.RootGender == Gender.AsHatched)
             {
                 // Only the first split after the root activity is used, with Id breaking ties on
                 // equal ticks.
@@ -289,7 +289,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
                     ProductionGenderedData dataByGender = new ProductionGenderedData()
                     {
                         Undefined = ProductionCalculator.GetTotalDeadBird(selectedDeadBirdDatas),
-                        AsHatched = ProductionCalculator.GetTotalDeadBird(selectedDeadBirdDatas, Gender.Undefined),
+                        AsHatched = ProductionCalculator.GetTotalDeadBird(selectedDeadBirdDatas, Gender.AsHatched),
                         Male = ProductionCalculator.GetTotalDeadBird(selectedDeadBirdDatas, Gender.Male),
                         Female = ProductionCalculator.GetTotalDeadBird(selectedDeadBirdDatas, Gender.Female),
                     };
@@ -415,9 +415,9 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
                     if (selectedWeightDatas.Any())
                     {
                         // Undefined here means records with no gender at all, while AsHatched
-                        // means records tagged Gender.Undefined.
+                        // means records tagged Gender.AsHatched.
                         dataByGender.Undefined = ProductionCalculator.GetAverageWeight(selectedWeightDatas.Where(x => x.Gender == null));
-                        dataByGender.AsHatched = ProductionCalculator.GetAverageWeight(selectedWeightDatas.Where(x => x.Gender == (int)Gender.Undefined));
+                        dataByGender.AsHatched = ProductionCalculator.GetAverageWeight(selectedWeightDatas.Where(x => x.Gender == (int)Gender.AsHatched));
                         dataByGender.Male = ProductionCalculator.GetAverageWeight(selectedWeightDatas.Where(x => x.Gender == (int)Gender.Male));
                         dataByGender.Female = ProductionCalculator.GetAverageWeight(selectedWeightDatas.Where(x => x.Gender == (int)Gender.Female));
                     }
@@ -594,7 +594,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
 
             switch (prodData.RootGender)
             {
-                case Gender.Undefined:
+                case Gender.AsHatched:
                     data.Total -= deadBirdCounts.Total;
                     data.Total -= movedBirdCounts.Total;
                     data.Total -= moveOutBirdCounts.Total;

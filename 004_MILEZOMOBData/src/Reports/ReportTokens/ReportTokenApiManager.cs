@@ -1,4 +1,4 @@
-using MILEZO.MOB.Api.ApiResult;
+using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Reports.ReportTokens;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;
@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Data.Reports.ReportTokens
             {
                 if (result.IsCancelled)
                 {
-                    return new MilezoEventArgs<string>(global::MOB.Common.Data.ResultState.Cancel);
+                    return new MilezoEventArgs<string>(global::MOB.Common.Data.ResultState.Cancelled);
                 }
 
                 return new MilezoEventArgs<string>(GetErrorInfo(result));

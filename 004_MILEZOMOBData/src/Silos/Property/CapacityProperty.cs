@@ -48,14 +48,14 @@ namespace MILEZO.MOB.Data.Silos.Property
         public override void Initialize()
         {
             base.Initialize();
-            switch (mAppSettings.UserUnitSystem)
+            switch ((long)mAppSettings.UserUnitSystem)
             {
                 case (long)UnitSystem.Metric:
                     this.Metadata.Unit = new Kilogram();
                     break;
                 // Imperial and US customary both display pounds.
                 case (long)UnitSystem.Imperial:
-                case (long)UnitSystem.USCustomary:
+                case (long)UnitSystem.Us:
                     this.Metadata.Unit = new Pound();
                     break;
 

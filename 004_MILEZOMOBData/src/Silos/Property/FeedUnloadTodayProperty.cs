@@ -42,14 +42,14 @@ namespace MILEZO.MOB.Data.Silos.Property
         {
             base.Initialize();
 
-            switch (mAppSettings.UserUnitSystem)
+            switch ((long)mAppSettings.UserUnitSystem)
             {
                 case (long)UnitSystem.Metric:
                     this.Metadata.Unit = new Kilogram();
                     break;
                 // Imperial and US customary share pounds.
                 case (long)UnitSystem.Imperial:
-                case (long)UnitSystem.USCustomary:
+                case (long)UnitSystem.Us:
                     this.Metadata.Unit = new Pound();
                     break;
 

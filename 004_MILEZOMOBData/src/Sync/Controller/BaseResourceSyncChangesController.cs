@@ -80,7 +80,7 @@ namespace MILEZO.MOB.Data.Sync.Controller
         /// </summary>
         public override void PostSyncChangesAction(DatabaseUnitOfWork writableDb, MasterChangeInfo changesInfo, List<DetailChangeInfo> changeList)
         {
-            if (changesInfo.Status == (int)ChangesStatus.Drop)
+            if (changesInfo.Status == (int)ChangesStatus.Cancelled)
             {
                 string id = changesInfo.ObjectId;
                 mModelManager.UpdateLocalData(writableDb, id);

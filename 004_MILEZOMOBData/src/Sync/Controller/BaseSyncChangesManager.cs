@@ -4,7 +4,6 @@ using MILEZO.MOB.Data.Sync.Helper;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;
-using MOB.Common.Resources.Key;
 using SimpleInjector;
 using System;
 using System.Collections.Generic;

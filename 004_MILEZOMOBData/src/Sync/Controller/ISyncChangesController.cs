@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.MyModel;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;

@@ -1,6 +1,4 @@
-using MILEZO.MOB.Component;
 using MILEZO.MOB.Data.ChangedResources;
-using MILEZO.MOB.Data.MyModel;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MOB.Common.DB;

@@ -1,7 +1,5 @@
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Sync.Configuration;
 using MILEZO.MOB.Data.Sync.Model;
-using MILEZO.Shared.Core.Utils;
 using MOB.Common.DB.Tables;
 using SQLite;
 

@@ -6,11 +6,8 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.Shared.Core.Data;
 using MOB.Common.Data;
 using MOB.Common.DB;
-using MOB.Common.Extensions;
-using MOB.Common.File.Model;
 using MOB.Common.Helper;
 using MOB.Common.Http;
-using MOB.Common.Net;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -40,7 +37,7 @@ namespace MILEZO.MOB.Data.Versions.ClientVersions
             var result = new MilezoEventArgs<List<ClientVersion>>();
             try
             {
-                var config = this.GetApiConfig(requiredAuth: false);
+                var config = this.GetApiConfig(needAuthentication: false);
                 var apiResult = await this.mApi.Get(config, ct);
                 if (!apiResult.IsSuccess)
                 {
@@ -54,8 +51,7 @@ namespace MILEZO.MOB.Data.Versions.ClientVersions
                     return result;
                 }
 
-                // Changes are suppressed so these rows do not raise local change tracking.
-                using (var unitOfWork = this.mDbService.CreateWritable(suppressChangesFlag: true))
+                using (var unitOfWork = this.mDbService.CreateWritable(inTransaction: true))
                 {
                     var iosItem = new ClientVersion();
                     // Row ids are the lower-cased response member names, so the iOS and Android

@@ -1,20 +1,15 @@
-using MILEZO.MOB.Common.Models.Inventories;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Property.ReadOnly;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Sync.Configuration;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.Shared.Core.Data;
 using MILEZO.Shared.Core.Data.Version;
-using MILEZO.Shared.Core.Utils;
 using SQLite;
 using MOB.Common;
 using MOB.Common.DB;
-using MOB.Common.Extensions;
 using System.Collections.Generic;
 
 namespace MILEZO.MOB.Data.Versions.ClientVersions

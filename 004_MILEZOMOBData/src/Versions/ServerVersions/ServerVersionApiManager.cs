@@ -6,7 +6,6 @@ using MOB.Common.Data;
 using MOB.Common.DB;
 using MOB.Common.Helper;
 using MOB.Common.Http;
-using MOB.Common.Http.Exceptions;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -36,7 +35,7 @@ namespace MILEZO.MOB.Data.Versions.ServerVersions
             var result = new MilezoEventArgs<string>();
 			try
 			{
-				var config = this.GetApiConfig(requiredAuth: false);
+				var config = this.GetApiConfig(needAuthentication: false);
 				var apiResult = await this.mApi.Get(config, ct);
 				if (!apiResult.IsSuccess)
 				{
@@ -50,9 +49,7 @@ namespace MILEZO.MOB.Data.Versions.ServerVersions
 					return result;
 				}
 
-				// Changes are suppressed so the settings write does not raise local change
-				// tracking.
-				using (var unitOfWork = this.mDbService.CreateWritable(suppressChangesFlag: true))
+				using (var unitOfWork = this.mDbService.CreateWritable(inTransaction: true))
 				{
                     this.mAppSettings.ServerVersion = apiResult.Data.Version;
                     this.mAppSettings.Update(unitOfWork.Db);

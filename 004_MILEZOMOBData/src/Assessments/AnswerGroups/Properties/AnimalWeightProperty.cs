@@ -34,7 +34,7 @@ namespace MILEZO.MOB.Data.Assessments.AnswerGroups.Properties {
             // next time the property is initialized.
             switch ((UnitSystem) mAppSettings.UserUnitSystem) {
                 case UnitSystem.Imperial:
-                case UnitSystem.Imperial2:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

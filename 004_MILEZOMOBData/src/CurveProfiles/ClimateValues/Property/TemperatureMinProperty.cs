@@ -51,8 +51,8 @@ namespace MILEZO.MOB.Data.CurveProfiles.ClimateValues.Property
                 case UnitSystem.Metric:
                     Metadata.Unit = new Celsius();
                     break;
-                case UnitSystem.USCustomary:
-                case UnitSystem.UKImp:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Fahrenheit();
                     break;
                 default:

@@ -42,8 +42,8 @@ namespace MILEZO.MOB.Data.CurveProfiles.FeedValues.Property
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
-                case UnitSystem.English_Imperial:
-                case UnitSystem.US_Standard:
+                case UnitSystem.Imperial:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

@@ -45,10 +45,10 @@ namespace MILEZO.MOB.Data.CurveProfiles.WaterValues.Property
             // to millilitres with precision 0, since fractions of a millilitre are not shown.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new UsLiquidGallon();
                     break;
-                case UnitSystem.UK:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new ImperialGallon();
                     break;
                 case UnitSystem.Metric:

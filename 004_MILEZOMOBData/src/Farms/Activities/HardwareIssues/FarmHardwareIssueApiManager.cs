@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Farm.Activities.HardwareIssues;
-using MILEZO.MOB.Api.Notification;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Farms.Activities.HardwareIssues.Property;
 using MILEZO.MOB.Data.Helper;

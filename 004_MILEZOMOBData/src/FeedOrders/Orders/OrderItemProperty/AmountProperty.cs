@@ -42,11 +42,11 @@ namespace MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty
             // pounds, anything else shows kilograms.
             switch (userUnitSystem)
             {
-                case UnitSystem.SI:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Kilogram();
                     break;
                 case UnitSystem.Imperial:
-                case UnitSystem.USCS:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     break;
                 default:
@@ -68,7 +68,7 @@ namespace MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty
             // With no unit or an empty symbol the bare number is returned.
             if (Metadata.Unit != null && !string.IsNullOrEmpty(Metadata.Unit.Symbol))
             {
-                if (Metadata.Unit.Direction == UnitDirection.Before)
+                if (Metadata.Unit.Direction == UnitDirection.Left)
                 {
                     str = $"{Metadata.Unit.Symbol} {str}";
                 }

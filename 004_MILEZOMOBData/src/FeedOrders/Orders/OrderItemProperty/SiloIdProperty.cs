@@ -11,7 +11,7 @@ namespace MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty
     {
         public static readonly string METADATA_ID = "siloid";
 
-        public SiloIdProperty(ITypeObjectPropModelManager<Silo> manager) : base(manager)
+        public SiloIdProperty(ITypeObjectPropModelManager<Silos.Silo> manager) : base(manager)
         {
             Metadata.Id = METADATA_ID;
             Metadata.Name = METADATA_ID;

@@ -13,6 +13,7 @@ using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.Shared.Plugins.Main.Location;
 using MOB.Common.DB;
+using SQLite;
 
 namespace MILEZO.MOB.Data.Locations.Activities.Cleanings
 {

@@ -39,11 +39,11 @@ namespace MILEZO.MOB.Data.Locations.Logs.Property
             // Only these values get a label; a stored number outside this map has no text to show.
             Enums = new Dictionary<int, string>
             {
-                { (int)ActivityType.CLEANING, MainPropertyStrings.ActivityTypePropertyName_Cleaning },
-                { (int)ActivityType.CLEANING_DRINKING_SYSTEM, MainPropertyStrings.ActivityTypePropertyName_CleaningDrinkingSystem },
-                { (int)ActivityType.DISINFECTION, MainPropertyStrings.ActivityTypePropertyName_Disinfection },
-                { (int)ActivityType.EMERGENCY_POWER_SUPPLY_TEST, MainPropertyStrings.ActivityTypePropertyName_EmergencyPowerSupplyTest },
-                { (int)ActivityType.PEST_CONTROL, MainPropertyStrings.ActivityTypePropertyName_PestControl }
+                { (int)ActivityType.Cleaning, MainPropertyStrings.ActivityTypePropertyName_Cleaning },
+                { (int)ActivityType.CleaningDrinkingSystem, MainPropertyStrings.ActivityTypePropertyName_CleaningDrinkingSystem },
+                { (int)ActivityType.Disinfection, MainPropertyStrings.ActivityTypePropertyName_Disinfection },
+                { (int)ActivityType.EmergencyPowerSupplyTest, MainPropertyStrings.ActivityTypePropertyName_EmergencyPowerSupplyTest },
+                { (int)ActivityType.PestControl, MainPropertyStrings.ActivityTypePropertyName_PestControl }
             };
         }
     }

@@ -1,11 +1,9 @@
 using MOB.Common.DB.Attribute;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Mapper;
 using MILEZO.MOB.Data.Countries.Property;
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.Error;
-using MILEZO.MOB.Data.Validator;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property

@@ -2,7 +2,6 @@ using System;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Error;
 using MOB.Common.Error;
-using MILEZO.MOB.Data.Utility;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property

@@ -1,9 +1,7 @@
 using MOB.Common.DB.Attribute;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Mapper;
 using MILEZO.MOB.Data.Error;
-using MILEZO.MOB.Data.Validator;
 using MILEZO.MOB.Data.FeedOrders.FMSuppliers.Property;
 using MILEZO.MOB.Data.FeedOrders.FMSuppliers;
 using MILEZO.MOB.Data.Resources;

@@ -2,10 +2,8 @@ using MOB.Common.DB.Attribute;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Mapper;
 using MILEZO.MOB.Data.Farms.Property;
 using MILEZO.MOB.Data.Error;
-using MILEZO.MOB.Data.Validator;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property

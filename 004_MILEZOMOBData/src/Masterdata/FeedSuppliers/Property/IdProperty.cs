@@ -2,9 +2,7 @@ using System;
 using MOB.Common.DB.Attribute;
 using MILEZO.MOB.Data.Property;
 using MOB.Common.Error;
-using MOB.Common.Exception;
 using MILEZO.MOB.Data.Error;
-using MILEZO.MOB.Data.Validator;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property

@@ -5,8 +5,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Model;
 using MOB.Common.Error;
 using MILEZO.MOB.Data.Error;
-using MILEZO.MOB.Data.Utility;
-using MILEZO.MOB.Data.Exception;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property
@@ -55,17 +53,17 @@ namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property
         {
             base.Initialize();
 
-            // Standard and Imperial show pounds. Unknown, SI and unlisted values fall back to
+            // Us and Imperial show pounds. None, Metric and unlisted values fall back to
             // kilograms.
             switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case Shared.Core.Units.UnitSystem.Unknown:
+                case Shared.Core.Units.UnitSystem.None:
                     Metadata.Unit = new Shared.Core.Units.Kilogram();
                     break;
-                case Shared.Core.Units.UnitSystem.SI:
+                case Shared.Core.Units.UnitSystem.Metric:
                     Metadata.Unit = new Shared.Core.Units.Kilogram();
                     break;
-                case Shared.Core.Units.UnitSystem.Standard:
+                case Shared.Core.Units.UnitSystem.Us:
                 case Shared.Core.Units.UnitSystem.Imperial:
                     Metadata.Unit = new Shared.Core.Units.Pound();
                     break;

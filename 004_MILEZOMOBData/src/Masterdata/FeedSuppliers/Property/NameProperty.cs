@@ -3,7 +3,6 @@ using MOB.Common.Error;
 using MOB.Common.DB.Attribute;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Error;
-using MILEZO.MOB.Data.Validator;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property

@@ -45,7 +45,7 @@ namespace MILEZO.MOB.Data.Masterdata.Medicaments.Property
                 [(int)DosageUnit.MgkgLiveWeight] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgkgLiveWeight,
                 [(int)DosageUnit.MlkgLiveWeight] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_MlkgLiveWeight,
                 [(int)DosageUnit.MlAnimal] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_MlAnimal,
-                [(int)DosageUnit.LitersAnimal] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_LitterAnimal,
+                [(int)DosageUnit.LitterAnimal] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_LitterAnimal,
                 [(int)DosageUnit.MgAnimal] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgAnimal,
                 [(int)DosageUnit.GramAnimal] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_GramAnimal,
                 [(int)DosageUnit.KgAnimal] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_KgAnimal,

@@ -1,7 +1,6 @@
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Error;
-using MILEZO.Shared.Core.Param;
 using MILEZO.Shared.Core.Validator;
 using MILEZO.Shared.Plugins.Main.ServiceProvider;
 using MOB.Common.Error;

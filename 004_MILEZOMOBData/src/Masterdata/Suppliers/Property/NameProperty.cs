@@ -5,10 +5,7 @@ using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.Shared.Core.Metadata;
 using MILEZO.Shared.Core.Validator;
-using MILEZO.Shared.Plugins.Main.Core;
-using MILEZO.Shared.Production.Batch;
 using MOB.Common.DB;
-using MOB.Common.DB.Extensions;
 using MOB.Common.Error;
 
 namespace MILEZO.MOB.Data.Masterdata.Suppliers.Property

@@ -38,18 +38,18 @@ namespace MILEZO.MOB.Data.Masterdata.Vaccines.Property
             // member needs its own entry here before it can be shown.
             Enums = new System.Collections.Generic.Dictionary<int, string>
             {
-                { (int)DosageUnit.Gkglivew, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GkgLiveWeight },
-                { (int)DosageUnit.Mgkglivew, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgkgLiveWeight },
-                { (int)DosageUnit.Mlkglivew, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MlkgLiveWeight },
-                { (int)DosageUnit.Mlanimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MlAnimal },
-                { (int)DosageUnit.Litteranimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_LitterAnimal },
-                { (int)DosageUnit.Mganimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgAnimal },
-                { (int)DosageUnit.Gramanimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GramAnimal },
-                { (int)DosageUnit.Kganimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_KgAnimal },
-                { (int)DosageUnit.Mgkgfeed, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgkgFeed },
-                { (int)DosageUnit.Gkgfeed, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GkgFeed },
-                { (int)DosageUnit.Mlllwater, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MllWater },
-                { (int)DosageUnit.Glwater, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GlWater },
+                { (int)DosageUnit.GkgLiveWeight, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GkgLiveWeight },
+                { (int)DosageUnit.MgkgLiveWeight, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgkgLiveWeight },
+                { (int)DosageUnit.MlkgLiveWeight, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MlkgLiveWeight },
+                { (int)DosageUnit.MlAnimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MlAnimal },
+                { (int)DosageUnit.LitterAnimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_LitterAnimal },
+                { (int)DosageUnit.MgAnimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgAnimal },
+                { (int)DosageUnit.GramAnimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GramAnimal },
+                { (int)DosageUnit.KgAnimal, MasterDataPropertyStrings.DosageUnitPropertyDisplay_KgAnimal },
+                { (int)DosageUnit.MgkgFeed, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MgkgFeed },
+                { (int)DosageUnit.GkgFeed, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GkgFeed },
+                { (int)DosageUnit.MllWater, MasterDataPropertyStrings.DosageUnitPropertyDisplay_MllWater },
+                { (int)DosageUnit.GlWater, MasterDataPropertyStrings.DosageUnitPropertyDisplay_GlWater },
                 { (int)DosageUnit.Iu, MasterDataPropertyStrings.DosageUnitPropertyDisplay_Iu }
             };
         }

@@ -1,4 +1,3 @@
-using MOB.Common.User.Permission;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Plugins.Main.WaterService;

@@ -1,4 +1,3 @@
-using MOB.Common.User.Permission;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;

@@ -1,5 +1,4 @@
 using MOB.Common.Error;
-using MOB.Common.User.Permission;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Error;

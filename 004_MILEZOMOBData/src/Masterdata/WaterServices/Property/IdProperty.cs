@@ -1,5 +1,4 @@
 using System;
-using MOB.Common.User.Permission;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 

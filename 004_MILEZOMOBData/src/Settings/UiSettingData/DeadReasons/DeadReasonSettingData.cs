@@ -140,59 +140,59 @@ namespace MILEZO.MOB.Data.Settings.UiSettingData.DeadReasons
             List<int> values = new List<int>();
             if (data.Dead != null && !data.Dead.Value)
             {
-                values.Add((int)DeathReason.Dead);
+                values.Add((int)DeathReason.Death_Dead);
             }
             if (data.CardiacDeath != null && !data.CardiacDeath.Value)
             {
-                values.Add((int)DeathReason.CardiacDeath);
+                values.Add((int)DeathReason.Death_CardiacDeath);
             }
             if (data.Suffocation != null && !data.Suffocation.Value)
             {
-                values.Add((int)DeathReason.Suffocation);
+                values.Add((int)DeathReason.Death_Suffocation);
             }
             if (data.Crushed != null && !data.Crushed.Value)
             {
-                values.Add((int)DeathReason.Crushed);
+                values.Add((int)DeathReason.Death_Crushed);
             }
             if (data.Predator != null && !data.Predator.Value)
             {
-                values.Add((int)DeathReason.Predator);
+                values.Add((int)DeathReason.Death_Predators);
             }
             if (data.Abnormal != null && !data.Abnormal.Value)
             {
-                values.Add((int)DeathReason.Abnormal);
+                values.Add((int)DeathReason.Culled_Abnormal);
             }
             if (data.Small != null && !data.Small.Value)
             {
-                values.Add((int)DeathReason.Small);
+                values.Add((int)DeathReason.Culled_Small);
             }
             if (data.Emaciated != null && !data.Emaciated.Value)
             {
-                values.Add((int)DeathReason.Emaciated);
+                values.Add((int)DeathReason.Culled_Skinny);
             }
             if (data.Cannibalism != null && !data.Cannibalism.Value)
             {
-                values.Add((int)DeathReason.Cannibalism);
+                values.Add((int)DeathReason.Culled_Cannibalism);
             }
             if (data.LegProblem != null && !data.LegProblem.Value)
             {
-                values.Add((int)DeathReason.LegProblem);
+                values.Add((int)DeathReason.Culled_LegProblem);
             }
             if (data.Diarrhea != null && !data.Diarrhea.Value)
             {
-                values.Add((int)DeathReason.Diarrhea);
+                values.Add((int)DeathReason.Culled_Diarrhea);
             }
             if (data.RespiratoryDiseases != null && !data.RespiratoryDiseases.Value)
             {
-                values.Add((int)DeathReason.RespiratoryDiseases);
+                values.Add((int)DeathReason.Culled_RespiratoryDiseases);
             }
             if (data.OtherDiseases != null && !data.OtherDiseases.Value)
             {
-                values.Add((int)DeathReason.OtherDiseases);
+                values.Add((int)DeathReason.Culled_OtherDiseases);
             }
             if (data.OtherReasons != null && !data.OtherReasons.Value)
             {
-                values.Add((int)DeathReason.OtherReasons);
+                values.Add((int)DeathReason.Culled_OtherReasons);
             }
 
             // All reasons ticked gives an empty list, which still counts as a saved setting.
@@ -224,46 +224,46 @@ namespace MILEZO.MOB.Data.Settings.UiSettingData.DeadReasons
                 // they set the same flag to false again.
                 switch ((DeathReason)value)
                 {
-                    case DeathReason.Dead:
+                    case DeathReason.Death_Dead:
                         data.Dead = false;
                         break;
-                    case DeathReason.CardiacDeath:
+                    case DeathReason.Death_CardiacDeath:
                         data.CardiacDeath = false;
                         break;
-                    case DeathReason.Suffocation:
+                    case DeathReason.Death_Suffocation:
                         data.Suffocation = false;
                         break;
-                    case DeathReason.Crushed:
+                    case DeathReason.Death_Crushed:
                         data.Crushed = false;
                         break;
-                    case DeathReason.Predator:
+                    case DeathReason.Death_Predators:
                         data.Predator = false;
                         break;
-                    case DeathReason.Abnormal:
+                    case DeathReason.Culled_Abnormal:
                         data.Abnormal = false;
                         break;
-                    case DeathReason.Small:
+                    case DeathReason.Culled_Small:
                         data.Small = false;
                         break;
-                    case DeathReason.Emaciated:
+                    case DeathReason.Culled_Skinny:
                         data.Emaciated = false;
                         break;
-                    case DeathReason.Cannibalism:
+                    case DeathReason.Culled_Cannibalism:
                         data.Cannibalism = false;
                         break;
-                    case DeathReason.LegProblem:
+                    case DeathReason.Culled_LegProblem:
                         data.LegProblem = false;
                         break;
-                    case DeathReason.Diarrhea:
+                    case DeathReason.Culled_Diarrhea:
                         data.Diarrhea = false;
                         break;
-                    case DeathReason.RespiratoryDiseases:
+                    case DeathReason.Culled_RespiratoryDiseases:
                         data.RespiratoryDiseases = false;
                         break;
-                    case DeathReason.OtherDiseases:
+                    case DeathReason.Culled_OtherDiseases:
                         data.OtherDiseases = false;
                         break;
-                    case DeathReason.OtherReasons:
+                    case DeathReason.Culled_OtherReasons:
                         data.OtherReasons = false;
                         break;
                 }

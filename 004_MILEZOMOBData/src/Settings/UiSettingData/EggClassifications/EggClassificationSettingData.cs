@@ -1,5 +1,6 @@
 using MILEZO.MOB.Data.Model;
 using MILEZO.Shared.Core.Enums;
+using System;
 using System.Collections.Generic;
 
 namespace MILEZO.MOB.Data.Settings.UiSettingData.EggClassifications
@@ -121,43 +122,43 @@ namespace MILEZO.MOB.Data.Settings.UiSettingData.EggClassifications
 
             if (data.ClassB_CrackedEggs == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_CrackedEggs);
+                hideClassifications.Add((int)EggClassification.ClassB_Cracked);
             }
 
             if (data.ClassB_Blood == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_Blood);
+                hideClassifications.Add((int)EggClassification.ClassB_ShellWithBlood);
             }
 
             if (data.ClassB_Feces == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_Feces);
+                hideClassifications.Add((int)EggClassification.ClassB_ShellWithFeces);
             }
 
             if (data.ClassB_Stability == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_Stability);
+                hideClassifications.Add((int)EggClassification.ClassB_ShellInstable);
             }
 
             if (data.ClassB_PolarCapChanged == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_PolarCapChanged);
+                hideClassifications.Add((int)EggClassification.ClassB_ShellPolarCapChanged);
             }
 
             if (data.ClassB_Deposits == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_Deposits);
+                hideClassifications.Add((int)EggClassification.ClassB_ShellDeposit);
             }
 
             if (data.ClassB_Round == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_Round);
+                hideClassifications.Add((int)EggClassification.ClassB_RoundShape);
             }
 
 
             if (data.ClassB_Undulated == false)
             {
-                hideClassifications.Add((int)EggClassification.ClassB_Undulated);
+                hideClassifications.Add((int)EggClassification.ClassB_UndulatedShape);
             }
 
             if (data.ClassB_Floor == false)
@@ -215,28 +216,28 @@ namespace MILEZO.MOB.Data.Settings.UiSettingData.EggClassifications
                     case EggClassification.ClassA_XS:
                         data.ClassA_XS = false;
                         break;
-                    case EggClassification.ClassB_CrackedEggs: 
+                    case EggClassification.ClassB_Cracked: 
                         data.ClassB_CrackedEggs = false;
                         break;
-                    case EggClassification.ClassB_Blood:
+                    case EggClassification.ClassB_ShellWithBlood:
                         data.ClassB_Blood = false;
                         break;
-                    case EggClassification.ClassB_Feces:
+                    case EggClassification.ClassB_ShellWithFeces:
                         data.ClassB_Feces = false;
                         break;
-                    case EggClassification.ClassB_Stability:
+                    case EggClassification.ClassB_ShellInstable:
                         data.ClassB_Stability = false;
                         break;
-                    case EggClassification.ClassB_PolarCapChanged:
+                    case EggClassification.ClassB_ShellPolarCapChanged:
                         data.ClassB_PolarCapChanged = false;
                         break;
-                    case EggClassification.ClassB_Deposits:
+                    case EggClassification.ClassB_ShellDeposit:
                         data.ClassB_Deposits = false;
                         break;
-                    case EggClassification.ClassB_Round:
+                    case EggClassification.ClassB_RoundShape:
                         data.ClassB_Round = false;
                         break;
-                    case EggClassification.ClassB_Undulated:
+                    case EggClassification.ClassB_UndulatedShape:
                         data.ClassB_Undulated = false;
                         break;
                     case EggClassification.ClassB_Floor:

@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Api.Silo.Activities.Disinfections;
-using MILEZO.MOB.Data.Sync.Info;
 using MOB.Common.DB;
 using Api = MILEZO.MOB.Api.Silo.Activities.Disinfections;
 using SiloActivitiesApi = MILEZO.MOB.Api.Silo.Activities;
@@ -14,7 +13,7 @@ namespace MILEZO.MOB.Data.Silos.Activities.Disinfections
     public class SiloDisinfectionApiManager : BaseResourceApiManager<SiloDisinfection, SiloDisinfectionResponseData,
         SiloDisinfectionRequestData, SiloActivitiesApi.SiloActivityGetObjsParam>
     {
-        public SiloDisinfectionApiManager(Api.SiloDisinfectionApi api,
+        public SiloDisinfectionApiManager(SiloDisinfectionApi api,
 			SiloDisinfectionManager modelManager, IDatabaseService dbService,
 			ApplicationSettings appSettings, IDataChangedNotifier dataChangedNotifier)
             : base(api, modelManager, dbService, appSettings, dataChangedNotifier, "silos/disinfections")

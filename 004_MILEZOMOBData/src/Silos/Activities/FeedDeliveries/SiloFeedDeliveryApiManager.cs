@@ -5,7 +5,6 @@ using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Data.Sync.Model.Response;
 using MOB.Common.DB;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,10 +34,10 @@ namespace MILEZO.MOB.Data.Silos.Activities.FeedDeliveries
         public Task<MilezoEventArgs> GetUpdatedData(string farmId, CancellationToken ct)
         {
             return GetUpdatedDataAction<SiloActivityGetObjsParam>(ResourceId, farmId,
-                param: new SiloActivityGetObjsParam { FarmId = farmId },
-                toModel: ToModel,
-                action: (config, param) => mApi.Get(param, config, ct),
-                onBeforeComplete: (deletedModels, updatedModels, writableDb, apiResult) =>
+                reqParam: new SiloActivityGetObjsParam { FarmId = farmId },
+                toModelFunc: ToModel,
+                apiFunc: (config, param) => mApi.Get(param, config, ct),
+                afterDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
                 {
                     // Deletes are applied before updates, so a record that shows up in both lists
                     // ends up stored.

@@ -1,5 +1,4 @@
 using MOB.Common;
-using MILEZO.Shared.Core.Performance;
 using System.Threading.Tasks;
 using MILEZO.MOB.Api.Data;
 using System.Threading;

@@ -30,12 +30,12 @@ namespace MILEZO.MOB.Data.Silos.Logs.Property
 
             // Only these six values have labels; any other stored int has no entry in this map.
             Enums = new Dictionary<int, string>() {
-                { (int)ActivityType.FILL_LEVEL, SiloMngtPropertyStrings.ActivityTypePropertyName_FillLevel },
-                { (int)ActivityType.FEED_DELIVERY, SiloMngtPropertyStrings.ActivityTypePropertyName_FeedDelivery },
-                { (int) ActivityType.UNLOAD, SiloMngtPropertyStrings.ActivityTypePropertyName_Unload },
-                { (int) ActivityType.CLEANING, SiloMngtPropertyStrings.ActivityTypePropertyName_Cleaning },
-                { (int) ActivityType.MAINTENANCE, SiloMngtPropertyStrings.ActivityTypePropertyName_Maintenance },
-                {(int) ActivityType.DISINFECTION, SiloMngtPropertyStrings.ActivityTypePropertyName_Disinfection }
+                { (int)ActivityType.FillLevel, SiloMngtPropertyStrings.ActivityTypePropertyName_FillLevel },
+                { (int)ActivityType.FeedDelivery, SiloMngtPropertyStrings.ActivityTypePropertyName_FeedDelivery },
+                { (int) ActivityType.Unload, SiloMngtPropertyStrings.ActivityTypePropertyName_Unload },
+                { (int) ActivityType.Cleaning, SiloMngtPropertyStrings.ActivityTypePropertyName_Cleaning },
+                { (int) ActivityType.Maintenance, SiloMngtPropertyStrings.ActivityTypePropertyName_Maintenance },
+                {(int) ActivityType.Disinfection, SiloMngtPropertyStrings.ActivityTypePropertyName_Disinfection }
             };
         }
     }

@@ -116,7 +116,7 @@ namespace MILEZO.MOB.Data.Sync.Model.Table
         }
 
         //status is made by enum ChangesStatus
-        // i.e new object[] { ChangesStatus.Success, ChangesStatus.Drop }
+        // i.e new object[] { ChangesStatus.Success, ChangesStatus.Cancelled }
         public static string GetQueryForAnObjectWithStatus(string objectId, params object[] status)
         {
             // The doubled braces survive interpolation as {0}, which string.Format then fills with

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Locations.Models;
 using MILEZO.MOB.Data.Masterdata.CleaningSubstances;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Locations.Models;
 using MILEZO.Shared.Plugins.Main.Location;
 
 namespace MILEZO.MOB.Data.Locations.Activities.CleaningDrinkingSystems.Properties

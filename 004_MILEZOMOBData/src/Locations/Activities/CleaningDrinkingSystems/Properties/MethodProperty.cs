@@ -1,5 +1,4 @@
 using System;
-using MILEZO.MOB.Data.Locations.Models;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Plugins.Main.Location;

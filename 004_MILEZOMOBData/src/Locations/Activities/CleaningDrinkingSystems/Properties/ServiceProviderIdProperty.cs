@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Locations.Models;
 using MILEZO.MOB.Data.Masterdata.ServiceProviders;
 using MILEZO.MOB.Data.Property;
 using MILEZO.Shared.Plugins.Main.Location;

@@ -52,7 +52,7 @@ namespace MILEZO.MOB.Data.Locations.Activities.Disinfections.Properties
             UnitSystem measure = (UnitSystem)mAppSettings.UserUnitSystem;
             switch (measure)
             {
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new UsLiquidGallon();
                     break;
                 case UnitSystem.Imperial:

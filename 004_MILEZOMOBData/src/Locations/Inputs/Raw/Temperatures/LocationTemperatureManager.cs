@@ -6,14 +6,9 @@ using MOB.Common.DB;
 
 using MILEZO.Shared.Core;
 
-using MILEZO.MOB.Data.Utils;
-using MILEZO.MOB.Data.Ui;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.FarmSetting;
-using MILEZO.MOB.Data.Common;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Model.Table;
-using MILEZO.MOB.Data.FarmSetting.Model;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Integrity;
 

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Fattenings;
 using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.MoveOuts;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Activities.MoveOuts;

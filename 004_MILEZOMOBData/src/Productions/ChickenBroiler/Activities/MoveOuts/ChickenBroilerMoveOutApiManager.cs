@@ -2,7 +2,6 @@ using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.MoveOuts;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Fattenings;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;
 using MOB.Common.Http;

@@ -1,5 +1,3 @@
-using MILEZO.MOB.Data.Enums;
-using MILEZO.MOB.Data.Extensions;
 using MILEZO.MOB.Data.Logs;
 using MILEZO.MOB.Data.Masterdata.AnimalCatcher;
 using MILEZO.MOB.Data.Model;
@@ -13,7 +11,6 @@ using MOB.Common.DB;
 using System.Collections.Generic;
 using System.Linq;
 using MILEZO.MOB.Data.Helper;
-using MOB.Common.Extensions;
 using System.Globalization;
 
 namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.MoveOuts

@@ -1,33 +1,21 @@
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments;
-using MILEZO.MOB.Data.Connectors;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Logs;
-using MILEZO.MOB.Data.Masterdata.Drugs.Properties;
-using MILEZO.MOB.Data.Masterdata.Medicaments.Properties;
 using MILEZO.MOB.Data.Masterdata.Veterinarians;
-using MILEZO.MOB.Data.Masterdata.Veterinarians.Properties;
-using MILEZO.MOB.Data.Masterdata.Veterinarians.Validators;
-using MILEZO.MOB.Data.Masterdata.Vitamins;
-using MILEZO.MOB.Data.Masterdata.Vitamins.Properties;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.OrganizationUsers;
-using MILEZO.MOB.Data.OrganizationUsers.Properties;
 using MILEZO.MOB.Data.Productions.Common.Activities.Treatments;
 using MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Properties;
-using MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Validators;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Webkit;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web;
-using MILEZO.Shared.Plugins.BroilerMgmt.Web.JavaScript;
 using MILEZO.Shared.Production.Treatment;
 using MOB.Common.DB;
 using MOB.Common.Http;
-using MILEZO.MOB.Common.Webkit;
 
 using MOB.Common;
 

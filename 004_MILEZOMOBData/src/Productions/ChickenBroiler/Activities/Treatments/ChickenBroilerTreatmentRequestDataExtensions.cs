@@ -1,7 +1,5 @@
 using System;
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Fattenings;
 using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments;
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.WeighIns;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.Shared.Core.Enums;
 

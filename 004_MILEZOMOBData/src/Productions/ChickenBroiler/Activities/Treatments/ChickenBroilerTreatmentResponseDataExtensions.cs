@@ -1,6 +1,4 @@
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Fattenings;
 using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Treatments;
-using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.WeighIns;
 using MILEZO.MOB.Data.Helper;
 
 namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Treatments

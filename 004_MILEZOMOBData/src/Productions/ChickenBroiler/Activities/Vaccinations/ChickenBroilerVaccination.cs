@@ -1,26 +1,18 @@
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions.ChickenBroiler.Activities.Vaccinations;
-using MILEZO.MOB.Data.Connectors;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Logs;
-using MILEZO.MOB.Data.Masterdata.Drugs.Properties;
-using MILEZO.MOB.Data.Masterdata.Medicaments.Properties;
 using MILEZO.MOB.Data.Masterdata.Vaccines;
-using MILEZO.MOB.Data.Masterdata.Vaccines.Properties;
 using MILEZO.MOB.Data.Masterdata.Veterinarians;
-using MILEZO.MOB.Data.Masterdata.Veterinarians.Validators;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.OrganizationUsers;
-using MILEZO.MOB.Data.OrganizationUsers.Properties;
 using MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations;
 using MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations.Properties;
-using MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations.Validators;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Webkit;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web;
 using MILEZO.Shared.Production.Vaccination;
 
@@ -28,8 +20,6 @@ using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.Http;
 
-using MILEZO.MOB.Common.Webkit;
-using MILEZO.Shared.Plugins.BroilerMgmt.Web.JavaScript;
 
 namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Vaccinations
 {

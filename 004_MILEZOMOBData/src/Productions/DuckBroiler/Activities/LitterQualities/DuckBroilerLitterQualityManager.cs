@@ -6,7 +6,6 @@ using MILEZO.MOB.Data.OrganizationUsers;
 using MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities.Properties;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
-using MILEZO.MOB.Data.Property.Metadata;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;

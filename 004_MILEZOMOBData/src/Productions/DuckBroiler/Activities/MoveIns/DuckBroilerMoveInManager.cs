@@ -63,7 +63,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Activities.MoveIns
                 new NumberOfAnimalsProperty<DuckBroilerMoveIn>(objInfo.NumberOfAnimals),
                 new GenderProperty<DuckBroilerMoveIn>(objInfo.Gender),
 
-                new CurveProfileProperty<DuckBroilerMoveIn>(mCurveProfileManager, objInfo.CurveProfileId, ProductionType.Duck),
+                new CurveProfileProperty<DuckBroilerMoveIn>(mCurveProfileManager, objInfo.CurveProfileId, ProductionType.Ducks),
                 new ReferenceFactorProperty<DuckBroilerMoveIn>(objInfo.ReferenceFactor),
 
                 new MoveInAgeProperty<DuckBroilerMoveIn>(objInfo.MoveInAge),

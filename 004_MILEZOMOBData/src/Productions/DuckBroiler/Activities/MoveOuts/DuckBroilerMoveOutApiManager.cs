@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Activities.MoveOuts
 				farmParam,
 				ToModel,
 				(config, param) => mApi.Get(param, config, ct),
-				saveChanges: (deletedModels, updatedModels, writableDb, apiResult) =>
+				afterDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
 							 {
 								 // Deletions run before updates, so a record that appears in both
 								 // lists remains stored after the sync.

@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Moves
 				farmParam,
 				ToModel,
 				(config, param) => mApi.Get(param, config, ct),
-				saveChanges: (deletedModels, updatedModels, writableDb, apiResult) =>
+				afterDbAction: (deletedModels, updatedModels, writableDb, apiResult) =>
 				{
 					// Deletions are applied before updates, so a record that comes back in both
 					// lists ends up present.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MILEZO.MOB.Common.Const;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Logs;
@@ -36,8 +35,8 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Moves
 		{
 			mLocationManager = locationManager;
 			mAnimalCatcherManager = animalCatcherManager;
-			PluginType = PluginConst.ProductionsCore;
-			UiPluginType = PluginConst.ProductionsCore;
+			PluginType = AppPlugin.PRODUCTIONS;
+			UiPluginType = AppPlugin.PRODUCTIONS;
 			ResourceType = "duck/moves";
 			Category = ActivityCategory.DuckBroiler;
 		}
@@ -54,7 +53,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Moves
 			objProperties.Add(new LocationIdProperty<DuckBroilerMove>(objInfo.LocationId));
 			objProperties.Add(new MoveInIdProperty<DuckBroilerMove>(objInfo.MoveInId));
 			objProperties.Add(new ActivityTickProperty<DuckBroilerMove>(mFarmTimeZoneHelper,objInfo.ActivityTick));
-			objProperties.Add(new TargetLocationProperty<DuckBroilerMove>(mLocationManager, objInfo.TargetLocationId, ProductionType.DuckBroiler));
+			objProperties.Add(new TargetLocationProperty<DuckBroilerMove>(mLocationManager, objInfo.TargetLocationId, ProductionType.Ducks));
 			objProperties.Add(new NumberOfAnimalsProperty<DuckBroilerMove>(objInfo.NumberOfAnimals));
 			objProperties.Add(new WeightProperty<DuckBroilerMove>(mAppSettings, objInfo.MoveWeight));
 			objProperties.Add(new AnimalCatcherIdProperty<DuckBroilerMove>(mAnimalCatcherManager, objInfo.SupportingServiceId));

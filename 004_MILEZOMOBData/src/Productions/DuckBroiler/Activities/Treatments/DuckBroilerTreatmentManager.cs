@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using MILEZO.MOB.Common.Const;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Logs;
-using MILEZO.MOB.Data.Masterdata.Feeds;
 using MILEZO.MOB.Data.Masterdata.Medicaments;
 using MILEZO.MOB.Data.Masterdata.Veterinarians;
 using MILEZO.MOB.Data.Model;
@@ -40,8 +38,8 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Treatments
 			mMedicamentManager = medicamentManager;
 			mVeterinarianManager = veterinarianManager;
 			mOrganizationUserManager = organizationUserManager;
-			PluginType = PluginConst.ProductionsCore;
-			UiPluginType = PluginConst.ProductionsCore;
+			PluginType = AppPlugin.PRODUCTIONS;
+			UiPluginType = AppPlugin.PRODUCTIONS;
 			ResourceType = "duck/treatments";
 			Category = ActivityCategory.DuckBroiler;
 		}

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions.LayerCommercial.Activities.HousesEmpty;
 using MILEZO.MOB.Data.Integrity;
-using MILEZO.MOB.Data.Productions.Api;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;
 using MOB.Common.Http;

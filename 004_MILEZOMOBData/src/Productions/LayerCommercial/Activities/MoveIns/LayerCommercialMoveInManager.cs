@@ -57,7 +57,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Activities.MoveIns
                 new NumberOfAnimalsProperty<LayerCommercialMoveIn>(objInfo.NumberOfAnimals),
                 new GenderProperty<LayerCommercialMoveIn>(objInfo.Gender),
                 new CurveProfileProperty<LayerCommercialMoveIn>(mCurveProfileManager, objInfo.CurveProfileId,
-                    ProductionType.L),
+                    ProductionType.LayerCommercial),
                 new ReferenceFactorProperty<LayerCommercialMoveIn>(objInfo.ReferenceFactor),
                 new MoveInAgeProperty<LayerCommercialMoveIn>(objInfo.MoveInAge),
                 new MoveInWeightProperty<LayerCommercialMoveIn>(mAppSettings, objInfo.MoveInWeight),

@@ -1,15 +1,10 @@
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Masterdata.AnimalCatcher;
-using MILEZO.MOB.Data.Productions.Broiler.Activities.MoveIns;
-using MILEZO.MOB.Data.Productions.Broiler.Activities.MoveOuts;
 using MILEZO.MOB.Data.Productions.Common.Activities.MoveOuts.Properties;
-using MILEZO.MOB.Data.Productions.Duck.Activities.MoveIns;
-using MILEZO.MOB.Data.Productions.Duck.Activities.MoveOuts;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.DI;
 using MILEZO.Shared.Core.Enums;
 using MOB.Common;
 using System;

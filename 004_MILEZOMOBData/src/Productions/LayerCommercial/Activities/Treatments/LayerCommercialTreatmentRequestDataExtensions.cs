@@ -8,7 +8,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.DI;
 using MILEZO.Shared.Core.Enums;
 using MOB.Common;
 using System;

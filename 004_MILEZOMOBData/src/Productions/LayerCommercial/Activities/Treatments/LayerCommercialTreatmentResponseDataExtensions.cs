@@ -7,8 +7,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.TableIndexes;
-using MILEZO.MOB.DI;
 using MILEZO.Shared.Production;
 using MOB.Common;
 

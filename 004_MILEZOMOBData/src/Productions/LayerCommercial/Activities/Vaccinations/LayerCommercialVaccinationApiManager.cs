@@ -4,13 +4,11 @@ using System.Threading.Tasks;
 using MOB.Common.DB;
 using MOB.Common.Http;
 using MILEZO.MOB.Api;
-using MILEZO.MOB.Api.Utility;
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Api.Productions.LayerCommercial.Activities.Vaccinations;
 using MILEZO.MOB.Data.Integrity;
-using MILEZO.MOB.Api.Extensions;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial.Activities.Vaccinations
 {

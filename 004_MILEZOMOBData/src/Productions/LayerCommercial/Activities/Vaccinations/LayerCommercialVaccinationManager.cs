@@ -9,13 +9,10 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync;
 using MOB.Common.Api;
 using MILEZO.MOB.Data.Helper;
-using MILEZO.MOB.Data.ActivityFlows;
-using MILEZO.MOB.Data.Transactions;
 using MILEZO.MOB.Data.Masterdata.Vaccines;
 using MILEZO.MOB.Data.Masterdata.Veterinarians;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Activities.Treatments;
 using MILEZO.MOB.Data.Logs;
-using MILEZO.MOB.Data.Extensions;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.OrganizationUsers;
 

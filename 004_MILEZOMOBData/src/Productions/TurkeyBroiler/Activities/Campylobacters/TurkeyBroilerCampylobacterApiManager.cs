@@ -2,8 +2,6 @@ using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Data;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.Campylobacters;
-using MILEZO.MOB.Api.Service;
-using MILEZO.MOB.Data.Db;
 using MILEZO.MOB.Data.Productions.Common.Activities.Campylobacters;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;

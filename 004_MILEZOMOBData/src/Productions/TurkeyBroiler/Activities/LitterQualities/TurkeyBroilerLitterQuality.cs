@@ -1,24 +1,16 @@
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Api.Data.Productions.Common;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.LitterQualities;
-using MILEZO.MOB.Api.Status;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Logs;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities;
-using MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities.Metadata;
 using MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities.Properties;
-using MILEZO.MOB.Data.Productions.Common.Properties.Amount;
-using MILEZO.MOB.Data.Productions.Routines.Common;
-using MILEZO.MOB.Data.Productions.Routines.Common.Targets;
-using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.RoutineLogs;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.Shared.Production.Routines;
 using MOB.Common.DB;
 using MOB.Common.Http;
 

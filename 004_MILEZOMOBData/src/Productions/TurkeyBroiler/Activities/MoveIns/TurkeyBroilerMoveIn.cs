@@ -4,15 +4,12 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Api.Data.Productions.TurkeyBroiler;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Activities.MoveIns;
-using MILEZO.MOB.Api.Status;
 using MILEZO.MOB.Data.CurveProfiles;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Logs;
 using MILEZO.MOB.Data.Masterdata.AnimalSuppliers;
-using MILEZO.MOB.Data.MenuCategories;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Activities.MoveIns;
 using MILEZO.MOB.Data.Productions.Common.Activities.MoveIns.Properties;
@@ -219,7 +216,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.MoveIns
                 new NumberOfAnimalsProperty<TurkeyBroilerMoveIn>(objInfo.NumberOfAnimals),
                 new GenderProperty<TurkeyBroilerMoveIn>(objInfo.Gender),
                 new CurveProfileProperty<TurkeyBroilerMoveIn>(
-                    mCurveProfileManager, objInfo.CurveProfileId, ProductionType.TurkeyBroiler
+                    mCurveProfileManager, objInfo.CurveProfileId, ProductionType.Turkey
                 ),
                 new ReferenceFactorProperty<TurkeyBroilerMoveIn>(objInfo.ReferenceFactor),
                 new MoveInAgeProperty<TurkeyBroilerMoveIn>(objInfo.MoveInAge),

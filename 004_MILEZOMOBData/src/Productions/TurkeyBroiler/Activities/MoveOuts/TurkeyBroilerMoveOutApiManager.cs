@@ -8,6 +8,7 @@ using MOB.Common.DB;
 using System.Threading;
 using System.Threading.Tasks;
 using MILEZO.MOB.Data.Integrity;
+using MILEZO.MOB.Api;
 
 namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.MoveOuts
 {
@@ -41,7 +42,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.MoveOuts
             };
             // Only the deleted and updated lists are used; the API result is ignored.
             return GetUpdatedDataAction(ResourceId, farmId, param, ToModel,
-                (config, p) => mApi.Get(p, config, ct), null, operation: (List<TurkeyBroilerMoveOut> deletedModels, List<TurkeyBroilerMoveOut> updatedModels, DatabaseUnitOfWork writableDb, ApiEventArgs<ResponseDataContainer<TurkeyBroilerMoveOutResponseData>> apiResult) =>
+                (config, p) => mApi.Get(p, config, ct), null, afterDbAction: (List<TurkeyBroilerMoveOut> deletedModels, List<TurkeyBroilerMoveOut> updatedModels, DatabaseUnitOfWork writableDb, ApiEventArgs<ResponseDataContainer<TurkeyBroilerMoveOutResponseData>> apiResult) =>
             {
                 // Deletes come first, so a record that also appears as updated is written back.
                 mModelManager.DeleteLocalData(writableDb, deletedModels);

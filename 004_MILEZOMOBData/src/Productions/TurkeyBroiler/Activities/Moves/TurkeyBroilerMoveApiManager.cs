@@ -11,6 +11,7 @@ using MILEZO.MOB.Data.Integrity;
 
 using MOB.Common.Http;
 using MOB.Common.DB;
+using MILEZO.MOB.Api;
 
 namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Moves
 {
@@ -45,7 +46,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Moves
             // The null argument and the unused apiResult mean only the deleted and updated lists
             // drive local writes.
             return GetUpdatedDataAction(ResourceId, farmId, param, ToModel,
-                (config, p) => mApi.Get(p, config, ct), null, operation: (List<TurkeyBroilerMove> deletedModels, List<TurkeyBroilerMove> updatedModels, DatabaseUnitOfWork writableDb, ApiEventArgs<ResponseDataContainer<TurkeyBroilerMoveResponseData>> apiResult) =>
+                (config, p) => mApi.Get(p, config, ct), null, afterDbAction: (List<TurkeyBroilerMove> deletedModels, List<TurkeyBroilerMove> updatedModels, DatabaseUnitOfWork writableDb, ApiEventArgs<ResponseDataContainer<TurkeyBroilerMoveResponseData>> apiResult) =>
             {
                 // Deletions run before updates in the same unit of work, so a record in both lists
                 // ends up present.

@@ -53,7 +53,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Moves
                 new LocationIdProperty<TurkeyBroilerMove>(metaObj.LocationId),
                 new MoveInIdProperty<TurkeyBroilerMove>(metaObj.MoveInId),
                 new ActivityTickProperty<TurkeyBroilerMove>(mFarmTimeZoneHelper,metaObj.ActivityTick),
-                new TargetLocationProperty<TurkeyBroilerMove>(mLocationManager,metaObj.TargetLocationId, ProductionType.TurkeyBroiler),
+                new TargetLocationProperty<TurkeyBroilerMove>(mLocationManager,metaObj.TargetLocationId, ProductionType.Turkey),
                 new GenderProperty<TurkeyBroilerMove>(metaObj.Gender),
                 new NumberOfAnimalsProperty<TurkeyBroilerMove>(metaObj.NumberOfAnimals),
                 new WeightProperty<TurkeyBroilerMove>(mAppSettings,metaObj.MoveWeight),

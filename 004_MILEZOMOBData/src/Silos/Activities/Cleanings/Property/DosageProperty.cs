@@ -49,15 +49,15 @@ namespace MILEZO.MOB.Data.Silos.Activities.Cleanings.Property
 
             // Read at Initialize rather than in the constructor, so the unit follows the unit
             // system in effect when the property is set up.
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case Shared.Core.Units.UnitSystem.UsSystem:
+                case Shared.Core.Units.UnitSystem.Us:
                     this.Metadata.Unit = new UsLiquidGallon();
                     break;
-                case Shared.Core.Units.UnitSystem.ImperialSystem:
+                case Shared.Core.Units.UnitSystem.Imperial:
                     this.Metadata.Unit = new ImperialGallon();
                     break;
-                case Shared.Core.Units.UnitSystem.Iso:
+                case Shared.Core.Units.UnitSystem.Metric:
                     this.Metadata.Unit = new Litre();
                     break;
                 // Any unit system not listed falls back to litres, the same as ISO.

@@ -53,13 +53,13 @@ namespace MILEZO.MOB.Data.Silos.Activities.Disinfections.Property
             // to litres, just like metric.
             switch (mAppSettings.UserUnitSystem)
             {
-                case (int)SharedLp.UnitSystem.US_CUSTOMARY:
+                case (int)SharedLp.UnitSystem.Us:
                     Metadata.Unit = new UsLiquidGallon();
                     break;
-                case (int)SharedLp.UnitSystem.IMPERIAL:
+                case (int)SharedLp.UnitSystem.Imperial:
                     Metadata.Unit = new ImperialGallon();
                     break;
-                case (int)SharedLp.UnitSystem.METRIC:
+                case (int)SharedLp.UnitSystem.Metric:
                 default:
                     Metadata.Unit = new Litre();
                     break;

@@ -69,7 +69,7 @@ namespace MILEZO.MOB.Data.Silos.Activities.FeedDeliveries.Property
 					Metadata.Unit = new Shared.Core.Units.Kilogram();
 					break;
 				case UnitSystem.Imperial:
-				case UnitSystem.UsImperial:
+				case UnitSystem.Us:
 					Metadata.Unit = new Shared.Core.Units.Pound();
 					break;
 				default:

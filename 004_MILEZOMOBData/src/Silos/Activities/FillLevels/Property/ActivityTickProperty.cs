@@ -1,7 +1,6 @@
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Property;
 using MILEZO.Shared.Plugins.Main.Silo;
-using MOB.Common.Base;
 using MOB.Common.Data.Helper;
 using System;
 

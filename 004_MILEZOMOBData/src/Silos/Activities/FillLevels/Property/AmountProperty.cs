@@ -4,7 +4,6 @@ using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.Shared.Core.Units;
 using MILEZO.Shared.Plugins.Main.Silo;
-using MOB.Common.Base;
 using System;
 
 namespace MILEZO.MOB.Data.Silos.Activities.FillLevels.Property
@@ -54,11 +53,11 @@ namespace MILEZO.MOB.Data.Silos.Activities.FillLevels.Property
             switch (unitSystem)
             {
                 // Any unit system not listed below falls back to kilograms, the same as SystemA.
-                case UnitSystem.SystemA:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Kilogram();
                     break;
-                case UnitSystem.SystemB:
-                case UnitSystem.SystemPaX:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     break;
                 default:

@@ -2,7 +2,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Core.Metadata;
 using MILEZO.Shared.Plugins.Main.Silo;
-using MOB.Common.Base;
 using System;
 
 namespace MILEZO.MOB.Data.Silos.Activities.FillLevels.Property

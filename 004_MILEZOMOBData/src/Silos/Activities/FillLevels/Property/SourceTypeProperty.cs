@@ -40,8 +40,8 @@ namespace MILEZO.MOB.Data.Silos.Activities.FillLevels.Property
             // label.
             Enums = new Dictionary<int, string>()
             {
-                {(int) SourceType.Bigfarmnet, ProductionsPropertyStrings.SourceTypePropertyName_BigFarmNet},
-                {(int) SourceType.FarmbookPro, ProductionsPropertyStrings.SourceTypePropertyName_FarmBookPro},
+                {(int) SourceType.BigFarmNet, ProductionsPropertyStrings.SourceTypePropertyName_BigFarmNet},
+                {(int) SourceType.FarmBookPro, ProductionsPropertyStrings.SourceTypePropertyName_FarmBookPro},
             };
         }
     }

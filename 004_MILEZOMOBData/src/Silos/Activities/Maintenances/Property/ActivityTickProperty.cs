@@ -2,7 +2,6 @@ using MOB.Common.Data.Helper;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
-using MILEZO.MOB.Data.Value;
 using MILEZO.Shared.Plugins.Main.Silo;
 
 namespace MILEZO.MOB.Data.Silos.Activities.Maintenances.Property

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Helper.Units;
 using MILEZO.MOB.Data.Model;
 
 namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.FeedConsumptions

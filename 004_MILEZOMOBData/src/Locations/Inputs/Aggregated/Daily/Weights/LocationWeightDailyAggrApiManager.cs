@@ -1,7 +1,6 @@
 using MOB.Common.DB;
 
 using MILEZO.MOB.Api.Param;
-using MILEZO.MOB.Api.Model;
 
 using System.Threading;
 using System.Threading.Tasks;
@@ -12,7 +11,6 @@ using MILEZO.MOB.Data.Helper;
 
 using MILEZO.MOB.Api.Data;
 
-using MILEZO.MOB.Api.ApiInvokers;
 using MILEZO.MOB.Api.Productions.Locations.Inputs.Aggregated.Daily.Weights;
 
 namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights

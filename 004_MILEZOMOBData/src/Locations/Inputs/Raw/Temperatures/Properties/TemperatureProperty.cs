@@ -74,7 +74,7 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Raw.Temperatures.Properties
                     this.Metadata.Unit = new Celsius();
                     break;
                 // US and Imperial share Fahrenheit.
-                case Shared.Core.Units.UnitSystem.US:
+                case Shared.Core.Units.UnitSystem.Us:
                 case Shared.Core.Units.UnitSystem.Imperial:
                     this.Metadata.Unit = new Fahrenheit();
                     break;

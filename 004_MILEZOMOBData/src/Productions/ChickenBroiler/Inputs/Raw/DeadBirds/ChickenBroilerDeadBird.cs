@@ -5,6 +5,7 @@ using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds;
 using MILEZO.Shared.Core.Enums;
 using SQLite;
 using System.Collections.Generic;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds
 {
@@ -133,74 +134,74 @@ namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds
                 // one, and the last entry seen decides InputByReason.
                 switch (deadAnimalValue.DeathReason)
                 {
-                    case DeathReason.MILEZO_Broiler_Death_CardiacDeath:
+                    case DeathReason.Death_CardiacDeath:
                         DeathReason_CardiacDeath = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Suffocation:
+                    case DeathReason.Death_Suffocation:
                         DeathReason_Suffocation = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_OtherReason:
+                    case DeathReason.Culled_OtherReasons:
                         DeathReason_OtherReasons = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_LegProblem:
+                    case DeathReason.Culled_LegProblem:
                         DeathReason_LegProblem = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Emaciated:
+                    case DeathReason.Culled_Skinny:
                         DeathReason_Emaciated = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Diarrhea:
+                    case DeathReason.Culled_Diarrhea:
                         DeathReason_Diarrhea = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_RespiratoryDiseases:
+                    case DeathReason.Culled_RespiratoryDiseases:
                         DeathReason_RespiratoryDiseases = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Abnormal:
+                    case DeathReason.Culled_Abnormal:
                         DeathReason_Abnormal = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Small:
+                    case DeathReason.Culled_Small:
                         DeathReason_Small = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
                     // The Sundry reason is kept in DeathReason_Dead.
-                    case DeathReason.MILEZO_Broiler_Death_Sundry:
+                    case DeathReason.Death_Dead:
                         DeathReason_Dead = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_OtherDiseases:
+                    case DeathReason.Culled_OtherDiseases:
                         DeathReason_OtherDiseases = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Crushed:
+                    case DeathReason.Death_Crushed:
                         DeathReason_Crushed = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Predator:
+                    case DeathReason.Death_Predators:
                         DeathReason_Predator = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.MILEZO_Broiler_Death_Cannibalism:
+                    case DeathReason.Culled_Cannibalism:
                         DeathReason_Cannibalism = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
                     // The two overall figures mark the record as not entered by cause.
-                    case DeathReason.MILEZO_Broiler_Dead_TotalDead:
+                    case DeathReason.Death_General:
                         DeathReason_GeneralDeath = deadAnimalValue.DeathCount;
                         InputByReason = false;
                         break;
-                    case DeathReason.MILEZO_Broiler_Dead_TotalWeedout:
+                    case DeathReason.Culled_General:
                         DeathReason_GeneralSelected = deadAnimalValue.DeathCount;
                         InputByReason = false;
                         break;
                     // These reasons have no field here and are dropped.
-                    case DeathReason.MILEZO_Broiler_Death_Others:
+                    case DeathReason.OtherDeath:
                         break;
                     case DeathReason.MILEZO_Broiler_Death_Headcounts:
                         break;
@@ -227,22 +228,22 @@ namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds
         public void ConvertObjectToDeadReasonValueListString()
         {
             var deadAnimalValues = new List<ChickenBroilerDeadAnimalValue>();
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.MILEZO_Broiler_Death_CardiacDeath));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.MILEZO_Broiler_Death_Suffocation));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.MILEZO_Broiler_Death_Sundry));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.MILEZO_Broiler_Death_Predator));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.MILEZO_Broiler_Death_Crushed));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.MILEZO_Broiler_Death_OtherReason));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.MILEZO_Broiler_Death_LegProblem));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.MILEZO_Broiler_Death_Emaciated));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.MILEZO_Broiler_Death_Diarrhea));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.MILEZO_Broiler_Death_RespiratoryDiseases));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.MILEZO_Broiler_Death_Abnormal));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.MILEZO_Broiler_Death_Small));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.MILEZO_Broiler_Death_OtherDiseases));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.MILEZO_Broiler_Death_Cannibalism));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.MILEZO_Broiler_Dead_TotalDead));
-            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.MILEZO_Broiler_Dead_TotalWeedout));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.Death_CardiacDeath));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.Death_Suffocation));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.Death_Dead));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.Death_Predators));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.Death_Crushed));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.Culled_OtherReasons));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.Culled_LegProblem));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.Culled_Skinny));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.Culled_Diarrhea));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.Culled_RespiratoryDiseases));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.Culled_Abnormal));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.Culled_Small));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.Culled_OtherDiseases));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.Culled_Cannibalism));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.Death_General));
+            deadAnimalValues.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.Culled_General));
 
             DeadReasonValueList = deadAnimalValues.Serialize();
         }

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 
-using MILEZO.MOB.Data.Connectors;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Logs;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Properties;
-using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Validators;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
@@ -13,13 +11,9 @@ using MILEZO.MOB.Data.Sync;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web;
 
 using MOB.Common.DB;
-using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Validators;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Properties;
 using MILEZO.Shared.Plugins.BroilerMgmt.Web;
-using MILEZO.Shared.Plugins.BroilerMgmt.Web.JavaScript;
-using MILEZO.MOB.Data.Webkit;
 using MILEZO.MOB.Common.Plugins;
-using MILEZO.MOB.Common.Webkit;
 using MILEZO.MOB.Data.Property;
 
 namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds
@@ -74,7 +68,7 @@ namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds
         new CalculatedSumOfDeadProperty<ChickenBroilerDeadBird>(),
         new CalculatedSumOfSelectedProperty<ChickenBroilerDeadBird>(),
         new CalculatedTotalProperty<ChickenBroilerDeadBird>(),
-        new ByReasonProperty<ChickenBroilerDeadBird>(lockProperties:true),
+        new ByReasonProperty<ChickenBroilerDeadBird>(true),
         new DeadProperty<ChickenBroilerDeadBird>(objInfo.DeathCount),
         new CardiacDeathProperty<ChickenBroilerDeadBird>(objInfo.DeathCount),
         new SuffocationProperty<ChickenBroilerDeadBird>(objInfo.DeathCount),

@@ -55,8 +55,8 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities.Properti
                         break;
                     }
                 // Both US and UK unit systems display pounds.
-                case UnitSystem.US:
-                case UnitSystem.Uk:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     {
                         Metadata.Unit = new Pound();
                         break;

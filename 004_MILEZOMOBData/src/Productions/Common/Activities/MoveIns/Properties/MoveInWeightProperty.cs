@@ -69,14 +69,14 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveIns.Properties
 
             switch (unitSystem)
             {
-                case UnitSystem.MetricUnit:
+                case UnitSystem.Metric:
                     {
                         Metadata.Unit = new Gram();
                         Metadata.Precision = 0;
                     }
                     break;
-                case UnitSystem.ImperialUsUnit:
-                case UnitSystem.ImperialUkUnit:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     {
                         Metadata.Unit = new Pound();
                         // Three decimals in pounds give finer steps than whole grams. For example,

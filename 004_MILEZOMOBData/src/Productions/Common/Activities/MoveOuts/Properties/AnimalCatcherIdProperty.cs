@@ -3,7 +3,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Core.Metadata;
 using MILEZO.Shared.Core.Units;
-using MOB.Common.Data.Extensions;
 
 namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveOuts.Properties
 {

@@ -1,9 +1,7 @@
-using MILEZO.MOB.Api.Context;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Core.Metadata;
-using MOB.Common.Data.Extensions;
 using System;
 
 namespace MILEZO.MOB.Data.Productions.Common.Activities.Moves.Properties

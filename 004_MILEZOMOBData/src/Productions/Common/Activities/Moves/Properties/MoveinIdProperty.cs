@@ -1,7 +1,6 @@
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Core.Metadata;
-using MOB.Common.Data.Extensions;
 using System;
 
 namespace MILEZO.MOB.Data.Productions.Common.Activities.Moves.Properties

@@ -3,7 +3,6 @@ using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.Shared.Core.Metadata;
 using MILEZO.Shared.Core.Units;
-using MOB.Common.Data.Extensions;
 using System;
 
 namespace MILEZO.MOB.Data.Productions.Common.Activities.Moves.Properties
@@ -56,17 +55,17 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Moves.Properties
         {
             base.Initialize();
 
-            switch (this.mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)this.mAppSettings.UserUnitSystem)
             {
                 // Metric users see whole grams; precision 0 shows 1850.4 g as 1850.
-                case Shared.Core.Units.UnitSystem.Default:
+                case Shared.Core.Units.UnitSystem.Metric:
                     this.Metadata.Unit = new Gram();
                     this.Metadata.Precision = 0;
                     break;
                 // Both imperial systems use pounds with 3 decimals, since a bird weight such as
                 // 4.08 lb would lose its detail when rounded to whole pounds.
-                case Shared.Core.Units.UnitSystem.GlobalImperial:
-                case Shared.Core.Units.UnitSystem.USImperial:
+                case Shared.Core.Units.UnitSystem.Imperial:
+                case Shared.Core.Units.UnitSystem.Us:
                     this.Metadata.Unit = new Pound();
                     this.Metadata.Precision = 3;
                     break;

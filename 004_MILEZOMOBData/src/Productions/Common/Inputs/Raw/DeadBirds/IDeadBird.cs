@@ -1,4 +1,3 @@
-using MOB.Common.ExtensionMethods;
 using System.Runtime.Serialization;
 
 namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds

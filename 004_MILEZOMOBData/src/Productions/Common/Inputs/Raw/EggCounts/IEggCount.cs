@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using MOB.Common.ExtensionMethods;
 
 namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.EggCounts
 {

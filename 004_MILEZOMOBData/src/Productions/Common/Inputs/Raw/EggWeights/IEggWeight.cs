@@ -1,4 +1,3 @@
-using MOB.Common.ExtensionMethods;
 
 namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.EggWeights
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.Shared.Core.Enums;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.DeadBirds
 {
@@ -150,67 +151,67 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.DeadBirds
                 // per-cause and general entries takes its mode from whichever comes last.
                 switch (value.DeathReason)
                 {
-                    case DeathReason.CardiacDeath:
+                    case DeathReason.Death_CardiacDeath:
                         DeathReason_CardiacDeath = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Suffocation:
+                    case DeathReason.Death_Suffocation:
                         DeathReason_Suffocation = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.OtherDeaths:
+                    case DeathReason.Culled_OtherReasons:
                         DeathReason_OtherReasons = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.LegDisease:
+                    case DeathReason.Culled_LegProblem:
                         DeathReason_LegProblem = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Thin:
+                    case DeathReason.Culled_Skinny:
                         DeathReason_Emaciated = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Diarrhea:
+                    case DeathReason.Culled_Diarrhea:
                         DeathReason_Diarrhea = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Respiratory:
+                    case DeathReason.Culled_RespiratoryDiseases:
                         DeathReason_RespiratoryDiseases = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Abnormal:
+                    case DeathReason.Culled_Abnormal:
                         DeathReason_Abnormal = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Small:
+                    case DeathReason.Culled_Small:
                         DeathReason_Small = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Dead:
+                    case DeathReason.Death_Dead:
                         DeathReason_Dead = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.OtherDiseases:
+                    case DeathReason.Culled_OtherDiseases:
                         DeathReason_OtherDiseases = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Crushed:
+                    case DeathReason.Death_Crushed:
                         DeathReason_Crushed = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Predator:
+                    case DeathReason.Death_Predators:
                         DeathReason_Predator = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Cannibalism:
+                    case DeathReason.Culled_Cannibalism:
                         DeathReason_Cannibalism = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.DeathGeneral:
+                    case DeathReason.Death_General:
                         DeathReason_GeneralDeath = value.DeathCount;
                         InputByReason = false;
                         break;
-                    case DeathReason.EliminationGeneral:
+                    case DeathReason.Culled_General:
                         DeathReason_GeneralSelected = value.DeathCount;
                         InputByReason = false;
                         break;
@@ -225,22 +226,22 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.DeadBirds
         public void ConvertObjectToDeadReasonValueListString()
         {
             var valueList = new List<DuckBroilerDeadAnimalValue>();
-            valueList.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.CardiacDeath));
-            valueList.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.Suffocation));
-            valueList.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.Dead));
-            valueList.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.Predator));
-            valueList.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.Crushed));
-            valueList.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.OtherDeaths));
-            valueList.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.LegDisease));
-            valueList.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.Thin));
-            valueList.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.Diarrhea));
-            valueList.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.Respiratory));
-            valueList.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.Abnormal));
-            valueList.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.Small));
-            valueList.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.OtherDiseases));
-            valueList.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.Cannibalism));
-            valueList.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.DeathGeneral));
-            valueList.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.EliminationGeneral));
+            valueList.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.Death_CardiacDeath));
+            valueList.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.Death_Suffocation));
+            valueList.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.Death_Dead));
+            valueList.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.Death_Predators));
+            valueList.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.Death_Crushed));
+            valueList.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.Culled_OtherReasons));
+            valueList.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.Culled_LegProblem));
+            valueList.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.Culled_Skinny));
+            valueList.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.Culled_Diarrhea));
+            valueList.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.Culled_RespiratoryDiseases));
+            valueList.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.Culled_Abnormal));
+            valueList.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.Culled_Small));
+            valueList.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.Culled_OtherDiseases));
+            valueList.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.Culled_Cannibalism));
+            valueList.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.Death_General));
+            valueList.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.Culled_General));
             // Replaces the whole list, so a cause whose field is now null or zero is dropped from
             // it.
             DeadReasonValueList = ObjectToJsonExtensions.Serialize(valueList);

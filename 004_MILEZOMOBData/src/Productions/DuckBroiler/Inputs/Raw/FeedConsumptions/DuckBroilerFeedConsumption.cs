@@ -1,5 +1,4 @@
 using MILEZO.MOB.Data.Helper;
-using MILEZO.MOB.Data.JsonLib.Protocol;
 using MILEZO.MOB.Data.Model;
 using MOB.Common.DB;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.FeedConsumptions;
@@ -8,8 +7,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.Shared.Plugins.DuckMgmt.Web.V3.FeedConsumption;
-using MILEZO.MOB.Api.Helper;
 
 namespace MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.FeedConsumptions
 {

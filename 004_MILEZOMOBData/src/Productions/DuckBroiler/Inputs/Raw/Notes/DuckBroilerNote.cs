@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Api.Helper;
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Productions;
 using MILEZO.MOB.Api.Productions.DuckBroiler.Inputs.Raw.Notes;
@@ -14,10 +13,8 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Property.Common;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.Shared.Plugins.DuckMgmt.Web.V3.Note;
 using MILEZO.Shared.Production.Note;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.JsonLib.Protocol;
 using MOB.Common.DB;
 
 namespace MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.Notes

@@ -5,6 +5,7 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds;
 using MILEZO.Shared.Core.Enums;
 using SQLite;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.DeadBirds
 {
@@ -142,67 +143,67 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.DeadBirds
                 // Reasons not listed below are ignored; a repeated reason keeps the last count.
                 switch (value.DeathReason)
                 {
-                    case DeathReason.CardiacDeath:
+                    case DeathReason.Death_CardiacDeath:
                         DeathReason_CardiacDeath = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Suffocation:
+                    case DeathReason.Death_Suffocation:
                         DeathReason_Suffocation = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.OtherReasons:
+                    case DeathReason.Culled_OtherReasons:
                         DeathReason_OtherReasons = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.LegProblem:
+                    case DeathReason.Culled_LegProblem:
                         DeathReason_LegProblem = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Emaciated:
+                    case DeathReason.Culled_Skinny:
                         DeathReason_Emaciated = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Diarrhea:
+                    case DeathReason.Culled_Diarrhea:
                         DeathReason_Diarrhea = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.RespiratoryDiseases:
+                    case DeathReason.Culled_RespiratoryDiseases:
                         DeathReason_RespiratoryDiseases = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Abnormal:
+                    case DeathReason.Culled_Abnormal:
                         DeathReason_Abnormal = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Small:
+                    case DeathReason.Culled_Small:
                         DeathReason_Small = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Dead:
+                    case DeathReason.Death_Dead:
                         DeathReason_Dead = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.OtherDiseases:
+                    case DeathReason.Culled_OtherDiseases:
                         DeathReason_OtherDiseases = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Crushed:
+                    case DeathReason.Death_Crushed:
                         DeathReason_Crushed = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Predator:
+                    case DeathReason.Death_Predators:
                         DeathReason_Predator = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Cannibalism:
+                    case DeathReason.Culled_Cannibalism:
                         DeathReason_Cannibalism = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.Total:
+                    case DeathReason.Death_General:
                         DeathReason_GeneralDeath = value.DeathCount;
                         InputByReason = false;
                         break;
-                    case DeathReason.TotalSelected:
+                    case DeathReason.Culled_General:
                         DeathReason_GeneralSelected = value.DeathCount;
                         InputByReason = false;
                         break;
@@ -217,24 +218,24 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.DeadBirds
         public void ConvertObjectToDeadReasonValueListString()
         {
             var deadReasons = new List<LayerCommercialDeadAnimalValue>();
-            deadReasons.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.CardiacDeath));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.Suffocation));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.Dead));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.Predator));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.Crushed));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.OtherReasons));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.LegProblem));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.Emaciated));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.Diarrhea));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.RespiratoryDiseases));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.Abnormal));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.Small));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.OtherDiseases));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.Cannibalism));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.Death_CardiacDeath));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.Death_Suffocation));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.Death_Dead));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.Death_Predators));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.Death_Crushed));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.Culled_OtherReasons));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.Culled_LegProblem));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.Culled_Skinny));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.Culled_Diarrhea));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.Culled_RespiratoryDiseases));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.Culled_Abnormal));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.Culled_Small));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.Culled_OtherDiseases));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.Culled_Cannibalism));
             // Both general totals are written with the per-cause ones, so the list can hold both;
             // reading it back lets the last item set InputByReason.
-            deadReasons.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.Total));
-            deadReasons.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.TotalSelected));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.Death_General));
+            deadReasons.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.Culled_General));
 
             DeadReasonValueList = deadReasons.Serialize();
         }

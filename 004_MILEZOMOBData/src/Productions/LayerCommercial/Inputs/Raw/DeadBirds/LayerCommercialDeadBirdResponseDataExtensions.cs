@@ -1,5 +1,6 @@
 using MILEZO.MOB.Data.Helper;
 using MILEZO.Shared.Core.Enums;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.DeadBirds
 {

@@ -4,6 +4,7 @@ using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.EggCounts;
 using MILEZO.Shared.Core.Enums;
 using SQLite;
 using System.Collections.Generic;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
 {
@@ -198,35 +199,35 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                         this.ClassA_XS = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_CrackedEggs:
+                    case EggClassification.ClassB_Cracked:
                         this.ClassB_CrackedEggs = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_Blood:
+                    case EggClassification.ClassB_ShellWithBlood:
                         this.ClassB_Blood = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_Feces:
+                    case EggClassification.ClassB_ShellWithFeces:
                         this.ClassB_Feces = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_Stability:
+                    case EggClassification.ClassB_ShellInstable:
                         this.ClassB_Stability = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_PolarCapChanged:
+                    case EggClassification.ClassB_ShellPolarCapChanged:
                         this.ClassB_PolarCapChanged = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_Deposits:
+                    case EggClassification.ClassB_ShellDeposit:
                         this.ClassB_Deposits = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_Round:
+                    case EggClassification.ClassB_RoundShape:
                         this.ClassB_Round = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
-                    case EggClassification.ClassB_Undulated:
+                    case EggClassification.ClassB_UndulatedShape:
                         this.ClassB_Undulated = eggCountValue.EggCount;
                         this.InputByClassification = true;
                         break;
@@ -344,7 +345,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_CrackedEggs,
+                        EggClassification = EggClassification.ClassB_Cracked,
                         EggCount = (int)this.ClassB_CrackedEggs
                     };
                     EggCountValues.Add(EggCountValue);
@@ -356,7 +357,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_Blood,
+                        EggClassification = EggClassification.ClassB_ShellWithBlood,
                         EggCount = (int)this.ClassB_Blood
                     };
                     EggCountValues.Add(EggCountValue);
@@ -368,7 +369,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_Feces,
+                        EggClassification = EggClassification.ClassB_ShellWithFeces,
                         EggCount = (int)this.ClassB_Feces
                     };
                     EggCountValues.Add(EggCountValue);
@@ -381,7 +382,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_Stability,
+                        EggClassification = EggClassification.ClassB_ShellInstable,
                         EggCount = (int)this.ClassB_Stability
                     };
                     EggCountValues.Add(EggCountValue);
@@ -393,7 +394,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_PolarCapChanged,
+                        EggClassification = EggClassification.ClassB_ShellPolarCapChanged,
                         EggCount = (int)this.ClassB_PolarCapChanged
                     };
                     EggCountValues.Add(EggCountValue);
@@ -405,7 +406,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_Deposits,
+                        EggClassification = EggClassification.ClassB_ShellDeposit,
                         EggCount = (int)this.ClassB_Deposits
                     };
                     EggCountValues.Add(EggCountValue);
@@ -417,7 +418,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_Round,
+                        EggClassification = EggClassification.ClassB_RoundShape,
                         EggCount = (int)this.ClassB_Round
                     };
                     EggCountValues.Add(EggCountValue);
@@ -429,7 +430,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
                 {
                     var EggCountValue = new LayerCommercialEggCountValue()
                     {
-                        EggClassification = EggClassification.ClassB_Undulated,
+                        EggClassification = EggClassification.ClassB_UndulatedShape,
                         EggCount = (int)this.ClassB_Undulated
                     };
                     EggCountValues.Add(EggCountValue);

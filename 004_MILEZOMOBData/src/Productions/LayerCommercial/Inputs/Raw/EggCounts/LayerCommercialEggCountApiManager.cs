@@ -34,7 +34,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
         /// Fetches changes for the farm and applies them to the local database inside the callback
         /// the base action passes a writable database to.
         /// </summary>
-        public System.Threading.Tasks.Task<MOB.Api.MilezoEventArgs> GetUpdatedData(string farmId, System.Threading.CancellationToken ct)
+        public System.Threading.Tasks.Task<global::MILEZO.MOB.MilezoEventArgs> GetUpdatedData(string farmId, System.Threading.CancellationToken ct)
         {
             var requestParam = new DailyInputGetObjsParam();
             requestParam.FarmId = farmId;

@@ -1,5 +1,6 @@
 using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.EggCounts;
 using MILEZO.MOB.Data.Helper;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts
 {

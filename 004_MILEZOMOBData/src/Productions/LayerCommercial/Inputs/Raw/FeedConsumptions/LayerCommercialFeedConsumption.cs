@@ -1,6 +1,5 @@
 using System;
 using MILEZO.MOB.Data.Model;
-using MILEZO.Shared.Helper;
 using MILEZO.Shared.Plugins.LayerCommercialMgmt.Web;
 
 namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.FeedConsumptions

@@ -64,8 +64,8 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings.Prop
                     Metadata.Precision = 2;
                     break;
 
-                case UnitSystem.US:
-                case UnitSystem.UK:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

@@ -59,8 +59,8 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings.Prop
                     Metadata.Precision = 1;
                     break;
 
-                case UnitSystem.US:
-                case UnitSystem.UK:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Inch();
                     Metadata.Precision = 2;
                     break;

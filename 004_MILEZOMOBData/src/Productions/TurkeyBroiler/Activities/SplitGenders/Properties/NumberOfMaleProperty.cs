@@ -1,6 +1,5 @@
 using System;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Property.Validators;
 using MILEZO.Shared.Core.Metadata;
 using MILEZO.MOB.Data.Resources;
 

@@ -1,6 +1,5 @@
 using System;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Property.Validators;
 using MILEZO.MOB.Data.Resources;
 
 namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.SplitGenders.Properties

@@ -5,6 +5,7 @@ using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
 using SQLite;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.Shared.Core.Enums;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds
 {
@@ -143,69 +144,69 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds
                 Gender = (int)value.Gender;
                 switch (value.DeathReason)
                 {
-                    case DeathReason.DEATH_SYSTEM_FAILURE:
+                    case DeathReason.Death_CardiacDeath:
                         DeathReason_CardiacDeath = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.DEATH_SUFFOCATION:
+                    case DeathReason.Death_Suffocation:
                         DeathReason_Suffocation = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_OTHER:
+                    case DeathReason.Culled_OtherReasons:
                         DeathReason_OtherReasons = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_LEG_PROBLEM:
+                    case DeathReason.Culled_LegProblem:
                         DeathReason_LegProblem = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_WEAKNESS:
+                    case DeathReason.Culled_Skinny:
                         DeathReason_Emaciated = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_DIARRHEA:
+                    case DeathReason.Culled_Diarrhea:
                         DeathReason_Diarrhea = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_RESPIRATORY_DISEASES:
+                    case DeathReason.Culled_RespiratoryDiseases:
                         DeathReason_RespiratoryDiseases = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_ANOMALY:
+                    case DeathReason.Culled_Abnormal:
                         DeathReason_Abnormal = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_SMALL:
+                    case DeathReason.Culled_Small:
                         DeathReason_Small = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.DEATH_DIE:
+                    case DeathReason.Death_Dead:
                         DeathReason_Dead = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_OTHER_DISEASES:
+                    case DeathReason.Culled_OtherDiseases:
                         DeathReason_OtherDiseases = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.DEATH_CRUSH:
+                    case DeathReason.Death_Crushed:
                         DeathReason_Crushed = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.DEATH_PREDATOR:
+                    case DeathReason.Death_Predators:
                         DeathReason_Predator = value.DeathCount;
                         InputByReason = true;
                         break;
-                    case DeathReason.SELECTED_CANNIBALISM:
+                    case DeathReason.Culled_Cannibalism:
                         DeathReason_Cannibalism = value.DeathCount;
                         InputByReason = true;
                         break;
                     // General entries set InputByReason to false. The last entry processed decides
                     // the mode when the two kinds are mixed.
-                    case DeathReason.GENERAL_DEADANIMAL:
+                    case DeathReason.Death_General:
                         DeathReason_GeneralDeath = value.DeathCount;
                         InputByReason = false;
                         break;
-                    case DeathReason.GENERAL_SELECTEDANIMAL:
+                    case DeathReason.Culled_General:
                         DeathReason_GeneralSelected = value.DeathCount;
                         InputByReason = false;
                         break;
@@ -224,22 +225,22 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds
         {
             var values = new List<TurkeyBroilerDeadAnimalValue>();
 
-            values.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.DEATH_SYSTEM_FAILURE));
-            values.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.DEATH_SUFFOCATION));
-            values.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.DEATH_DIE));
-            values.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.DEATH_PREDATOR));
-            values.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.DEATH_CRUSH));
-            values.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.SELECTED_OTHER));
-            values.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.SELECTED_LEG_PROBLEM));
-            values.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.SELECTED_WEAKNESS));
-            values.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.SELECTED_DIARRHEA));
-            values.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.SELECTED_RESPIRATORY_DISEASES));
-            values.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.SELECTED_ANOMALY));
-            values.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.SELECTED_SMALL));
-            values.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.SELECTED_OTHER_DISEASES));
-            values.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.SELECTED_CANNIBALISM));
-            values.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.GENERAL_DEADANIMAL));
-            values.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.GENERAL_SELECTEDANIMAL));
+            values.AddRange(CreateDeadReason(DeathReason_CardiacDeath, DeathReason.Death_CardiacDeath));
+            values.AddRange(CreateDeadReason(DeathReason_Suffocation, DeathReason.Death_Suffocation));
+            values.AddRange(CreateDeadReason(DeathReason_Dead, DeathReason.Death_Dead));
+            values.AddRange(CreateDeadReason(DeathReason_Predator, DeathReason.Death_Predators));
+            values.AddRange(CreateDeadReason(DeathReason_Crushed, DeathReason.Death_Crushed));
+            values.AddRange(CreateDeadReason(DeathReason_OtherReasons, DeathReason.Culled_OtherReasons));
+            values.AddRange(CreateDeadReason(DeathReason_LegProblem, DeathReason.Culled_LegProblem));
+            values.AddRange(CreateDeadReason(DeathReason_Emaciated, DeathReason.Culled_Skinny));
+            values.AddRange(CreateDeadReason(DeathReason_Diarrhea, DeathReason.Culled_Diarrhea));
+            values.AddRange(CreateDeadReason(DeathReason_RespiratoryDiseases, DeathReason.Culled_RespiratoryDiseases));
+            values.AddRange(CreateDeadReason(DeathReason_Abnormal, DeathReason.Culled_Abnormal));
+            values.AddRange(CreateDeadReason(DeathReason_Small, DeathReason.Culled_Small));
+            values.AddRange(CreateDeadReason(DeathReason_OtherDiseases, DeathReason.Culled_OtherDiseases));
+            values.AddRange(CreateDeadReason(DeathReason_Cannibalism, DeathReason.Culled_Cannibalism));
+            values.AddRange(CreateDeadReason(DeathReason_GeneralDeath, DeathReason.Death_General));
+            values.AddRange(CreateDeadReason(DeathReason_GeneralSelected, DeathReason.Culled_General));
 
             DeadReasonValueList = values.Serialize();
         }

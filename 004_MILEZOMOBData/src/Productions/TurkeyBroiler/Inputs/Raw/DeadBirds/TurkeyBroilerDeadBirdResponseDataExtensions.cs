@@ -1,5 +1,6 @@
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Data.Helper;
+using System;
 
 namespace MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds
 {

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Api;
 using MILEZO.MOB.Api.Productions;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.Notes;
-using MILEZO.MOB.Data.Errors;
 using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;

@@ -6,6 +6,7 @@ namespace MILEZO.Shared.Plugins.Main.Component
     public enum Category
     {
         Feed = 0,
-        Additive = 1
+        Additive = 1,
+        Mineral = 2
     }
 }

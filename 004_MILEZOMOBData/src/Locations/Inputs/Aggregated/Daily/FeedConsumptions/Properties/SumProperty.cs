@@ -36,7 +36,7 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.FeedConsumptions.Pro
             base.Initialize();
             // Every branch sets a precision of 2. Default, and any value not listed, falls back to
             // kilograms.
-            switch(mAppSettings.UserUnitSystem)
+            switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
                 case UnitSystem.Imperial:
                     Metadata.Unit = new ShortTon();

@@ -41,9 +41,9 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Temperatures.Propert
         {
             base.Initialize();
 
-            switch (mAppSettings.UserUnitSystem)
+            switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.US:
+                case UnitSystem.Us:
                 // US and Imperial both display Fahrenheit.
                 case UnitSystem.Imperial:
                     Metadata.Unit = new Fahrenheit();

@@ -40,9 +40,9 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.WaterConsumptions.Pr
         {
             base.Initialize();
 
-            switch (mAppSettings.UserUnitSystem)
+            switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new UsLiquidGallon();
                     break;
                 case UnitSystem.Imperial:

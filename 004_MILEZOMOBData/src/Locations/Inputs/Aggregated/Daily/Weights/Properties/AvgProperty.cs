@@ -46,11 +46,11 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights.Properties
             base.Initialize();
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.UsaMetric:
+                case UnitSystem.Us:
                     Metadata.Unit = new ShortTon();
                     Metadata.Precision = 2;
                     break;
-                case UnitSystem.UsaStandard:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new LongTon();
                     Metadata.Precision = 2;
                     break;

@@ -13,7 +13,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Properties
     /// </summary>
     public static class OtherReasonsProperty
     {
-        public static readonly string METADATA_ID = MetadataIds.DeadReasonMetadataId.OTHERREASONS_METADATA_ID;
+        public static readonly string METADATA_ID = global::MILEZO.MOB.Data.Settings.MetadataIds.DeadReasonMetadataId.OTHERREASONS_METADATA_ID;
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Properties
     /// </summary>
     public static class RespiratoryDiseasesProperty
     {
-        public static readonly string METADATA_ID = MetadataIds.DeadReasonMetadataId.RESPIRATORYDISEASES_METADATA_ID;
+        public static readonly string METADATA_ID = global::MILEZO.MOB.Data.Settings.MetadataIds.DeadReasonMetadataId.RESPIRATORYDISEASES_METADATA_ID;
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Properties
     /// </summary>
     public static class SmallProperty
     {
-        public static readonly string METADATA_ID = MetadataIds.DeadReasonMetadataId.SMALL_METADATA_ID;
+        public static readonly string METADATA_ID = global::MILEZO.MOB.Data.Settings.MetadataIds.DeadReasonMetadataId.SMALL_METADATA_ID;
     }
 
     /// <summary>

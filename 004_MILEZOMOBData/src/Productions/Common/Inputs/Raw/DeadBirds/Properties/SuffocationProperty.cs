@@ -12,7 +12,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds.Properties
     /// </summary>
     public static class SuffocationProperty
     {
-        public static readonly string METADATA_ID = MetadataIds.DeadReasonMetadataId.SUFFOCATION_METADATA_ID;
+        public static readonly string METADATA_ID = global::MILEZO.MOB.Data.Settings.MetadataIds.DeadReasonMetadataId.SUFFOCATION_METADATA_ID;
     }
 
     /// <summary>

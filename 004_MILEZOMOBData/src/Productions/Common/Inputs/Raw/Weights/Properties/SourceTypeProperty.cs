@@ -45,7 +45,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Weights.Properties
             Enums = new Dictionary<int, string>
             {
                 {(int) SourceType.BigFarmNet, ProductionsPropertyStrings.SourceTypePropertyName_BigFarmNet},
-                {(int) SourceType.FarmBook, ProductionsPropertyStrings.SourceTypePropertyName_FarmBookPro},
+                {(int) SourceType.FarmBookPro, ProductionsPropertyStrings.SourceTypePropertyName_FarmBookPro},
             };
         }
 

@@ -14,7 +14,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts.Prope
     /// </summary>
     public class ClassBStabilityProperty : BaseTypeNumericObjProperty<LayerCommercialEggCount>
     {
-        public static readonly string METADATA_ID = MetadataIds.EggClassificationMetadataId.ClassB_Stability_METADATA_ID;
+        public static readonly string METADATA_ID = global::MILEZO.MOB.Data.Settings.MetadataIds.EggClassificationMetadataId.ClassB_Stability_METADATA_ID;
 
         protected override decimal? InternalValue { get => Obj.ClassB_Stability; set => Obj.ClassB_Stability = value; }
 

@@ -14,7 +14,7 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts.Prope
     /// </summary>
     public class ClassBUndulatedProperty : BaseTypeNumericObjProperty<LayerCommercialEggCount>
     {
-        public static readonly string METADATA_ID = MetadataIds.EggClassificationMetadataId.ClassB_Undulated_METADATA_ID;
+        public static readonly string METADATA_ID = global::MILEZO.MOB.Data.Settings.MetadataIds.EggClassificationMetadataId.ClassB_Undulated_METADATA_ID;
 
         protected override decimal? InternalValue { get => Obj.ClassB_Undulated; set => Obj.ClassB_Undulated = value; }
 

@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Data.Model;
-using MILEZO.VELSANIA.Data.Productions.Common.Inputs.Raw.Notes;
+using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes;
 
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Notes
 {
     /// <summary>
     /// Local record for a free-text note on a commercial laying flock.

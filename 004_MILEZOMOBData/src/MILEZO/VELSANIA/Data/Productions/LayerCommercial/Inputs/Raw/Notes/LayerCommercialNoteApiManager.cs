@@ -1,17 +1,17 @@
-using MILEZO.VELSANIA.Api.Productions;
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
-using MILEZO.VELSANIA.Data.Integrity;
-using MILEZO.VELSANIA.Data.Settings;
-using MILEZO.VELSANIA.Data.Sync;
+using MILEZO.MOB.Api.Productions;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
+using MILEZO.MOB.Data.Integrity;
+using MILEZO.MOB.Data.Settings;
+using MILEZO.MOB.Data.Sync;
 
-using VELSANIA.Common.DB;
+using MOB.Common.DB;
 
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Notes
 {
     /// <summary>
     /// Syncs note records under "layercommercial/notes", which must match the manager's
@@ -44,10 +44,10 @@ namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
                 getObjsParam,
                 ToModel,
                 (config, param) => mApi.Get(param, config, ct),
-                default(Action<List<LayerCommercialNote>>),
+                null,
                 (deletedModels, updatedModels, writableDb, apiResult) =>
                 {
-                    // Local model changed actions are executed within the VELSANIA transaction.
+                    // Local model changed actions are executed within the MOB transaction.
                     mModelManager.DeleteLocalData(writableDb, deletedModels);
                     // Applied after deletions, so a note deleted and resent in one batch survives.
                     mModelManager.UpdateLocalData(writableDb, updatedModels);

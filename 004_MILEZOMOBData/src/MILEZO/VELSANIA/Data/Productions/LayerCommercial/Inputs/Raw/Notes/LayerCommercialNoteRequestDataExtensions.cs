@@ -1,9 +1,9 @@
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
-using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
+using MILEZO.MOB.Data.Helper;
 
 using System;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Notes
 {
     /// <summary>
     /// Builds the server request for a note; Id must be a valid Guid string or Guid.Parse throws.

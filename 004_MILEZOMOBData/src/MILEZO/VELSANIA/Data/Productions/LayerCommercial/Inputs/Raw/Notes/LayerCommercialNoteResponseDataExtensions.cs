@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
-using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Notes;
+using MILEZO.MOB.Data.Helper;
 
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Notes
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Notes
 {
     /// <summary>
     /// Converts a server note response into the local model.

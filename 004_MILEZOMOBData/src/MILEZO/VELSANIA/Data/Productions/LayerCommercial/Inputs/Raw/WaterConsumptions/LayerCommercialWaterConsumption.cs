@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Data.Model;
-using MILEZO.VELSANIA.Data.Productions.Common.Inputs.Raw.WaterConsumptions;
+using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.WaterConsumptions;
 
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
 {
     /// <summary>
     /// Local record for one day's water use of a commercial laying flock, with additive and

@@ -1,17 +1,17 @@
-using MILEZO.VELSANIA.Api.Productions;
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
-using MILEZO.VELSANIA.Data.Integrity;
-using MILEZO.VELSANIA.Data.Settings;
-using MILEZO.VELSANIA.Data.Sync;
+using MILEZO.MOB.Api.Productions;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
+using MILEZO.MOB.Data.Integrity;
+using MILEZO.MOB.Data.Settings;
+using MILEZO.MOB.Data.Sync;
 
-using VELSANIA.Common.DB;
+using MOB.Common.DB;
 
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
 {
     /// <summary>
     /// Syncs water consumption records under "layercommercial/waterconsumptions", which must match
@@ -47,10 +47,10 @@ namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsu
                 getObjsParam,
                 ToModel,
                 (config, param) => mApi.Get(param, config, ct),
-                default(Action<List<LayerCommercialWaterConsumption>>),
+                null,
                 (deletedModels, updatedModels, writableDb, apiResult) =>
                 {
-                    // Local model changed actions are executed within the VELSANIA transaction.
+                    // Local model changed actions are executed within the MOB transaction.
                     mModelManager.DeleteLocalData(writableDb, deletedModels);
                     // Updates run after deletions so a record deleted and resent in one batch is
                     // kept.

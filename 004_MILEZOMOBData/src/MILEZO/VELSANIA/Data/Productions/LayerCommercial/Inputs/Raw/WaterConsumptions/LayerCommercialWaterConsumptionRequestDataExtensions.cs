@@ -1,9 +1,9 @@
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
-using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
+using MILEZO.MOB.Data.Helper;
 
 using System;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
 {
     /// <summary>
     /// Builds the server request for a water consumption record.

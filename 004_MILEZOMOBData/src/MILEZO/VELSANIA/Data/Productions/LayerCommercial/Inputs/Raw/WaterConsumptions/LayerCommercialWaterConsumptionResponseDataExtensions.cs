@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
-using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
+using MILEZO.MOB.Data.Helper;
 
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions
 {
     /// <summary>
     /// Converts a server water consumption response into the local model.

@@ -1,9 +1,9 @@
-using MILEZO.VELSANIA.Data.Model;
-using MILEZO.VELSANIA.Data.Productions.Common.Inputs.Raw.Weights;
+using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Weights;
 
 using System;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Weights
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Weights
 {
     /// <summary>
     /// Local record for one weighing of a commercial laying flock, converted to and from the

@@ -1,17 +1,17 @@
-using MILEZO.VELSANIA.Api.Productions;
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Weights;
-using MILEZO.VELSANIA.Data.Integrity;
-using MILEZO.VELSANIA.Data.Settings;
-using MILEZO.VELSANIA.Data.Sync;
+using MILEZO.MOB.Api.Productions;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Weights;
+using MILEZO.MOB.Data.Integrity;
+using MILEZO.MOB.Data.Settings;
+using MILEZO.MOB.Data.Sync;
 
-using VELSANIA.Common.DB;
+using MOB.Common.DB;
 
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Weights
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Weights
 {
     /// <summary>
     /// Syncs weight records under the "layercommercial/weights" resource; the same string is the
@@ -47,10 +47,10 @@ namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Weights
                 getObjsParam,
                 ToModel,
                 (config, param) => mApi.Get(param, config, ct),
-                default(Action<List<LayerCommercialWeight>>),
+                null,
                 (deletedModels, updatedModels, writableDb, apiResult) =>
                 {
-                    // Local model changed actions are executed within the VELSANIA transaction.
+                    // Local model changed actions are executed within the MOB transaction.
                     mModelManager.DeleteLocalData(writableDb, deletedModels);
                     // Runs after the delete, so a record that is both deleted and updated in one
                     // batch ends up present.

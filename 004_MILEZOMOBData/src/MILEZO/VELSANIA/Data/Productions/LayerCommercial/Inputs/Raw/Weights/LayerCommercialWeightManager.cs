@@ -1,17 +1,17 @@
-using MILEZO.VELSANIA.Data.Helper;
-using MILEZO.VELSANIA.Data.Model;
-using MILEZO.VELSANIA.Data.Productions.Common.Inputs.Raw.Weights.Properties;
-using MILEZO.VELSANIA.Data.Property;
-using MILEZO.VELSANIA.Data.Property.Common;
-using MILEZO.VELSANIA.Data.Settings;
-using MILEZO.VELSANIA.Data.Sync;
+using MILEZO.MOB.Data.Helper;
+using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Weights.Properties;
+using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Property.Common;
+using MILEZO.MOB.Data.Settings;
+using MILEZO.MOB.Data.Sync;
 using MILEZO.Shared.Plugins.LayerCommercialMgmt.Web.V1.Weight;
 
-using VELSANIA.Common.DB;
+using MOB.Common.DB;
 
 using System.Collections.Generic;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Weights
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Weights
 {
     /// <summary>
     /// Local storage and editable field list for weight records.

@@ -1,9 +1,9 @@
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Weights;
-using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Weights;
+using MILEZO.MOB.Data.Helper;
 
 using System;
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Weights
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Weights
 {
     /// <summary>
     /// Builds the server request for a weight record.

@@ -1,8 +1,8 @@
-using MILEZO.VELSANIA.Api.Productions.LayerCommercial.Inputs.Raw.Weights;
-using MILEZO.VELSANIA.Data.Helper;
+using MILEZO.MOB.Api.Productions.LayerCommercial.Inputs.Raw.Weights;
+using MILEZO.MOB.Data.Helper;
 
 
-namespace MILEZO.VELSANIA.Data.Productions.LayerCommercial.Inputs.Raw.Weights
+namespace MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Weights
 {
     /// <summary>
     /// Converts a server weight response into the local model.
