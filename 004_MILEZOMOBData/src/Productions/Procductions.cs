@@ -68,5 +68,10 @@ namespace MILEZO.MOB.Data.Productions
         Temperatures    = 0x0040,
         EggWeights  = 0x0080,
         EggCounts   = 0x0100,
+        WaterConsumptionPerFarm = 0x0200,
+        FeedConsumptionPerFarm  = 0x0400,
+        Light       = 0x0800,
+        AveragedLayingCycle = 0x1000,
+        All         = 0x1FFE,
     }
 }

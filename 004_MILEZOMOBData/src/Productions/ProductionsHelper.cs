@@ -149,6 +149,20 @@ namespace MILEZO.MOB.Data.Productions
             return GetHelper(prodData.ProductionType)?.GetBirdsCount(readableDb, prodData, tick);
         }
 
+        public ProductionBirdCountData GetBirdsCount(DatabaseUnitOfWork readableDb, string locationId, long tick)
+        {
+            return GetBirdsCount(readableDb, GetLocationProductionData(readableDb, locationId, tick), tick);
+        }
+
+        /// <summary>
+        /// The tick of the root activity (the move-in) of the batch that the location held at the
+        /// given tick, or 0 when it held none.
+        /// </summary>
+        public long GetPreviousRootActivityTick(DatabaseUnitOfWork readableDb, string locationId, long tick)
+        {
+            return GetLocationProductionData(readableDb, locationId, tick)?.RootActivityTick ?? 0;
+        }
+
         public Dictionary<int, ProductionBirdCountData> GetDailyBirdsCount(DatabaseUnitOfWork readableDb, ProductionData prodData, int dayFrom, int dayTo)
         {
             return GetHelper(prodData.ProductionType)?.GetDailyBirdsCount(readableDb, prodData, dayFrom, dayTo);
@@ -226,7 +240,7 @@ namespace MILEZO.MOB.Data.Productions
         /// The Stats methods pass straight through to ProductionCalculator. Their nullable results
         /// keep whatever that class returns for empty input, for example when there are no records.
         /// </summary>
-        public int? GetTotalDeadBird<TDeadBirdModel>(IEnumerable<TDeadBirdModel> inputList, Gender? gender) where TDeadBirdModel : IDeadBird
+        public int? GetTotalDeadBird<TDeadBirdModel>(IEnumerable<TDeadBirdModel> inputList, Gender? gender = default) where TDeadBirdModel : IDeadBird
         {
             return ProductionCalculator.GetTotalDeadBird(inputList, gender);
         }
