@@ -6,7 +6,7 @@ using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync.Controller;
-using MILEZO.MOB.Plugins.Alarm.Core.Resources;
+using MILEZO.MOB.Plugins.Alarms.Core.Resources;
 using SimpleInjector;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,7 +54,7 @@ namespace MILEZO.MOB.Plugins.Alarms.Core
             plugin.Bundles.Add(this);
 			
             // initialize or update alarm-database
-            using (DatabaseUnitOfWork writableDb = mDatabaseService.CreateWritable(isAsync: true))
+            using (DatabaseUnitOfWork writableDb = mDatabaseService.CreateWritable(true))
             {
                 AlarmDatabase.InitializeDatabase(writableDb);
                 writableDb.Commit();
@@ -77,7 +77,7 @@ namespace MILEZO.MOB.Plugins.Alarms.Core
             
                 if (farm != null && farm.HasDevice)
                 {
-                    yield return PluginType.LeftMenuAlarming;
+                    yield return PluginType.Alarm;
                 }
             }
         }

@@ -75,12 +75,12 @@ namespace MILEZO.MOB.Plugins.Assessments.Core
                 using (var readableDb = mDatabaseService.CreateReadable())
                 {
                     // The count is taken over all locations and filtered by the selected farm and
-                    // the Assessment production type. It is never cached, so a farm switch is seen
+                    // the breeder production type of assessment locations. It is never cached, so a farm switch is seen
                     // on the next call.
                     bool hasAssessmentLocation = mLocationManager.GetAllQuery(readableDb)
-                         .Count(l => l.FarmId == mAppSettings.SelectedFarm && l.ProductionType == MilezoProductionType.Assessment) > 0;
+                         .Count(l => l.FarmId == mAppSettings.SelectedFarm && l.ProductionType == (int)Shared.Core.Enums.ProductionType.ChickenBreeder) > 0;
                     if (hasAssessmentLocation)
-                        yield return PluginEntryType.AssessmentHome;
+                        yield return PluginEntryType.Assessment;
                 }
             }
         }

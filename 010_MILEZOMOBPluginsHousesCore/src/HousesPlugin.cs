@@ -3,7 +3,6 @@ using MOB.Common.DB;
 using System.Collections.Generic;
 using MILEZO.MOB.Data.Sync.Controller;
 using MILEZO.MOB.Data.Permissions;
-using MILEZO.MOB.Common.Navigation;
 using System.Resources;
 using System.Globalization;
 using MILEZO.MOB.Plugins.Houses.Core.Resources;
@@ -11,7 +10,6 @@ using SimpleInjector;
 using MILEZO.MOB.Plugins.Houses.Core.DataLoader;
 using MILEZO.MOB.Plugins.Houses.Core.Database;
 using MILEZO.MOB.Plugins.Houses.Core.SyncChanges;
-using MILEZO.MOB.Plugins.Houses.Core.ResourcesFilter;
 
 namespace MILEZO.MOB.Plugins.Houses.Core
 {
@@ -58,7 +56,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core
             // otherwise nothing is yielded.
             if (MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.READ_LOCATION))
             {
-                yield return PluginEntryType.NEW_LOCATION;
+                yield return PluginEntryType.Houses;
             }
         }
 

@@ -138,15 +138,15 @@ namespace MILEZO.MOB.Plugins.Main.Core
                     // after every task has finished.
                     await Task.WhenAll(executingTasks.Values);
 
-                    if (executingResults.Values.Count(r => r.State == global::MOB.Common.Data.ResultState.ERROR ||
+                    if (executingResults.Values.Count(r => r.State == global::MOB.Common.Data.ResultState.Error ||
                             r.State == global::MOB.Common.Data.ResultState.MAJOR_ERROR) == 0)
-                        result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.OK);
+                        result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Ok);
                     else
-                        result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.OK);
+                        result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Ok);
                 }
                 else
                 {
-                    result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.OK);
+                    result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Ok);
                 }
 
                 // If anything above throws, this line is not reached and sync stays paused.

@@ -1,5 +1,5 @@
+using System;
 using MOB.Common.DB;
-using MILEZO.MOB.Core.Property;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Wizard;
 using MILEZO.MOB.Data.Locations;
@@ -128,8 +128,8 @@ namespace MILEZO.MOB.Plugins.Main.Core
             if (prop != null)
             {
                 var visble = (data.Model.ProductionType != null &&
-                       (data.Model.ProductionType == (int)Data.Locations.ProductionType.Poultry ||
-                       data.Model.ProductionType == (int)Data.Locations.ProductionType.Pig));
+                       (data.Model.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Poultry ||
+                       data.Model.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Pig));
 
                 prop.Metadata.Visible = visble;
             }
@@ -159,14 +159,14 @@ namespace MILEZO.MOB.Plugins.Main.Core
 
             // The visibility test can be true only inside this branch's excluded types, so here it
             // always hides the property; Poultry and Pig keep the default.
-            if (obj.ProductionType != (int)Data.Locations.ProductionType.Poultry &&
-                obj.ProductionType != (int)Data.Locations.ProductionType.Pig)
+            if (obj.ProductionType != (int)global::MILEZO.Shared.Core.Enums.FarmType.Poultry &&
+                obj.ProductionType != (int)global::MILEZO.Shared.Core.Enums.FarmType.Pig)
             {
                 var prop = props.FirstOrDefault((p) => { return p.Metadata.Id == Property.EquipmentTypeProperty.METADATA_ID; });
                 if (prop != null)
                     prop.Metadata.Visible = (obj.ProductionType != null &&
-                        (obj.ProductionType == (int)Data.Locations.ProductionType.Poultry ||
-                             obj.ProductionType == (int)Data.Locations.ProductionType.Pig));
+                        (obj.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Poultry ||
+                             obj.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Pig));
             }
 
             return props.Select((p) =>

@@ -47,22 +47,22 @@ namespace MILEZO.MOB.Plugins.Main.Core
 
         public IEnumerable<PluginEntryType> GetMenuEntries()
         {
-            yield return PluginEntryType.LeafMenu;
-            yield return PluginEntryType.SelectCropIdentity;
-            yield return PluginEntryType.SelectPlanningIdentity;
+            yield return PluginEntryType.UserProfile;
+            yield return PluginEntryType.AppSetting;
+            yield return PluginEntryType.About;
 
             // An empty Guid string marks "no farm selected"; creating a farm is offered only to
             // users with the create/delete permission.
             if (this.mAppSettings.SelectedFarm == Guid.Empty.ToString() && MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.CREATE_DELETE_FARM))
             {
-                yield return PluginEntryType.FarmCreateEdit;
+                yield return PluginEntryType.FarmSetup;
             }
 
             // Editing is offered only for a selected farm that does not need to be switched.
             if (this.mAppSettings.SelectedFarm != Guid.Empty.ToString() &&
                 !this.mAppSettings.SwitchFarmRequired)
             {
-                yield return PluginEntryType.FarmEdit;
+                yield return PluginEntryType.FarmSelection;
             }
 
             // The picker shows when a switch is required, or when no farm is selected and the user
@@ -71,12 +71,12 @@ namespace MILEZO.MOB.Plugins.Main.Core
                 || (this.mAppSettings.SelectedFarm == Guid.Empty.ToString()
                 && !MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.CREATE_DELETE_FARM)))
             {
-                yield return PluginEntryType.FarmSelection;
+                yield return PluginEntryType.FarmReselect;
             }
 
             if (this.mAppSettings.IsDemo)
             {
-                yield return PluginEntryType.ResetDemo;
+                yield return PluginEntryType.ExitDemo;
             }
         }
 

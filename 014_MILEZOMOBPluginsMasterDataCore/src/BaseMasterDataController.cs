@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Core.Extension;
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Data.Sync.Event;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;
-using MILEZO.Shared.Core.Exceptions;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 
@@ -63,8 +60,8 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
         }
 
         /// <summary>
-        /// Extra properties are appended as their own group after the standard groups in the detail
-        /// view; when this is null, or holds no entries, no extra group is added.
+        /// Extra filter values handed in by the caller; the selection lists of some controllers are
+        /// filtered by them (see IMasterDataController).
         /// </summary>
         public Dictionary<string, object> PropertyExtras { get;  set; }
 
@@ -109,23 +106,6 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
             {
                 using (DatabaseUnitOfWork unitOfWork = mDbService.CreateReadable())
                 {
-                    string propLabel, propValue, propReadyLabel, propTypeLabel;
-
-                    if(id == null)
-                    {
-                        propLabel = MasterDataStrings.BaseMasterdata_Misc_AddItemLabel(Title);
-                        propValue = MasterDataStrings.BaseMasterdata_Misc_AddItemLabel_ManagerValues(Title);
-                        propReadyLabel = MasterDataStrings.BaseMasterdata_ReadyButton_AddItem(Title);
-                        propTypeLabel = MasterDataStrings.BaseMasterdata_TypeLabel_AddItem(Title);
-                    }
-                    else
-                    {
-                        propLabel = MasterDataStrings.BaseMasterdata_Misc_EditItemLabel(Title);
-                        propValue = MasterDataStrings.BaseMasterdata_Misc_EditItemLabel_ManagerValues(Title);
-                        propReadyLabel = MasterDataStrings.BaseMasterdata_ReadyButton_EditItem(Title);
-                        propTypeLabel = MasterDataStrings.BaseMasterdata_TypeLabel_EditItem(Title);
-                    }
-
                     // Fields are shown read-only when they are already marked read-only or when
                     // the user lacks update permission; this never makes a read-only field
                     // editable.
@@ -135,69 +115,14 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
                         return p;
                     };
 
-                    // Properties
-                    var standardProperties = new List<IList<IObjProperty>>
-                    {
-                        LinqExtensions.Init(new List<IObjProperty>
-                            {
-                                new BigLabelProperty(propLabel),
-                                new LineItemHeaderProperty(propValue)
-                            }.Select(CheckReadOnly).ToList()).ToList(),
-                        LinqExtensions.Init(new List<IObjProperty>
-                            {
-                                new LabelProperty(MasterDataStrings.BaseMasterdata_Label_ID, required: true, isEditable: false),
-                                new LabelProperty(MasterDataStrings.BaseMasterdata_Label_Name, required: true, isEditable: true),
-                                new LabelProperty(MasterDataStrings.BaseMasterdata_Label_Type, required: false, isEditable: true)
-                            }.Select(CheckReadOnly).ToList()).ToList()
-                    };
-
-                    var extraProperties = PropertyExtras == null ? new List<IObjProperty>() :
-                        (from extra in PropertyExtras
-                        where PropertyExtras.ContainsKey(extra.Key)
-                        select (IObjProperty)PropertyExtras[extra.Key]).ToList();
-
-                    var listOfProperties = new List<IList<IObjProperty>>();
-                    listOfProperties.AddRange(standardProperties);
-                    if(PropertyExtras != null && extraProperties.Count > 0)
-                    {
-                        listOfProperties.Add(extraProperties);
-                    }
-
-                    // Actions
-                    var actions = new List<IObjAction>
-                    {
-                        new ObjAction(MilezoCoreActionType.BackButton, MilezoCoreActionHandling.Self),
-                        new ObjAction(propReadyLabel, id == null ? MasterDataActionType.CreateMasterData : MasterDataActionType.UpdateMasterData)
-                    };
-
-                    // Delete is offered only for an existing record and only when the user may
-                    // delete it.
-                    if(id != null && CanDelete)
-                    {
-                        actions.Add(new ObjAction(MasterDataStrings.BaseMasterdata_DeleteButton_RemoveItem(Title), MasterDataActionType.DeleteMasterData));
-                    }
-
-                    // Data
-                    ModelData data;
-                    if(id == null)
-                    {
-                        data = new ModelData(propTypeLabel, listOfProperties, actions, null);
-                    }
-                    else
-                    {
-                        data = new ModelData(propTypeLabel, listOfProperties, actions, new List<string> { id });
-                    }                    
-
                     // First throws when no record of the selected farm has this id, so an id from
                     // another farm or a deleted record fails the task instead of returning empty
                     // data.
-                    TModel model = (id == null) ? mManager.Create(new TModel()) : mManager.GetDataQueryBySelectedFarm(unitOfWork).First(d => d.Id == id);
-                    data.EditProperties = new List<IList<IObjProperty>>();  // Add empty list of props to showcase that this is an editable view
+                    TModel model = (id == null) ? new TModel() : mManager.GetDataQueryBySelectedFarm(unitOfWork).First(d => d.Id == id);
 
-                    // String properties
-                    data.EditProperties[0][1].Value = model.Id;
-                    data.EditProperties[0][2].Value = model.Name;
-                    data.EditProperties[0][3].Value = model.Type;
+                    // Data: the manager's properties, bound to the model and initialized from it
+                    ModelData data = new ModelData(model);
+                    data.Properties = mManager.GetPropertyListAndInit(model).Select(CheckReadOnly).ToList();
 
                     return base.PackageTaskResult(data);
                 }
@@ -214,13 +139,9 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
             {
                 return PerformTask("BaseMasterDataController.CreateData", ct =>
                 {
-                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(inTaskContext: true))
+                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(inTransaction: true))
                     {
-                        TModel model = new TModel();
-
-                        model.Id = data.EditProperties[0][1].Value;
-                        model.Name = data.EditProperties[0][2].Value;
-                        model.Type = data.EditProperties[0][3].Value;
+                        TModel model = (TModel)data.Model;
 
                         // The new model is assigned to the selected farm; nothing is written until
                         // Commit, and disposing the unit of work without Commit drops the change.
@@ -236,9 +157,8 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
         }
 
         /// <summary>
-        /// Returns null without permission. The record is looked up by the Id field of the edit
-        /// data, so changing the Id in the form targets a different record, or throws when that
-        /// record does not exist.
+        /// Returns null without permission. The record the form was loaded with is updated, and
+        /// only the properties marked dirty are written.
         /// </summary>
         public virtual Task<MilezoEventArgs<MasterChangeInfo>> UpdateData(ModelData data)
         {
@@ -246,15 +166,9 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
             {
                 return PerformTask("BaseMasterDataController.UpdateData", ct =>
                 {
-                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(inTaskContext: true))
+                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(inTransaction: true))
                     {
-                        TModel model = mManager.GetDataQueryBySelectedFarm(unitOfWork).First(d => d.Id == data.EditProperties[0][1].Value);
-
-                        model.Id = data.EditProperties[0][1].Value;
-                        model.Name = data.EditProperties[0][2].Value;
-                        model.Type = data.EditProperties[0][3].Value;
-
-                        MasterChangeInfo info = mManager.UpdateBySelectedFarm(unitOfWork, model);
+                        MasterChangeInfo info = mManager.UpdateBySelectedFarm(unitOfWork, data.Model.Id, data.GetDirtyProperties());
                         unitOfWork.Commit();
 
                         return PackageTaskResult(info);
@@ -275,7 +189,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
             {
                 return PerformTask("BaseMasterDataController.DeleteData", ct =>
                 {
-                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(inTaskContext: true))
+                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(inTransaction: true))
                     {
                         MasterChangeInfo info = mManager.DeleteBySelectedFarm(unitOfWork, id);
                         unitOfWork.Commit();
@@ -330,6 +244,21 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
         public virtual string SaveInstanceState(ModelData data)
         {
             return ObjectToJsonExtensions.Serialize(data);
+        }
+
+        /// <summary>
+        /// Rebuilds the detail form from the saved JSON with the manager's properties bound to the
+        /// restored model, and the same read-only rule as GetDetailData.
+        /// </summary>
+        public virtual void RestoreInstanceState(string value, out ModelData data)
+        {
+            ModelData<TModel> modelData = ObjectToJsonExtensions.Deserialize<ModelData<TModel>>(value);
+            data = new ModelData(modelData.Model);
+            data.Properties = mManager.GetPropertyListAndInit(modelData.Model).Select(p =>
+            {
+                p.Metadata.ReadOnly = p.Metadata.ReadOnly || !CanUpdate;
+                return p;
+            }).ToList();
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
 
             // Tables are created in a writable unit of work that must be committed; without Commit
             // they would not be kept.
-            using(var unitOfWork = dbService.CreateWritable(inTaskContext: true))
+            using(var unitOfWork = dbService.CreateWritable(inTransaction: true))
             {
                 MasterDataDatabase.InitializeDatabase(unitOfWork);
                 unitOfWork.Commit();

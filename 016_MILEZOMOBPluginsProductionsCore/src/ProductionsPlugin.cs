@@ -91,7 +91,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core {
       // Permission is checked on each enumeration, so a changed permission shows on the next call;
       // without it the sequence is empty.
       if(MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.READ_BROILER)) {
-        yield return PluginEntryType.Broiler;
+        yield return PluginEntryType.Productions;
       }
     }
 

@@ -14,14 +14,14 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core
             Id = "AttachmentCount";
             Category = "AttachmentCount";
             Name = "AttachmentCount";
-            Direction = UnitDirection.OtherValue;
+            Direction = UnitDirection.Right;
             Symbol = SiloMngtPropertyStrings.FeedDeliveryPropertyAttachment_Unit;
             FactorToBase = 1;
             OffsetToBase = 0;
             SupportedUnitSystem.Add(UnitSystem.Metric);
             SupportedUnitSystem.Add(UnitSystem.Imperial);
-            SupportedUnitSystem.Add(UnitSystem.MetricCalibrated);
-            SupportedUnitSystem.Add(UnitSystem.ImperialCalibrated);
+            SupportedUnitSystem.Add(UnitSystem.Scientific);
+            SupportedUnitSystem.Add(UnitSystem.Us);
 
         }
 

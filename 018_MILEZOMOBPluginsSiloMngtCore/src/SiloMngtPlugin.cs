@@ -60,7 +60,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core {
         /// </summary>
         public IEnumerable<PluginEntryType> GetMenuEntries() {
             if (MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.READ_SILO)) {
-                yield return PluginEntryType.SiloManagement;
+                yield return PluginEntryType.Silo;
             }
         }
 

@@ -43,6 +43,7 @@ namespace MILEZO.MOB.Core.App
       using (var writableDb = mDbService.CreateWritable(true))
       {
         CheckIsReselectFarmNeeded(writableDb);
+        writableDb.Commit();
       }
     }
 

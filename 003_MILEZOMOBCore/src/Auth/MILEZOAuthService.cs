@@ -208,9 +208,9 @@ namespace MILEZO.MOB.Core.Auth
         if (retval.HasError
           && !ct.IsCancellationRequested)
         {
-          // Only the AuthExpired code raises RefreshTokenExpired; any other error just returns
-          // null.
-          if (mErrorHelper.GetErrorInfo<ApiErrorCode>(ApiErrorCode.AuthExpired, ErrorType.MobError).Code
+          // Only the invalid-grant code (an expired refresh token) raises RefreshTokenExpired;
+          // any other error just returns null.
+          if (mErrorHelper.GetErrorInfo<ApiErrorCode>(ApiErrorCode.ApiOAuthInvalidGrantError, ErrorType.Error).Code
             == retval.ErrData.Code)
           {
             OnRefreshTokenExpired(retval);

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.ApiData;
 using MILEZO.MOB.Data.Types;
 using MOB.Common.Data;
 using MOB.Common.TaskAction;
@@ -79,8 +78,8 @@ namespace MILEZO.MOB.Core.Connection
                     OnConnectionStateChanged(true);
                     break;
 
-                case ResultState.Fail:
-                case ResultState.Cancel:
+                case ResultState.Error:
+                case ResultState.Cancelled:
                     OnConnectionStateChanged(false);
                     break;
             }

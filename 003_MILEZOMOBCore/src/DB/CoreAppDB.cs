@@ -41,7 +41,6 @@ using MILEZO.MOB.Data.Silos.Activities.FillLevels;
 using MILEZO.MOB.Data.Silos.Activities.Maintenances;
 using MILEZO.MOB.Data.Silos.SiloLocations;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Silos.SiloSensores;
 
 namespace MILEZO.MOB.Core.DB
 {

@@ -362,7 +362,7 @@ namespace MILEZO.MOB.Core.DataLoader
 
                 // A single transaction covers all seven kinds, so they are committed together or
                 // not at all.
-                using (var writableDb = mDbService.CreateWritable(transactionMode: true))
+                using (var writableDb = mDbService.CreateWritable(inTransaction: true))
                 {
                     // Profiles are inserted first and their dependent values after. Keep this
                     // order if the tables are related by key.

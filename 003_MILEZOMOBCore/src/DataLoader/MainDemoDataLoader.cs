@@ -307,8 +307,8 @@ namespace MILEZO.MOB.Core.DataLoader
                 }
                 // Insert-or-replace overwrites farms that share a key with existing rows instead
                 // of failing. This is unlike the user and organization inserts above.
-                writableDb.Db.Connection.InsertAll(farms, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(farms, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(farms, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(farms, "OR REPLACE");
             }
         }        
         /// <summary>
@@ -324,7 +324,7 @@ namespace MILEZO.MOB.Core.DataLoader
                     farmMember.CreatedBy = Guid.Parse(userId);
                     farmMember.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(farmMembers, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(farmMembers, "OR REPLACE");
             }
         }        
         /// <summary>
@@ -342,8 +342,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     farmAlarm.CreatedBy = Guid.Parse(userId);
                     farmAlarm.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(farmAlarms, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(farmAlarms, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(farmAlarms, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(farmAlarms, "OR REPLACE");
             }
         }
         private void InsertFarmHardwareIssues(DatabaseUnitOfWork writableDb, IEnumerable<FarmHardwareIssueResponseData> hardwareIssueDatas, string userId)
@@ -356,8 +356,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     hardwareIssue.CreatedBy = Guid.Parse(userId);
                     hardwareIssue.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(hardwareIssues, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(hardwareIssues, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(hardwareIssues, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(hardwareIssues, "OR REPLACE");
             }
         }
         private void InsertFarmPowerFailures(DatabaseUnitOfWork writableDb, IEnumerable<FarmPowerFailureResponseData> powerFailureDatas, string userId)
@@ -370,8 +370,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     powerFailure.CreatedBy = Guid.Parse(userId);
                     powerFailure.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(powerFailures, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(powerFailures, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(powerFailures, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(powerFailures, "OR REPLACE");
             }
         }        
         private void InsertFarmVisits(DatabaseUnitOfWork writableDb, IEnumerable<FarmVisitResponseData> farmVisitDatas, string userId)
@@ -384,8 +384,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     farmVisit.CreatedBy = Guid.Parse(userId);
                     farmVisit.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(farmVisits, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(farmVisits, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(farmVisits, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(farmVisits, "OR REPLACE");
             }
         }        
         /// <summary>
@@ -401,8 +401,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     location.CreatedBy = Guid.Parse(userId);
                     location.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(locations, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(locations, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(locations, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(locations, "OR REPLACE");
             }
         }
         private void InsertLocationCleanings(DatabaseUnitOfWork writableDb, IEnumerable<LocationCleaningResponseData> cleaningData, string userId)
@@ -415,8 +415,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     cleaningLocation.CreatedBy = Guid.Parse(userId);
                     cleaningLocation.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(cleaningLocations, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(cleaningLocations, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(cleaningLocations, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(cleaningLocations, "OR REPLACE");
             }
         }        
         private void InsertLocationCleaningDrinkingSystems(DatabaseUnitOfWork writableDb, IEnumerable<LocationCleaningDrinkingSystemResponseData> cleaningData, string userId)
@@ -429,8 +429,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     cleaningLocation.CreatedBy = Guid.Parse(userId);
                     cleaningLocation.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(cleaningLocations, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(cleaningLocations, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(cleaningLocations, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(cleaningLocations, "OR REPLACE");
             }
         }
         private void InsertLocationDisinfections(DatabaseUnitOfWork writableDb, IEnumerable<LocationDisinfectionResponseData> disinfectionData, string userId)
@@ -443,8 +443,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     disinfectionLocation.CreatedBy = Guid.Parse(userId);
                     disinfectionLocation.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(disinfectionLocations, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(disinfectionLocations, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(disinfectionLocations, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(disinfectionLocations, "OR REPLACE");
             }
         }
         private void InsertLocationPestControls(DatabaseUnitOfWork writableDb, IEnumerable<LocationPestControlResponseData> pestControlData, string userId)
@@ -457,8 +457,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     pestControlLocation.CreatedBy = Guid.Parse(userId);
                     pestControlLocation.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(pestControlLocations, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(pestControlLocations, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(pestControlLocations, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(pestControlLocations, "OR REPLACE");
             }
         }        
         /// <summary>
@@ -474,8 +474,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     curveProfilelLocation.CreatedBy = Guid.Parse(userId);
                     curveProfilelLocation.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(curveProfiles, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(curveProfiles, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(curveProfiles, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(curveProfiles, "OR REPLACE");
             }
         }
         private void InsertCurveFeeds(DatabaseUnitOfWork writableDb, IEnumerable<CurveFeedResponseData> responseData, string userId)
@@ -488,8 +488,8 @@ namespace MILEZO.MOB.Core.DataLoader
                     curveFeedLocation.CreatedBy = Guid.Parse(userId);
                     curveFeedLocation.ModifiedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(curveFeeds, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(curveFeeds, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(curveFeeds, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(curveFeeds, "OR REPLACE");
             }
         }
         /// <summary>
@@ -505,8 +505,8 @@ namespace MILEZO.MOB.Core.DataLoader
                 {
                     curveFeedValue.CreatedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(curveFeedValues, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(curveFeedValues, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(curveFeedValues, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(curveFeedValues, "OR REPLACE");
             }
         }
         private void InsertCurveWaterValues(DatabaseUnitOfWork writableDb, IEnumerable<CurveWaterValueResponseData> responseData, string userId)
@@ -518,8 +518,8 @@ namespace MILEZO.MOB.Core.DataLoader
                 {
                     CurveWaterValue.CreatedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(CurveWaterValues, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(CurveWaterValues, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(CurveWaterValues, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(CurveWaterValues, "OR REPLACE");
             }
         }
         private void InsertCurveClimateValues(DatabaseUnitOfWork writableDb, IEnumerable<CurveClimateValueResponseData> responseData, string userId)
@@ -531,8 +531,8 @@ namespace MILEZO.MOB.Core.DataLoader
                 {
                     curveClimateValue.CreatedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(curveClimateValues, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(curveClimateValues, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(curveClimateValues, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(curveClimateValues, "OR REPLACE");
             }
         }
         private void InsertCurveEggValues(DatabaseUnitOfWork writableDb, IEnumerable<CurveEggValueResponseData> responseData, string userId)
@@ -544,8 +544,8 @@ namespace MILEZO.MOB.Core.DataLoader
                 {
                     curveEggValue.CreatedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(curveWateregg, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(curveWateregg, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(curveWateregg, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(curveWateregg, "OR REPLACE");
             }
         }
         private void InsertCurveLiveability(DatabaseUnitOfWork writableDb, IEnumerable<CurveLiveabilityResponseData> responseData, string userId)
@@ -557,8 +557,8 @@ namespace MILEZO.MOB.Core.DataLoader
                 {
                     curveLive.CreatedBy = Guid.Parse(userId);
                 }
-                writableDb.Db.Connection.InsertAll(curveLiveability, insertOrReplace: true);
-                writableDb.MergedDb.Connection.InsertAll(curveLiveability, insertOrReplace: true);
+                writableDb.Db.Connection.InsertAll(curveLiveability, "OR REPLACE");
+                writableDb.MergedDb.Connection.InsertAll(curveLiveability, "OR REPLACE");
             }
         }
         /// <summary>

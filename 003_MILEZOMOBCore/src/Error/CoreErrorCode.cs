@@ -9,6 +9,10 @@ namespace MILEZO.MOB.Core.Error
     DataLoadingUserNotFound = 1,
     DataLoadingConnectionStateNotContinue = 2,
     DemoDataLoadingConnectionStateFailed = 3,
+    CannotLoadDemoData = 4,
+    JsonFileReadError = 5,
+    SQL_INSERT_ERROR = 6,
+    ExceptionGeneral = 7,
     NullObjectExceptionError = 1000
   }
 }

@@ -20,7 +20,7 @@ namespace MILEZO.MOB.Core.Error
         /// <value>The error platform.</value>
         public override PlatformType ErrorPlatform
         {
-            get { return PlatformType.Core; }
+            get { return PlatformType.Mobile; }
         }
 
         /// <summary>

@@ -234,7 +234,7 @@ namespace MILEZO.MOB.Core.Helper
         /// </summary>
         /// <returns>The module type.</returns>
         /// <param name="resourceId">Resource identifier.</param>
-        public static Data.Sync.Model.ModuleType GetModuleType(string resourceId)
+        public static global::MILEZO.MOB.Data.Sync.Model.ModuleType GetModuleType(string resourceId)
         {
             // A new resource path has to be added here as well as to a name switch. If it is
             // missing here it silently syncs under AppData.
@@ -252,7 +252,7 @@ namespace MILEZO.MOB.Core.Helper
                 // app data.
                 case "changedresources":
                 case "historylogs":
-                    return Data.Sync.Model.ModuleType.AppData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.Unknown;
                 #endregion (0) Module type: AppData
 
                 #region      (1) Module type: UserData
@@ -260,7 +260,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "users":
                 case "users/me":
                 case "users/me/data":
-                    return Data.Sync.Model.ModuleType.UserData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.User;
                 #endregion (1) Module type: UserData
 
                 #region      (2) Module type: OrganizationData
@@ -270,7 +270,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "accessrights":
                 case "roles":
                 case "roles/permissions/me":
-                    return Data.Sync.Model.ModuleType.OrganizationData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.Organization;
                 #endregion (2) Module type: OrganizationData
 
                 #region      (3) Module type: FarmData
@@ -304,7 +304,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "masterdata/powerservices":
                 case "masterdata/waterservices":
                 case "masterdata/disinfectants":
-                    return Data.Sync.Model.ModuleType.FarmData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.Farm;
                 #endregion (3) Module type: FarmData
 
                 #region      (4) Module type: HouseData
@@ -321,7 +321,7 @@ namespace MILEZO.MOB.Core.Helper
                 // The light-input path starts with production/, yet it belongs to the house group,
                 // matching its region in GetName.
                 case "production/lightinputs":
-                    return Data.Sync.Model.ModuleType.HouseData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.House;
                 #endregion (4) Module type: HouseData
 
                 #region      (5) Module type: SiloData
@@ -334,7 +334,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "silos/disinfections":
                 case "silos/logs":
                 case "silolocations":
-                    return Data.Sync.Model.ModuleType.SiloData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.Silo;
                 #endregion (5) Module type: SiloData
 
                 #region      (IV - 1) Broiler Module
@@ -353,7 +353,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "broiler/vaccinations":
                 case "broiler/treatments":
                 case "broiler/logs":
-                    return Data.Sync.Model.ModuleType.BroilerModule;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.ChickenBroiler;
                 #endregion (IV - 1) Broiler Module
 
                 #region      (IV - 2) Turkey Module
@@ -374,7 +374,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "turkey/feedconsumptions":
                 case "turkey/waterconsumptions":
                 case "turkey/notes":
-                    return Data.Sync.Model.ModuleType.TurkeyModule;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.TurkeyBroiler;
                 #endregion (IV - 2) Turkey Module
 
                 #region      (IV - 3) Duck Module
@@ -391,7 +391,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "duck/feedconsumptions":
                 case "duck/waterconsumptions":
                 case "duck/notes":
-                    return Data.Sync.Model.ModuleType.DuckModule;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.DuckBroiler;
                 #endregion (IV - 3) Duck Module
 
                 #region      (IV - 4) LayerCommercial Module
@@ -412,7 +412,7 @@ namespace MILEZO.MOB.Core.Helper
                 case "layercommercial/treatments":
 
                 case "layercommercial/logs":
-                    return Data.Sync.Model.ModuleType.LayerCommercialModule;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.LayerCommercial;
                 #endregion (IV - 4) LayerCommercial Module
 
                 #region      (X) Assessment
@@ -420,13 +420,13 @@ namespace MILEZO.MOB.Core.Helper
                 case "assessments":
                 case "assessments/answers":
                 case "assessments/answergroups":
-                    return Data.Sync.Model.ModuleType.AssessmentModule;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.Assessment;
                 #endregion (X) Assessment
 
                 // Unrecognised paths, including null, fall back to AppData rather than failing, so
                 // a typo in a path is not reported.
                 default:
-                    return Data.Sync.Model.ModuleType.AppData;
+                    return global::MILEZO.MOB.Data.Sync.Model.ModuleType.Unknown;
             }
         }
         #endregion Public Methods

@@ -174,7 +174,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             {
                 foreach (var data in e.Datas)
                 {
-                    if (data.ChangeType == ChangesSubType.deleted)
+                    if (data.ChangeType == ChangesSubType.Delete)
                     {
                         DeleteOrganizationRelatedData<OrganizationUser>(writableDb, data.Object.Id, "organizations/users");
                         DeleteOrganizationRelatedData<Farm>(writableDb, data.Object.Id, "farms");
@@ -201,7 +201,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChanges = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChanges.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChanges.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
 
             mDataChangedNotifier.AddChanges(resourceId, dataChanges);
@@ -227,7 +227,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
             mDataChangedNotifier.AddChanges(resourceId, dataChangeds);
             // Removing the stored timestamp forces the next sync of this resource to fetch
@@ -246,7 +246,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             {
                 foreach (var data in e.Datas)
                 {
-                    if (data.ChangeType == ChangesSubType.deleted)
+                    if (data.ChangeType == ChangesSubType.Delete)
                     {
                         Expression<Func<Organization, bool>> filter = (x) => x.Id == data.ExtraParam1;
                         var listToDelete = writableDb.Db.Connection.Table<Organization>().Where(filter).ToList();
@@ -260,7 +260,7 @@ namespace MILEZO.MOB.Core.ResourcesData
                         var dataChangeds = new List<DataChanged>();
                         foreach (var toDelete in listToDelete)
                         {
-                            dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                            dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
                         }
                         mDataChangedNotifier.AddChanges("organizations", dataChangeds);
                     }
@@ -290,7 +290,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             {
                 foreach (var data in e.Datas)
                 {
-                    if (data.ChangeType == ChangesSubType.deleted)
+                    if (data.ChangeType == ChangesSubType.Delete)
                     {
                         DeleteFarmRelatedData<FarmFullLog>(writableDb, data.Object.Id, "farms/fulllogs");
                         DeleteFarmRelatedData<Attachment>(writableDb, data.Object.Id, "attachments");
@@ -398,7 +398,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChanges = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChanges.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChanges.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
 
             mDataChangedNotifier.AddChanges(resourceId, dataChanges);
@@ -434,7 +434,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             {
                 foreach (var toDelete in listToDelete)
                 {
-                    dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                    dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
                 }
             }
 
@@ -458,8 +458,8 @@ namespace MILEZO.MOB.Core.ResourcesData
             {
                 foreach (IGrouping<string, DataChanged> listByUser in groupByUser)
                 {
-                    var deletedAccessRight = listByUser.Where(d => d.ChangeType == ChangesSubType.deleted);
-                    var existingAccessRight = listByUser.Where(d => d.ChangeType != ChangesSubType.deleted);
+                    var deletedAccessRight = listByUser.Where(d => d.ChangeType == ChangesSubType.Delete);
+                    var existingAccessRight = listByUser.Where(d => d.ChangeType != ChangesSubType.Delete);
 
                     HandleOrganizationAccessRightChanged(writableDb, deletedAccessRight, existingAccessRight, e.Token);
                 }
@@ -497,7 +497,7 @@ namespace MILEZO.MOB.Core.ResourcesData
 
                 switch ((AccessType)accessRight.AccessType)
                 {
-                    case AccessType.Organization:
+                    case AccessType.OneOrganization:
                         {
                             potentialFarmReselect = true;
                             ResetLastUpdatedTime(writableDb, string.Empty, "organizations");
@@ -507,35 +507,35 @@ namespace MILEZO.MOB.Core.ResourcesData
                             mSyncService.RequestUpdatedData(string.Empty, "organizations", token).Forget();
                             break;
                         }
-                    case AccessType.AllFarms:
+                    case AccessType.AllFarm:
                         {
                             potentialFarmReselect = true;
                             ResetLastUpdatedTime(writableDb, string.Empty, "farms");
                             // Keeping access to all farms makes any single-farm deletion for the
                             // same user pointless, so those entries are dropped.
-                            deletingFarms.RemoveAll(d => d.AccessType == (int)AccessType.Farm && d.OrgUserId == accessRight.OrgUserId);
+                            deletingFarms.RemoveAll(d => d.AccessType == (int)AccessType.OneFarm && d.OrgUserId == accessRight.OrgUserId);
                             mSyncService.RequestUpdatedData(string.Empty, "farms", token).Forget();
                             break;
                         }
-                    case AccessType.Farm:
+                    case AccessType.OneFarm:
                         {
                             potentialFarmReselect = true;
                             ProcessOneFarmAccessRight(deletingFarms, writableDb, accessRight);
                             mSyncService.RequestUpdatedData(string.Empty, "farms", token).Forget();
                             break;
                         }
-                    case AccessType.AllHouses:
+                    case AccessType.AllHouse:
                         {
                             // The locations timestamp is keyed by the farm ContextId, so only that
                             // farm's houses are refetched from scratch.
                             ResetLastUpdatedTime(writableDb, accessRight.ContextId, "locations");
                             // Keeping access to all houses cancels single-house deletions for the
                             // same user in the same way.
-                            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.House && d.OrgUserId == accessRight.OrgUserId);
+                            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.OneHouse && d.OrgUserId == accessRight.OrgUserId);
                             mSyncService.RequestUpdatedData(string.Empty, "locations", token).Forget();
                             break;
                         }
-                    case AccessType.House:
+                    case AccessType.OneHouse:
                         {
                             ProcessOneHouseAccessRight(deletingLocations, writableDb, accessRight);
                             break;
@@ -561,12 +561,12 @@ namespace MILEZO.MOB.Core.ResourcesData
         private void ProcessOneFarmAccessRight(List<AccessRight> deletingFarms, DatabaseUnitOfWork writableDb, AccessRight accessRight)
         {
             ResetLastUpdatedTime(writableDb, string.Empty, "farms");
-            deletingFarms.RemoveAll(d => d.AccessType == (int)AccessType.Farm && d.ContextId == accessRight.ContextId);
+            deletingFarms.RemoveAll(d => d.AccessType == (int)AccessType.OneFarm && d.ContextId == accessRight.ContextId);
 
             // need to check if in the process of delete farms, there's AllFarms of the same user
-            if (deletingFarms.Exists(d => d.AccessType == (int)AccessType.AllFarms && d.OrgUserId == accessRight.OrgUserId))
+            if (deletingFarms.Exists(d => d.AccessType == (int)AccessType.AllFarm && d.OrgUserId == accessRight.OrgUserId))
             {
-                var allFarmsList = deletingFarms.Where(d => d.AccessType == (int)AccessType.AllFarms && d.OrgUserId == accessRight.OrgUserId).ToList();
+                var allFarmsList = deletingFarms.Where(d => d.AccessType == (int)AccessType.AllFarm && d.OrgUserId == accessRight.OrgUserId).ToList();
                 foreach (var allFarms in allFarmsList)
                 {
                     var organizationId = allFarms.ContextId;
@@ -592,7 +592,7 @@ namespace MILEZO.MOB.Core.ResourcesData
         private void RemoveAllExceptCurrentChange<T>(List<AccessRight> deletingLocations, List<T> list, string contextId, AccessRight accessRight, AccessRight removeAllAccessRight) where T : class, IModel
         {
             // remove the delete-all entry of this context, it gets replaced by single deletions below
-            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.AllFarms && d.ContextId == contextId);
+            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.AllFarm && d.ContextId == contextId);
 
             // we want to keep the current deleted item, and delete the rest
             foreach (var item in list)
@@ -623,11 +623,11 @@ namespace MILEZO.MOB.Core.ResourcesData
         private void ProcessOneHouseAccessRight(List<AccessRight> deletingLocations, DatabaseUnitOfWork writableDb, AccessRight accessRight)
         {
             ResetLastUpdatedTime(writableDb, accessRight.ContextId, "locations");
-            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.House && d.ContextId == accessRight.ContextId);
+            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.OneHouse && d.ContextId == accessRight.ContextId);
 
             // need to check if the deletion of all houses is part of deleting list as well
-            var houseAllHousesList = deletingLocations.Where(d => d.AccessType == (int)AccessType.AllHouses && d.OrgUserId == accessRight.OrgUserId).ToList();
-            if (deletingLocations.Exists(d => d.AccessType == (int)AccessType.AllHouses && d.OrgUserId == accessRight.OrgUserId))
+            var houseAllHousesList = deletingLocations.Where(d => d.AccessType == (int)AccessType.AllHouse && d.OrgUserId == accessRight.OrgUserId).ToList();
+            if (deletingLocations.Exists(d => d.AccessType == (int)AccessType.AllHouse && d.OrgUserId == accessRight.OrgUserId))
             {
                 foreach (var houseAllHouses in houseAllHousesList)
                 {
@@ -655,23 +655,23 @@ namespace MILEZO.MOB.Core.ResourcesData
 
                 switch ((AccessType)accessRight.AccessType)
                 {
-                    case AccessType.Organization:
+                    case AccessType.OneOrganization:
                         deletingOrganizations.Add(accessRight);
                         break;
 
-                    case AccessType.AllFarms:
+                    case AccessType.AllFarm:
                         deletingFarms.Add(accessRight);
                         break;
 
-                    case AccessType.Farm:
+                    case AccessType.OneFarm:
                         deletingFarms.Add(accessRight);
                         break;
 
-                    case AccessType.AllHouses:
+                    case AccessType.AllHouse:
                         deletingLocations.Add(accessRight);
                         break;
 
-                    case AccessType.House:
+                    case AccessType.OneHouse:
                         deletingLocations.Add(accessRight);
                         break;
                 }
@@ -691,26 +691,26 @@ namespace MILEZO.MOB.Core.ResourcesData
             {
                 switch ((AccessType)accessRight.AccessType)
                 {
-                    case AccessType.Organization:
+                    case AccessType.OneOrganization:
                         DeleteOrganization(writableDb, accessRight.ContextId);
                         potentialFarmReselect = true;
                         break;
 
-                    case AccessType.AllFarms:
+                    case AccessType.AllFarm:
                         DeleteAllFarms(writableDb, accessRight.ContextId);
                         potentialFarmReselect = true;
                         break;
 
-                    case AccessType.Farm:
+                    case AccessType.OneFarm:
                         DeleteFarm(writableDb, accessRight.ContextId);
                         potentialFarmReselect = true;
                         break;
 
-                    case AccessType.AllHouses:
+                    case AccessType.AllHouse:
                         DeleteAllHouses(writableDb, accessRight.ContextId);
                         break;
 
-                    case AccessType.House:
+                    case AccessType.OneHouse:
                         DeleteHouse(writableDb, accessRight.ContextId);
                         break;
                 }
@@ -736,7 +736,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
             mDataChangedNotifier.AddChanges("farms", dataChangeds);
         }
@@ -755,7 +755,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
             mDataChangedNotifier.AddChanges("locations", dataChangeds);
         }
@@ -774,7 +774,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
             mDataChangedNotifier.AddChanges("organizations", dataChangeds);
         }
@@ -793,7 +793,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
             mDataChangedNotifier.AddChanges("farms", dataChangeds);
         }
@@ -812,7 +812,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
             {
-                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.deleted));
+                dataChangeds.Add(new DataChanged(toDelete, ChangesSubType.Delete));
             }
             mDataChangedNotifier.AddChanges("locations", dataChangeds);
         }

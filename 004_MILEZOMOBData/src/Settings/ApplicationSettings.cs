@@ -24,6 +24,11 @@ namespace MILEZO.MOB.Data.Settings
         [Setting(DefaultValue = "00000000-0000-0000-0000-000000000000")]
         public string SelectedFarm { get; set; }
         /// <summary>
+        /// The farm whose records the selected farm may also show; empty when there is none.
+        /// </summary>
+        [Setting(DefaultValue = "")]
+        public string SelectedParentFarm { get; set; }
+        /// <summary>
         /// Empty until a farm is selected; callers should treat an empty value as no timezone
         /// known.
         /// </summary>

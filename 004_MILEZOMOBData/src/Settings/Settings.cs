@@ -7,6 +7,7 @@ namespace MILEZO.MOB.Data.Settings
     {
         SelectedOrganization,
         SelectedFarm,
+        SelectedParentFarm,
         SelectedFarmTimezoneId,
         SelectedFarmCountryId,
 

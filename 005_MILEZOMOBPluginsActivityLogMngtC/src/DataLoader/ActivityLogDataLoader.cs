@@ -1,4 +1,3 @@
-using MILEZO.MOB.Common.Format;
 using MILEZO.MOB.Core.DataLoader;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Farms.Activities.Alarms;

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Common.Log;
 using MILEZO.MOB.Core.DataLoader;
 using MILEZO.MOB.Data.Settings;
 using MOB.Common.DB;

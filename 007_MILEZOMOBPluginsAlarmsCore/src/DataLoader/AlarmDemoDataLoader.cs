@@ -55,7 +55,7 @@ namespace MILEZO.MOB.Plugins.Alarms.Core.DataLoader
                 var alarmsData = mDemoDataManager.ReadJsonAs<IEnumerable<AlarmResponseData>>(
                     DemoDataJson.DEMO_ALARM, twoLetterIsoLocale);
 
-                using (var writableDb = mDbService.CreateWritable(isAsync: true))
+                using (var writableDb = mDbService.CreateWritable(true))
                 {
                     InsertAlarm(writableDb, alarmsData);
                     writableDb.Commit();

@@ -1,6 +1,4 @@
 using MILEZO.MOB.Data.Alarms;
-using MILEZO.MOB.Data.Configurations.Property;
-using MILEZO.MOB.Data.Device;
 using MILEZO.MOB.Data.Locations;
 using MOB.Common.DB;
 

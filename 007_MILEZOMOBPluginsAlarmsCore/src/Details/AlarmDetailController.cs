@@ -1,15 +1,13 @@
+using System;
 using System.Threading.Tasks;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Alarms;
-using MILEZO.MOB.Data.Configurations;
-using MILEZO.MOB.Data.Configurations.DynField;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.Alarm.Core.Resources;
+using MILEZO.MOB.Plugins.Alarms.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using MILEZO.Shared.Core;
-using MILEZO.Shared.Core.Utils;
 using static MILEZO.MOB.Data.Alarms.AlarmInfoApiManager;
 
 namespace MILEZO.MOB.Plugins.Alarms.Core.Details

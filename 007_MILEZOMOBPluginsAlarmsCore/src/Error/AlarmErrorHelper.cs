@@ -2,7 +2,7 @@ using MILEZO.MOB.Error;
 using MILEZO.Shared.Core;
 using MILEZO.Shared.Core.Error;
 using MILEZO.MOB.Core.Error;
-using MILEZO.MOB.Plugins.Alarm.Core.Resources;
+using MILEZO.MOB.Plugins.Alarms.Core.Resources;
 
 // ReSharper disable once CheckNamespace
 namespace MILEZO.MOB.Plugins.Alarms.Core.Error
@@ -13,7 +13,7 @@ namespace MILEZO.MOB.Plugins.Alarms.Core.Error
 	/// </summary>
 	public class AlarmErrorHelper : BaseMilezoErrorHelper
 	{
-		public override PlatformType ErrorPlatform => PlatformType.MOB;
+		public override PlatformType ErrorPlatform => PlatformType.Mobile;
 		public override int Plugin => 6;
 
 		public AlarmErrorHelper() 

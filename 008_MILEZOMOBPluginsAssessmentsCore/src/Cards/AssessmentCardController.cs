@@ -247,11 +247,11 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Cards
                         mManager.DeleteBySelectedFarm(unitOfWork, data.Id);
                         unitOfWork.Commit();
                     }
-                    return Task.FromResult(new MilezoEventArgs(ResultState.OK));
+                    return Task.FromResult(new MilezoEventArgs(ResultState.Ok));
                 }
                 catch
                 {
-                    return Task.FromResult(new MilezoEventArgs(ResultState.ERROR));
+                    return Task.FromResult(new MilezoEventArgs(ResultState.Error));
                 }
             });
         }

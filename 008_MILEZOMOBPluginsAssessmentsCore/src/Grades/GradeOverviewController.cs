@@ -98,11 +98,11 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Grades
                     }
                 case GradeResultViewType.Chart:
                     {
-                        return AssessmentResultViewType.Chart;
+                        return AssessmentResultViewType.Graph;
                     }
                 default:
                     {
-                        return AssessmentResultViewType.Chart;
+                        return AssessmentResultViewType.Graph;
                     }
             }
         }
@@ -117,7 +117,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Grades
                     {
                         return GradeResultViewType.Table;
                     }
-                case AssessmentResultViewType.Chart:
+                case AssessmentResultViewType.Graph:
                     {
                         return GradeResultViewType.Chart;
                     }
@@ -191,25 +191,25 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Grades
                             // Under sample count question has to be considered as "None" item
                             if (!assessment.SampleCount.HasValue || totalItemCount < assessment.SampleCount)
                             {
-                                questionResult.ResultItems.ForEach(i => i.GradeState = Shared.Plugins.Assessment.Enums.AssessmentState.None);
+                                questionResult.ResultItems.ForEach(i => i.GradeState = Shared.Plugins.Assessment.Enums.AssessmentState.Undefined);
                             }
                             // Worst state wins in the order None, Red, Yellow, Green; a question
                             // with no selections ends up Green because no item matches.
-                            if (questionResult.ResultItems.Any(r => r.GradeState == Shared.Plugins.Assessment.Enums.AssessmentState.None))
+                            if (questionResult.ResultItems.Any(r => r.GradeState == Shared.Plugins.Assessment.Enums.AssessmentState.Undefined))
                             {
-                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.None;
+                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.Undefined;
                             }
-                            else if (questionResult.ResultItems.Any(r => r.GradeState == Shared.Plugins.Assessment.Enums.AssessmentState.Red))
+                            else if (questionResult.ResultItems.Any(r => r.GradeState == Shared.Plugins.Assessment.Enums.AssessmentState.ActionRequired))
                             {
-                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.Red;
+                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.ActionRequired;
                             }
-                            else if (questionResult.ResultItems.Any(r => r.GradeState == Shared.Plugins.Assessment.Enums.AssessmentState.Yellow))
+                            else if (questionResult.ResultItems.Any(r => r.GradeState == Shared.Plugins.Assessment.Enums.AssessmentState.AttentionRequired))
                             {
-                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.Yellow;
+                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.AttentionRequired;
                             }
                             else
                             {
-                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.Green;
+                                questionResult.QuestionState = Shared.Plugins.Assessment.Enums.AssessmentState.Good;
                             }
                             resultItem.Answers.Add(questionResult);
                         }
@@ -235,7 +235,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Grades
                 }
                 else if (string.IsNullOrEmpty(reportTokenEvent.Data))
                 {
-                    var errEvent = new MilezoEventArgs<string>(ResultState.Fail)
+                    var errEvent = new MilezoEventArgs<string>(ResultState.Error)
                     {
                         ErrData = new MobErrorData(new MobErrorInfo()
                         {
@@ -251,7 +251,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Grades
                     // message as a missing token.
                     if (string.IsNullOrEmpty(ev.Data))
                     {
-                        var errEvent = new MilezoEventArgs<string>(ResultState.Fail)
+                        var errEvent = new MilezoEventArgs<string>(ResultState.Error)
                         {
                             ErrData = new MobErrorData(new MobErrorInfo()
                             {

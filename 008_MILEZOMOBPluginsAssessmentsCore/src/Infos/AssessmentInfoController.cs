@@ -22,7 +22,6 @@ using MILEZO.Shared.Core.Error;
 using MOB.Common.Data.Helper;
 using MOB.Common.DB;
 using MOB.Common.Error;
-using MOB.Common.Log;
 using MOB.Common.TaskAction;
 using Newtonsoft.Json;
 using SimpleInjector;
@@ -187,7 +186,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Infos
             {
                 Obj = obj
             });
-            properties.Add(new LocationProperty(mLocationManager, ProductionType.BreederFarm)
+            properties.Add(new LocationProperty(mLocationManager, ProductionType.ChickenBreeder)
             {
                 Obj = obj,
             });
@@ -224,7 +223,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Infos
                 var location = mLocationManager.GetData(uow, obj.LocationId);
                 if (location != null)
                 {
-                    showGender = location.ProductionType == (int)ProductionType.BreederFarm;
+                    showGender = location.ProductionType == (int)ProductionType.ChickenBreeder;
                 }
             }
 

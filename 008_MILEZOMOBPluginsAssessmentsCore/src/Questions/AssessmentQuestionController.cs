@@ -9,6 +9,7 @@ using MILEZO.MOB.Data.Attachments;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Helper;
+using ResourcesData = MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Plugins.Assessments.Core.Questions.Notes;
 using MOB.Common;
 using MOB.Common.DB;
@@ -255,21 +256,21 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Questions
                 {
                     foreach (var objStatus in data.AttachmentTracking.ObjStatus)
                     {
-                        // The attachment is looked up by the tracked key. Only the New branch uses
-                        // it, so a New status without a matching object would fail on the next
+                        // The attachment is looked up by the tracked key. Only the Create branch uses
+                        // it, so a Create status without a matching object would fail on the next
                         // assignment.
                         Attachment attachment = data.AttachmentTracking.Objects.FirstOrDefault(o => o.Id == objStatus.Key);
 
                         switch (objStatus.Value.Status)
                         {
-                            case ResourcesData.ObjStatus.CrudStatus.New:
+                            case ResourcesData.ObjStatus.CrudStatus.Create:
 
                                 // this is new attachment
                                 attachment.ObjectId = data.Answer.Id;
                                 mAttachmentManager.CreateBySelectedFarm(writableDb, attachment);
                                 break;
 
-                            case ResourcesData.ObjStatus.CrudStatus.Removed:
+                            case ResourcesData.ObjStatus.CrudStatus.Delete:
                                 attachmentIds.Add(objStatus.Key);
                                 break;
                             default:

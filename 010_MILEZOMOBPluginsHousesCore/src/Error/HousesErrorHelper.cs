@@ -13,7 +13,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Error
     /// </summary>
     public class HousesErrorHelper : BaseMilezoErrorHelper
     {
-        public override PlatformType ErrorPlatform => PlatformType.Mob;
+        public override PlatformType ErrorPlatform => PlatformType.Mobile;
 
         public override int Plugin => 3;
 

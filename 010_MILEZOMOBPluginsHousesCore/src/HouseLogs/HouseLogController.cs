@@ -128,7 +128,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.HouseLogs
                     Id = x.Id,
                     LocationId = x.LocationId,
                     ActivityTick = x.ActivityTick,
-                    ActivityType = (int)ActivityType.CleanDrinkingSystem,
+                    ActivityType = (int)ActivityType.CleaningDrinkingSystem,
                     FarmId = x.FarmId
                 }).ToList();
 

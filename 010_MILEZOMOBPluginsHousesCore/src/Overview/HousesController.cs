@@ -103,9 +103,9 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview
         {
             switch (type)
             {
-                case ProductionType.TurkeyBroiler:
+                case ProductionType.Turkey:
                     return mContainer.GetInstance<TurkeyBroilerController>();
-                case ProductionType.DuckBroiler:
+                case ProductionType.Ducks:
                     return mContainer.GetInstance<DuckBroilerController>();
                 case ProductionType.ChickenBroiler:
                     return mContainer.GetInstance<ChickenBroilerController>();
@@ -214,7 +214,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview
 
                         productionDatas.Add(l.Id, productionData);
 
-                        if (productionData.State == ProductionState.Ongoing)
+                        if (productionData.State == ProductionState.Occupied)
                         {
                             // Day number of the ongoing flock, counted from its move-in day as day
                             // 1. Example: moved in at the start of 5 days before today gives 5 + 1
@@ -437,7 +437,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview
                 // A row with real data is built only for an ongoing flock whose move-in is no
                 // later than the end of the target day. Every other house still gets an empty row,
                 // so the row count always equals the location count.
-                if (productionData.State == ProductionState.Ongoing && targetEnd >= productionData.MoveInTick)
+                if (productionData.State == ProductionState.Occupied && targetEnd >= productionData.MoveInTick)
                 {
                     var locationStart = targetStart;
                     // On the move-in day, data is read from the move-in moment rather than from
@@ -588,7 +588,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview
 
                         // Numbers are shown through the unit-converted value; other types use the
                         // plain display text.
-                        if (p.Metadata.ValueType == DataType.Number)
+                        if (p.Metadata.ValueType == DataType.Numeric)
                         {
                             var convertedValue = ((ITypeNumericObjProperty)p).GetConvertedNumericDisplayValue();
                             cell.Label1 = convertedValue;

@@ -233,7 +233,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.DataLoading
         /// <summary>
         /// A null token source gets a new one, so the task always has a source to cancel with.
         /// </summary>
-        public new Task<MilezoEventArgs> LoadData(CancellationTokenSource cts)
+        public new Task<MilezoEventArgs> LoadData(CancellationTokenSource cts = null)
         {
             cts = cts ?? new CancellationTokenSource();
 
@@ -243,7 +243,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.DataLoading
             }, cts);
         }
 
-        public Task<MilezoEventArgs> SignOut(CancellationTokenSource cts)
+        public Task<MilezoEventArgs> SignOut(CancellationTokenSource cts = null)
         {
             cts = cts ?? new CancellationTokenSource();
 

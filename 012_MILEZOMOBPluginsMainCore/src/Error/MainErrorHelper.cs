@@ -15,7 +15,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Error
     /// </summary>
     public class MainErrorHelper : BaseMilezoErrorHelper
     {
-        public override PlatformType ErrorPlatform => PlatformType.CORE;
+        public override PlatformType ErrorPlatform => PlatformType.Mobile;
         public override int Plugin => 3;
        
 

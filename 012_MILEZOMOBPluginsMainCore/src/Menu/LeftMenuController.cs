@@ -14,7 +14,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Menu
 {
     /// <summary>
     /// Builds the side menu from plugin entries and reports sync status; a one-second timer
-    /// refreshes the "last sync" text only while the sync service is Waiting.
+    /// refreshes the "last sync" text only while the sync service is Idle.
     /// </summary>
     public class LeftMenuController : CoreController
     {
@@ -189,7 +189,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Menu
 
         public bool IsSyncRunning()
         {
-            return mSyncStatus != SyncStatus.NotStart;
+            return mSyncStatus != SyncStatus.Stopped;
         }
 
         public SyncStatus GetSyncStatus()
@@ -203,18 +203,18 @@ namespace MILEZO.MOB.Plugins.Main.Core.Menu
 
             switch (mSyncStatus)
             {
-                case SyncStatus.NotStart:
+                case SyncStatus.Stopped:
                     syncStatusMsg = MainStrings.LeftMenu_Sync_Stopped;
                     break;
-                case SyncStatus.Start:
+                case SyncStatus.Started:
                     syncStatusMsg = MainStrings.LeftMenu_Sync_Started;
                     break;
-                case SyncStatus.Downloading:
-                case SyncStatus.Downloaded:
+                case SyncStatus.DownloadingStart:
+                case SyncStatus.DownloadingEnd:
                     syncStatusMsg = MainStrings.LeftMenu_Sync_Downloading;
                     break;
-                case SyncStatus.Waiting:
-                // Waiting and any status not listed show the elapsed time since the last
+                case SyncStatus.Idle:
+                // Idle and any status not listed show the elapsed time since the last
                 // successful get.
                 default:
                     syncStatusMsg = String.Format(MainStrings.LeftMenu_Sync_LastSync, GetLastSyncDuration());
@@ -266,9 +266,9 @@ namespace MILEZO.MOB.Plugins.Main.Core.Menu
         {
             try
             {
-                if (mSyncStatus == SyncStatus.Waiting)
+                if (mSyncStatus == SyncStatus.Idle)
                 {
-                    // A timer exists only while Waiting; other statuses show fixed text, so no
+                    // A timer exists only while Idle; other statuses show fixed text, so no
                     // refresh is needed.
                     mTimer = new Timer(TimerCallback, null, 1000, 1000);
                 }

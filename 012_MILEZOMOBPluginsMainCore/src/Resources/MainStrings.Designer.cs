@@ -730,6 +730,33 @@ namespace MILEZO.MOB.Plugins.Main.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Farm.
+        /// </summary>
+        public static string FarmWizard_Step_Farm {
+            get {
+                return ResourceManager.GetString("FarmWizard_Step_Farm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to House.
+        /// </summary>
+        public static string FarmWizard_Step_House {
+            get {
+                return ResourceManager.GetString("FarmWizard_Step_House", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Silo.
+        /// </summary>
+        public static string FarmWizard_Step_Silo {
+            get {
+                return ResourceManager.GetString("FarmWizard_Step_Silo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Email.
         /// </summary>
         public static string ForgotPassword_Email {

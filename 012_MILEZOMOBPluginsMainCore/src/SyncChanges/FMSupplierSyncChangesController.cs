@@ -1,5 +1,4 @@
 using MILEZO.MOB.Data.FeedOrders.FMSuppliers;
-using MILEZO.MOB.Data.FeedOrders.Suppliers;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Controller;
 using MILEZO.MOB.Data.Sync.Model.Table;
@@ -10,7 +9,6 @@ using System.Net.Http;
 using System.Security;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Security;
 
 namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges
 {

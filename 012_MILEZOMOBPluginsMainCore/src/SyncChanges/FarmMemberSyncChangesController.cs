@@ -9,7 +9,6 @@ using System.Net.Http;
 using System.Security;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Security;
 
 namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges
 {

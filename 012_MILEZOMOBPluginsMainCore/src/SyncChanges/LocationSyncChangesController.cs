@@ -5,7 +5,6 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Security;
 using MILEZO.MOB.Data.Organizations;
 using MILEZO.MOB.Api.Organization.Organizations;
 using MILEZO.MOB.Data.Sync.Model.Table;

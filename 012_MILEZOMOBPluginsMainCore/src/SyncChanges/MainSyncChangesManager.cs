@@ -1,4 +1,3 @@
-using MILEZO.MOB.Core.Security;
 using MILEZO.MOB.Data.Sync.Controller;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using SimpleInjector;

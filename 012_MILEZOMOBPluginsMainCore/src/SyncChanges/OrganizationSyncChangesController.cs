@@ -5,7 +5,6 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Security;
 
 namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges
 {

@@ -1,6 +1,4 @@
-using MILEZO.MOB.Core.Security;
 using MILEZO.MOB.Data.OrganizationUsers;
-using MILEZO.MOB.Data.OrganizationUsers.Models.API;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Controller;
 using MILEZO.MOB.Data.Sync.Model.Table;

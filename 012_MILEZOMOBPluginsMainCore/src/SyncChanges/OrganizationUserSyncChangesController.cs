@@ -8,10 +8,8 @@ using MOB.Common.DB;
 using MILEZO.MOB.Data.Property;
 using System.Net.Http;
 using MILEZO.MOB.Data.OrganizationUsers;
-using MILEZO.MOB.Data.OrganizationUsers.Models.API;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Security;
 
 namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges
 {

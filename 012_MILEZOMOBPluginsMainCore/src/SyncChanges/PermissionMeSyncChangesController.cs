@@ -1,4 +1,3 @@
-using MILEZO.MOB.Core.Security;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Controller;

@@ -4,7 +4,6 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Security;
 using MILEZO.MOB.Data.Settings;
 
 namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges

@@ -61,9 +61,9 @@ namespace MILEZO.MOB.Plugins.Main.Core.SyncChanges
 
         public override void PostSyncChangesAction(DatabaseUnitOfWork writableDb, Data.Sync.Model.Table.MasterChangeInfo changesInfo, List<Data.Sync.Model.Table.DetailChangeInfo> changeList)
         {
-            // The local copy is refreshed only when the sync status is Changed. Any other status
+            // The local copy is refreshed only when the change was dropped (Cancelled). Any other status
             // leaves local data untouched.
-            if (changesInfo.Status == (int)ObjectSyncStatus.Changed)
+            if (changesInfo.Status == (int)ChangesStatus.Cancelled)
             {
                 mModelManager.UpdateLocalData(writableDb, changesInfo.ObjectId);
             }

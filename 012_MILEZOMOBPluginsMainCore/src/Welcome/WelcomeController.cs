@@ -1,6 +1,5 @@
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Connection;
-using MILEZO.MOB.Data.Connection;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Versions.ClientVersions;
 using MILEZO.MOB.Plugins.Main.Core.Launcher;

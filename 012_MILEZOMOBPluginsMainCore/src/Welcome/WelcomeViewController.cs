@@ -1,6 +1,6 @@
+using MILEZO.MOB.Plugins.Main.Core.Farms.Settings;
 using MILEZO.MOB.Common;
 using MOB.Common.DB;
-using MILEZO.MOB.Core.Property;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;

@@ -142,7 +142,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.Components
                 // A category with no value counts as not coccidiostat, so both dependent fields
                 // are hidden.
                 var visibleVal = category.EnumValue.HasValue &&
-                                 category.EnumValue.Value == Shared.Plugins.Main.Component.Category.Cocci;
+                                 category.EnumValue.Value == Shared.Plugins.Main.Component.Category.Additive;
                 percentageOfWheat.Metadata.Visible = visibleVal;
                 coccidiostat.Metadata.Visible = visibleVal;
                 // Required follows visibility so a hidden field can never block saving.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using MILEZO.MOB.Core.DataLoader;
-using MILEZO.MOB.Data.BusinessRules;
 using MILEZO.MOB.Data.Masterdata.Components;
 using MILEZO.MOB.Data.Masterdata.AnimalCatcher;
 using MILEZO.MOB.Data.Masterdata.AnimalSuppliers;

@@ -1,5 +1,3 @@
-using MILEZO.MOB.Core.API.Rest.Exceptions;
-using MILEZO.MOB.Core.ExtensionsMILEZO;
 using MILEZO.MOB.Data.Masterdata.Disinfectants;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;

@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.Error
 {
 	public class MasterdataErrorHelper : BaseMilezoErrorHelper
 	{
-		public override PlatformType ErrorPlatform => PlatformType.Plugin;
+		public override PlatformType ErrorPlatform => PlatformType.Mobile;
 		public override int Plugin => 7;
 
 		public MasterdataErrorHelper()

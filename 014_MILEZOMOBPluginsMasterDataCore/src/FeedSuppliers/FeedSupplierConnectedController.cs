@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MILEZO.MOB.Common.File;
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.FeedOrders.FMSuppliers;
 using MILEZO.MOB.Data.Model;
@@ -12,11 +11,10 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;
-using MILEZO.Shared.Core.Common;
-using MILEZO.Shared.Core.Services;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using ObjectToJsonExtensions = System.ObjectToJsonExtensions;
+using Property = MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property;
 
 namespace MILEZO.MOB.Plugins.MasterData.Core.FeedSuppliers;
 

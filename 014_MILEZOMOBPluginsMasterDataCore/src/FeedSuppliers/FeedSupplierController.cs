@@ -1,10 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.API.Rest.Exceptions;
-using MILEZO.MOB.Core.ExtensionsMILEZO;
-using MILEZO.MOB.Core.Helpers;
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.FeedOrders.FMSuppliers;

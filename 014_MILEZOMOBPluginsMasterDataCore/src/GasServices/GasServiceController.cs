@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.Data.Masterdata.GasServices;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.MasterData.Core.Controller;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
@@ -49,7 +48,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.GasServices
 
                     return PackageTaskResult(objSelectionData);
                 }
-            }, ct: default(CancellationTokenSource), creationOptions: TaskCreationOptions.DenyChildAttach);
+            }, cts: default(CancellationTokenSource), creationOptions: TaskCreationOptions.DenyChildAttach);
         }
         protected override MasterDataOverviewData ConstructOverviewData(GasService model)
         {

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.Data.Masterdata.InternetServices;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.MasterData.Core.Controller;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
@@ -51,7 +50,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.InternetServices
 
                     return PackageTaskResult(objSelectionData);
                 }
-            }, ct: default(CancellationTokenSource), creationOptions: TaskCreationOptions.DenyChildAttach);
+            }, cts: default(CancellationTokenSource), creationOptions: TaskCreationOptions.DenyChildAttach);
         }
 
         protected override MasterDataOverviewData ConstructOverviewData(InternetService model)

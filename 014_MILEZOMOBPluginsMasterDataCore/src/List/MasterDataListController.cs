@@ -1,5 +1,4 @@
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Data.MasterData;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 using MOB.Common.TaskAction;
 using System.Collections.Generic;

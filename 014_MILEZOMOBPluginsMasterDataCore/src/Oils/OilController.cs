@@ -1,7 +1,6 @@
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.Data.Masterdata.Oils;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.MasterData.Core.Controller;
 using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;

@@ -1,11 +1,9 @@
 namespace MILEZO.MOB.Plugins.MasterData.Core.Pesticides
 {
-    using global::MOB.Common.Base.Utils;
     using global::MOB.Common.DB;
     using global::MOB.Common.TaskAction;
     using MILEZO.MOB.Data.Masterdata.Pesticides;
     using MILEZO.MOB.Data.Settings;
-    using MILEZO.MOB.Plugins.Main;
     using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 
     /// <summary>

@@ -65,6 +65,60 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.Resources {
             }
         }
         
+        public static string BaseMasterdata_DeleteButton_RemoveItem(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_DeleteButton_RemoveItem", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_Label_ID {
+            get {
+                return ResourceManager.GetString("BaseMasterdata_Label_ID", resourceCulture);
+            }
+        }
+        
+        public static string BaseMasterdata_Label_Name {
+            get {
+                return ResourceManager.GetString("BaseMasterdata_Label_Name", resourceCulture);
+            }
+        }
+        
+        public static string BaseMasterdata_Label_Type {
+            get {
+                return ResourceManager.GetString("BaseMasterdata_Label_Type", resourceCulture);
+            }
+        }
+        
+        public static string BaseMasterdata_Misc_AddItemLabel(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_Misc_AddItemLabel", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_Misc_AddItemLabel_ManagerValues(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_Misc_AddItemLabel_ManagerValues", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_Misc_EditItemLabel(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_Misc_EditItemLabel", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_Misc_EditItemLabel_ManagerValues(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_Misc_EditItemLabel_ManagerValues", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_ReadyButton_AddItem(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_ReadyButton_AddItem", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_ReadyButton_EditItem(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_ReadyButton_EditItem", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_TypeLabel_AddItem(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_TypeLabel_AddItem", resourceCulture), arg0);
+        }
+        
+        public static string BaseMasterdata_TypeLabel_EditItem(object arg0) {
+            return string.Format(resourceCulture, ResourceManager.GetString("BaseMasterdata_TypeLabel_EditItem", resourceCulture), arg0);
+        }
+        
         public static string BirdSupplier {
             get {
                 return ResourceManager.GetString("BirdSupplier", resourceCulture);

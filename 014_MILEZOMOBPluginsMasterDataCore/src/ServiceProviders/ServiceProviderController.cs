@@ -3,13 +3,11 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.ServiceProviders
     using global::System.Collections.Generic;
     using global::System.Linq;
     using global::System.Threading.Tasks;
-    using global::MOB.Common.Base.Utils;
     using global::MOB.Common.DB;
     using global::MOB.Common.TaskAction;
     using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
     using MILEZO.MOB.Data.Masterdata.ServiceProviders;
     using MILEZO.MOB.Data.Settings;
-    using MILEZO.MOB.Plugins.Main;
     using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 
     /// <summary>

@@ -1,12 +1,10 @@
 namespace MILEZO.MOB.Plugins.MasterData.Core.Veterinarians
 {
-    using global::MOB.Common.Base.Utils;
     using global::MOB.Common.DB;
     using global::MOB.Common.TaskAction;
     using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
     using MILEZO.MOB.Data.Masterdata.Veterinarians;
     using MILEZO.MOB.Data.Settings;
-    using MILEZO.MOB.Plugins.Main;
     using MILEZO.MOB.Plugins.MasterData.Core.Resources;
 
     /// <summary>

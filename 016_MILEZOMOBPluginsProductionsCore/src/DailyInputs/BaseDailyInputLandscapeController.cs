@@ -35,7 +35,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs
             {
                 Id = "batchday",
                 DisplayName = String.Empty,
-                ValueType = DataType.Int,
+                ValueType = DataType.Numeric,
                 Precision = 00,
                 Visible = false,
             };

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Exceptions;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 
 
@@ -16,5 +15,6 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Errors
         DateTimeEarlierThanMoveError = 0x03,
         InvalidDeadBirdCount = 0x04,
         InvalidEggCountCount = 0x05,
+        None = -1,
     }
 }

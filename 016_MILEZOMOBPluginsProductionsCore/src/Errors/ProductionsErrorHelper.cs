@@ -11,7 +11,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Errors {
         /// <summary>
         /// The preset error platform. Needs to be override.
         /// </summary>
-        public override Shared.Core.PlatformType ErrorPlatform => Shared.Core.PlatformType.Mob;
+        public override Shared.Core.PlatformType ErrorPlatform => Shared.Core.PlatformType.Mobile;
 
         /// <summary>
         /// The preset plugin. Needs to be override.

@@ -59,9 +59,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
         #endregion Properties
 
         /// <summary>
-        /// Only an active production gets a current batch day and a data set; terminated and
-        /// completed ones get day 0 and a null GridViewData, and any other state leaves both at
-        /// their defaults.
+        /// Only an occupied house gets a current batch day and a data set; an empty one gets day 0
+        /// and a null GridViewData, and any other state leaves both at their defaults.
         /// </summary>
         public ProductionsGridViewData GetGridViewData(DatabaseUnitOfWork readableDb, ProductionData prodData)
         {
@@ -69,12 +68,11 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
             gridViewData.ProdData = prodData;
             switch (prodData.State)
             {
-                case ProductionState.Active:
+                case ProductionState.Occupied:
                     gridViewData.CurrentBatchDay = mProductionHelper.GetBatchDayFromTick(prodData, DateTime.UtcNow.Ticks);
                     gridViewData.GridViewData = GetDataSet(readableDb, prodData);
                     break;
-                case ProductionState.Terminated:
-                case ProductionState.Completed:
+                case ProductionState.Empty:
                     gridViewData.CurrentBatchDay = 0;
                     break;
             }
@@ -94,7 +92,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
             {
                 Key = DAY_ID,
                 DisplayName = string.Empty,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
                 LegendX = ProductionsStrings.ProductionGridView_Day,
                 LegendY = ProductionsStrings.ProductionGridView_Value
             };
@@ -189,7 +187,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
                     mFeedConsumptionMetadata.Precision = 0;
                     mTemperatureMetadata.Unit = new Celsius();
                     break;
-                case UnitSystem.UnitedStatesCustomary:
+                case UnitSystem.Us:
                     mWeightMetadata.Unit = new Pound();
                     mWeightMetadata.Precision = 3;
                     mWaterConsumptionMetadata.Unit = new UsLiquidGallon();
@@ -198,7 +196,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
                     mFeedConsumptionMetadata.Precision = 3;
                     mTemperatureMetadata.Unit = new Fahrenheit();
                     break;
-                case UnitSystem.ImperialUnits:
+                case UnitSystem.Imperial:
                     mWeightMetadata.Unit = new Pound();
                     mWeightMetadata.Precision = 3;
                     mWaterConsumptionMetadata.Unit = new ImperialGallon();

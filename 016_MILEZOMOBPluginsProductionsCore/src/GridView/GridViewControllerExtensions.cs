@@ -18,7 +18,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
                 {
                     // FootToConstant units put the symbol before the number, for example "$ 12";
                     // others put it after, for example "12 g".
-                    if (unit.Direction == UnitDirection.FootToConstant)
+                    if (unit.Direction == UnitDirection.Left)
                     {
                         str = $"{unit.Symbol} {str}";
                     }

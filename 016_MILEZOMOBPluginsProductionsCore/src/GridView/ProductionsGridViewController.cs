@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using MILEZO.MOB.Common.Dependency;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Grid;
 using MILEZO.MOB.Data.Productions;
@@ -68,7 +67,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
                    // Resolved from the container on each call, so its lifetime follows the
                    // container registration.
                    return mContainer.GetInstance<TurkeyGridViewController>();
-                case ProductionType.Broilers:
+                case ProductionType.ChickenBroiler:
                 default:
                     return null;
             }

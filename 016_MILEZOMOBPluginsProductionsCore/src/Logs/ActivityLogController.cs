@@ -401,9 +401,9 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Logs
             switch (productionType)
             {
                 case ProductionType.ChickenBroiler: return ActivityCategory.ChickenBroiler;
-                case ProductionType.DuckBroiler: return ActivityCategory.DuckBroiler;
+                case ProductionType.Ducks: return ActivityCategory.DuckBroiler;
                 case ProductionType.LayerCommercial: return ActivityCategory.LayerCommercial;
-                case ProductionType.TurkeyBroiler: return ActivityCategory.TurkeyBroiler;
+                case ProductionType.Turkey: return ActivityCategory.TurkeyBroiler;
                 default: return ActivityCategory.TurkeyBroiler;
             }
         }

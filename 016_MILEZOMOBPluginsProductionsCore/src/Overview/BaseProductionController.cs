@@ -116,7 +116,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
 
             switch (prodData.State)
             {
-                case ProductionState.Pending:
+                case ProductionState.Empty:
                     {
                         GetOverviewData_UpdateEmptyInfo(readableDb, result);
                     }
@@ -128,7 +128,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
                     }
                     break;
 
-                case ProductionState.Active:
+                case ProductionState.Occupied:
                     {
                         GetOverviewData_UpdateDayInfo(readableDb, result, ct);
                     }
@@ -157,7 +157,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
             var location = mLocationManager.GetData(readableDb, prodData.LocationId);
             // Layer (egg production) houses get a different move-in description. If the location
             // is missing, the flock description is kept.
-            if (location != null && location.ProductionType == (int)ProductionType.Layers_Eggs_Production)
+            if (location != null && location.ProductionType == (int)ProductionType.LayerCommercial)
             {
                 description = ProductionsStrings.ProductionOverview_MoveInDescription;
             }
@@ -263,7 +263,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
         {
             switch (prodData.State)
             {
-                case ProductionState.Pending:
+                case ProductionState.Empty:
                     {
                         return GetEmptyDayCardInfo(readableDb, prodData);
                     }
@@ -435,10 +435,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
 
             // Both US unit systems show weight in pounds with 3 decimals. Every other system shows
             // whole grams.
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case Shared.Core.Units.UnitSystem.UsLiquid:
-                case Shared.Core.Units.UnitSystem.UsPowder:
+                case Shared.Core.Units.UnitSystem.Us:
+                case Shared.Core.Units.UnitSystem.Imperial:
                     {
                         weightFormat.Unit = new Shared.Core.Units.Pound();
                         weightFormat.Precision = 3;
@@ -550,16 +550,16 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
 
             // US liquid and US powder map to different gallon units here, unlike weight and feed,
             // which share pounds.
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case Shared.Core.Units.UnitSystem.UsLiquid:
+                case Shared.Core.Units.UnitSystem.Us:
                     {
                         waterFormat.Unit = new Shared.Core.Units.UsLiquidGallon();
                         waterFormat.Precision = 3;
                     }
                     break;
 
-                case Shared.Core.Units.UnitSystem.UsPowder:
+                case Shared.Core.Units.UnitSystem.Imperial:
                     {
                         waterFormat.Unit = new Shared.Core.Units.ImperialGallon();
                         waterFormat.Precision = 3;
@@ -640,10 +640,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
 
             var feedFormat = new ObjMetadata();
 
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case Shared.Core.Units.UnitSystem.UsLiquid:
-                case Shared.Core.Units.UnitSystem.UsPowder:
+                case Shared.Core.Units.UnitSystem.Us:
+                case Shared.Core.Units.UnitSystem.Imperial:
                     {
                         feedFormat.Unit = new Shared.Core.Units.Pound();
                         feedFormat.Precision = 3;
@@ -755,10 +755,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
                 Precision = 1
             };
 
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case Shared.Core.Units.UnitSystem.UsLiquid:
-                case Shared.Core.Units.UnitSystem.UsPowder:
+                case Shared.Core.Units.UnitSystem.Us:
+                case Shared.Core.Units.UnitSystem.Imperial:
                     {
                         temperatureFormat.Unit = new Shared.Core.Units.Fahrenheit();
                     }
@@ -877,12 +877,12 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
             var feeds = mCurveFeedManager.GetAllQuery(readableDb).Where(x => x.CurveProfileId == productionData.CurveProfileId).ToList();
 
             // Mixed
-            var feed = feeds.FirstOrDefault(i => i.Gender == (int)Gender.Unknown);
+            var feed = feeds.FirstOrDefault(i => i.Gender == (int)Gender.AsHatched);
             if (feed != null)
             {
                 var goal = mCurveFeedValueManager.GetDataByFeedCurveAndDayRange(readableDb, feed.Id, batchDay, batchDay).FirstOrDefault();
                 if (goal != null)
-                    goalResult.Add(Gender.Unknown, goal);
+                    goalResult.Add(Gender.AsHatched, goal);
             }
 
             // Female

@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
                 {
                     // Incremental units put the symbol in front of the number; all other
                     // directions put it after.
-                    if (unit.Direction == UnitDirection.INCREMENTAL)
+                    if (unit.Direction == UnitDirection.Left)
                     {
                         convertedDisplayValue = $"{unit.Symbol} {convertedDisplayValue}";
                     }
@@ -62,7 +62,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
                 // form uses.
                 if (!string.IsNullOrEmpty(unit.Symbol) && !hideSymbol)
                 {
-                    if (unit.Direction == UnitDirection.INCREMENTAL)
+                    if (unit.Direction == UnitDirection.Left)
                     {
                         return $"{unit.Symbol} {convertedDisplayValue1} - {convertedDisplayValue2}";
                     }

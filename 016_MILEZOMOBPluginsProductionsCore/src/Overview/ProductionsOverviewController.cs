@@ -7,7 +7,6 @@ using MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.Shared.Core.Enums;
 using MOB.Common.DB;
-using MOB.Common.Extension;
 using SimpleInjector;
 using System;
 using System.Collections.Generic;
@@ -94,7 +93,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
             // This list of types must stay in line with the cases in GetProductionController; a
             // type accepted here but missing there would list the house yet fail when loading its
             // data.
-            if (prodData.ProductionType == ProductionType.BROILER || prodData.ProductionType == ProductionType.DUCK_BROILER || prodData.ProductionType == ProductionType.TURKEY_BROILER || prodData.ProductionType == ProductionType.LAYER_COMMERCIAL)
+            if (prodData.ProductionType == ProductionType.ChickenBroiler || prodData.ProductionType == ProductionType.Ducks || prodData.ProductionType == ProductionType.Turkey || prodData.ProductionType == ProductionType.LayerCommercial)
             {
                 // The batch's type is copied onto the location before the property is initialized,
                 // so the displayed type text reflects the current batch rather than whatever the
@@ -208,13 +207,13 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
         {
             switch (type)
             {
-                case ProductionType.TURKEY_BROILER:
+                case ProductionType.Turkey:
                     return mContainer.GetInstance<TurkeyProductionController>();
-                case ProductionType.BROILER:
+                case ProductionType.ChickenBroiler:
                     return mContainer.GetInstance<BroilerProductionController>();
-                case ProductionType.DUCK_BROILER:
+                case ProductionType.Ducks:
                     return mContainer.GetInstance<DuckBroilerProductionController>();
-                case ProductionType.LAYER_COMMERCIAL:
+                case ProductionType.LayerCommercial:
                     return mContainer.GetInstance<LayerCommercialProductionController>();
                 default:
                     return null;

@@ -26,7 +26,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
         /// <summary>
         /// The light program is offered only for commercial layers that have light info.
         /// </summary>
-        public bool SupportedLightProgram => ProdData != null && ProdData.ProductionType == ProductionType.LAYER_COMMERCIAL && !string.IsNullOrEmpty(LightInfo);
+        public bool SupportedLightProgram => ProdData != null && ProdData.ProductionType == ProductionType.LayerCommercial && !string.IsNullOrEmpty(LightInfo);
         public string LightInfo { get; set; }
 
         public ProductionsOverviewData()

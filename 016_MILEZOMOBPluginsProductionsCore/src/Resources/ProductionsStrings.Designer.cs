@@ -374,6 +374,15 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Only the most recent campylobacter sample of a house can be edited..
+        /// </summary>
+        public static string Campylobacter_NotMostRecentError {
+            get {
+                return ResourceManager.GetString("Campylobacter_NotMostRecentError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Campylobacter.
         /// </summary>
         public static string Campylobacter_Title {

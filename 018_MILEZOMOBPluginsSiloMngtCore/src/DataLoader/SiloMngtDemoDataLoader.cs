@@ -91,7 +91,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
             catch (Exception e)
             {
                 D.LogW(e.ToString());
-                args = new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(CoreErrorCode.GENERIC_LOCAL_ERROR));
+                args = new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(CoreErrorCode.CannotLoadDemoData));
             }
 
             // The task is already completed, since the work above runs synchronously. Calling Load

@@ -12,7 +12,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.Error
     public class SiloMngtErrorHelper : BaseMilezoErrorHelper
     {
         #region Properties
-        public override PlatformType ErrorPlatform => PlatformType.Sdm;
+        public override PlatformType ErrorPlatform => PlatformType.Mobile;
         /// <summary>
         /// Plugin number that tells this plugin's error codes apart from those of other plugins.
         /// </summary>

@@ -18,6 +18,8 @@ using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MOB.Common.TaskAction;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

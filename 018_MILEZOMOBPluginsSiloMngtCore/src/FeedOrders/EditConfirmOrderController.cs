@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MILEZO.Core.Shared.Plugins.Main.Core.Constants;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Data.CachedObjs;
 using MILEZO.MOB.Data.Countries;
-using MILEZO.MOB.Data.MilezoId;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Helper;
@@ -21,8 +18,9 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
-using MOB.Common.Extentions;
 using MOB.Common.TaskAction;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

@@ -10,9 +10,9 @@ using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
-using MOB.Common.Extentions;
 using MOB.Common;
 using MOB.Common.TaskAction;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

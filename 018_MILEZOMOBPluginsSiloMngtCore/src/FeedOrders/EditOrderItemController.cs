@@ -8,18 +8,15 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
-using MILEZO.MOB.Data.Masterdata.FeedAdditives;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Data.Helper.Exceptions;
 using MILEZO.MOB.Data.Masterdata;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MILEZO.MOB.Data.Masterdata.Components;
-using MILEZO.MOB.Data.Masterdata.FeedProcesses;
 using MILEZO.MOB.Data.Helper;
-using MILEZO.MOB.Data.ChangeLogs;
 using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Data.Permissions;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

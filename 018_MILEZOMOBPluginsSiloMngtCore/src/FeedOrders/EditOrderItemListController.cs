@@ -7,11 +7,8 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Helper;
-using MILEZO.MOB.Data.Helper.Exceptions;
 using MILEZO.MOB.Data.Masterdata;
 using MILEZO.MOB.Data.Masterdata.Components;
-using MILEZO.MOB.Data.Masterdata.FeedAdditives;
-using MILEZO.MOB.Data.Masterdata.FeedProcesses;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
@@ -21,6 +18,7 @@ using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

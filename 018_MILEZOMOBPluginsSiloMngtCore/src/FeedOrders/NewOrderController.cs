@@ -13,6 +13,7 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

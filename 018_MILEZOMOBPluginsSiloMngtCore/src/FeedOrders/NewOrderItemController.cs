@@ -14,6 +14,7 @@ using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

@@ -14,6 +14,8 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
+using System;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {

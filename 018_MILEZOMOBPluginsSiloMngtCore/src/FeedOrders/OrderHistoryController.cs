@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.FeedOrders.Silos;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Property;
@@ -13,6 +12,8 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
+using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {
@@ -59,8 +60,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
                 {
                     // Orders without a status are excluded; the newest modification comes first,
                     // though the row shows the creation time.
-                    foreach(var orderData in ret.Data.FindAll(o => o.OrderObj.Status.HasValue && (o.OrderObj.Status.Value == (long) IncomingFeedOrderStatus.Cancelled 
-                        || o.OrderObj.Status.Value == (long)IncomingFeedOrderStatus.Delivered)).OrderByDescending(t => t.OrderObj.ModifiedTime).ToList())
+                    foreach(var orderData in ret.Data.FindAll(o => o.OrderObj.Status.HasValue && (o.OrderObj.Status.Value == (long) OrderStatus.Rejected 
+                        || o.OrderObj.Status.Value == (long)OrderStatus.Delivered)).OrderByDescending(t => t.OrderObj.ModifiedTime).ToList())
                     {
                         OrderViewModel vm = new OrderViewModel();
                         vm.OrderId = orderData.OrderObj.Id;

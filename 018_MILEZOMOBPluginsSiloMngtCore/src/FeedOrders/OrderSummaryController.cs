@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using MILEZO.MOB.Core.Events;
-using MILEZO.MOB.Core.Localization.Resources;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Core.SimpleDIContainer;
-using MILEZO.MOB.Plugins.SiloMngt.Core.Location;
 using MOB.Common.TaskAction;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 using MILEZO.MOB.Data.Property;
@@ -13,24 +9,19 @@ using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Localization.Resources;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Masterdata.Components;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MILEZO.MOB.Common;
-using MILEZO.MOB.Api.Converter;
-using MILEZO.Shared.OrganizationApi.V1;
 using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Data.Farms;
-using MILEZO.MOB.Data.Location;
 using MILEZO.MOB.Data.OrganizationUsers;
-using MILEZO.MOB.Data.OrganizationUsers.ApiControllers;
-using MILEZO.MOB.Data.PropertyHelper;
-using MILEZO.MOB.Data.Api;
-using MILEZO.MOB.Api.Helper;
 using MILEZO.MOB.Data.Organizations;
 using MILEZO.MOB.Data.Countries;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
+using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {
@@ -130,7 +121,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 		/// </summary>
 		public bool IsAllowConfirmOrder(FeedOrderObjectData data)
 		{
-			if(data?.OrderObj?.FMSupplierId != Guid.Empty.ToString() && data?.OrderObj?.Status == (int)OrderStatus.WaitingForConfirmation)
+			if(data?.OrderObj?.FMSupplierId != Guid.Empty.ToString() && data?.OrderObj?.Status == (int)OrderStatus.Ordered)
 			{
 				return true;
 			}
@@ -145,7 +136,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 		/// </summary>
 		public bool IsAllowConfirmDelivery(FeedOrderObjectData data)
 		{
-			if(data?.OrderObj?.FMSupplierId == Guid.Empty.ToString() && (data?.OrderObj?.Status == (int)OrderStatus.AwaitingDelivery || data?.OrderObj?.Status == (int)OrderStatus.PartiallyDelivered))
+			if(data?.OrderObj?.FMSupplierId == Guid.Empty.ToString() && (data?.OrderObj?.Status == (int)OrderStatus.Confirmed || data?.OrderObj?.Status == (int)OrderStatus.Loaded))
 			{
 				return true;
 			}
@@ -159,7 +150,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 		/// </summary>
 		public bool IsAllowCancelOrder(FeedOrderObjectData data)
 		{
-			if(data?.OrderObj?.FMSupplierId != Guid.Empty.ToString() && (data?.OrderObj?.Status == (int)OrderStatus.WaitingForConfirmation || data?.OrderObj?.Status == (int)OrderStatus.AwaitingDelivery))
+			if(data?.OrderObj?.FMSupplierId != Guid.Empty.ToString() && (data?.OrderObj?.Status == (int)OrderStatus.Ordered || data?.OrderObj?.Status == (int)OrderStatus.Confirmed))
 			{
 				return true;
 			}
@@ -172,7 +163,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
         /// </summary>
         public bool IsAllowEditOrder(FeedOrderObjectData data)
         {
-            if (data?.OrderObj?.FMSupplierId != Guid.Empty.ToString() && data?.OrderObj?.Status == (int)OrderStatus.AwaitingDelivery)
+            if (data?.OrderObj?.FMSupplierId != Guid.Empty.ToString() && data?.OrderObj?.Status == (int)OrderStatus.Confirmed)
             {
                 return true;
             }
@@ -212,9 +203,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 				"OrderSummaryController.CancelOrder",
 				async (cancellationToken) => {
 
-					// The cancel reason is always NoLongerNeeded; the user is never asked for a
+					// The cancel reason is always CustomerCancel; the user is never asked for a
 					// reason.
-					var orderData = await mOrderApiManager.CancelOrder(orderId, MILEZO.Shared.Plugins.FeedMgmt.Web.V1.RejectReason.NoLongerNeeded, cancellationToken);
+					var orderData = await mOrderApiManager.CancelOrder(orderId, MILEZO.Shared.Plugins.FeedMgmt.Web.V1.RejectReason.CustomerCancel, cancellationToken);
 					if(orderData.HasError) return new MilezoEventArgs<FeedOrderObjectData>(orderData);
 
 					FeedOrderObjectData data = new FeedOrderObjectData();

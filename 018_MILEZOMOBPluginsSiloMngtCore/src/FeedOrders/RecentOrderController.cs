@@ -10,6 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using OrderProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderProperty;
+using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
 {
@@ -53,7 +55,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
                     // Orders with no status are dropped, as are delivered and cancelled ones.
                     // Sorting is by last modified time, not by creation time, so an order that
                     // changes rises to the top.
-                    var list = result.Data.FindAll(o => o.OrderObj.Status.HasValue && o.OrderObj.Status != OrderStatus.Delivered && o.OrderObj.Status != OrderStatus.Cancelled)
+                    var list = result.Data.FindAll(o => o.OrderObj.Status.HasValue && o.OrderObj.Status != (int)OrderStatus.Delivered && o.OrderObj.Status != (int)OrderStatus.Rejected)
                         .OrderByDescending(t => t.OrderObj.ModifiedTime)
                         .ToList();
 

@@ -7,7 +7,6 @@ using MILEZO.MOB.Api.Silo;
 using MILEZO.MOB.Data.Silos;
 using System.Collections.Generic;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.ShowProperty;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Overview.Property;
 using System.Threading.Tasks;
@@ -15,7 +14,6 @@ using System.Threading;
 using MILEZO.MOB.Data.Masterdata.Components;
 using MILEZO.MOB.Data.Silos.Activities.FillLevels;
 using MILEZO.MOB.Data.Silos.Activities.FeedDeliveries;
-using MOB.Common.SessionHandler;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.FeedConsumptions;
@@ -28,9 +26,8 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Model;
 using MOB.Common.Data;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.FeedConsumptions;
-using MILEZO.MOB.Data.Masterdata.FeedStarterGroup;
-using MILEZO.MOB.Data.Silos.Activities.FeedDeliveries.InputProposal;
 using MOB.Common.Error;
+using Silos = MILEZO.MOB.Data.Silos;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.Overview
 {

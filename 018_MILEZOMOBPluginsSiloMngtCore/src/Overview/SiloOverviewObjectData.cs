@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MILEZO.MOB.Data.ShowProperty;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Silos;
 using System.Linq;

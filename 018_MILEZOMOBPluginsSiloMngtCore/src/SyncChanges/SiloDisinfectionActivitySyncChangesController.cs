@@ -1,6 +1,5 @@
 using MILEZO.MOB.Api.Silo.Activities;
 using MILEZO.MOB.Api.Silo.Activities.Disinfections;
-using MILEZO.MOB.MOB.Plugins.Core.SyncChanges;
 using MILEZO.MOB.Data.Silos.Activities;
 using MILEZO.MOB.Data.Silos.Activities.Disinfections;
 using MOB.Common.DB;

@@ -1,7 +1,6 @@
 using MILEZO.MOB.Api.Param;
 using MILEZO.MOB.Api.Silo.Activities;
 using MILEZO.MOB.Api.Silo.Activities.FeedDeliveries;
-using MILEZO.MOB.MOB.Plugins.Core.SyncChanges;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Data.Sync.Controller;
 using MILEZO.MOB.Data.Sync.Model.Table;
@@ -12,9 +11,6 @@ using MOB.Common;
 using MILEZO.MOB.Data.Silos.Activities.FeedDeliveries;
 using System.Net.Http;
 using MILEZO.MOB.Data.Farms;
-using MILEZO.MOB.Data.Animals;
-using MILEZO.MOB.Data.Mlps;
-using MILEZO.MOB.Data.Animals.Journals;
 using MILEZO.MOB.Data.Silos;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.SyncChanges {

@@ -1,5 +1,4 @@
 using MILEZO.MOB.Core.Connection.Transition;
-using MILEZO.MOB.Data.ApiData;
 using MOB.Common.TaskAction;
 using System.Threading;
 using System.Threading.Tasks;

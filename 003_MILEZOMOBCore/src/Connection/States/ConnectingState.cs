@@ -51,7 +51,7 @@ namespace MILEZO.MOB.Core.Connection.States
             var results = mExecutingResults.Values;
             // An empty result set counts as success, so a reason that is not a sign-in, or a
             // missing auth service, goes on to data loading.
-            bool isAllSuccess = results.Count(r => r.State == ResultState.Fail || r.State == ResultState.NotReady) == 0;
+            bool isAllSuccess = results.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) == 0;
             MilezoEventArgs nextStateResult = null;
             if (isAllSuccess)
             {
@@ -63,7 +63,7 @@ namespace MILEZO.MOB.Core.Connection.States
             {
                 // Fail takes precedence over NotReady: a hard failure becomes a sign-out, while a
                 // NotReady-only outcome becomes a sign-in failure.
-                var failedResult = results.FirstOrDefault(r => r.State == ResultState.Fail);
+                var failedResult = results.FirstOrDefault(r => r.State == ResultState.Error);
                 if (failedResult != null)
                 {
                     Result = failedResult;

@@ -58,7 +58,7 @@ namespace MILEZO.MOB.Core.Connection.States
             // Farm data and permissions depend on organisation data, so every organisation task
             // must finish before the results are checked.
             await Task.WhenAll(mExecutingTasks.Values);
-            if (mExecutingResults.Values.Count(r => r.State == ResultState.Fail || r.State == ResultState.NotReady) > 0)
+            if (mExecutingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) > 0)
             {
                 MobErrorInfo errorInfo = mErrorHelper.GetMobErrorInfo(CoreErrorCode.DataLoadingConnectionStateNotContinue, MobErrorType.Critical);
                 mExecutingResults.Add(KEY_NOT_CONTINUE, new MilezoEventArgs(errorInfo));
@@ -129,7 +129,7 @@ namespace MILEZO.MOB.Core.Connection.States
             // Waits for the farm and plugin tasks started at the end of Enter.
             await Task.WhenAll(mExecutingTasks.Values);
             var results = mExecutingResults.Values;
-            bool isSucceed = results.Count(r => r.State == ResultState.Fail || r.State == ResultState.NotReady) == 0;
+            bool isSucceed = results.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) == 0;
             var databaseService = Connection.Container.GetInstance<IDatabaseService>();
             var essentialSetting = Connection.Container.GetInstance<ApplicationSettings>();
             // The sync time is stamped on every outcome, including failures.
@@ -148,7 +148,7 @@ namespace MILEZO.MOB.Core.Connection.States
                 // The order is Fail, then an aborted organisation stage, then NotReady-only later
                 // stages. The last case still counts as loaded and goes offline, but with a
                 // failure reason.
-                var failedResult = results.FirstOrDefault(r => r.State == ResultState.Fail);
+                var failedResult = results.FirstOrDefault(r => r.State == ResultState.Error);
                 if (failedResult != null)
                 {
                     Result = failedResult;

@@ -51,7 +51,7 @@ namespace MILEZO.MOB.Core.Connection.States
             // Plugin demo data depends on the main demo data, so all main tasks must finish before
             // the results are checked.
             await Task.WhenAll(mExecutingTasks.Values);
-            if (mExecutingResults.Values.Count(r => r.State == ResultState.Fail || r.State == ResultState.NotReady) > 0)
+            if (mExecutingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) > 0)
             {
                 var errorInfo = mErrorHelper.GetMobErrorInfo(CoreErrorCode.DemoDataLoadingConnectionStateFailed, MobErrorType.Critical);
                 mExecutingResults.Add(KEY_NOT_CONTINUE, new MilezoEventArgs(errorInfo));
@@ -111,7 +111,7 @@ namespace MILEZO.MOB.Core.Connection.States
             Task<MilezoEventArgs> transitToState = null;
             // Any Fail or NotReady result, including the Not Continue marker, ends the demo
             // attempt with one critical error.
-            if (mExecutingResults.Values.Count(r => r.State == ResultState.Fail || r.State == ResultState.NotReady) <= 0)
+            if (mExecutingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) <= 0)
             {
                 var demoOnlineState = new DemoOnlineState(this);
                 transitToState = TryTransitToState(demoOnlineState, new DemoDataLoadingSuccessTransitionReason(Result), cts);

@@ -82,6 +82,7 @@ namespace MILEZO.MOB.Core.Connection.States
 			switch (reason.Type)
 			{
 				case TransitionReasonType.ActionInitConnect:
+				case TransitionReasonType.ActionInitDataLoading:
 				case TransitionReasonType.ActionDataLoading:
 				case TransitionReasonType.ActionDemoDataLoading:
 					return true;

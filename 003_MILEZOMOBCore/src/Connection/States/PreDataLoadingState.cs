@@ -114,7 +114,7 @@ namespace MILEZO.MOB.Core.Connection.States
 
 			// One SignOut or Fail among the results is enough to take the failure branch. Results
 			// of any other state count as success.
-			var ok = mExecutingResults.Values.Count(r => r.State == ResultState.SignOut || r.State == ResultState.Fail) == 0;
+			var ok = mExecutingResults.Values.Count(r => r.State == ResultState.SignOut || r.State == ResultState.Error) == 0;
 
 			var user = mUserManager.GetCurrentUser();
 			var pluginHost = Connection.Container.GetInstance<PluginHost>();
@@ -171,7 +171,7 @@ namespace MILEZO.MOB.Core.Connection.States
 				}
 				else
 				{
-					var dataLoadingFail = mExecutingResults.Values.FirstOrDefault(r => r.State == ResultState.Fail);
+					var dataLoadingFail = mExecutingResults.Values.FirstOrDefault(r => r.State == ResultState.Error);
 					// At least one Fail must exist here, because ok was false and no SignOut was
 					// found.
 					Result = dataLoadingFail;
@@ -218,6 +218,7 @@ namespace MILEZO.MOB.Core.Connection.States
 				case TransitionReasonType.ActionUserVerified:
 				case TransitionReasonType.ActionDataLoadingFail:
 				case TransitionReasonType.ActionUserUnverified:
+				case TransitionReasonType.ActionOffline:
 					return true;
 				default:
 					return false;

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.ApiData;
 using MOB.Common.Data;
 
 namespace MILEZO.MOB.Core.Connection.Transition

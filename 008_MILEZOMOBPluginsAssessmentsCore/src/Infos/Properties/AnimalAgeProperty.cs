@@ -7,7 +7,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.Shared.Core.Enums;
 using SimpleInjector;
-using MOB.Common.Property.Id;
 
 namespace MILEZO.MOB.Plugins.Assessments.Core.Infos.Properties
 {
@@ -53,7 +52,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Infos.Properties
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = PropertyStrings.AssessmentPropertyName_BirdAge,
-                ValueType = DataType.Int32,
+                ValueType = DataType.Numeric,
                 Required = true,
             };
             Min = 0;

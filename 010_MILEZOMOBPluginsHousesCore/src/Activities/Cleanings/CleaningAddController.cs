@@ -31,7 +31,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Activities.Cleanings
         private readonly CleaningSubstanceManager mCleaningSubstanceManager;
         private readonly ServiceProviderManager mServiceProviderManager;
         private readonly LocationManager mLocationManager;
-        public string Title => Resources.Cleaning_Title;
+        public string Title => Resources.HousesStrings.Cleaning_Title;
         public bool HasWritePermission => MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_LOCATION_ACTIVITY);
 
         public CleaningAddController(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService, LocationCleaningManager cleaningManager, CleaningSubstanceManager cleaningSubstanceManager, ServiceProviderManager serviceProviderManager, LocationManager locationManager) : base(schedulerProvider.MediumPriorityScheduler)

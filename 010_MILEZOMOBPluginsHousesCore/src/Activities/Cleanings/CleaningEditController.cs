@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Activities.Cleanings
         private readonly IDatabaseService mDbService;
         private readonly LocationCleaningManager mCleaningManager;
 
-        public string Title => Resources.Cleaning_Title;
+        public string Title => Resources.HousesStrings.Cleaning_Title;
         public bool HasWritePermission => MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_LOCATION_ACTIVITY);
 
         public CleaningEditController(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService, LocationCleaningManager cleaningManager) : base(schedulerProvider.MediumPriorityScheduler)

@@ -14,7 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static MILEZO.MOB.Data.Locations.Activities.Disinfections.Properties;
+using MILEZO.MOB.Data.Locations.Activities.Disinfections.Properties;
 
 namespace MILEZO.MOB.Plugins.Houses.Core.Activities.Disinfections
 {

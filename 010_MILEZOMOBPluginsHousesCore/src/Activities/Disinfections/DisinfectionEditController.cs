@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Activities.Disinfections
         private readonly IDatabaseService mDbService;
         private readonly LocationDisinfectionManager mDisinfectionManager;
 
-        public string Title => Resources.Disinfection_Title;
+        public string Title => Resources.HousesStrings.Disinfection_Title;
         public bool HasWritePermission => MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_LOCATION_ACTIVITY);
 
         public DisinfectionEditController(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService, LocationDisinfectionManager disinfectionManager) : base(schedulerProvider.MediumPriorityScheduler)

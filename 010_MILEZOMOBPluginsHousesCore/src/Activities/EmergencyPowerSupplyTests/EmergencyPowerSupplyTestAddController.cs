@@ -12,7 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static MILEZO.MOB.Data.Locations.Activities.EmergencyPowerSupplyTests.Properties;
+using MILEZO.MOB.Data.Locations.Activities.EmergencyPowerSupplyTests.Properties;
 
 namespace MILEZO.MOB.Plugins.Houses.Core.Activities.EmergencyPowerSupplyTests
 {

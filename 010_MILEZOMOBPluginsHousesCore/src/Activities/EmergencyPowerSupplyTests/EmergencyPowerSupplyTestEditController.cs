@@ -1,6 +1,7 @@
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Locations.Activities.EmergencyPowerSupplyTests;
+using Properties = MILEZO.MOB.Data.Locations.Activities.EmergencyPowerSupplyTests.Properties;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;

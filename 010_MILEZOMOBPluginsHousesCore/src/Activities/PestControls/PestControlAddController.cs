@@ -105,7 +105,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Activities.PestControls
         public Task<MilezoEventArgs<MasterChangeInfo>> SetData(ModelData<LocationPestControl> data)
         {
             // The task name uses PestControlController, not this class's name.
-            return PerformTask<MilezoEventArgs<MasterChangeInfo>>(nameof(PestControlController) + "." + nameof(SetData), (ct) =>
+            return PerformTask<MilezoEventArgs<MasterChangeInfo>>("PestControlController." + nameof(SetData), (ct) =>
             {
                 // Invalid input returns the error without opening a writable database.
                 var validationError = data.Validate();

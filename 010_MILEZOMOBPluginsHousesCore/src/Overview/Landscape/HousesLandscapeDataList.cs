@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MILEZO.MOB.Core.Grid;
-using MILEZO.MOB.Core.Interfaces;
 
 namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape
 {

@@ -119,7 +119,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
         {
             List<IGraphSeriesData> values = new List<IGraphSeriesData>
             {
-                new GraphSeriesData(wfrRationProperty.SafeConvertedNumericValue)
+                new GraphSeriesData((double)wfrRationProperty.SafeConvertedNumericValue)
             };
 
             // The axis never ends below maxValue, so the bar keeps a common scale even when
@@ -150,7 +150,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 // after Initialize, before the next Obj is assigned.
                 wfrRationProperty.Obj = data;
                 wfrRationProperty.Initialize();
-                values.Add(new GraphSeriesPoint(data.DayOffset, wfrRationProperty.SafeConvertedNumericValue));
+                values.Add(new GraphSeriesPoint(data.DayOffset, (double)wfrRationProperty.SafeConvertedNumericValue));
             }
 
             int maxDay = todayBatchDay;

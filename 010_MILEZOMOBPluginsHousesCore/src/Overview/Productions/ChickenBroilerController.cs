@@ -107,13 +107,13 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 LocationId = location.Id,
                 LocationName = location.Name,
                 ProductionType = location.ProductionType.Value,
-                IsEmptyHouse = prodData.State == ProductionState.EmptyHouse || prodData.State == ProductionState.Empty,
+                IsEmptyHouse = prodData.State == ProductionState.Empty || prodData.State == ProductionState.Error,
             };
 
-            // An empty house and an empty production both get blank PEF, FCR and WFR charts and
+            // An empty house and a production in error both get blank PEF, FCR and WFR charts and
             // return early, so none of the daily data is read. Only the subtitle differs between
             // them.
-            if (prodData.State == ProductionState.EmptyHouse)
+            if (prodData.State == ProductionState.Empty)
             {
                 result.Subtitle = IsBFNIntegrated(location.Id) ? HousesStrings.Houses_HouseIsEmpty : HousesStrings.Houses_HouseIsEmpty_TapToMoveIn;
                 result.TotalPefGraph = GetPefGraph(string.Empty, null, NORMAL_PEF_MAX);
@@ -122,17 +122,17 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 // production.
                 result.SetWfr(mAppSettings, new List<WfrData>(), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.Mixed, NORMAL_WFR_MAX);
+                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
-            else if (prodData.State == ProductionState.Empty)
+            else if (prodData.State == ProductionState.Error)
             {
                 result.Subtitle = "-";
                 result.TotalPefGraph = GetPefGraph(string.Empty, null, NORMAL_PEF_MAX);
                 result.TotalFcrGraph = GetFcrGraph(string.Empty, null, NORMAL_FCR_MAX);
                 result.SetWfr(mAppSettings, new List<WfrData>(), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.Mixed, NORMAL_WFR_MAX);
+                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
 
@@ -149,7 +149,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 
             // The living-bird daily figures from the move-in age up to today feed both the PEF and
             // the WFR steps, so they are loaded only once.
-            var dailyDatas = mProductionHelper.GetDailyDatas(readableDb, ProductionDailyDataType.Living, prodData, prodData.MoveInAge, todayBatchDay, ct);
+            var dailyDatas = mProductionHelper.GetDailyDatas(readableDb, ProductionDailyDataType.Deadbirds | ProductionDailyDataType.Weights | ProductionDailyDataType.FeedConsumptions | ProductionDailyDataType.WaterConsumptions, prodData, prodData.MoveInAge, todayBatchDay, ct);
 
             ct.ThrowIfCancellationRequested();
             UpdatePefResult(result, location, prodData, dailyDatas, todayBatchDay, farmStartOfDay);
@@ -233,7 +233,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                     // 9 goes before and day 10 goes after.
                     if (prodData.RootBatchDay == prodData.MoveInAge || day < prodData.RootBatchDay)
                     {
-                        //Before move (or root batch day, it is same as before move on 'ActivityType.broilerMoveIn) Data Calculation
+                        //Before move (or root batch day, it is same as before move on 'ActivityType.MoveIn) Data Calculation
                         beforeMoveArgs.Add(fcrRequestArg);
                     }
                     else
@@ -247,9 +247,9 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             // Days the flock has spent in this house, counted from the root batch day. With root
             // day 12 and target day 35 this is 23.
             var totalDays = targetBatchDay - prodData.RootBatchDay;
-            // Only the exact root activity "broiler/moveins" maps to broilerMoveIn. Any other
-            // value, null included, is treated as a move-in on the root batch day.
-            var activity = prodData.RootActivityType == "broiler/moveins" ? ActivityType.broilerMoveIn : ActivityType.broilerMoveInRootBatchDay;
+            // Only the exact root activity "broiler/moveins" maps to MoveIn. Any other
+            // value, null included, is treated as a move on the root batch day.
+            var activity = prodData.RootActivityType == "broiler/moveins" ? ActivityType.MoveIn : ActivityType.Move;
 
             try
             {

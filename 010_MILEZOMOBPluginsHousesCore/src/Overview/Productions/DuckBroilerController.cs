@@ -16,7 +16,6 @@ using System.Threading;
 using MILEZO.MOB.Data.CurveProfiles.Feeds;
 using MILEZO.MOB.Data.CurveProfiles.FeedValues;
 using MILEZO.MOB.Data.CurveProfiles.WaterValues;
-using MILEZO.MOB.Data.Characters;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Moves;
@@ -32,8 +31,6 @@ using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights;
 using MILEZO.MOB.Data.Locations.Inputs.Raw.Humidities;
 using MILEZO.MOB.Data.Locations.Inputs.Raw.Temperatures;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.Houses.Core.Overview.Property.Humidity;
-using MILEZO.MOB.Plugins.Houses.Core.Overview.Property.Temperature;
 using MILEZO.Shared.Production.Wfr;
 using MOB.Common.DB;
 using MOB.Common.Util;
@@ -166,12 +163,12 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 LocationId = location.Id,
                 LocationName = location.Name,
                 ProductionType = location.ProductionType.Value,
-                IsEmptyHouse = prodData.State == ProductionState.HasMoveOut || prodData.State == ProductionState.Empty
+                IsEmptyHouse = prodData.State == ProductionState.Empty || prodData.State == ProductionState.Error
             };
 
-            // Moved-out and empty houses get zero-valued graphs and an empty WFR list with batch
+            // Empty houses and productions in error get zero-valued graphs and an empty WFR list with batch
             // day -1. This way the card still renders without querying daily data.
-            if (prodData.State == ProductionState.HasMoveOut)
+            if (prodData.State == ProductionState.Empty)
             {
                 // The move-in hint is shown only when the location is not integrated, because an
                 // integrated house cannot be moved into from here.
@@ -191,10 +188,10 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 
                 result.SetWfr(mAppSettings, new List<WfrData>(0), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.MF, NORMAL_WFR_MAX);
+                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
-            if (prodData.State == ProductionState.Empty)
+            if (prodData.State == ProductionState.Error)
             {
                 result.Subtitle = "-";
 
@@ -210,7 +207,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 
                 result.SetWfr(mAppSettings, new List<WfrData>(0), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.MF, NORMAL_WFR_MAX);
+                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
 
@@ -227,11 +224,10 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             // Current BatchDay will be calculated using Current Time based on Timezone
             var productionDailyDatas = mProductionHelper.GetDailyDatas(
                 readableDb,
-                ProductionDailyDataType.MoveInDead
-                | ProductionDailyDataType.Weight
-                | ProductionDailyDataType.MoveInFeed
-                | ProductionDailyDataType.WaterConsumption
-                | ProductionDailyDataType.AssetMove,
+                ProductionDailyDataType.Deadbirds
+                | ProductionDailyDataType.Weights
+                | ProductionDailyDataType.FeedConsumptions
+                | ProductionDailyDataType.WaterConsumptions,
                 prodData,
                 prodData.MoveInAge,
                 todayBatchDay,
@@ -390,11 +386,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             // activity is handled as an asset move.
             var activityType = prodData.RootActivityType == "duck/moveins"
                 ? ActivityType.MoveIn
-                : ActivityType.AssetMove;
+                : ActivityType.Move;
 
             // A move weight is looked up only for asset moves. It stays null for move-ins or when
             // no move record exists.
-            decimal? moveWeight = activityType != ActivityType.AssetMove
+            decimal? moveWeight = activityType != ActivityType.Move
                 ? null
                 : mMoveManager.GetData(readableDb, prodData.RootActivityId)?.MoveWeight;
 
@@ -629,12 +625,12 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 }
                 else if (mHumidityAggrManager.GetAllQuery(readableDb).Where(x =>
                              x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay &&
-                             x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)HumiditySensorPlacement.AvgData)
+                             x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside)
                     .Any())
                 {
                     var type = mHumidityAggrManager.GetAllQuery(readableDb).Where(x =>
                              x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay &&
-                             x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)HumiditySensorPlacement.AvgData).FirstOrDefault();
+                             x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
                     result.Humidity = type.Avg;
                 }
 
@@ -646,11 +642,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 else if (mTemperatureAggrManager.GetAllQuery(readableDb).Where(x =>
                              x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay &&
                              x.ToTick >= startOfBatchDay &&
-                             x.SensorPlacement == (int)TemperatureSensorPlacement.AvgData).Any())
+                             x.SensorPlacement == (int)SensorPlacement.Inside).Any())
                 {
                     var type = mTemperatureAggrManager.GetAllQuery(readableDb).Where(x =>
                         x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay &&
-                        x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)TemperatureSensorPlacement.AvgData).FirstOrDefault();
+                        x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
                     result.Temperature = type.Avg;
                 }
 

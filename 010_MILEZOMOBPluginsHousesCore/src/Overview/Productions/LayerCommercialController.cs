@@ -31,7 +31,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.EggWeights;
 
 namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 {
@@ -124,29 +123,29 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 LocationId = location.Id,
                 LocationName = location.Name,
                 ProductionType = location.ProductionType.Value,
-                IsEmptyHouse = prodData.State == ProductionState.EmptyHouse || prodData.State == ProductionState.MoveOutAll,
+                IsEmptyHouse = prodData.State == ProductionState.Empty || prodData.State == ProductionState.Error,
                 Chart1Title = HousesStrings.Houses_TotalEgg,
                 Chart2Title = HousesStrings.Houses_LayingRate,
                 Chart3Title = HousesStrings.Houses_EggProduction
             };
-            // An empty house, or one where all birds have moved out, returns before the daily data
+            // An empty house, or a production in error, returns before the daily data
             // is read. It gets an empty WFR with day -1 and empty graphs, so the view still has
             // graph objects to draw.
-            if (prodData.State == ProductionState.EmptyHouse)
+            if (prodData.State == ProductionState.Empty)
             {
                 result.Subtitle = IsBFNIntegrated(location.Id) ? HousesStrings.Houses_HouseIsEmpty : HousesStrings.Houses_HouseIsEmpty_TapToMoveIn;
                 result.SetWfr(mAppSettings, new List<WfrData>(), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.Unspecified, NORMAL_WFR_MAX);
+                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
 
-            if (prodData.State == ProductionState.MoveOutAll)
+            if (prodData.State == ProductionState.Error)
             {
                 result.Subtitle = "-";
                 result.SetWfr(mAppSettings, new List<WfrData>(), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.Unspecified, NORMAL_WFR_MAX);
+                result.WfrHistoryGraph = GetWfrHistoryGraph(new List<WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
 
@@ -160,11 +159,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             // Today's daily data is read from MoveInAge up to today. The cumulative hen-day and
             // hen-housed figures need every earlier day, not just today.
             var todayDailyDatas = mProductionHelper.GetDailyDatas(readableDb,
-                                                                  ProductionDailyDataType.EggProduction |
-                                                                  ProductionDailyDataType.BirdCount |
-                                                                  ProductionDailyDataType.DeadBird |
-                                                                  ProductionDailyDataType.EggCount |
-                                                                  ProductionDailyDataType.EggWeight,
+                                                                  ProductionDailyDataType.FeedConsumptions |
+                                                                  ProductionDailyDataType.WaterConsumptions |
+                                                                  ProductionDailyDataType.Deadbirds |
+                                                                  ProductionDailyDataType.EggCounts |
+                                                                  ProductionDailyDataType.EggWeights,
                                                                   prodData, prodData.MoveInAge, todayBatchDay,
                                                                   ct);
 

@@ -110,10 +110,10 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 ProductionType = location.ProductionType.Value,
             };
 
-            // Both uninitialized and empty houses return early with blank graphs; only the
+            // Both empty houses and productions in error return early with blank graphs; only the
             // subtitle differs.
-            result.IsEmptyHouse = prodData.State == ProductionState.Uninitialized || prodData.State == ProductionState.Empty;
-            if (prodData.State == ProductionState.Uninitialized)
+            result.IsEmptyHouse = prodData.State == ProductionState.Empty || prodData.State == ProductionState.Error;
+            if (prodData.State == ProductionState.Empty)
             {
                 result.Subtitle = IsBFNIntegrated(location.Id) ?                
                     HousesStrings.Houses_HouseIsEmpty : HousesStrings.Houses_HouseIsEmpty_TapToMoveIn;
@@ -122,17 +122,17 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 // -1 as the batch day with an empty list marks there being no current day to show.
                 result.SetWfr(mAppSettings, new List<Shared.Production.Wfr.WfrData>(), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-				result.WfrHistoryGraph = GetWfrHistoryGraph(new List<Shared.Production.Wfr.WfrData>(), 0, 0, string.Empty, Gender.All, NORMAL_WFR_MAX);
+				result.WfrHistoryGraph = GetWfrHistoryGraph(new List<Shared.Production.Wfr.WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
-            else if (prodData.State == ProductionState.Empty)
+            else if (prodData.State == ProductionState.Error)
             {
                 result.Subtitle = "-";
                 result.TotalFcrGraph = GetFcrGraph(string.Empty, null, null);
                 result.WeekFcrGraph = GetFcrGraph(string.Empty, null, null);
                 result.SetWfr(mAppSettings, new List<Shared.Production.Wfr.WfrData>(), -1);
                 result.WfrGraph = GetWfrGraph(new WaterFeedRatioProperty(), NORMAL_WFR_MAX);
-				result.WfrHistoryGraph = GetWfrHistoryGraph(new List<Shared.Production.Wfr.WfrData>(), 0, 0, string.Empty, Gender.All, NORMAL_WFR_MAX);
+				result.WfrHistoryGraph = GetWfrHistoryGraph(new List<Shared.Production.Wfr.WfrData>(), 0, 0, string.Empty, Gender.AsHatched, NORMAL_WFR_MAX);
                 return result;
             }
 
@@ -144,7 +144,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             // throws instead of returning a partial result.
             ct.ThrowIfCancellationRequested();
 
-			var dailyDatas = mProductionHelper.GetDailyDatas(readableDb, ProductionDailyDataType.MigrationInfo, prodData, prodData.MoveInAge, todayBatchDay, ct);
+			var dailyDatas = mProductionHelper.GetDailyDatas(readableDb, ProductionDailyDataType.Weights | ProductionDailyDataType.FeedConsumptions | ProductionDailyDataType.WaterConsumptions, prodData, prodData.MoveInAge, todayBatchDay, ct);
 			result.Subtitle = string.Format(HousesStrings.Houses_BatchDay, todayBatchDay);
             ct.ThrowIfCancellationRequested();
 
@@ -233,10 +233,10 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 			// lies before the root.
 			var daysInHouse = targetBatchDay - prodData.RootBatchDay;
             // Any root activity type other than the move-in string is treated as a set.
-            var activityType = prodData.RootActivityType == "turkey/moveins" ? ActivityType.MoveIn : ActivityType.Set;
+            var activityType = prodData.RootActivityType == "turkey/moveins" ? ActivityType.MoveIn : ActivityType.Move;
             // The move weight is read only for a set root; a move-in root passes null weight to
             // the calculation.
-            decimal? weight = activityType == ActivityType.Set ? mMoveManager.GetData(readableDb, prodData.RootActivityId)?.MoveWeight : null;
+            decimal? weight = activityType == ActivityType.Move ? mMoveManager.GetData(readableDb, prodData.RootActivityId)?.MoveWeight : null;
 
             // Stays null when the calculation throws, which the graph then shows as a zero bar.
             decimal? result_fcr = null;
@@ -329,7 +329,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             // with null weight here.
             decimal? weight = prodData.RootActivityType != "turkey/moves" ? null : mMoveManager.GetData(readableDb, prodData.RootActivityId)?.MoveWeight;
             var daysInHouse = targetBatchDay - prodData.RootBatchDay;
-            var activityType = prodData.RootActivityType == "turkey/moveins" ? ActivityType.MoveIn : ActivityType.Set;
+            var activityType = prodData.RootActivityType == "turkey/moveins" ? ActivityType.MoveIn : ActivityType.Move;
             decimal? result_fcr = null;
             try
             {
@@ -469,7 +469,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 
 				// One combined-gender record in either deaths or weights turns the whole day to
 				// non-gendered display, even after a split.
-				bool hasCombinedGender = deadBirds.Any(x => x.Gender == (int)Gender.All) || weights.Any(x => x.Gender == (int)Gender.All);
+				bool hasCombinedGender = deadBirds.Any(x => x.Gender == (int)Gender.AsHatched) || weights.Any(x => x.Gender == (int)Gender.AsHatched);
 
 				result.IsGenderBased = mProductionHelper.IsSplitted(prodData, endTick) && !hasCombinedGender;
                 // Bird count is taken at the end of the range, so per-bird feed and water divide
@@ -536,9 +536,9 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 					var humidities = mHumidityManager.GetDataByTickRange(readableDb, prodData.LocationId, startTick, endTick);
                     result.Humidity = mProductionHelper.GetAverageHumidity(humidities);
 				}
-				else if (mHumidityAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)HumiditySensorPlacement.Average).Any())
+				else if (mHumidityAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).Any())
 				{
-					var humidities_aggr = mHumidityAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)HumiditySensorPlacement.Average).FirstOrDefault();
+					var humidities_aggr = mHumidityAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
 					result.Humidity = humidities_aggr.Avg;
 				}
 
@@ -547,9 +547,9 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 					var temperatures = mTemperatureManager.GetDataByTickRange(readableDb, prodData.LocationId, startTick, endTick);
                     result.Temperature = mProductionHelper.GetAverageTemperature(temperatures);
 				}
-				else if (mTemperatureAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)TemperatureSensorPlacement.Average).Any())
+				else if (mTemperatureAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).Any())
 				{
-					var temperatures_aggr = mTemperatureAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)TemperatureSensorPlacement.Average).FirstOrDefault();
+					var temperatures_aggr = mTemperatureAggrManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
 					result.Temperature = temperatures_aggr.Avg;
 				}
 			}

@@ -27,8 +27,6 @@ namespace MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Property
             };
 
             // Every ModuleType value that can reach the view needs an entry here to get a label.
-            // Broiler maps to the chicken broiler string, so the label is more specific than the
-            // enum name.
             Enums = new Dictionary<int, string>
             {
                 { (int)ModuleType.Unknown, MainPropertyStrings.ChangeLogPropertyType_Unknown },
@@ -37,7 +35,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Property
                 { (int)ModuleType.Farm, MainPropertyStrings.ChangeLogPropertyType_Farm } ,
                 { (int)ModuleType.House, MainPropertyStrings.ChangeLogPropertyType_House } ,
                 { (int)ModuleType.Silo, MainPropertyStrings.ChangeLogPropertyType_Silo } ,
-                { (int)ModuleType.Broiler, MainPropertyStrings.ChangeLogPropertyType_ChickenBroiler } ,
+                { (int)ModuleType.ChickenBroiler, MainPropertyStrings.ChangeLogPropertyType_ChickenBroiler } ,
                 { (int)ModuleType.TurkeyBroiler, MainPropertyStrings.ChangeLogPropertyType_TurkeyBroiler } ,
                 { (int)ModuleType.DuckBroiler, MainPropertyStrings.ChangeLogPropertyType_DuckBroiler } ,
                 { (int)ModuleType.LayerCommercial, MainPropertyStrings.ChangeLogPropertyType_LayerCommercial } ,

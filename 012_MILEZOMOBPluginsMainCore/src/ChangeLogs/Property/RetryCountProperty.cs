@@ -22,7 +22,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.ChangeLogPropertyName_RetryCount,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
                 Precision = 0,
                 ReadOnly = true
             };

@@ -32,7 +32,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Property
                 { (int)ChangesStatus.Unknown, MainPropertyStrings.ChangeLogPropertyType_StatusUnknown },
                 { (int)ChangesStatus.Pending, MainPropertyStrings.ChangeLogPropertyType_StatusPending },
                 { (int)ChangesStatus.Success, MainPropertyStrings.ChangeLogPropertyType_StatusSuccess },
-                { (int)ChangesStatus.Fail, MainPropertyStrings.ChangeLogPropertyType_StatusFailed },
+                { (int)ChangesStatus.Failed, MainPropertyStrings.ChangeLogPropertyType_StatusFailed },
                 { (int)ChangesStatus.Executing, MainPropertyStrings.ChangeLogPropertyType_StatusExecuting },
                 { (int)ChangesStatus.Editing, MainPropertyStrings.ChangeLogPropertyType_StatusEditing },
                 { (int)ChangesStatus.Cancelled, MainPropertyStrings.ChangeLogPropertyType_StatusCancelled }

@@ -341,7 +341,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings
                 }
 
                 // Called after commit so waiting sync work picks up the stored new interval.
-                mDataSyncService.ResumeGetWaiting();
+                mDataSyncService.ResumeGetWaiting(false);
             }
         }
 

@@ -140,8 +140,8 @@ namespace MILEZO.MOB.Plugins.Main.Core.Organizations.Selection
 
                     ResultState state;
 
-                    // A loader result counts as a failure when its state is Faulted or Failed.
-                    var hasFailures = executingResults.Values.Count(r => r.State == ResultState.Faulted || r.State == ResultState.Failed) > 0;
+                    // A loader result counts as a failure when its state is Error or Fail.
+                    var hasFailures = executingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.Fail) > 0;
                     if (!hasFailures)
                     {
                         state = ResultState.Success;

@@ -1,3 +1,4 @@
+using System;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.App;
 using MILEZO.MOB.Plugins.Main.Core.Resources;

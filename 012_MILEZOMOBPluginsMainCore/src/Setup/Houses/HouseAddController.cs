@@ -103,7 +103,7 @@ public class HouseAddController : CoreController
             FarmId = farmId,
             ParentId = Guid.Parse(farmId),
             Name = GetNextAvailableName(locationList.Select(l => l.Name)),
-            LocationType = (int)LocationTypeConstants.HOUSE,
+            LocationType = (int)MILEZO.Shared.Core.Enums.LocationType.House,
             ProductionType = (int)ProductionTypeConstants.FAMAMILK,
             Priority = 0
         };

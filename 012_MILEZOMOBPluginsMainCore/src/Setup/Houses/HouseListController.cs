@@ -113,7 +113,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Houses
 			//no code change, because farm is having the same logic, but i cant put it int installer plugin because mobile common does not depend on installer
 			if (currentHouseCount >= AppConstants.MAX_HOUSES_PER_FARM)
 			{
-				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.MaximumCreateReached));
+				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ExceedMaxHouse));
 			}
 
 			return new MilezoEventArgs();

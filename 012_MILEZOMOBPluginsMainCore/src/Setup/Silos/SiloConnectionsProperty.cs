@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.SilosPropertyName_Connections,
-                ValueType = DataType.NodeType,
+                ValueType = DataType.Node,
             };
         }
 

@@ -1,3 +1,4 @@
+using System;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Data.Locations;
@@ -159,7 +160,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
                 }
                 else
                 {
-                    using (var unitOfWork = mDbService.CreateWritable(isTransactional: true))
+                    using (var unitOfWork = mDbService.CreateWritable(true))
                     {
                         // The connections property is built in this controller rather than by the
                         // silo manager, so it is left out of the silo update; its changes are
@@ -168,7 +169,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
                         mSiloManager.UpdateBySelectedFarm(unitOfWork, data.SiloModelData.Model.Id, dirtyProperties);
 
                         // Only entries with a tracked status are written; rows not found in
-                        // Objects are skipped, and statuses other than New and Deleted cause no
+                        // Objects are skipped, and statuses other than Create and Delete cause no
                         // write.
                         foreach (var siloLocationStatus in data.SiloLocations.ObjStatus)
                         {
@@ -179,14 +180,14 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
 
                                 switch (siloLocationStatus.Value.Status)
                                 {
-                                    case ObjStatus.CrudStatus.New:
+                                    case ObjStatus.CrudStatus.Create:
                                         // The id is rebuilt from silo and location ids before
                                         // insert, so a given silo and location pair always maps to
                                         // the same id.
                                         siloLocation.Id = SiloLocation.CreateId(siloLocation.SiloId, siloLocation.LocationId);
                                         mSiloLocationManager.CreateBySelectedFarm(unitOfWork, siloLocation);
                                         break;
-                                    case ObjStatus.CrudStatus.Deleted:
+                                    case ObjStatus.CrudStatus.Delete:
                                         mSiloLocationManager.DeleteBySelectedFarm(unitOfWork, siloLocationStatus.Key);
                                         break;
                                 }

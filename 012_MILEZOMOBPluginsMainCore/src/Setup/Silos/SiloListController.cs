@@ -1,12 +1,10 @@
 using MILEZO.MOB.Core.App;
-using MILEZO.MOB.Core.Exceptions;
 using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Data.Silos.SiloLocations;
 using MILEZO.MOB.Data.Silos.Property;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Data.Sync.Util;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Common;
@@ -102,7 +100,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
             {
                 List<MasterChangeInfo> changeList = new List<MasterChangeInfo>();
 
-                using (DatabaseUnitOfWork uow = mDbService.CreateWritable(doTransaction: true))
+                using (DatabaseUnitOfWork uow = mDbService.CreateWritable(true))
                 {
                     // Fetch everything that requires table modification before processing
                     List<SiloLocation> locations = mSiloLocationManager.GetDataQueryBySelectedFarm(uow).ToList();
@@ -159,7 +157,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
             // with no error is returned.
             if (currentSiloCount >= AppConstants.MAX_SILOS_PER_FARM)
             {
-                MilezoMobileErrorInfo error_info = mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.Silo_Max_Limit, MobErrorType.Warning);
+                MobErrorInfo error_info = mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ExceedMaxSilo, MobErrorType.Warning);
                 return new MilezoEventArgs(error_info);
             }
             return new MilezoEventArgs();

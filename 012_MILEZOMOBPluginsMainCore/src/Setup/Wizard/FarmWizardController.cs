@@ -41,15 +41,12 @@ using MILEZO.MOB.Plugins.Main.Core.Error;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Houses;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Silos;
-using MILEZO.MOB.Plugins.Main.Error;
 using MILEZO.Shared.Core.Data.Timezone;
 using MILEZO.Shared.Plugins.Main.Error;
 using MOB.Common;
-using MOB.Common.Comms;
 using MOB.Common.DB;
 using MOB.Common.Error;
 using MOB.Common.TaskAction;
-using MOB.Common.Util.Json;
 
 namespace MILEZO.MOB.Plugins.Main.Core.Setup.Wizard
 {
@@ -447,7 +444,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Wizard
 		{
 			if (currentHouseCount >= AppConstants.MAX_HOUSES_PER_FARM)
 			{
-				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.NumberOfHousesExceedsMaximum, MobErrorType.Info));
+				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ExceedMaxHouse, MobErrorType.Info));
 			}
 			else
 			{
@@ -552,7 +549,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Wizard
 		{
 			if (currentSiloCount >= AppConstants.MAX_SILOS_PER_FARM)
 			{
-				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.NumberOfSilosExceedsMaximum, MobErrorType.Info));
+				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ExceedMaxSilo, MobErrorType.Info));
 			}
 			else
 			{

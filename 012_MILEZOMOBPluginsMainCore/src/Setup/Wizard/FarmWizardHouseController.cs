@@ -121,7 +121,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Wizard {
 
             if (currentHouseCount >= AppConstants.MAX_HOUSES_PER_FARM) {
 
-                return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ERROR_MAX_TOTAL_HOUSES_FOR_FARM, MobErrorType.USER_VALIDATION));
+                return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ExceedMaxHouse, MobErrorType.Validation));
             }
 
             return new MilezoEventArgs();

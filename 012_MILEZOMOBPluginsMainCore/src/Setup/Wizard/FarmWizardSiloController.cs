@@ -201,7 +201,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Wizard
 		{
 			if (currentSiloCount >= AppConstants.MAX_SILOS_PER_FARM)
 			{
-				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.MaxSilosPerFarmExceeded, MobErrorType.Info));
+				return new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(SharedMainErrorCode.ExceedMaxSilo, MobErrorType.Info));
 			}
 
 			return new MilezoEventArgs();
@@ -448,7 +448,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Wizard
 				{
 					FarmId = farmId,
 					Name = TemplateStrings.Component_Name,
-					Category = (int)ComponentCategory.Mineral
+					Category = (int)MILEZO.Shared.Plugins.Main.Component.Category.Mineral
 				};
 				mComponentManager.Create(uow, farmId, component);
 

@@ -86,7 +86,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.ChangeContact
             return base.PackageTaskError(error);
           }
 
-          using (var writableDb = mDbService.CreateWritable(isTransaction: true))
+          using (var writableDb = mDbService.CreateWritable(true))
           {
             // Only dirty properties are written, inside one transaction committed right after.
             mUserManager.UpdateData(writableDb, data.Model.Id, data.GetDirtyProperties());

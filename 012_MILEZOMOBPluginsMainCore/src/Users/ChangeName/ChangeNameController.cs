@@ -87,7 +87,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.ChangeName
             return base.PackageTaskError(error);
           }
 
-          using (var writableDb = mDbService.CreateWritable(isTransaction: true))
+          using (var writableDb = mDbService.CreateWritable(true))
           {
             // Only dirty properties are written; the update stays uncommitted until Commit, and
             // leaving the using block without it ends the transaction without this commit.

@@ -79,7 +79,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.ChangeSubscribe
             {
                 // Sync is enabled so the change is queued for upload; it is saved only if Commit
                 // is reached.
-                using (DatabaseUnitOfWork uOW = mDbService.CreateWritable(enableSync: true))
+                using (DatabaseUnitOfWork uOW = mDbService.CreateWritable(true))
                 {
                     List<BaseObjProperty<User>> propertyList = properties.Where(p => resourceDataObj.DirtyIdList.Contains(p.Metadata.Id)).ToList();
                     mUserManager.UpdateData(uOW, resourceDataObj.Obj.Id, propertyList.Cast<IObjProperty>().ToList());

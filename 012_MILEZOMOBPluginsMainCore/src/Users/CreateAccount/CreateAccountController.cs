@@ -54,7 +54,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.CreateAccount
         {
             return PerformTask<MilezoEventArgs>("CreateAccountController.CreateAccount", async ct =>
             {
-                EmailValidator emailValidator = new EmailValidator(isTrimsFullWidthSpace: false) {
+                EmailValidator emailValidator = new EmailValidator(false) {
                     Value = param.Email
                 };
                 Shared.Core.Error.ErrorInfo error = emailValidator.Validate();
@@ -101,7 +101,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.CreateAccount
         public MilezoEventArgs ValidateClientEmailInput(string email)
         {
 
-            EmailValidator emailValidator = new EmailValidator(isTrimsFullWidthSpace: false){
+            EmailValidator emailValidator = new EmailValidator(false){
                 Value = email
             };
             Shared.Core.Error.ErrorInfo error = emailValidator.Validate();

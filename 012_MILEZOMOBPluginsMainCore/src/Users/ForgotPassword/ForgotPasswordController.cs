@@ -56,7 +56,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.ForgotPassword
         public MilezoEventArgs ValidateUserEmail(string email)
         {
             // Full-width spaces are not trimmed, so the value is checked exactly as entered.
-            EmailValidator emailValidator = new EmailValidator(isTrimsFullWidthSpace: false)
+            EmailValidator emailValidator = new EmailValidator(false)
             {
                 Value = email
             };
@@ -71,7 +71,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.ForgotPassword
         }
         private MobErrorInfo ValidateUserInput(ForgotPasswordRequestData param)
         {
-            EmailValidator emailValidator = new EmailValidator(isTrimsFullWidthSpace : false) {
+            EmailValidator emailValidator = new EmailValidator(false) {
                 Value = param.Email
             };
             Shared.Core.Error.ErrorInfo error = emailValidator.Validate();

@@ -11,7 +11,6 @@ using MILEZO.MOB.Error;
 using MILEZO.MOB.Plugins.Main.Core.Error;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Users.Property;
-using MILEZO.MOB.Plugins.Property;
 using MOB.Common.DB;
 using MOB.Common.Error;
 using MOB.Common.Helper;
@@ -85,7 +84,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.Profile
                     // No current user (for example after sign-out) is reported as a task error
                     // rather than an empty model.
                     if (userObj == null) {
-                        MobErrorInfo mobError = mErrorHelper.GetMobErrorInfo(MainErrorCode.UserProfileGetDataFailed, MobErrorType.ERROR);
+                        MobErrorInfo mobError = mErrorHelper.GetMobErrorInfo(MainErrorCode.UserProfileGetDataFailed, MobErrorType.Error);
                         return PackageTaskError<ModelData<User>>(mobError);
                     }
                     ModelData<User> modelData = new ModelData<User>()
@@ -105,7 +104,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.Profile
             {
                 // Sync is enabled on this unit of work so the user update is recorded for upload;
                 // nothing is written until Commit.
-                using (DatabaseUnitOfWork uOW = mDbService.CreateWritable(enableSync: true))
+                using (DatabaseUnitOfWork uOW = mDbService.CreateWritable(true))
                 {
                     List<IObjProperty> dirtyPropList = data.GetDirtyProperties();
                     // Only dirty properties are passed on, so an edit that changes nothing writes
@@ -127,7 +126,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.Profile
                     // so the UI language follows the saved choice.
                     IObjProperty cultureProperty = dirtyPropList.Find(p => p.Metadata.Id == CultureProperty.METADATA_ID);
                     if (cultureProperty != null) {
-                        LocaleHelper.UpdateLocale(mPluginHost, cultureProperty.Value, hasLanguageChanged : true);
+                        LocaleHelper.UpdateLocale(mPluginHost, cultureProperty.Value);
                     }
                     // Commit comes last; if any step above throws, neither the user row nor the
                     // settings change is kept.
@@ -238,7 +237,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.Profile
             using (DatabaseUnitOfWork uOW = mDbService.CreateReadable())
             {
                 return uOW.Db.Connection.Table<Data.Sync.Model.Table.MasterChangeInfo>()
-                            .Count(x => x.Status == (int)Data.Sync.Model.Table.MasterChangeInfo.SyncStatus.Pending);
+                            .Count(x => x.Status == (int)Data.Sync.Model.ChangesStatus.Pending);
             }
         }
 

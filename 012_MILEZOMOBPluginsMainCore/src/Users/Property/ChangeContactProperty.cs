@@ -19,7 +19,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainStrings.UserProfile_Contact,
-                ValueType = DataType.TypeNode,
+                ValueType = DataType.Node,
             };
         }
 

@@ -19,7 +19,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Users.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = PropertyStrings.UserPropertyName_Email,
-                ValueType = DataType.TypeNode,
+                ValueType = DataType.Node,
             };
         }
 

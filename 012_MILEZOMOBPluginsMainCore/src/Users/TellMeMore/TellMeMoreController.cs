@@ -1,3 +1,4 @@
+using System;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;

@@ -2,21 +2,16 @@ using MILEZO.MOB.Data.Masterdata.Veterinarians;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Campylobacters;
-using MILEZO.MOB.Data.Productions.ChickenBroiler.Properties;
 using MILEZO.MOB.Data.Productions.Common.Activities.Campylobacters;
-using MILEZO.MOB.Data.Productions.Common.Properties;
-using MILEZO.MOB.Data.Productions.TurkeyBroiler.Properties;
+using MILEZO.MOB.Data.Productions.Common.Activities.Campylobacters.Properties;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Property.ObjProperty;
-using MILEZO.MOB.Data.Property.ObjProperty.Core;
-using MILEZO.MOB.Data.Property.ValueProperty;
-using MILEZO.MOB.Data.Specification;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -154,6 +149,34 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Campylobacters
             var additionalProp = new List<string>();
             data.SetDirty(propertyMetaId);
             return additionalProp;
+        }
+
+        /// <summary>
+        /// Builds the properties from the manager; the activity date may not be earlier than
+        /// minDateTick, and without write permission every field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData campylobacter, long minDateTick)
+        {
+            var properties = mManager.GetPropertyListAndInit(campylobacter);
+            if (properties.Find(p => p.Metadata.Id == ActivityTickProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = minDateTick;
+            }
+            return properties.Select(UpdateObjPropertyReadOnly).ToList();
+        }
+
+        /// <summary>
+        /// A sample can be edited only while no later sample exists for its house; otherwise this
+        /// throws, which ends the calling task with an error.
+        /// </summary>
+        protected void ValidateIsMostRecentCampylobacter(DatabaseUnitOfWork readableDb, TData campylobacter)
+        {
+            var locationId = campylobacter.LocationId;
+            var activityTick = campylobacter.ActivityTick;
+            if (mManager.GetAllQuery(readableDb).Where(x => x.LocationId == locationId && x.ActivityTick > activityTick).Count() > 0)
+            {
+                throw new InvalidOperationException(ProductionsStrings.Campylobacter_NotMostRecentError);
+            }
         }
 
         /// <summary>

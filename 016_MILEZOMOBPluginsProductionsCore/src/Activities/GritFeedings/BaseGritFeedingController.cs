@@ -6,7 +6,9 @@ using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings
 {
@@ -67,6 +69,15 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings
         public virtual List<IObjProperty> UpdatePropertiesData(List<IObjProperty> props, TData obj, long minDateTick)
         {
             return props;
+        }
+
+        /// <summary>
+        /// Builds the properties from the manager, lets the subclass apply minDateTick in
+        /// UpdatePropertiesData, and makes every field read-only without write permission.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData obj, long minDateTick)
+        {
+            return UpdatePropertiesData(mManager.GetPropertyListAndInit(obj), obj, minDateTick).Select(UpdateProperty).ToList();
         }
 
         private IObjProperty UpdateProperty(IObjProperty p)

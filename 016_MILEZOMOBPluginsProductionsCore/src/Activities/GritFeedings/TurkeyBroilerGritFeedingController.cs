@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Masterdata.Products;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings;

@@ -2,6 +2,7 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions.Common.Activities.HousesEmpty;
+using MILEZO.MOB.Data.Productions.Common.Activities.HousesEmpty.Properties;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
@@ -9,6 +10,7 @@ using MOB.Common.TaskAction;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.Activities.HousesEmpty
 {
@@ -32,7 +34,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.HousesEmpty
         /// Deletion needs a non-null record, a manual source and write permission, so records from
         /// any other source can never be deleted here.
         /// </summary>
-        public virtual bool HasDeletePermission(TData data) => data != null && data.SourceType == (int)SourceType.Manual && HasWritePermission;
+        public virtual bool HasDeletePermission(TData data) => data != null && data.SourceType == (int)SourceType.FarmBookPro && HasWritePermission;
 
         protected BaseHouseEmptyController(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService, TDataManager houseEmptyManager, ProductionsHelper productionHelper) : base(schedulerProvider, dbService, houseEmptyManager)
         {
@@ -69,8 +71,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.HousesEmpty
         }
 
         /// <summary>
-        /// Editing only finds a record whose end date tick is null, so ended empty-house periods
-        /// are not loaded for editing.
+        /// Loads the house-empty record by id for editing.
         /// </summary>
         public virtual Task<MilezoEventArgs<HouseEmptyData<TData>>> GetEditData(string houseEmptyId)
         {
@@ -78,7 +79,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.HousesEmpty
             {
                 using (var unitOfWork = mDbService.CreateReadable())
                 {
-                    var obj = mManager.GetObjByIdAndEndDateTickIsNull(unitOfWork, houseEmptyId);
+                    var obj = mManager.GetData(unitOfWork, houseEmptyId);
                     var data = new HouseEmptyData<TData>
                     {
                         MinDateTick = 0,
@@ -118,6 +119,23 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.HousesEmpty
             data.SetDirty(propertyMetaId);
 
             return propsNeedReload;
+        }
+
+        /// <summary>
+        /// Builds the properties from the manager; the activity date may not be earlier than
+        /// minDateTick, subclasses adjust the list in UpdatePropertiesData, and without write
+        /// permission every field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData obj, long minDateTick = 0)
+        {
+            var properties = mManager.GetPropertyListAndInit(obj);
+            if (properties.Find(p => p.Metadata.Id == ActivityTickProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = minDateTick;
+            }
+            properties = UpdatePropertiesData(properties, obj, minDateTick);
+            properties.ForEach(p => p.Metadata.ReadOnly = p.Metadata.ReadOnly || !HasWritePermission);
+            return properties;
         }
 
         /// <summary>

@@ -2,12 +2,14 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities;
+using MILEZO.MOB.Data.Productions.Common.Activities.LitterQualities.Properties;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities
@@ -68,7 +70,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities
 
         /// <summary>
         /// Loads an existing record for editing. If the id is not found, the model passed on is
-        /// whatever GetObj returns.
+        /// whatever GetData returns.
         /// </summary>
         public virtual Task<MilezoEventArgs<LitterQualityData<TData>>> GetEditData(string litterQualityId)
         {
@@ -76,7 +78,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities
             {
                 using (var unitOfWork = mDbService.CreateReadable())
                 {
-                    var obj = mManager.GetObj(unitOfWork, litterQualityId);
+                    var obj = mManager.GetData(unitOfWork, litterQualityId);
                     var data = new LitterQualityData<TData>
                     {
                         MinDateTick = 0,
@@ -119,6 +121,20 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities
             data.SetDirty(propertyMetaId);
 
             return propsNeedReload;
+        }
+
+        /// <summary>
+        /// Builds the properties from the manager; the activity date may not be earlier than
+        /// minDateTick, and without write permission every field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData obj, long minDateTick = 0)
+        {
+            var properties = mManager.GetPropertyListAndInit(obj);
+            if (properties.Find(p => p.Metadata.Id == ActivityTickProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = minDateTick;
+            }
+            return properties.Select(UpdateProperty).ToList();
         }
 
         private IObjProperty UpdateProperty(IObjProperty p)

@@ -34,7 +34,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
         protected readonly CurveLightValueManager mCurveLightValueManager;
         protected readonly LightInputManager mLightInputManager;
 
-        public BaseMoveInController(ITaskSchedulerProvider schedulerProvider, MOB.Common.DB.IDatabaseService dbService, TDataManager manager,
+        public BaseMoveInController(ITaskSchedulerProvider schedulerProvider, global::MOB.Common.DB.IDatabaseService dbService, TDataManager manager,
                                     FarmTimeZoneHelper farmTimeZoneHelper, LocationManager locationManager, ApplicationSettings appSettings,
                                     CurveLightValueManager curveLightValueManager, LightInputManager lightInputManager)
             : base(schedulerProvider, dbService, manager) {
@@ -65,7 +65,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
                                                                 mAppSettings.SelectedFarm,
                                                                 mAppSettings.SelectedParentFarm,
                                                                 id);
-                    var data = manager.LoadWithTrackingQueryBySelectedFarm(readableDb, loadId);
+                    var data = manager.GetData(readableDb, loadId);
 
                     //Get ModelData with Properties.
                     var modelData = new ModelData<TData>() { Model = data };
@@ -158,10 +158,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
         /// Resets every field except SourceId and SourceType. readableDb and prodType are not used
         /// by this method.
         /// </summary>
-        protected void InitModel(MOB.Common.DB.DatabaseUnitOfWork readableDb, IMoveIn model, string locationId, int defaultMoveOutDays, MILEZO.Shared.Core.Enums.ProductionType prodType, string newName) {
-            var startOfToday = MOB.Common.Data.Helper.DateTimeHelper.StartOfToday(mFarmTimeZoneHelper.FarmTimeZoneInfo);
+        protected void InitModel(global::MOB.Common.DB.DatabaseUnitOfWork readableDb, IMoveIn model, string locationId, int defaultMoveOutDays, MILEZO.Shared.Core.Enums.ProductionType prodType, string newName) {
+            var startOfToday = global::MOB.Common.Data.Helper.DateTimeHelper.StartOfToday(mFarmTimeZoneHelper.FarmTimeZoneInfo);
             //Reset fields' values except SourceId & SourceType.
-            model.Name = string.Format(newName, MOB.Common.Data.Helper.DateTimeHelper.GetDateString(startOfToday, null, "d"));
+            model.Name = string.Format(newName, global::MOB.Common.Data.Helper.DateTimeHelper.GetDateString(startOfToday, null, "d"));
             model.FarmId = mAppSettings.SelectedFarm;
             model.LocationId = locationId;
             // Move-in time is the current UTC instant, while the target move-out date is counted
@@ -243,7 +243,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
             // older date still passes.
             if (data.IsDirty(MoveInDateProperty.METADATA_ID)) {
                 var tzInfo = mFarmTimeZoneHelper.FarmTimeZoneInfo;
-                var today = MOB.Common.Data.Helper.DateTimeHelper.StartOfToday(tzInfo);
+                var today = global::MOB.Common.Data.Helper.DateTimeHelper.StartOfToday(tzInfo);
                 // Earliest allowed move-in is 7 days before the start of the farm-local today.
                 // Example: today starting at 00:00 on day 10 allows dates from 00:00 on day 3,
                 // converted to UTC ticks to compare with MoveInTick.
@@ -256,7 +256,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
                         propName = prop.Metadata.DisplayName;
                     }
 
-                    error = new ProductionsErrorHelper().GetMobErrorInfo(DataErrorCode.MoveInDayInvalid);
+                    error = new ProductionsErrorHelper().GetMobErrorInfo(DataErrorCode.PropertyOutOfRange);
                     error.Message = string.Format(ProductionsStrings.MoveInDatePropertyOutOfRange, propName);
                     return error;
 
@@ -264,6 +264,15 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Builds the properties from the manager. When editing, only the fields listed in
+        /// SetPropertiesAddWithData stay editable; when adding, every field is editable with write
+        /// permission.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData data) {
+            return mManager.GetPropertyListAndInit(data).Select(IsEditMode ? (Func<IObjProperty, IObjProperty>)SetPropertiesAddWithData : SetPropertiesEditWithData).ToList();
         }
 
         #region IActivityControllerEditParent

@@ -36,7 +36,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns {
                     var data = new DuckBroilerMoveIn();
                     // The batch name template comes from resources and must hold a {0} placeholder
                     // for today's date.
-                    InitModel(readableDb, data, locationId, 30, MILEZO.Shared.Core.Enums.ProductionType.DuckBroiler, ProductionsStrings.MoveIn_DuckBroilerNewBatchName);
+                    InitModel(readableDb, data, locationId, 30, MILEZO.Shared.Core.Enums.ProductionType.Ducks, ProductionsStrings.MoveIn_DuckBroilerNewBatchName);
                     var modelData = new ModelData<DuckBroilerMoveIn>() { Model = data };
                     // Properties are built after the defaults are set, so they show those defaults
                     // rather than empty values.

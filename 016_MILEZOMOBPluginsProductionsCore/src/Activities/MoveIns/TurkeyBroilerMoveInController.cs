@@ -41,7 +41,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns
                     var moveIn = new TurkeyBroilerMoveIn();
                     // The 168 is passed on to the base initializer as it stands; changing it
                     // changes the defaults of every new turkey move-in.
-                    InitModel(unitOfWork, moveIn, locationId, 168, ProductionType.TurkeyBroiler,
+                    InitModel(unitOfWork, moveIn, locationId, 168, ProductionType.Turkey,
                         ProductionsStrings.MoveIn_TurkeyBroilerNewFlockName);
                     // Properties are built from the model after InitModel has run, so they show
                     // the defaults it set.

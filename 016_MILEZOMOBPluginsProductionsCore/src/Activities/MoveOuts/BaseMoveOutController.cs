@@ -25,6 +25,7 @@ using MOB.Common.TaskAction;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts
 {
@@ -85,7 +86,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts
 
                     // A move-out can only be added while the production is in the OPENING state;
                     // any other state returns an error instead of a form.
-                    if (productionData.State != ProductionState.OPENING)
+                    if (productionData.State != ProductionState.Occupied)
                     {
                         var mobError = mErrorHelper.GetMobErrorInfo(ProductionsErrorCode.InvalidProductionStateError);
                         return PackageTaskError<MoveOutData<TData>>(mobError);
@@ -142,7 +143,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts
             {
                 using (var uow = mDbService.CreateReadable())
                 {
-                    TData moveOut = mManager.GetSelectedFarm(uow, id);
+                    TData moveOut = mManager.GetData(uow, id);
                     if (moveOut == null)
                     {
                         return Task.FromResult(new MilezoEventArgs<MoveOutData<TData>>());
@@ -253,7 +254,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts
         {
             if (data != null)
             {
-                return data.SourceType == (int)SourceType.BFN;
+                return data.SourceType == (int)SourceType.BigFarmNet;
             }
 
             return false;
@@ -270,6 +271,23 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts
             data.SetDirty(propertyMetaId);
 
             return result;
+        }
+
+        /// <summary>
+        /// Builds the move-out's properties from the manager; the move-out date may not be earlier
+        /// than minDateTick, and without write permission every field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData obj, long minDateTick)
+        {
+            var properties = mManager.GetPropertyListAndInit(obj);
+
+            if (properties.Find(p => p.Metadata.Id == MoveOutDateProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = Math.Max(dateProp.Min, minDateTick);
+            }
+
+            properties.ForEach(p => p.Metadata.ReadOnly = p.Metadata.ReadOnly || !HasWritePermission);
+            return properties;
         }
     }
 }

@@ -19,7 +19,6 @@ using MILEZO.MOB.Data.Productions.Common.Activities.MoveIns;
 using MILEZO.MOB.Data.Productions.Common.Activities.HousesEmpty;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations;
-using MILEZO.MOB.Data.Utility;
 
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.Plugins.Productions.Core.Errors;
@@ -93,7 +92,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Moves
 
                     ProductionData prodData = mProductionHelper.GetLocationProductionData(readableDb, locationId, currentTick);
 
-                    if (prodData.State != ProductionState.Active)
+                    if (prodData.State != ProductionState.Occupied)
                     {
                         MobErrorInfo error = mErrorHelper.GetMobErrorInfo(ProductionsErrorCode.InvalidProductionStateError, MobErrorType.Error);
                         return PackageTaskError<MoveData<TData>>(error);
@@ -154,7 +153,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Moves
 
                     ProductionData prodData = mProductionHelper.GetLocationProductionData(readableDb, data.LocationId, data.ActivityTick.Value);
 
-                    if (prodData.State != ProductionState.Active)
+                    if (prodData.State != ProductionState.Occupied)
                     {
                         MobErrorInfo error = mErrorHelper.GetMobErrorInfo(ProductionsErrorCode.InvalidProductionStateError, MobErrorType.Error);
                         return PackageTaskError<MoveData<TData>>(error);
@@ -247,6 +246,21 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Moves
             data.ModelData.SetDirty(propertyMetaId);
 
             return updatingProps;
+        }
+
+        /// <summary>
+        /// Builds the properties from the manager; the activity date may not be earlier than
+        /// minDateTick (edits pass -1, which sets no bound), and without write permission every
+        /// field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData move, long minDateTick)
+        {
+            var properties = mManager.GetPropertyListAndInit(move);
+            if (properties.Find(p => p.Metadata.Id == ActivityTickProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = minDateTick;
+            }
+            return properties.Select(SetDisableProperty).ToList();
         }
 
         #region Validation

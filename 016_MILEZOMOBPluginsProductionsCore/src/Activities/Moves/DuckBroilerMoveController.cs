@@ -15,7 +15,6 @@ using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.HousesEmpty;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations;
 
-using MILEZO.MOB.Data.Utility;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.Plugins.Productions.Core.Errors;
 

@@ -17,7 +17,6 @@ using MILEZO.MOB.Data.Productions.Common.Activities.Moves.Properties;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations;
 
-using MILEZO.MOB.Data.Utility;
 using MILEZO.MOB.Data.Masterdata.AnimalCatcher;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.Plugins.Productions.Core.Errors;

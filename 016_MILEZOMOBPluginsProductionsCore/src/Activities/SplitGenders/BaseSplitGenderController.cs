@@ -1,15 +1,15 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions;
-using MILEZO.MOB.Data.Productions.Common.Activities.SplitGenders;
-using MILEZO.MOB.Data.Productions.Common.Activities.SplitGenders.Properties;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.Errors;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.Activities.SplitGenders
 {
@@ -96,6 +96,15 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.SplitGenders
 
 
         #region Privates
+        /// <summary>
+        /// Builds the properties from the manager, lets the subclass apply minDateTick in
+        /// UpdatePropertiesData, and makes every field read-only without write permission.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData model, long minDateTick)
+        {
+            return UpdatePropertiesData(mManager.GetPropertyListAndInit(model), model, minDateTick).Select(SetPropReadOnly).ToList();
+        }
+
         /// <summary>
         /// Only adds read-only; a property already read-only stays read-only even with write
         /// permission.

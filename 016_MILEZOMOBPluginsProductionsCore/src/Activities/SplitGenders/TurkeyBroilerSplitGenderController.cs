@@ -44,7 +44,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.SplitGenders
                     // ended cannot receive a split.
                     ProductionData prodData = mProductionHelper.GetLocationProductionData(readableDb, locationId, DateTime.UtcNow.Ticks);
 
-                    if (prodData.State != ProductionState.Active)
+                    if (prodData.State != ProductionState.Occupied)
                     {
                         MobErrorInfo error = mErrorHelper.GetMobErrorInfo(ProductionsErrorCode.InvalidProductionStateError, MobErrorType.Error);
                         return PackageTaskError<SplitGenderData<TurkeyBroilerSplitGender>>(error);
@@ -101,7 +101,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.SplitGenders
                     // recorded.
                     ProductionData prodData = mProductionHelper.GetLocationProductionData(readableDb, data.LocationId, data.ActivityTick.Value);
 
-                    if (prodData.State != ProductionState.Active)
+                    if (prodData.State != ProductionState.Occupied)
                     {
                         MobErrorInfo error = mErrorHelper.GetMobErrorInfo(ProductionsErrorCode.InvalidProductionStateError, MobErrorType.Error);
                         return PackageTaskError<SplitGenderData<TurkeyBroilerSplitGender>>(error);

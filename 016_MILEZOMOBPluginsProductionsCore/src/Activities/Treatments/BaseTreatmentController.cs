@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using MILEZO.MOB.Data.Masterdata.Medicaments;
-using MILEZO.MOB.Data.Masterdata.Species;
 using MILEZO.MOB.Data.Masterdata.Vaccines;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.OrganizationUsers;
@@ -15,7 +14,6 @@ using MILEZO.MOB.Data.Productions.Common.Activities.Treatments;
 using MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Properties;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Types;
-using MILEZO.MOB.Plugins.Productions.Core.Activities.CrudActivities;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
@@ -122,7 +120,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Treatments
             {
                 using (DatabaseUnitOfWork uow = mDbService.CreateTransaction())
                 {
-                    var treatment = await mTreatmentManager.GetDataByIdAsync(uow, treatmentId);
+                    var treatment = mManager.GetData(uow, treatmentId);
                     
                     // The date bound is computed from the stored location at the present time, so
                     // it can differ from when the treatment was recorded.
@@ -198,6 +196,20 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Treatments
         #endregion
 
         #region Privates
+        /// <summary>
+        /// Builds the properties from the manager; the activity date may not be earlier than
+        /// minDateTick, and without write permission every field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData treatment, long minDateTick)
+        {
+            var properties = mManager.GetPropertyListAndInit(treatment);
+            if (properties.Find(p => p.Metadata.Id == ActivityTickProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = minDateTick;
+            }
+            return properties.Select(SetPropReadOnly).ToList();
+        }
+
         /// <summary>
         /// Only adds read-only; a property already read-only stays read-only even with write
         /// permission.

@@ -117,7 +117,7 @@ public class VaccinationData<T> where T : IModel
             {
                 using (DatabaseUnitOfWork uow = mDbService.CreateTransaction())
                 {
-                    var vaccination = await mTreatmentManager.GetDataByIdAsync(uow, vaccinationId);
+                    var vaccination = mManager.GetData(uow, vaccinationId);
 
                     // The date bound comes from the stored location, not from a caller argument.
                     var productionData = mProductionHelper.GetLocationProductionData(uow, vaccination.LocationId, DateTime.UtcNow.Ticks);
@@ -193,6 +193,20 @@ public class VaccinationData<T> where T : IModel
         #endregion
 
         #region Privates
+        /// <summary>
+        /// Builds the properties from the manager; the activity date may not be earlier than
+        /// minDateTick, and without write permission every field is read-only.
+        /// </summary>
+        protected virtual List<IObjProperty> GetPropertiesWithData(TData vaccination, long minDateTick)
+        {
+            var properties = mManager.GetPropertyListAndInit(vaccination);
+            if (properties.Find(p => p.Metadata.Id == ActivityTickProperty.METADATA_ID) is ITypeDateTimeObjProperty dateProp)
+            {
+                dateProp.Min = minDateTick;
+            }
+            return properties.Select(SetPropReadOnly).ToList();
+        }
+
         /// <summary>
         /// Only adds read-only; a property already read-only stays read-only even with write
         /// permission.

@@ -4,7 +4,6 @@ using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common;
 using MILEZO.MOB.Data.Productions;
-using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Hourly.FeedConsumptions;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions
 {

@@ -9,7 +9,6 @@ using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Properties;
-using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Validator;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync.Model.Table;
@@ -18,6 +17,7 @@ using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes
 {
@@ -106,13 +106,13 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes
                             var obj = data.NoteTracking.Objects.FirstOrDefault(o => ((IModel)o).Id == objStatus.Key);
                             switch (objStatus.Value.Status)
                             {
-                                case ObjStatus.CrudStatus.Created:
+                                case ObjStatus.CrudStatus.Create:
                                     var createModel = mManager;
                                     // New notes are created as a whole, while modified notes are
                                     // written only through the note property.
                                     createModel.CreateBySelectedFarm(writableDb, obj);
                                     break;
-                                case ObjStatus.CrudStatus.Modified:
+                                case ObjStatus.CrudStatus.Update:
                                     noteProp.Obj = obj;
                                     noteProp.Initialize();
 
@@ -124,7 +124,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes
                                     var model = mManager;
                                     model.UpdateBySelectedFarm(writableDb, ((IModel)obj).Id, props);
                                     break;
-                                case ObjStatus.CrudStatus.Deleted:
+                                case ObjStatus.CrudStatus.Delete:
                                     deleteIds.Add(objStatus.Key);
                                     break;
                             }
@@ -147,14 +147,14 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes
                                 var attachment = data.AttachmentTracking.Objects.FirstOrDefault(o => o.Id == attObjStatus.Key);
                                 switch (attObjStatus.Value.Status)
                                 {
-                                    case ObjStatus.CrudStatus.Created:
+                                    case ObjStatus.CrudStatus.Create:
                                         // A new attachment is linked to the note that is currently
                                         // shown, which is set only now, so attachments added to an
                                         // unsaved note get its Id.
                                         attachment.ObjectId = ((IModel)data.NoteProperty.Obj).Id;
                                         mAttachmentManager.CreateBySelectedFarm(writableDb, attachment);
                                         break;
-                                    case ObjStatus.CrudStatus.Deleted:
+                                    case ObjStatus.CrudStatus.Delete:
                                         deleteIds.Add(attObjStatus.Key);
                                         break;
                                 }
@@ -189,6 +189,24 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes
             data.NoteTracking.Add(product);
             data.NoteProperty.Obj = product;
             return data;
+        }
+
+        /// <summary>
+        /// Lists the location's notes whose tick lies within the range, newest first, each with
+        /// its attachments.
+        /// </summary>
+        private NoteDataList<TData> CreateResult(DatabaseUnitOfWork readableDb, string locationId, long batchDayStartTick, long batchDayEndTick)
+        {
+            var result = new NoteDataList<TData>();
+            var notes = mManager.GetDataQueryBySelectedFarm(readableDb)
+                .Where(x => x.LocationId == locationId && x.ActivityTick >= batchDayStartTick && x.ActivityTick <= batchDayEndTick)
+                .OrderByDescending(x => x.ActivityTick)
+                .ToList();
+            foreach (var note in notes)
+            {
+                result.Add(ConvertData(note));
+            }
+            return result;
         }
 
         private NoteData<TData> ConvertData(TData note)

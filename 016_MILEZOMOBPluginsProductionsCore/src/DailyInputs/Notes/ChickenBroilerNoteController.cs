@@ -1,7 +1,6 @@
 using MILEZO.MOB.Data.Attachments;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Properties;
-using MILEZO.MOB.Data.Productions.ProductionsData;
 using MILEZO.MOB.Data.Roles;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Users;

@@ -4,7 +4,6 @@ using System.Linq;
 using MILEZO.MOB.Data.Attachments;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Properties;
-using MILEZO.MOB.Data.FileUploader;
 using System.Runtime.Serialization;
 using MILEZO.MOB.Core.ResourcesData;
 

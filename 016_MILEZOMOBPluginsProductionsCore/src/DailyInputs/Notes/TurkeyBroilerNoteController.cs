@@ -1,8 +1,6 @@
 using MILEZO.MOB.Data.Attachments;
-using MILEZO.MOB.Data.FileUploader;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Properties;
-using MILEZO.MOB.Data.Productions.ProductionsData;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Roles;
 using MILEZO.MOB.Data.Settings;

@@ -191,7 +191,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DataLoader.DuckBroiler
                 // and not from an exception.
                 D.LogW(exception.ToString());
 
-                result = new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(CoreErrorCode.DemoDataInsertionFailed, MobErrorType.LogicalProblem));
+                result = new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(CoreErrorCode.CannotLoadDemoData, MobErrorType.LogicalProblem));
             }
 
             // Both dictionaries are keyed by the class name. Dictionary.Add throws if that key is

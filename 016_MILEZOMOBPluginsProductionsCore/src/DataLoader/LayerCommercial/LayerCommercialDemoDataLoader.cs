@@ -224,7 +224,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DataLoader.LayerCommercial
                 D.LogW(ex.ToString());
                 value = new MilezoEventArgs(
                     this.mErrorHelper.GetMobErrorInfo<CoreErrorCode>(
-                        MILEZO.MOB.Core.Error.CoreErrorCode.EFB_DEMO_ERROR,
+                        MILEZO.MOB.Core.Error.CoreErrorCode.CannotLoadDemoData,
                         MobErrorType.Critical));
             }
 

@@ -14,7 +14,6 @@ using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.WaterConsumptions;
 using MILEZO.MOB.Api.Productions.TurkeyBroiler.Inputs.Raw.Weights;
-using MILEZO.MOB.Common.Extensions;
 using MILEZO.MOB.Core.DataLoader;
 using MILEZO.MOB.Core.Error;
 using MILEZO.MOB.Data.Helper;
@@ -38,7 +37,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.Productions.Core.Errors;
 using MOB.Common.Data.Helper;
 using MOB.Common.DB;
-using MOB.Common.DB.Mapper;
 using MOB.Common.Error;
 using MOB.Common.Util;
 using System;
@@ -140,7 +138,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DataLoader.TurkeyBroiler
                 // then becomes t minus StartTick plus startOfToday minus TotalDays days. For
                 // example, a record 10 days after StartTick ends up 112 days before the start of
                 // today, and one 122 days after StartTick ends up exactly at the start of today.
-                long firstTick = DateTimeHelper.StartOfToday(mFarmTimeZoneHelper.FarmTimeZoneInfo).Ticks - StartTick - ((TotalDays) * DateTimeHelper.TicksPerDay); //(122 Total Demo Days);
+                long firstTick = DateTimeHelper.StartOfToday(mFarmTimeZoneHelper.FarmTimeZoneInfo).Ticks - StartTick - ((TotalDays) * TimeSpan.TicksPerDay); //(122 Total Demo Days);
 
                 #region Handle negative first tick
                 // If today's start is earlier than StartTick plus TotalDays days, the raw offset
@@ -208,10 +206,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DataLoader.TurkeyBroiler
             catch (Exception e)
             {
                 // Any failure, including a UserId that Guid.Parse cannot read, is logged as a
-                // warning and turned into a DataLoader_LoadFailed result instead of being
+                // warning and turned into a CannotLoadDemoData result instead of being
                 // rethrown.
                 D.LogW(e.ToString());
-                MilezoMobError milezoMobError = mErrorHelper.GetMobErrorInfo(CoreErrorCode.DataLoader_LoadFailed, MobErrorType.LOG);
+                MobErrorInfo milezoMobError = mErrorHelper.GetMobErrorInfo(CoreErrorCode.CannotLoadDemoData, MobErrorType.LOG);
                 result = new MilezoEventArgs(milezoMobError);
             }
 

@@ -16,6 +16,7 @@ using MOB.Common.TaskAction;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MILEZO.MOB.Data;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.GridView.Turkey
 {
@@ -49,7 +50,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView.Turkey
         private readonly TurkeyBroilerNoteManager mNoteManager;
         private readonly BatchReminderManager mReminderManager;
 
-        public override ProductionType ProductionType => ProductionType.TurkeyBroiler;
+        public override ProductionType ProductionType => ProductionType.Turkey;
 
         public TurkeyGridViewController(ITaskSchedulerProvider schedulerProvider,
                                         IDatabaseService dbService,
@@ -121,7 +122,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView.Turkey
             {
                 Key = REMINDER_ID,
                 DisplayName = Resources.ProductionsStrings.ProductionGridView_Column_Reminder,
-                ValueType = Data.Property.DataType.Integer
+                ValueType = Data.Property.DataType.Numeric
             });
 
             return resultColumns;

@@ -15,7 +15,6 @@ using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.WaterConsumptions;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.Weights;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.BatchReminders;
-using MILEZO.MOB.Data.ProductionMgmt;
 using MILEZO.MOB.Data.Productions.Common;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.FeedConsumptions;
@@ -134,7 +133,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
 						Icon = "MoveIn",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_MoveIn,
 						Type = ProductionMenuType.MoveIn,
-						IsEnabled = prodData.State == ProductionState.Archived,
+						IsEnabled = prodData.State == ProductionState.Empty,
 					});
 				}
 
@@ -146,7 +145,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
 						Icon = "MoveOut",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_MoveOut,
 						Type = ProductionMenuType.MoveOut,
-						IsEnabled = prodData.State == ProductionState.Active,
+						IsEnabled = prodData.State == ProductionState.Occupied,
 					});
 				}
 
@@ -159,7 +158,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
 						Icon = "Vaccination",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_Vaccination,
 						Type = ProductionMenuType.Vaccination,
-						IsEnabled = prodData.State == ProductionState.Active
+						IsEnabled = prodData.State == ProductionState.Occupied
 					});
 
 					activitiesItems.Add(new ProductionMenuItemModel
@@ -167,7 +166,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
 						Icon = "Treatment",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_Treatment,
 						Type = ProductionMenuType.Treatment,
-						IsEnabled = prodData.State == ProductionState.Active
+						IsEnabled = prodData.State == ProductionState.Occupied
 					});
 				}
 				// Items keep the order they were added in: move-in, move-out, vaccination,

@@ -7,8 +7,6 @@ using MOB.Common.TaskAction;
 using SimpleInjector;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Productions;
-using MILEZO.MOB.Data.Productions.ActivityLog;
-using MILEZO.MOB.Data.Batch;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
@@ -17,7 +15,6 @@ using MILEZO.Shared.Production;
 using MILEZO.Shared.Plugins.ProductionMgmt;
 
 using MOB.Common.DB;
-using MILEZO.MOB.Data.Services;
 using MILEZO.Shared.Plugins.TurkeyMgmt;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
@@ -46,6 +43,12 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
     {
         protected CurveEggValueManager mCurveEggValueManager;
         protected CurveLiveabilityManager mCurveLiveabilityManager;
+
+        /// <summary>
+        /// Daily data types of scheduled activities that the day card loads together with its
+        /// measurements. Nothing sets a type here, so it adds none to the filter.
+        /// </summary>
+        protected ProductionDailyDataType mScheduleActivityTypes;
 
         #region Properties
 
@@ -155,7 +158,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
                         Icon = "MoveIn",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_MoveIn,
                         Type = ProductionMenuType.MoveIn,
-                        IsEnabled = (prodData.State == ProductionState.Future)
+                        IsEnabled = (prodData.State == ProductionState.Empty)
                     });
                 }
 
@@ -166,7 +169,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
                         Icon = "MoveOut",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_MoveOut,
                         Type = ProductionMenuType.MoveOut,
-                        IsEnabled = (prodData.State == ProductionState.Running)
+                        IsEnabled = (prodData.State == ProductionState.Occupied)
                     });
                 }
 
@@ -177,7 +180,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
                         Icon = "Vaccination",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_Vaccination,
                         Type = ProductionMenuType.Vaccination,
-                        IsEnabled = (prodData.State == ProductionState.Running)
+                        IsEnabled = (prodData.State == ProductionState.Occupied)
                     });
 
                     activities.Add(new ProductionMenuItemModel()
@@ -185,7 +188,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
                         Icon = "Treatment",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_Treatment,
                         Type = ProductionMenuType.Treatment,
-                        IsEnabled = (prodData.State == ProductionState.Running)
+                        IsEnabled = (prodData.State == ProductionState.Occupied)
                     });
                 }
 
@@ -212,9 +215,9 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
             {
                 // Future productions get an empty card and invalid ones an error card, before any
                 // curve or input data is read.
-                case ProductionState.Future:
+                case ProductionState.Empty:
                     return GetEmptyDayCardInfo(readableDb, prodData);
-                case ProductionState.Invalid:
+                case ProductionState.Error:
                     return GetErrorDayCardInfo();
                 default:
                     break;
@@ -239,13 +242,13 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
             // The scheduled activity types are combined with every measurement the card shows, so
             // that one GetDailyDatas call returns all of them for this single day.
             ProductionDailyDataType dailyDataFilter = mScheduleActivityTypes |
-                    ProductionDailyDataType.DeadBirds |
+                    ProductionDailyDataType.Deadbirds |
                     ProductionDailyDataType.Weights |
-                    ProductionDailyDataType.FeedConsumptionPerBird |
-                    ProductionDailyDataType.WaterConsumptionPerBird |
+                    ProductionDailyDataType.FeedConsumptions |
+                    ProductionDailyDataType.WaterConsumptions |
                     ProductionDailyDataType.Light |
-                    ProductionDailyDataType.Temperature |
-                    ProductionDailyDataType.Humidity |
+                    ProductionDailyDataType.Temperatures |
+                    ProductionDailyDataType.Humidities |
                     ProductionDailyDataType.AveragedLayingCycle |
                     ProductionDailyDataType.EggCounts |
                     ProductionDailyDataType.EggWeights;
@@ -497,14 +500,13 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Broiler
             ObjMetadata metadata = new ObjMetadata();
             UnitSystem unitSystem = (UnitSystem)mAppSettings.UserUnitSystem;
 
-            // Egg weight gets its own display unit in place of the default metadata. US, US
-            // localized and British settings show pounds to 3 decimals, and every other setting
-            // shows grams with no decimals.
+            // Egg weight gets its own display unit in place of the default metadata. US and
+            // Imperial settings show pounds to 3 decimals, and every other setting shows grams
+            // with no decimals.
             switch (unitSystem)
             {
-                case UnitSystem.US:
-                case UnitSystem.US_LOCALIZED:
-                case UnitSystem.British:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     metadata.Unit = new Pound();
                     metadata.Precision = 3;
                     break;

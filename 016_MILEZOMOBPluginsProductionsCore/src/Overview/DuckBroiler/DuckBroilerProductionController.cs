@@ -15,7 +15,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.BatchReminders;
-using MILEZO.MOB.Data.ProductionMgmt;
 using MILEZO.MOB.Data.Productions.Common;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights;
 using MILEZO.MOB.Data.Permissions;
@@ -35,7 +34,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 	public class DuckBroilerProductionController : BaseProductionController<DuckBroilerDeadBird, DuckBroilerWeight, DuckBroilerWaterConsumption, DuckBroilerFeedConsumption, DuckBroilerNote>
 	{
 		/// <inheritdoc />
-		public override ProductionType ProductionType => ProductionType.DuckBroiler;
+		public override ProductionType ProductionType => ProductionType.Ducks;
 
 		/// <inheritdoc />
 		protected override String HouseIcon => "DuckHouse";
@@ -140,7 +139,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 						Icon = "MoveIn",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_MoveIn,
 						Type = ProductionMenuType.MoveIn,
-						IsEnabled = prodData.State == ProductionState.Archived,
+						IsEnabled = prodData.State == ProductionState.Empty,
 					});
 				}
 
@@ -153,7 +152,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 						Icon = "MoveOut",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_MoveOut,
 						Type = ProductionMenuType.MoveOut,
-						IsEnabled = prodData.State == ProductionState.Active,
+						IsEnabled = prodData.State == ProductionState.Occupied,
 					});
 				}
 
@@ -166,7 +165,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 						Icon = "Move",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_Move,
 						Type = ProductionMenuType.Move,
-						IsEnabled = prodData.State == ProductionState.Active && prodData.RootGender == Gender.All,
+						IsEnabled = prodData.State == ProductionState.Occupied && prodData.RootGender == Gender.AsHatched,
 					});
 				}
 
@@ -179,7 +178,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 						Icon = "Vaccination",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_Vaccination,
 						Type = ProductionMenuType.Vaccination,
-						IsEnabled = prodData.State == ProductionState.Active,
+						IsEnabled = prodData.State == ProductionState.Occupied,
 					});
 
 					activitiesItems.Add(new ProductionMenuItemModel
@@ -187,7 +186,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 						Icon = "Treatment",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_Treatment,
 						Type = ProductionMenuType.Treatment,
-						IsEnabled = prodData.State == ProductionState.Active,
+						IsEnabled = prodData.State == ProductionState.Occupied,
 					});
 
 					// The duck menu adds a litter quality entry, which the chicken broiler menu
@@ -197,7 +196,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.DuckBroiler
 						Icon = "MaintainLitterQuality",
 						Title = ProductionsStrings.ProductionOverview_RightMenu_LitterQuality,
 						Type = ProductionMenuType.LitterQuality,
-						IsEnabled = prodData.State == ProductionState.Active,
+						IsEnabled = prodData.State == ProductionState.Occupied,
 					});
 				}
 				// The item order in the group follows the order of the adds above: move-in,

@@ -31,7 +31,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                                                                        TurkeyBroilerFeedConsumption,
                                                                        TurkeyBroilerNote>
     {
-        public override ProductionType ProductionType => ProductionType.TURKEY_BROILER;
+        public override ProductionType ProductionType => ProductionType.Turkey;
         protected override string HouseIcon { get { return "TurkeyHouse"; } }
         protected override string BirdIcon { get { return "Turkey"; } }
         protected override string DeadBirdIcon { get { return "DeadTurkeys"; } }
@@ -121,7 +121,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "MoveIn",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_MoveIn,
                         Type = ProductionMenuType.MoveIn,
-                        IsEnabled = prodData.State == ProductionState.NOT_STARTED
+                        IsEnabled = prodData.State == ProductionState.Empty
                     });
                 }
 
@@ -132,7 +132,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "MoveOut",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_MoveOut,
                         Type = ProductionMenuType.MoveOut,
-                        IsEnabled = prodData.State == ProductionState.STARTED
+                        IsEnabled = prodData.State == ProductionState.Occupied
                     });
                 }
 
@@ -146,7 +146,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                             Icon = "Move",
                             Title = ProductionsStrings.ProductionOverview_RightMenu_Move,
                             Type = ProductionMenuType.Move,
-                            IsEnabled = prodData.State == ProductionState.STARTED && prodData.RootGender == Gender.MALE_FEMALE
+                            IsEnabled = prodData.State == ProductionState.Occupied && prodData.RootGender == Gender.AsHatched
                         });
                     }
 
@@ -155,7 +155,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "Split",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_SplitGender,
                         Type = ProductionMenuType.Split,
-                        IsEnabled = prodData.State == ProductionState.STARTED && string.IsNullOrEmpty(prodData.SplitId) && prodData.RootGender == Gender.MALE_FEMALE
+                        IsEnabled = prodData.State == ProductionState.Occupied && string.IsNullOrEmpty(prodData.SplitId) && prodData.RootGender == Gender.AsHatched
                     });
                 }
 
@@ -166,7 +166,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "Vaccination",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_Vaccination,
                         Type = ProductionMenuType.Vaccination,
-                        IsEnabled = prodData.State == ProductionState.STARTED
+                        IsEnabled = prodData.State == ProductionState.Occupied
                     });
 
                     menuItems.Add(new ProductionMenuItemModel()
@@ -174,7 +174,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "Treatment",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_Treatment,
                         Type = ProductionMenuType.Treatment,
-                        IsEnabled = prodData.State == ProductionState.STARTED
+                        IsEnabled = prodData.State == ProductionState.Occupied
                     });
 
                     menuItems.Add(new ProductionMenuItemModel()
@@ -182,7 +182,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "MaintainLitterQuality",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_LitterQuality,
                         Type = ProductionMenuType.LitterQuality,
-                        IsEnabled = prodData.State == ProductionState.STARTED
+                        IsEnabled = prodData.State == ProductionState.Occupied
                     });
 
                     menuItems.Add(new ProductionMenuItemModel()
@@ -190,7 +190,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
                         Icon = "GritFeeding",
                         Title = ProductionsStrings.ProductionOverview_RightMenu_GritFeeding,
                         Type = ProductionMenuType.GritFeeding,
-                        IsEnabled = prodData.State == ProductionState.STARTED
+                        IsEnabled = prodData.State == ProductionState.Occupied
                     });
                 }
 
@@ -214,10 +214,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview.Turkey
         protected override bool IsGenderBased(DatabaseUnitOfWork readableDb, ProductionData prodData, long fromTicks, long toTicks)
         {
             var deadBird = mDeadBirdManager.GetAllQuery(readableDb)
-                                           .Where(x => x.LocationId == prodData.LocationId && x.ActivityTick >= fromTicks && x.ActivityTick <= toTicks && x.Gender == Gender.MALE_FEMALE)
+                                           .Where(x => x.LocationId == prodData.LocationId && x.ActivityTick >= fromTicks && x.ActivityTick <= toTicks && x.Gender == (int)Gender.AsHatched)
                                            .Any();
             var weight = mWeightManager.GetAllQuery(readableDb)
-                                       .Where(x => x.LocationId == prodData.LocationId && x.ActivityTick >= fromTicks && x.ActivityTick <= toTicks && x.Gender == Gender.MALE_FEMALE)
+                                       .Where(x => x.LocationId == prodData.LocationId && x.ActivityTick >= fromTicks && x.ActivityTick <= toTicks && x.Gender == (int)Gender.AsHatched)
                                        .Any();
 
             // Aggregated weights are checked only at fromTicks, not across the whole range.

@@ -45,7 +45,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.SyncChanges.LightInputs
                 case (int)ChangesSubType.Create:
                     return SyncCreateAction(changesInfo, changeList, ct);
 
-                case (int)ChangesSubType.UpdateProperty:
+                case (int)ChangesSubType.Update:
                     return null;
 
                 case (int)ChangesSubType.Delete:

@@ -46,7 +46,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
                 
                 Unit = new AttachmentCountUnit(),
 
-                ValueType = DataType.NODE
+                ValueType = DataType.Node
             };
         }
 

@@ -51,7 +51,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
 
                 Precision = 1,
 
-                ValueType = DataType.DECIMAL,
+                ValueType = DataType.Numeric,
 
                 // read-only
                 ReadOnly = true
@@ -74,8 +74,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
                     Metadata.Unit = new Kilogram();
                     break;
                 // Both non-metric systems show pounds.
-                case UnitSystem.UsCustomary:
-                case UnitSystem.UkImperial:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     break;
             }

@@ -50,7 +50,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
 
                 Precision = 1,
 
-                ValueType = DataType.DECIMAL,
+                ValueType = DataType.Numeric,
 
                 // read-only
                 ReadOnly = true
@@ -71,8 +71,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
                 default:
                     Metadata.Unit = new Kilogram();
                     break;
-                case UnitSystem.UsCustomary:
-                case UnitSystem.UkImperial:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     break;
             }

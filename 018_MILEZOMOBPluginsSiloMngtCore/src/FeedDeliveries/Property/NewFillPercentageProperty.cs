@@ -73,7 +73,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
 
                 Unit = new Percent(),
 
-                ValueType = DataType.DECIMAL,
+                ValueType = DataType.Numeric,
 
                 // read-only
                 ReadOnly = true

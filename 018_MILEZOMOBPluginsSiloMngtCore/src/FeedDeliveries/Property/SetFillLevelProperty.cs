@@ -38,7 +38,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
 
                 Precision = 0,
 
-                ValueType = DataType.BOOLEAN
+                ValueType = DataType.Boolean
             };
 
             mBoolDisplay = new string[] { DataStrings.BooleanPropertyValue_No, DataStrings.BooleanPropertyValue_Yes };

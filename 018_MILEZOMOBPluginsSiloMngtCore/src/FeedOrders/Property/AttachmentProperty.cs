@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using MILEZO.MOB.Core.Events;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Localization.Resources;
 using MILEZO.Shared.Core.Units;
 using MILEZO.MOB.Data.Property.Helper;
 using MILEZO.MOB.Data.Resources;
@@ -26,7 +24,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
 				Name = METADATA_ID,
 				DisplayName = SiloMngtPropertyStrings.FeedDeliveryPropertyName_Attachment,
 				Unit = new AttachmentCountUnit(),
-				ValueType = DataType.List,
+				ValueType = DataType.Node,
 			};
 		}
 

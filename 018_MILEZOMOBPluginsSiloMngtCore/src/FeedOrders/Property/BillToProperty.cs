@@ -1,7 +1,6 @@
 using System.Linq;
 
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.Masterdata.Feeds;
 using MILEZO.MOB.Data.Organizations;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;

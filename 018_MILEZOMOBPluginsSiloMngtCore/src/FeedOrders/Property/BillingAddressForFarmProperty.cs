@@ -1,11 +1,8 @@
-using MILEZO.MOB.Data.Addresses;
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 using MILEZO.MOB.Data.Organizations;
-using MILEZO.MOB.Data.Organizations.ApiControllers;
 using MILEZO.MOB.Data.OrganizationUsers;
-using MILEZO.MOB.Data.OrganizationUsers.ApiControllers;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
 using MILEZO.MOB.Data.Settings;
@@ -36,7 +33,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
 				Id = METADATA_ID, 
 				Name = METADATA_ID, 
 				DisplayName = SiloMngtPropertyStrings.FeedOrderPropertyName_BillingAddress, 
-				ValueType = DataType.ListPickerItem,
+				ValueType = DataType.Address,
 				ReadOnly = true
 			};
 		}

@@ -3,7 +3,6 @@ using System.Linq;
 
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.Localization;
 using MILEZO.MOB.Data.Organizations;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
@@ -39,7 +38,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MILEZO.MOB.Data.Resources.SiloMngtPropertyStrings.FeedOrderPropertyName_BillingAddress,
-                ValueType = DataType.ADDRESS,
+                ValueType = DataType.Address,
             };
         }
 

@@ -2,11 +2,10 @@ using System;
 
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.Localization;
-using MILEZO.MOB.Data.Masterdata.Feeds;
 using MILEZO.MOB.Data.OrganizationUsers;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
+using OrderItemProperty = MILEZO.MOB.Data.FeedOrders.Orders.OrderItemProperty;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
 {
@@ -54,7 +53,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
                 Id = id,
                 Name = id,
                 DisplayName = string.Empty,
-                ValueType = DataType.COMPONENT_INFO,
+                ValueType = DataType.Custom,
             };
 
             mComponentIdProperty = componentIdProp;

@@ -5,7 +5,6 @@ using MILEZO.Shared.Core.Enums;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Countries;
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.Localization;
 using MILEZO.MOB.Data.Organizations;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
@@ -58,7 +57,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MILEZO.MOB.Data.Resources.SiloMngtPropertyStrings.FeedOrderPropertyName_DeliveryAddress,
-                ValueType = DataType.ADDRESS,
+                ValueType = DataType.Address,
             };
         }
         public static readonly string METADATA_ID = "address";

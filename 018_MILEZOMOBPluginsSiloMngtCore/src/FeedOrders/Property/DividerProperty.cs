@@ -16,7 +16,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
             {
                 Id = METADATA_ID,
                 Name = METADATA_ID,
-                ValueType = DataType.DIVIDER,
+                ValueType = DataType.Divider,
             };
         }
 

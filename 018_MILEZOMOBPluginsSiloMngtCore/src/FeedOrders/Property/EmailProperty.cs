@@ -1,6 +1,5 @@
 using System;
 
-using MILEZO.MOB.Data.Validation;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 
@@ -36,7 +35,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MILEZO.MOB.Data.Resources.PropertyStrings.UserPropertyName_Email,
-                ValueType = DataType.STRING,
+                ValueType = DataType.String,
                 ReadOnly = true,
             };
         }

@@ -70,7 +70,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FillLevels.Property
 
                 Unit = new Percent(),
 
-                ValueType = DataType.DECIMAL,
+                ValueType = DataType.Numeric,
 
                 Required = true
             };

@@ -35,7 +35,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.Overview.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = SiloMngtPropertyStrings.SiloPropertyName_CapacitySummary,
-                ValueType = DataType.STRING
+                ValueType = DataType.String
             };
             Min = 0;
             Max = 256;

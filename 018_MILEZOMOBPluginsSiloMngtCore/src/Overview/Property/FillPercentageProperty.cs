@@ -80,7 +80,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.Overview.Property
                 DisplayName = SiloMngtPropertyStrings.SiloPropertyName_FillPercentage,
                 Precision = 0,
                 Unit = new Percent(),
-                ValueType = DataType.NUMBER
+                ValueType = DataType.Numeric
             };
             // Range 0 to 100 in percent; an overfilled silo can compute above the maximum.
             ConvertedMin = decimal.Zero;

@@ -26,9 +26,9 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.ActivityLogs.Con
     using MILEZO.MOB.Data.Silos.Activities.Maintenances;
     using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Resources;
     using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.ActivityLogs;
-    using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.Resources;
     using global::MOB.Common.DB;
     using global::MOB.Common.TaskAction;
+    using LogType = MILEZO.Shared.Plugins.Main.Farm.ActivityCategoryType;
 
     /// <summary>
     /// Builds one editable activity log for the selected farm from thirteen activity tables. Each

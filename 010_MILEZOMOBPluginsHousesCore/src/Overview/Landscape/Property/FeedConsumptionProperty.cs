@@ -54,8 +54,8 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
-                case (int)UnitSystem.US:
-                case (int)UnitSystem.UK:
+                case (int)UnitSystem.Us:
+                case (int)UnitSystem.Imperial:
                     Metadata.Unit = new Ounce();
                     Metadata.Precision = 1;
                     break;

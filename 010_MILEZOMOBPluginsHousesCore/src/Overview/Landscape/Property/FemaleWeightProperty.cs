@@ -33,7 +33,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.HousesPropertyName_Weight,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
             };
         }
 
@@ -48,8 +48,8 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
             // Any value outside the listed enum members falls to the default case and shows grams.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.UsSystem:
-                case UnitSystem.UsSystem_Gallons:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     // Pounds use three decimals, e.g. 2.205 lb; grams are whole numbers, e.g. 1000
                     // g.

@@ -31,7 +31,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.HousesPropertyName_Humidity,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
                 Precision = 1,
                 Unit = new Percent()
             };

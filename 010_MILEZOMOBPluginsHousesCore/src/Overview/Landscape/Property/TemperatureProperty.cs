@@ -34,7 +34,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.HousesPropertyName_Temperature,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
                 Precision = 1
             };
         }
@@ -48,8 +48,8 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
             // Both US options give Fahrenheit; Metric and any unlisted value give Celsius.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.UsSystem:
-                case UnitSystem.UsSystem_Gallons:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Fahrenheit();
                     break;
                 case UnitSystem.Metric:

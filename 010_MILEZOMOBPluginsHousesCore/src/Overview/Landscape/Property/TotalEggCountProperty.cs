@@ -30,7 +30,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.HousesPropertyName_TotalEggCount,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
                 Precision = 0
             };
         }

@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = MainPropertyStrings.HousesPropertyName_WaterConsumption,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
                 Precision = 2,
             };
         }
@@ -50,14 +50,14 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Landscape.Property
         {
             base.Initialize();
 
-            // The two US options map to different gallons; Metric and any unlisted value give
+            // The US and imperial options map to different gallons; Metric and any unlisted value give
             // millilitres.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.UsSystem:
+                case UnitSystem.Us:
                     Metadata.Unit = new UsLiquidGallon();
                     break;
-                case UnitSystem.UsSystem_Gallons:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new ImperialGallon();
                     break;
                 case UnitSystem.Metric:

@@ -52,12 +52,12 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Property.Wfr
 			switch (mAppSettings.UserUnitSystem)
 			{
 				// Tons get one decimal place; kilograms are shown whole.
-				case (int)UnitSystem.US:
+				case (int)UnitSystem.Us:
 					Metadata.Unit = new ShortTon();
 					Metadata.Precision = 1;
 					break;
 
-				case (int)UnitSystem.UK:
+				case (int)UnitSystem.Imperial:
 					Metadata.Unit = new LongTon();
 					Metadata.Precision = 1;
 					break;

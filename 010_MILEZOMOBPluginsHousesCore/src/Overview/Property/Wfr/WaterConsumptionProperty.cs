@@ -52,11 +52,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Property.Wfr
 
 			switch (mAppSettings.UserUnitSystem)
 			{
-				case (int)UnitSystem.US:
+				case (int)UnitSystem.Us:
 					Metadata.Unit = new UsLiquidGallon();
 					break;
 
-				case (int)UnitSystem.UK:
+				case (int)UnitSystem.Imperial:
 					Metadata.Unit = new ImperialGallon();
 					break;
 

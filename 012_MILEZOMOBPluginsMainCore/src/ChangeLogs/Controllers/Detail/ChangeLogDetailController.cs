@@ -9,9 +9,7 @@ using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Property;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
-using MILEZO.Shared.Core.File;
 using MOB.Common.DB;
-using MOB.Common.Markers;
 using MOB.Common.TaskAction;
 using MOB.Common.Util;
 using System;
@@ -159,7 +157,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Controllers.Detail
                 RetryCount = masterChange.RetryCount,
             };
 
-            var errorInfo = new Shared.Core.Error.ErrorInfo(masterChange.ErrorCode, string.Empty, Shared.Core.Error.ErrorType.Core);
+            var errorInfo = new Shared.Core.Error.ErrorInfo(masterChange.ErrorCode, string.Empty, Shared.Core.Error.ErrorType.Error);
             // A zero error code becomes an empty string, which later hides both error rows in the
             // property list.
             data.ErrorCode = masterChange.ErrorCode == 0 ? string.Empty : errorInfo.GetStrErrorCode();

@@ -50,7 +50,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Controllers.Overview
         {
             return PerformTask(
                 taskName: "ChangeLogOverviewController.GetData",
-                taskAction: ct =>
+                func: ct =>
                 {
                     return Task.FromResult(CreateResult());
                 });

@@ -24,7 +24,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
                 Name = DeadReasonSettingProperty.METADATA_ID,
                 DisplayCategory = MainPropertyStrings.SettingPropertyCategory_ProductionSettings,
                 DisplayName = MainPropertyStrings.SettingPropertyName_DeadReasonSetting,
-                ValueType = DataType.NodeObject
+                ValueType = DataType.Node
             };
         }
     }

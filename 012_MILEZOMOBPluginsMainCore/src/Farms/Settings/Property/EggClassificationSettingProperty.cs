@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
                 Name = EggClassificationSettingProperty.METADATA_ID,
                 DisplayCategory = MainPropertyStrings.SettingPropertyCategory_ProductionSettings,
                 DisplayName = MainPropertyStrings.SettingPropertyName_EggClassificationSetting,
-                ValueType = DataType.NodeObject
+                ValueType = DataType.Node
             };
         }
     }

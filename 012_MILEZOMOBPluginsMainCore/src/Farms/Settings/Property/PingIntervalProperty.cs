@@ -45,12 +45,12 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
             // display text here.
             this.Enums = new Dictionary<int, string>
             {
-                { (int)PingIntervalType.Minutes_05, MainPropertyStrings.SettingPropertyPingIntervalDisplay_05Seconds },
-                { (int)PingIntervalType.Minutes_10, MainPropertyStrings.SettingPropertyPingIntervalDisplay_10Seconds },
-                { (int)PingIntervalType.Minutes_15, MainPropertyStrings.SettingPropertyPingIntervalDisplay_15Seconds },
-                { (int)PingIntervalType.Minutes_30, MainPropertyStrings.SettingPropertyPingIntervalDisplay_30Seconds },
-                { (int)PingIntervalType.Minutes_60, MainPropertyStrings.SettingPropertyPingIntervalDisplay_60Seconds },
-                { (int)PingIntervalType.Minutes_120, MainPropertyStrings.SettingPropertyPingIntervalDisplay_120Seconds }
+                { (int)PingIntervalType.Seconds5, MainPropertyStrings.SettingPropertyPingIntervalDisplay_05Seconds },
+                { (int)PingIntervalType.Seconds10, MainPropertyStrings.SettingPropertyPingIntervalDisplay_10Seconds },
+                { (int)PingIntervalType.Seconds15, MainPropertyStrings.SettingPropertyPingIntervalDisplay_15Seconds },
+                { (int)PingIntervalType.Seconds30, MainPropertyStrings.SettingPropertyPingIntervalDisplay_30Seconds },
+                { (int)PingIntervalType.Seconds60, MainPropertyStrings.SettingPropertyPingIntervalDisplay_60Seconds },
+                { (int)PingIntervalType.Seconds120, MainPropertyStrings.SettingPropertyPingIntervalDisplay_120Seconds }
             };
             // Min and Max are set to the same value, 1.
             this.Min = 1;

@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
                 Name = ReferencesProperty.METADATA_ID,
                 DisplayCategory = MainPropertyStrings.SettingPropertyCategory_FarmSettings,
                 DisplayName = MainPropertyStrings.SettingPropertyName_References,
-                ValueType = DataType.NodeObject
+                ValueType = DataType.Node
             };
         }
     }

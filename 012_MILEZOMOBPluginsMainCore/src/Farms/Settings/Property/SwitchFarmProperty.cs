@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
                 Name = SwitchFarmProperty.METADATA_ID,
                 DisplayCategory = MainPropertyStrings.SettingPropertyCategory_SwitchOrganizationAndFarm,
                 DisplayName = MainPropertyStrings.SettingPropertyName_SwitchFarm,
-                ValueType = DataType.NodeObject
+                ValueType = DataType.Node
             };
         }
     }

@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
                 Name = SwitchOrganizationProperty.METADATA_ID,
                 DisplayCategory = MainPropertyStrings.SettingPropertyCategory_SwitchOrganizationAndFarm,
                 DisplayName = MainPropertyStrings.SettingPropertyName_SwitchOrganization,
-                ValueType = DataType.NodeObject
+                ValueType = DataType.Node
             };
         }
     }

@@ -45,11 +45,11 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
             // another value stored in RefreshInterval has no entry.
             this.Enums = new Dictionary<int, string>
             {
-                { (int)SyncIntervalType.Minutes_05, MainPropertyStrings.SettingPropertySyncIntervalDisplay_05Minutes },
-                { (int)SyncIntervalType.Minutes_10, MainPropertyStrings.SettingPropertySyncIntervalDisplay_10Minutes },
-                { (int)SyncIntervalType.Minutes_20, MainPropertyStrings.SettingPropertySyncIntervalDisplay_20Minutes },
-                { (int)SyncIntervalType.Minutes_30, MainPropertyStrings.SettingPropertySyncIntervalDisplay_30Minutes },
-                { (int)SyncIntervalType.Minutes_60, MainPropertyStrings.SettingPropertySyncIntervalDisplay_60Minutes }
+                { (int)SyncIntervalType.Minutes5, MainPropertyStrings.SettingPropertySyncIntervalDisplay_05Minutes },
+                { (int)SyncIntervalType.Minutes10, MainPropertyStrings.SettingPropertySyncIntervalDisplay_10Minutes },
+                { (int)SyncIntervalType.Minutes20, MainPropertyStrings.SettingPropertySyncIntervalDisplay_20Minutes },
+                { (int)SyncIntervalType.Minutes30, MainPropertyStrings.SettingPropertySyncIntervalDisplay_30Minutes },
+                { (int)SyncIntervalType.Minutes60, MainPropertyStrings.SettingPropertySyncIntervalDisplay_60Minutes }
             };
             // Min and Max are both 1, as in the ping interval setting.
             this.Min = 1;

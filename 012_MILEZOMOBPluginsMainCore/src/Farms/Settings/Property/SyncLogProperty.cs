@@ -23,7 +23,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings.Property
                 Name = SyncLogProperty.METADATA_ID,
                 DisplayCategory = MainPropertyStrings.SettingPropertyCategory_ApplicationSettings,
                 DisplayName = MainPropertyStrings.SettingPropertyName_SyncLog,
-                ValueType = DataType.NodeObject
+                ValueType = DataType.Node
             };
         }
     }

@@ -26,12 +26,12 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Landscape
         }
 
         /// <summary>
-        /// Counts only records with Gender.None, so on a sexed day the sexed counts are not added
+        /// Counts only records with Gender.AsHatched, so on a sexed day the sexed counts are not added
         /// into the as-hatched point as well.
         /// </summary>
         protected override GraphSeriesPoint CreateAsHatchGraphDayData(List<TurkeyBroilerDeadBird> datas, ProductionData prodData, int day, long startOfDayTick, long endOfDayTick)
         {
-            var totalDeadBird = mProductionHelper.GetTotalDeadBird<TurkeyBroilerDeadBird>(datas.Where(x => x.ActivityTick >= startOfDayTick && x.ActivityTick <= endOfDayTick), Gender.None);
+            var totalDeadBird = mProductionHelper.GetTotalDeadBird<TurkeyBroilerDeadBird>(datas.Where(x => x.ActivityTick >= startOfDayTick && x.ActivityTick <= endOfDayTick), Gender.AsHatched);
             return new GraphSeriesPoint(day, totalDeadBird ?? 0);
         }
 

@@ -22,6 +22,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait
 {
@@ -121,10 +122,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait
                     // other genders get no adjustment.
                     switch (data.Gender)
                     {
-                        case (int)MilezoGender.Male:
+                        case (int)Gender.Male:
                             birdCount.Male += (int)data.TotalDeath.GetValueOrDefault();
                             break;
-                        case (int)MilezoGender.Female:
+                        case (int)Gender.Female:
                             birdCount.Female += (int)data.TotalDeath.GetValueOrDefault();
                             break;
                     }
@@ -193,9 +194,9 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait
         {
             var data = new TData();
             data.LocationId = prodData.LocationId;
-            // New records are marked as local (Blueberry) entries; only records with a BFN source
+            // New records are marked as local (FarmBookPro) entries; only records with a BFN source
             // are locked by the permission checks.
-            data.SourceType = (int)SyncIntegrationType.Blueberry;
+            data.SourceType = (int)SourceType.FarmBookPro;
             data.MoveInId = prodData.MoveInId;
             // Uses the current time mapped onto the chosen batch day, so the record falls inside
             // that day's tick range.
@@ -425,7 +426,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait
 
         public bool IsSyncFromBFN(TData data)
         {
-            return data != null && data.SourceType == (int)SyncIntegrationType.BFN;
+            return data != null && data.SourceType == (int)SourceType.BigFarmNet;
         }
 
         public virtual List<string> HandleOnPropertyChanged(string propertyMetaId, DeadBirdData<TData> data)

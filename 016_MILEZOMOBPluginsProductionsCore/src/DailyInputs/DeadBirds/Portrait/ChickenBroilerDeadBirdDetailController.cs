@@ -3,7 +3,6 @@ using MOB.Common.DB;
 using System;
 using System.Threading.Tasks;
 using MILEZO.MOB.Common;
-using MILEZO.MOB.Data.ProductionBirdCounts;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds;

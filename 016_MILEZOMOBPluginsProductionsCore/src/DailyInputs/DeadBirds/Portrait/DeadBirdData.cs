@@ -1,6 +1,5 @@
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.ProductionBirdCounts;
 using MILEZO.MOB.Data.Property;
 using System.Collections.Generic;
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait

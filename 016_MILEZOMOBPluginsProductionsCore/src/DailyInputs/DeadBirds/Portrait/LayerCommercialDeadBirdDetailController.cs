@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using MILEZO.MOB.Common;
-using MILEZO.MOB.Data.ProductionBirdCounts;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.DeadBirds;

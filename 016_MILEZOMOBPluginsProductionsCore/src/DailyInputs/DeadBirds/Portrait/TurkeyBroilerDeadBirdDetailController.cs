@@ -2,7 +2,6 @@ using MOB.Common.TaskAction;
 using MOB.Common.DB;
 using System;
 using System.Collections.Generic;
-using MILEZO.MOB.Data.ProductionBirdCounts;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
@@ -34,10 +33,10 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait
 			// The split check uses the end tick, so a split anywhere within this batch day already
 			// counts.
 			var endTick = mProductionHelper.GetBatchDayEndTick(prodData, batchDay);
-			// After a split the record is stored as Mixed instead of a single gender.
+			// After a split the record is stored as mixed (as hatched) instead of a single gender.
 			if (mProductionHelper.IsSplitted(prodData, endTick))
 			{
-				model.Gender = (int)Data.Enum.TurkeyBroiler.Gender.Mixed;
+				model.Gender = (int)Shared.Core.Enums.Gender.AsHatched;
 			}
 
 			return model;

@@ -48,7 +48,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggCounts.Properties
                 Name = AimForTodayProperty.METADATA_ID,
                 DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_AimForToday,
-                ValueType = DataType.STRING,
+                ValueType = DataType.String,
                 ReadOnly = true
             };
         }

@@ -48,7 +48,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggCounts.Properties
                 Name = OffsetProperty.METADATA_ID,
                 DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_Deviation,
-                ValueType = DataType.NUMERIC,
+                ValueType = DataType.Numeric,
                 ReadOnly = true
             };
         }

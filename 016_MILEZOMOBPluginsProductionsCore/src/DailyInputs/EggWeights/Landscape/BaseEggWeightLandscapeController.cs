@@ -1,8 +1,6 @@
 using MILEZO.MOB.Data.CurveProfiles.EggValues;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Productions;
-using MILEZO.MOB.Data.Productions.Common.Inputs.Summary.EggWeights;
-using MILEZO.MOB.Data.Productions.Common.Production.BatchDay;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Portrait;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties;

@@ -4,7 +4,6 @@ using MOB.Common.TaskAction;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.LayerCommercial;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggWeights;
-using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggWeights.Properties;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties;
 using MILEZO.MOB.Data.Settings;

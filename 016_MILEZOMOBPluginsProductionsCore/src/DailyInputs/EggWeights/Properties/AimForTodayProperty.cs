@@ -65,7 +65,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                 Name = AimForTodayProperty.METADATA_ID,
                 DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_AimForToday,
-                ValueType = DataType.Text,
+                ValueType = DataType.String,
                 ReadOnly = true,
             };
         }
@@ -80,7 +80,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
             // grams with no decimals.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.SI:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
@@ -88,7 +88,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

@@ -64,7 +64,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                 Name = AvgEggWeightProperty.METADATA_ID,
                 DisplayCategory = string.Format(ProductionsPropertyStrings.DailyInputPropertyCategory_DailyInput, ProductionsPropertyStrings.EggWeightPropertyName_EggWeight),
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_EggWeight,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
                 ReadOnly = true,
             };
         }
@@ -79,7 +79,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
             // grams with no decimals.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.SI:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
@@ -87,7 +87,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

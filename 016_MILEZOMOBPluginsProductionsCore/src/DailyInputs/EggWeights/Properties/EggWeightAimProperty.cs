@@ -31,7 +31,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = string.Empty,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
             };
         }
         #endregion
@@ -46,7 +46,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
             // grams with no decimals.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.SI:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
@@ -54,7 +54,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

@@ -27,7 +27,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                 Name = OffsetProperty.METADATA_ID,
                 DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_Deviation,
-                ValueType = DataType.INT,
+                ValueType = DataType.Numeric,
 
                 ReadOnly = true
             };
@@ -46,7 +46,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Properties
                     Metadata.Precision = 0;
                     break;
                 case UnitSystem.Imperial:
-                case UnitSystem.USCustomary:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

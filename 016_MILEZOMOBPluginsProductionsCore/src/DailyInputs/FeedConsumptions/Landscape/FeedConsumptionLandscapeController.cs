@@ -4,11 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Data.CurveProfiles.FeedValues.Property;
-using MILEZO.MOB.Data.ProductionUnloads;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.FeedConsumptions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Properties;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
-using MILEZO.Shared.Core.Utils;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.FeedConsumptions;
@@ -85,7 +83,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Lands
                     var graphData = GetGraphData(ProductionsStrings.DailyInput_Today, ProductionsStrings.DailyInput_BatchDay, ProductionsStrings.DailyInput_FeedConsumption_Title, BatchDayMetadata, property.Metadata,
                                                  batchDay, graphSeries);
 
-                    return PackageTaskResult(graphData);
+                    return await PackageTaskResult(graphData);
                     
                 }
 
@@ -230,7 +228,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Lands
             var data = new FeedConsumptionDailyAggrData();
             data.ModelData.Model = aggrRawData;
             data.TotalAnimal = birdCountData.Total;
-            var property = new FeedConsumptionPerBirdCalculatedProperty(mAppSettings);
+            var property = new Datas.Aggregated.Properties.FeedConsumptionPerBirdCalculatedProperty(mAppSettings);
             property.Obj = data;
             property.Initialize();
             return new GraphSeriesPoint(day, (double)property.SafeConvertedNumericValue);

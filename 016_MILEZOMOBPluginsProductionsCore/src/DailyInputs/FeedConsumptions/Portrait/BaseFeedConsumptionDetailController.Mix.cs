@@ -329,7 +329,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Portr
             }
 
             // In debug builds an empty day still shows one placeholder aggregated row.
-            if (MILEZO.MOB.Common.ApplicationInfo.BuildType == MILEZO.MOB.Common.AppBuildType.DEBUG)
+            if (MILEZO.MOB.Common.ApplicationInfo.BuildType == MILEZO.MOB.Common.AppBuildType.Debug)
             {
                 if (datas.Count == 0)
                 {

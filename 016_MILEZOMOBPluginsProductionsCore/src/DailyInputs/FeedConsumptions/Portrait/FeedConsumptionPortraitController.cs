@@ -4,11 +4,9 @@ using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.FeedConsumptions;
-using MILEZO.MOB.Data.ProductionUnloads;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Properties;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.Shared.Core.Enums;
-using MILEZO.Shared.Core.Utils;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 

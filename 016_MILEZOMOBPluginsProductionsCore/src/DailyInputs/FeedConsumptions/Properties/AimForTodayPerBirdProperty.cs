@@ -3,7 +3,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.Shared.Core.Units;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw;
-using MILEZO.MOB.Data.Property.Attributes;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Property.Helper;
 using MILEZO.MOB.Data.Resources;
@@ -73,8 +72,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Prope
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
-                case (int)UnitSystem.USCS:
-                case (int)UnitSystem.UKCS:
+                case (int)UnitSystem.Us:
+                case (int)UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

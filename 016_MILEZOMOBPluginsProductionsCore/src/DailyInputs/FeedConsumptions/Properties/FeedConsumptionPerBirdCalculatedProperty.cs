@@ -79,8 +79,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Prope
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
-                case (int)UnitSystem.USCS:
-                case (int)UnitSystem.UKCS:
+                case (int)UnitSystem.Us:
+                case (int)UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

@@ -85,7 +85,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Prope
                 Name = OffsetPerBirdProperty.METADATA_ID,
                 DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_Deviation,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
                 ReadOnly = true,
             };
         }
@@ -102,8 +102,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Prope
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
-                case (int)UnitSystem.USCS:
-                case (int)UnitSystem.UKCS:
+                case (int)UnitSystem.Us:
+                case (int)UnitSystem.Imperial:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;

@@ -33,7 +33,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Prope
                 Id = TotalAnimalProperty.METADATA_ID,
                 Name = TotalAnimalProperty.METADATA_ID,
                 DisplayName = string.Empty,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
                 Precision = 0,
                 Visible = false
             };

@@ -16,6 +16,7 @@ using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using OxyPlot;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Landscape
 {
@@ -114,7 +115,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Landscape
                                     x.LocationId == prodData.LocationId &&
                                     x.FromTick <= startOfDayTick &&
                                     x.ToTick >= startOfDayTick &&
-                                    x.SensorPlacement == PhysicalPositionType.TopOfPen
+                                    x.SensorPlacement == (int)SensorPlacement.Inside
                                 ).FirstOrDefault();
 
                             actualGraph.Add(CreateActualAggrGraphDayData(humidityAggr, prodData, day, startOfBatchDay, endOfBatchDay));

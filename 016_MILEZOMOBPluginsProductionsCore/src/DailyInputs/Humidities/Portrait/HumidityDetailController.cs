@@ -17,6 +17,7 @@ using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Properties;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Portrait
 {
@@ -45,7 +46,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Portrait
             // Humidity is only editable for manual input
             if (data != null 
                 && data.SourceType.HasValue
-                && data.SourceType.Value == (int)HumiditySourceType.ManualInput)
+                && data.SourceType.Value == (int)SourceType.FarmBookPro)
             {
                 return base.HasEditPermission(data);
             }
@@ -64,7 +65,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Portrait
             // Humidity is only deletable for manual input
             if (data != null 
                 && data.SourceType.HasValue
-                && data.SourceType.Value == (int)HumiditySourceType.ManualInput)
+                && data.SourceType.Value == (int)SourceType.FarmBookPro)
             {
                 return base.HasDeletePermission(data);
             }
@@ -113,8 +114,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Portrait
                         var humidity = new LocationHumidity() 
                         { 
                             LocationId = prodData.LocationId,
-                            SensorPlacement = (int)HumiditySensorPlacementType.LocationOutdoor,
-                            SourceType = (int)HumiditySourceType.ManualInput,
+                            SensorPlacement = (int)SensorPlacement.Outside,
+                            SourceType = (int)SourceType.FarmBookPro,
                             ActivityTick = mProductionHelper.GetBatchDayCurrentTimeTick(prodData, batchDay)
                         };
 
@@ -282,7 +283,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Portrait
             // listed, which is the same placement that new manual readings get.
             var recordList = mAggregateManager.GetAllQuery(readableDb)
                              .Where(x => x.LocationId == prodData.LocationId && x.FromTick <= fromTick && x.ToTick >= fromTick)
-                             .Where(x => x.SensorPlacement == (int)HumiditySensorPlacementType.LocationOutdoor)
+                             .Where(x => x.SensorPlacement == (int)SensorPlacement.Outside)
                              .ToList();
 
             foreach (var aggregatedRecord in recordList)

@@ -6,14 +6,11 @@ using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Data.CurveProfiles.ClimateValues;
 using MILEZO.MOB.Data.CurveProfiles.ClimateValues.Property;
-using MILEZO.MOB.Data.CurveProfiles.ClimateValues.Validator;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Temperatures;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Temperatures.Properties;
-using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Temperatures.Validator;
 using MILEZO.MOB.Data.Locations.Inputs.Raw.Temperatures;
 using MILEZO.MOB.Data.Locations.Inputs.Raw.Temperatures.Properties;
-using MILEZO.MOB.Data.Locations.Inputs.Raw.Temperatures.Validator;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
@@ -21,6 +18,7 @@ using MOB.Common;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 using OxyPlot;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Landscape
 {
@@ -123,7 +121,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Landscape
                         {
                             // Only the room sensor aggregate whose range covers the start of the
                             // day is charted; if several match, the first one is used.
-                            var dailyAggr = mAggregateManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == AggregatePlacementType.ROOM).FirstOrDefault();
+                            var dailyAggr = mAggregateManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
                             actualData.Add(CreateActualAggrGraphDayData(dailyAggr, prodData, day, startOfDayTick, endOfDayTick));
                         }
                         else

@@ -15,7 +15,7 @@ using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Properties;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
-using MOB.Common.Utils;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Portrait
 {
@@ -39,7 +39,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Portrait
         /// </summary>
         public override bool HasEditPermission(LocationTemperature data)
         {
-            return data != null && data.SourceType == (int)SourceType.Manual && base.HasEditPermission(data);
+            return data != null && data.SourceType == (int)SourceType.FarmBookPro && base.HasEditPermission(data);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Portrait
         /// </summary>
         public override bool HasDeletePermission(LocationTemperature data)
         {
-            return data != null && data.SourceType == (int)SourceType.Manual && base.HasDeletePermission(data);
+            return data != null && data.SourceType == (int)SourceType.FarmBookPro && base.HasDeletePermission(data);
         }
 
         public TemperatureDetailController(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService,
@@ -74,8 +74,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Portrait
                     var model = new LocationTemperature
                     {
                         LocationId = prodData.LocationId,
-                        SensorPlacement = (int)SensorPlacement.InsideMain,
-                        SourceType = (int)SourceType.Manual,
+                        SensorPlacement = (int)SensorPlacement.Inside,
+                        SourceType = (int)SourceType.FarmBookPro,
                         ActivityTick = mProductionHelper.GetBatchDayCurrentTimeTick(prodData, batchDay),
                     };
 
@@ -209,7 +209,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Portrait
             // Only aggregates whose range covers the start tick of the batch day and that come
             // from the main inside sensor are listed, after the raw readings.
             var climates = mAggregateManager.GetAllQuery(readableDb)
-                .Where(x => x.LocationId == prodData.LocationId && x.FromTick <= fromTick && x.ToTick >= fromTick && x.SensorPlacement == (int) SensorPlacement.InsideMain).ToList();
+                .Where(x => x.LocationId == prodData.LocationId && x.FromTick <= fromTick && x.ToTick >= fromTick && x.SensorPlacement == (int) SensorPlacement.Inside).ToList();
             foreach (var day in climates)
             {
                 var record = new DailyInputRecordData();

@@ -28,7 +28,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Propertie
                 Name = METADATA_ID,
                 DisplayCategory = ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = ProductionsPropertyStrings.DailyInputPropertyName_Deviation,
-                ValueType = DataType.Integer,
+                ValueType = DataType.Numeric,
                 Precision = 1,
                 ReadOnly = true
             };
@@ -109,8 +109,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Propertie
                 case UnitSystem.Metric:
                     Metadata.Unit = new Celsius();
                     break;
-                case UnitSystem.US:
-                case UnitSystem.UK:
+                case UnitSystem.Us:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new Fahrenheit();
                     break;
                 default:

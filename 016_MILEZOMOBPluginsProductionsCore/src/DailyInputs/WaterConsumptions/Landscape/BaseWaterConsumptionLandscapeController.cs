@@ -261,7 +261,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Land
             var dataActualData = new WaterConsumptionDailyAggrData();
             dataActualData.ModelData.Model = dataActual;
             dataActualData.TotalAnimal = birdCountData.Total;
-            var waterConsumptionPerBirdProp = new WaterConsumptionPerBirdCalculatedProperty(mAppSettings);
+            var waterConsumptionPerBirdProp = new Datas.Aggregated.Properties.WaterConsumptionPerBirdCalculatedProperty(mAppSettings);
             waterConsumptionPerBirdProp.Obj = dataActualData;
             waterConsumptionPerBirdProp.Initialize();
             return new GraphSeriesPoint(day, (double)waterConsumptionPerBirdProp.SafeConvertedNumericValue);

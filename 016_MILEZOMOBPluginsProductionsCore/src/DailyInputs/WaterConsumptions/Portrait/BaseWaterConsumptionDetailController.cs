@@ -18,6 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MILEZO.MOB.Data;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Portrait
 {

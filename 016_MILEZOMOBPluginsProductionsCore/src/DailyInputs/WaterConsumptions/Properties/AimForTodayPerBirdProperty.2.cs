@@ -67,7 +67,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Prop
 
             // Unit and precision must be set here before any conversion; until Initialize runs,
             // Metadata.Unit is null and values pass through unconverted.
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
                 case Shared.Core.Units.UnitSystem.Us:
                     Metadata.Unit = new Shared.Core.Units.UsLiquidGallon();

@@ -105,7 +105,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Prop
         {
             base.Initialize();
 
-            switch (mAppSettings.UserUnitSystem)
+            switch ((Shared.Core.Units.UnitSystem)mAppSettings.UserUnitSystem)
             {
                 case Shared.Core.Units.UnitSystem.Us:
                     Metadata.Unit = new Shared.Core.Units.UsLiquidGallon();

@@ -1,11 +1,9 @@
-using System.Chart;
 using System.Collections.Generic;
 using System.Linq;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Data.CurveProfiles.Feeds;
 using MILEZO.MOB.Data.CurveProfiles.FeedValues;
-using MILEZO.MOB.Data.Dashboard;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights;
 using MILEZO.MOB.Data.Model;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using MILEZO.MOB.Common;
 using MILEZO.Shared.Core;
 using MILEZO.Shared.Core.Enums;
-using System.Chart;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Properties;
@@ -57,12 +56,12 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait
         {
             // Only entries created on mobile can be edited, and null always yields false before
             // the base check runs.
-            return data != null && data.SourceType == (int)DailyInputSource.Mobile && base.HasEditPermission(data);
+            return data != null && data.SourceType == (int)SourceType.FarmBookPro && base.HasEditPermission(data);
         }
 
         public override bool HasDeletePermission(TData data)
         {
-            return data != null && data.SourceType == (int)DailyInputSource.Mobile && base.HasDeletePermission(data);
+            return data != null && data.SourceType == (int)SourceType.FarmBookPro && base.HasDeletePermission(data);
         }
 
         protected BaseWeightDetailController(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService, TDataManager manager, CurveFeedManager curveFeedManager,
@@ -222,7 +221,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait
         {
             TData model = new TData
             {
-                SourceType = (int)DailyInputSource.Mobile,
+                SourceType = (int)SourceType.FarmBookPro,
                 LocationId = prodData.LocationId,
                 ActivityTick = mProductionHelper.GetBatchDayCurrentTimeTick(prodData, batchDay)
             };

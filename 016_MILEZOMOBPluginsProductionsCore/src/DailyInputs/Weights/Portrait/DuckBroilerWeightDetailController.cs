@@ -2,7 +2,6 @@ using System.Linq;
 using MILEZO.MOB.Common;
 using MILEZO.Shared.Core;
 using MOB.Common;
-using System.Chart;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MOB.Common.DB;
 using MILEZO.MOB.Data.Productions;

@@ -1,13 +1,11 @@
 using System.Linq;
 using MILEZO.MOB.Data.CurveProfiles.Feeds;
 using MILEZO.MOB.Data.CurveProfiles.FeedValues;
-using MILEZO.MOB.Data.Exceptions;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.Weights;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Batch;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 

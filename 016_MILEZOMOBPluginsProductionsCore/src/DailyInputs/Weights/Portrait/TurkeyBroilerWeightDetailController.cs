@@ -1,13 +1,11 @@
 using System;
 using MILEZO.MOB.Data.CurveProfiles.Feeds;
 using MILEZO.MOB.Data.CurveProfiles.FeedValues;
-using MILEZO.MOB.Data.Exceptions;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.Weights;
 using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Batch;
 using MILEZO.Shared.Core.Enums;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
@@ -81,7 +79,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait
         {
             switch (obj.Gender)
             {
-                case (int)Gender.MixedGender:
+                case (int)Gender.AsHatched:
                     data.LeftIcon = "AsHatched";
                     break;
                 case (int)Gender.Male:

@@ -34,7 +34,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Properties
                 Name = AimForTodayProperty.METADATA_ID,
                 DisplayCategory = MILEZO.MOB.Data.Resources.ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = MILEZO.MOB.Data.Resources.ProductionsPropertyStrings.DailyInputPropertyName_AimForToday,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
                 ReadOnly = true
             };
         }

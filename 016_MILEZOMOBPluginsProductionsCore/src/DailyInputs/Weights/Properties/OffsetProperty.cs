@@ -52,7 +52,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Properties
                 Name = OffsetProperty.METADATA_ID,
                 DisplayCategory = MILEZO.MOB.Data.Resources.ProductionsPropertyStrings.DailyInputPropertyCategory_Summary,
                 DisplayName = MILEZO.MOB.Data.Resources.ProductionsPropertyStrings.DailyInputPropertyName_Deviation,
-                ValueType = DataType.Decimal,
+                ValueType = DataType.Numeric,
                 ReadOnly = true
             };
         }

@@ -10,7 +10,7 @@ using MILEZO.MOB.Data.Silos.Activities.Maintenances;
 using MILEZO.MOB.Data.Silos.Logs;
 using MILEZO.MOB.Data.Silos.Logs.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
-using MILEZO.MOB.Plugins.SiloMgmt.Core.ResourcesData.SiloLogs;
+using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs;
 using MILEZO.Shared.Plugins.Main.Silo;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;

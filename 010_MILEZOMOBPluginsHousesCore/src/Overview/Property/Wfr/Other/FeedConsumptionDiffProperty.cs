@@ -49,12 +49,12 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Property.Wfr.Other
 
 			switch (mAppSettings.UserUnitSystem)
 			{
-				case (int)UnitSystem.US:
+				case (int)UnitSystem.Us:
 					Metadata.Unit = new ShortTon();
 					Metadata.Precision = 1;
 					break;
 
-				case (int)UnitSystem.UK:
+				case (int)UnitSystem.Imperial:
 					Metadata.Unit = new LongTon();
 					Metadata.Precision = 1;
 					break;

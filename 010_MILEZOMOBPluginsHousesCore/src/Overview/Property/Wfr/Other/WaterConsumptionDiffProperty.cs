@@ -50,11 +50,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Property.Wfr.Other
 
 			switch (mAppSettings.UserUnitSystem)
 			{
-				case (int)UnitSystem.US:
+				case (int)UnitSystem.Us:
 					Metadata.Unit = new UsLiquidGallon();
 					break;
 
-				case (int)UnitSystem.UK:
+				case (int)UnitSystem.Imperial:
 					Metadata.Unit = new ImperialGallon();
 					break;
 

@@ -19,10 +19,6 @@ using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.WaterConsumptions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.Weights;
 using MILEZO.MOB.Api.Param;
-using MILEZO.MOB.Api.Test;
-using MILEZO.MOB.Api.Test.Core;
-using MILEZO.MOB.Data.File;
-using MILEZO.MOB.Data.Services;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.SyncChanges.Locations.Inputs.Raw
 {

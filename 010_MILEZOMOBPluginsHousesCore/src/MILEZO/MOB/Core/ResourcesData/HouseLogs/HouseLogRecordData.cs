@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MILEZO.MOB.Core.Util;
 using MILEZO.Shared.Plugins.Main.Location;
 
 namespace MILEZO.MOB.Core.ResourcesData.HouseLogs

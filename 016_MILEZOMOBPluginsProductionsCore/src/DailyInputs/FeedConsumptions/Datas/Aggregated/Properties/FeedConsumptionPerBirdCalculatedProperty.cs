@@ -72,12 +72,12 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Datas
             // grams with no decimals.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.SI:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Gram();
                     Metadata.Precision = 0;
                     break;
                 case UnitSystem.Imperial:
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new Pound();
                     Metadata.Precision = 3;
                     break;
@@ -105,7 +105,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Datas
                 Name = METADATA_ID,
                 DisplayCategory = string.Format(Data.Resources.ProductionsPropertyStrings.DailyInputPropertyCategory_DailyInput, Data.Resources.ProductionsPropertyStrings.FeedConsumptionPropertyName_FeedConsumption),
                 DisplayName = Data.Resources.ProductionsPropertyStrings.FeedConsumptionPropertyName_FeedConsumptionPerBird,
-                ValueType = Data.Property.DataType.Number
+                ValueType = Data.Property.DataType.Numeric
             };
 
             //Metadata Setting

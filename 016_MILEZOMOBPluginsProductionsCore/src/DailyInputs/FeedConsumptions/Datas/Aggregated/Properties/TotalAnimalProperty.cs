@@ -1,5 +1,4 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.Shared.Core.Reference;
 using System;
 
 namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Datas.Aggregated.Properties
@@ -27,7 +26,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Datas
                 Id = METADATA_ID,
                 Name = METADATA_ID,
                 DisplayName = string.Empty,
-                ValueType = DataType.Number,
+                ValueType = DataType.Numeric,
                 Precision = 0,
                 Visible = false
             };

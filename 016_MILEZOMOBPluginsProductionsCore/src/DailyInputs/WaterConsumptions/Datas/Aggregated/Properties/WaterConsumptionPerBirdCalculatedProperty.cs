@@ -63,11 +63,11 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Data
             // fractions; metric uses whole millilitres.
             switch((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.US:
+                case UnitSystem.Us:
                     Metadata.Unit = new UsLiquidGallon();
                     Metadata.Precision = 3;
                     break;
-                case UnitSystem.UK:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new ImperialGallon();
                     Metadata.Precision = 3;
                     break;
@@ -97,7 +97,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Data
                 Name = METADATA_ID,
                 DisplayCategory = string.Format(ProductionsPropertyStrings.DailyInputPropertyCategory_DailyInput, ProductionsPropertyStrings.WaterConsumptionPropertyName_WaterConsumption),
                 DisplayName = ProductionsPropertyStrings.WaterConsumptionPropertyName_WaterConsumptionPerBird,
-                ValueType = DataType.Float
+                ValueType = DataType.Numeric
             };
 
             Metadata.Required = false;

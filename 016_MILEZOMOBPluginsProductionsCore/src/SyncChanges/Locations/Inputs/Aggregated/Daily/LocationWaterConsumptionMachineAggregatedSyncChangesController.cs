@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using MOB.Common.DB;
-using MILEZO.MOB.Api.Locations.Inputs.Aggregated.Daily.WaterConsumptions;
 using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.WaterConsumptions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Controller;

@@ -148,8 +148,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Details
                             // consumptions.
                             if(chickenBroilerFeedConsumptionDataList.Count==0 &&turkeyBroilerFeedConsumptionDataList.Count==0 && duckBroilerFeedConsumptionDataList.Count==0 && layerCommercialFeedConsumptionDataList.Count==0)
                             {
-                                // These start null and stay null unless the machine data
-                                // calculation fills them through the ref arguments.
+                                // The machine data calculation fills these through the out
+                                // arguments.
                                 decimal? totalFeedUnloadToday = null;
                                 decimal? pastVolume = null;
                                 long? forecast = null;
@@ -157,7 +157,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Details
                                     mProductionHelper,mFarmTimeZoneHelper, mFillLevelManager,
                                     mLocationManager, mSiloManager, mSiloLocationManager, 
                                     mFeedAggrManager, rData.FarmId, rData.Id, 
-                                    ref totalFeedUnloadToday, ref pastVolume, ref forecast);
+                                    out totalFeedUnloadToday, out pastVolume, out forecast);
                                 
                                 rData.FeedUnloadToday = totalFeedUnloadToday;
                                 rData.FillLevel = pastVolume;

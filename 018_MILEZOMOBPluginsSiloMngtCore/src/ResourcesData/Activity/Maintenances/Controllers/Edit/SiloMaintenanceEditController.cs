@@ -119,10 +119,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.Activity.Maintenances.C
                             switch (att.Value.Status)
                             {
                                 // Statuses other than NEW and DELETED are ignored here.
-                                case ObjStatus.CrudStatus.NEW:
+                                case ObjStatus.CrudStatus.Create:
                                     HandleCreateAttachment(writableDb, obj, att.Key);
                                     break;
-                                case ObjStatus.CrudStatus.DELETED:
+                                case ObjStatus.CrudStatus.Delete:
                                     deleteAttachmentIds.Add(att.Key);
                                     break;
                             }

@@ -1,9 +1,7 @@
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Common;
-using MILEZO.MOB.Data.Model.Query;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Property.Presentation;
 using MILEZO.MOB.Data.Attachments;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Masterdata.Components;
@@ -19,7 +17,6 @@ using MOB.Common.Data.Helper;
 using MOB.Common.Error;
 using MOB.Common.TaskAction;
 using MILEZO.MOB.Data.Silo;
-using MILEZO.MOB.Data.DbInfo.Core;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.FeedConsumptions;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.FeedConsumptions;
@@ -140,13 +137,13 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FeedDeli
                             {
                                 switch (kv.Value.Status)
                                 {
-                                    case ObjStatus.CrudStatus.ADD:
+                                    case ObjStatus.CrudStatus.Create:
                                         // New attachments are linked to the delivery id, so the
                                         // delivery must be created before this loop runs.
                                         HandleCreateAttachment(writableDb, data, kv.Key);
                                         break;
 
-                                    case ObjStatus.CrudStatus.DELETE:
+                                    case ObjStatus.CrudStatus.Delete:
                                         removeList.Add(kv.Key);
                                         break;
                                 }

@@ -188,11 +188,11 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FeedDeli
                                 // status is ignored.
                                 switch (status.Status)
                                 {
-                                    case ObjStatus.CrudStatus.NEW:
+                                    case ObjStatus.CrudStatus.Create:
                                         HandleCreateAttachment(writableDb, data, entry.Key);
                                         break;
 
-                                    case ObjStatus.CrudStatus.DELETED:
+                                    case ObjStatus.CrudStatus.Delete:
                                         attachments.Add(entry.Key);
                                         break;
                                 }

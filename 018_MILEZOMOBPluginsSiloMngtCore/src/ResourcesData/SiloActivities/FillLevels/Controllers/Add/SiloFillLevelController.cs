@@ -9,9 +9,6 @@ using MILEZO.MOB.Data.Silo;
 using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Data.Silos.Activities.FeedDeliveries;
 using MILEZO.MOB.Data.Silos.Activities.FillLevels;
-using MILEZO.MOB.Data.Silos.Activities.Processing;
-using MILEZO.MOB.Data.Silos.Activities.RawMaterials;
-using MILEZO.MOB.Data.Silos.Activities.Transfers;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FillLevels;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FillLevels.Property;
@@ -23,6 +20,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLevels.Controllers.Add {
 	/// <summary>
@@ -41,7 +39,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLeve
 		private readonly LayerCommercialFeedConsumptionManager mLayerCommercialFeedConsumptionManager;
 
 		public bool HasWritePermission(SiloFillLevel data) {
-			if (data != null && data.SourceType == (int)SiloActiviyitySourceType.USER_ENTERED &&
+			if (data != null && data.SourceType == (int)SourceType.FarmBookPro &&
 			        MILEZO.MOB.Data.Permissions.MilezoPermissionUtil.HasPermission(MILEZO.MOB.Data.Permissions.MilezoPermissionUtil.WRITE_SILO_ACTIVITY)) {
 				return true;
 			}
@@ -100,13 +98,13 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLeve
 		}
 
 		/// <summary>
-		/// The new reading defaults to the USER_ENTERED source and the current UTC time in ticks.
+		/// The new reading defaults to the user-entered (FarmBookPro) source and the current UTC time in ticks.
 		/// Because of that source type, HasWritePermission depends only on the user's permission.
 		/// </summary>
 		private FillLevelData GetResult(DatabaseUnitOfWork readableDb, string siloId) {
 			FillLevelData result = new FillLevelData();
 			result.FillLevelActivity.SiloId = siloId;
-			result.FillLevelActivity.SourceType = (int)SiloActiviyitySourceType.USER_ENTERED;
+			result.FillLevelActivity.SourceType = (int)SourceType.FarmBookPro;
 			result.FillLevelActivity.ActivityTick = DateTime.UtcNow.Ticks;
 
 			// With no silo passed in, the first silo of the selected farm that has a capacity is

@@ -8,9 +8,6 @@ using MILEZO.MOB.Data.Silo;
 using MILEZO.MOB.Data.Silos;
 using MILEZO.MOB.Data.Silos.Activities.FeedDeliveries;
 using MILEZO.MOB.Data.Silos.Activities.FillLevels;
-using MILEZO.MOB.Data.Silos.Activities.Processing;
-using MILEZO.MOB.Data.Silos.Activities.RawMaterials;
-using MILEZO.MOB.Data.Silos.Activities.Transfers;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FillLevels;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FillLevels.Property;
@@ -22,6 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MILEZO.Shared.Core.Enums;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLevels.Controllers.Edit {
 	/// <summary>
@@ -34,11 +32,11 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLeve
 		private SiloManager mSiloManager;
 
 		/// <summary>
-		/// Only readings with a USER_ENTERED source can be written, and only when the user also has
+		/// Only readings with a user-entered (FarmBookPro) source can be written, and only when the user also has
 		/// WRITE_SILO_ACTIVITY; a null reading is never writable.
 		/// </summary>
 		public bool HasWritePermission(SiloFillLevel data) {
-			if (data != null && data.SourceType == (int)SiloActiviyitySourceType.USER_ENTERED &&
+			if (data != null && data.SourceType == (int)SourceType.FarmBookPro &&
 			        MILEZO.MOB.Data.Permissions.MilezoPermissionUtil.HasPermission(MILEZO.MOB.Data.Permissions.MilezoPermissionUtil.WRITE_SILO_ACTIVITY)) {
 				return true;
 			}

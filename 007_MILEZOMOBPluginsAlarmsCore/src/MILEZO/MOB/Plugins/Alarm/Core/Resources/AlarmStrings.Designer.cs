@@ -1,4 +1,4 @@
-namespace MILEZO.MOB.Plugins.Alarm.Core.Resources {
+namespace MILEZO.MOB.Plugins.Alarms.Core.Resources {
     using System;
     
     
@@ -28,7 +28,7 @@ namespace MILEZO.MOB.Plugins.Alarm.Core.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.Equals(null, resourceMan)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("MILEZO.MOB.Plugins.Alarm.Core.Resources.AlarmStrings", typeof(AlarmStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("MILEZO.MOB.Plugins.Alarms.Core.Resources.AlarmStrings", typeof(AlarmStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

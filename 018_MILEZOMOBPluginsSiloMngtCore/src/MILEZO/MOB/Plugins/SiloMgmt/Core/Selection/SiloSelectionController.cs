@@ -8,7 +8,7 @@ using MILEZO.MOB.Data.Silos.SiloLocations;
 using MOB.Common.DB;
 using MOB.Common.TaskAction;
 
-namespace MILEZO.MOB.Plugins.SiloMgmt.Core.Selection
+namespace MILEZO.MOB.Plugins.SiloMngt.Core.Selection
 {
     /// <summary>
     /// Supplies the silo pick list; creating a silo from the picker is never offered, as CanCreate

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MILEZO.Shared.Plugins.Main.Silo;
 
-namespace MILEZO.MOB.Plugins.SiloMgmt.Core.ResourcesData.SiloLogs
+namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs
 {
     /// <summary>
     /// Groups the log rows shown for one silo under its name; the list starts empty so callers can
