@@ -4,6 +4,455 @@ namespace MILEZO.MOB.Plugins.Houses.UI {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
+		static Resource()
+		{
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+
+		public partial class Attribute
+		{
+
+			static Attribute()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			// aapt resource value: 0x7F010000
+			public static int appPefChartViewStyle = 2130771968;
+
+			// aapt resource value: 0x7F010001
+			public static int backgroundColor = 2130771969;
+
+			// aapt resource value: 0x7F010002
+			public static int primaryColor = 2130771970;
+
+			// aapt resource value: 0x7F010003
+			public static int secondaryColor = 2130771971;
+
+			private Attribute()
+			{
+			}
+		}
+
+		public partial class Color
+		{
+
+			static Color()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			// aapt resource value: 0x7F050000
+			public static int color003 = 2131034112;
+
+			// aapt resource value: 0x7F050001
+			public static int color007 = 2131034113;
+
+			// aapt resource value: 0x7F050002
+			public static int color009 = 2131034114;
+
+			// aapt resource value: 0x7F050003
+			public static int color020 = 2131034115;
+
+			// aapt resource value: 0x7F050004
+			public static int color022 = 2131034116;
+
+			// aapt resource value: 0x7F050005
+			public static int color10 = 2131034117;
+
+			// aapt resource value: 0x7F050006
+			public static int color15 = 2131034118;
+
+			// aapt resource value: 0x7F050007
+			public static int color6 = 2131034119;
+
+			// aapt resource value: 0x7F050008
+			public static int general_background = 2131034120;
+
+			// aapt resource value: 0x7F050009
+			public static int graph_border = 2131034121;
+
+			// aapt resource value: 0x7F05000A
+			public static int graph_line_black = 2131034122;
+
+			// aapt resource value: 0x7F05000B
+			public static int graph_line_orange = 2131034123;
+
+			// aapt resource value: 0x7F05000C
+			public static int textview_black_normal = 2131034124;
+
+			// aapt resource value: 0x7F05000D
+			public static int textview_lightblue = 2131034125;
+
+			// aapt resource value: 0x7F05000E
+			public static int white_background = 2131034126;
+
+			private Color()
+			{
+			}
+		}
+
+		public partial class Id
+		{
+
+			static Id()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			// aapt resource value: 0x7F0A0000
+			public static int drawer_layout = 2131361792;
+
+			// aapt resource value: 0x7F0A0001
+			public static int fragment_container = 2131361793;
+
+			// aapt resource value: 0x7F0A0002
+			public static int house_activity_menu_delete = 2131361794;
+
+			// aapt resource value: 0x7F0A0003
+			public static int house_activity_menu_save = 2131361795;
+
+			// aapt resource value: 0x7F0A0004
+			public static int house_activity_progressbar = 2131361796;
+
+			// aapt resource value: 0x7F0A0005
+			public static int house_activity_recyclerview = 2131361797;
+
+			// aapt resource value: 0x7F0A0006
+			public static int houselog_NoData = 2131361798;
+
+			// aapt resource value: 0x7F0A0007
+			public static int houselog_progressbar = 2131361799;
+
+			// aapt resource value: 0x7F0A0008
+			public static int houselog_recyclerview = 2131361800;
+
+			// aapt resource value: 0x7F0A0009
+			public static int houselogrow_img_left = 2131361801;
+
+			// aapt resource value: 0x7F0A000A
+			public static int houselogrow_img_right = 2131361802;
+
+			// aapt resource value: 0x7F0A000B
+			public static int houselogrow_layout = 2131361803;
+
+			// aapt resource value: 0x7F0A000C
+			public static int houselogrow_lbl_leftdetail = 2131361804;
+
+			// aapt resource value: 0x7F0A000D
+			public static int houselogrow_lbl_leftmain = 2131361805;
+
+			// aapt resource value: 0x7F0A000E
+			public static int houserow_lyt_bottom_indicator = 2131361806;
+
+			// aapt resource value: 0x7F0A000F
+			public static int houses_btn_farmedit = 2131361807;
+
+			// aapt resource value: 0x7F0A0010
+			public static int houses_grid = 2131361808;
+
+			// aapt resource value: 0x7F0A0011
+			public static int houses_lbl_emptyfarm = 2131361809;
+
+			// aapt resource value: 0x7F0A0012
+			public static int houses_lbl_title = 2131361810;
+
+			// aapt resource value: 0x7F0A0013
+			public static int houses_lyt_emptyfarm = 2131361811;
+
+			// aapt resource value: 0x7F0A0014
+			public static int houses_lyt_farmstructure = 2131361812;
+
+			// aapt resource value: 0x7F0A0015
+			public static int houses_lyt_title = 2131361813;
+
+			// aapt resource value: 0x7F0A0016
+			public static int houses_progressbar = 2131361814;
+
+			// aapt resource value: 0x7F0A0017
+			public static int houses_recyclerview = 2131361815;
+
+			// aapt resource value: 0x7F0A0018
+			public static int houses_viewpager = 2131361816;
+
+			// aapt resource value: 0x7F0A0019
+			public static int housesrow_bottomscroller = 2131361817;
+
+			// aapt resource value: 0x7F0A001A
+			public static int housesrow_bottomscrollerpages = 2131361818;
+
+			// aapt resource value: 0x7F0A001B
+			public static int housesrow_btn_bottom = 2131361819;
+
+			// aapt resource value: 0x7F0A001C
+			public static int housesrow_img_topleft = 2131361820;
+
+			// aapt resource value: 0x7F0A001D
+			public static int housesrow_img_topright = 2131361821;
+
+			// aapt resource value: 0x7F0A001E
+			public static int housesrow_lbl_topleft1 = 2131361822;
+
+			// aapt resource value: 0x7F0A001F
+			public static int housesrow_lbl_topleft2 = 2131361823;
+
+			// aapt resource value: 0x7F0A0020
+			public static int housesrow_line = 2131361824;
+
+			// aapt resource value: 0x7F0A0021
+			public static int housesrow_lyt_bottom = 2131361825;
+
+			// aapt resource value: 0x7F0A0022
+			public static int housesrow_lyt_bottompage1 = 2131361826;
+
+			// aapt resource value: 0x7F0A0023
+			public static int housesrow_lyt_bottompage2 = 2131361827;
+
+			// aapt resource value: 0x7F0A0024
+			public static int housesrow_lyt_top = 2131361828;
+
+			// aapt resource value: 0x7F0A0025
+			public static int housesrow_pageindicator = 2131361829;
+
+			// aapt resource value: 0x7F0A0026
+			public static int housesrowbottompage1_chart1 = 2131361830;
+
+			// aapt resource value: 0x7F0A0027
+			public static int housesrowbottompage1_chart2 = 2131361831;
+
+			// aapt resource value: 0x7F0A0028
+			public static int housesrowbottompage1_chart3 = 2131361832;
+
+			// aapt resource value: 0x7F0A0029
+			public static int housesrowbottompage1_img_warning1 = 2131361833;
+
+			// aapt resource value: 0x7F0A002A
+			public static int housesrowbottompage1_img_warning2 = 2131361834;
+
+			// aapt resource value: 0x7F0A002B
+			public static int housesrowbottompage1_lbl_bottomcentertext1 = 2131361835;
+
+			// aapt resource value: 0x7F0A002C
+			public static int housesrowbottompage1_lbl_bottomcentertext2 = 2131361836;
+
+			// aapt resource value: 0x7F0A002D
+			public static int housesrowbottompage1_lbl_bottomcentertext3 = 2131361837;
+
+			// aapt resource value: 0x7F0A002E
+			public static int housesrowbottompage1_lbl_bottomcentertext4 = 2131361838;
+
+			// aapt resource value: 0x7F0A002F
+			public static int housesrowbottompage1_lbl_bottomlefttext1 = 2131361839;
+
+			// aapt resource value: 0x7F0A0030
+			public static int housesrowbottompage1_lbl_bottomlefttext2 = 2131361840;
+
+			// aapt resource value: 0x7F0A0031
+			public static int housesrowbottompage1_lbl_bottomlefttext3 = 2131361841;
+
+			// aapt resource value: 0x7F0A0032
+			public static int housesrowbottompage1_lbl_bottomlefttext4 = 2131361842;
+
+			// aapt resource value: 0x7F0A0033
+			public static int housesrowbottompage1_lbl_bottomrighttext1 = 2131361843;
+
+			// aapt resource value: 0x7F0A0034
+			public static int housesrowbottompage1_lbl_bottomrighttext2 = 2131361844;
+
+			// aapt resource value: 0x7F0A0035
+			public static int housesrowbottompage1_lbl_bottomrighttext3 = 2131361845;
+
+			// aapt resource value: 0x7F0A0036
+			public static int housesrowbottompage1_lbl_bottomrighttext4 = 2131361846;
+
+			// aapt resource value: 0x7F0A0037
+			public static int housesrowbottompage1_lbl_chart1 = 2131361847;
+
+			// aapt resource value: 0x7F0A0038
+			public static int housesrowbottompage1_lbl_chart2 = 2131361848;
+
+			// aapt resource value: 0x7F0A0039
+			public static int housesrowbottompage1_lbl_chart3 = 2131361849;
+
+			// aapt resource value: 0x7F0A003A
+			public static int housesrowbottompage1_lbl_legend = 2131361850;
+
+			// aapt resource value: 0x7F0A003B
+			public static int housesrowbottompage1_lbl_legend_actual = 2131361851;
+
+			// aapt resource value: 0x7F0A003C
+			public static int housesrowbottompage1_lbl_legend_aim = 2131361852;
+
+			// aapt resource value: 0x7F0A003D
+			public static int housesrowbottompage1_lbl_toptext = 2131361853;
+
+			// aapt resource value: 0x7F0A003E
+			public static int housesrowbottompage1_lbl_warning1 = 2131361854;
+
+			// aapt resource value: 0x7F0A003F
+			public static int housesrowbottompage1_lbl_warning2 = 2131361855;
+
+			// aapt resource value: 0x7F0A0040
+			public static int housesrowbottompage1_lyt_charts = 2131361856;
+
+			// aapt resource value: 0x7F0A0041
+			public static int housesrowbottompage1_lyt_table = 2131361857;
+
+			// aapt resource value: 0x7F0A0042
+			public static int housesrowbottompage1_lyt_warnings = 2131361858;
+
+			// aapt resource value: 0x7F0A0043
+			public static int housesrowbottompage2_chart1 = 2131361859;
+
+			// aapt resource value: 0x7F0A0044
+			public static int housesrowbottompage2_chart2 = 2131361860;
+
+			// aapt resource value: 0x7F0A0045
+			public static int housesrowbottompage2_lbl_bottomdiff = 2131361861;
+
+			// aapt resource value: 0x7F0A0046
+			public static int housesrowbottompage2_lbl_bottomdifffeedconsumption = 2131361862;
+
+			// aapt resource value: 0x7F0A0047
+			public static int housesrowbottompage2_lbl_bottomdiffwaterconsumption = 2131361863;
+
+			// aapt resource value: 0x7F0A0048
+			public static int housesrowbottompage2_lbl_bottomtoday = 2131361864;
+
+			// aapt resource value: 0x7F0A0049
+			public static int housesrowbottompage2_lbl_bottomtodayfeedconsumption = 2131361865;
+
+			// aapt resource value: 0x7F0A004A
+			public static int housesrowbottompage2_lbl_bottomtodaywaterconsumption = 2131361866;
+
+			// aapt resource value: 0x7F0A004B
+			public static int housesrowbottompage2_lbl_bottomyesterday = 2131361867;
+
+			// aapt resource value: 0x7F0A004C
+			public static int housesrowbottompage2_lbl_bottomyesterdayfeedconsumption = 2131361868;
+
+			// aapt resource value: 0x7F0A004D
+			public static int housesrowbottompage2_lbl_bottomyesterdaywaterconsumption = 2131361869;
+
+			// aapt resource value: 0x7F0A004E
+			public static int housesrowbottompage2_lbl_chart1 = 2131361870;
+
+			// aapt resource value: 0x7F0A004F
+			public static int housesrowbottompage2_lbl_chart2 = 2131361871;
+
+			// aapt resource value: 0x7F0A0050
+			public static int housesrowbottompage2_lbl_toptext = 2131361872;
+
+			// aapt resource value: 0x7F0A0051
+			public static int left_drawer = 2131361873;
+
+			// aapt resource value: 0x7F0A0052
+			public static int list_header_txt = 2131361874;
+
+			// aapt resource value: 0x7F0A0053
+			public static int right_drawer = 2131361875;
+
+			// aapt resource value: 0x7F0A0054
+			public static int snackbar_text = 2131361876;
+
+			// aapt resource value: 0x7F0A0055
+			public static int toolbar = 2131361877;
+
+			// aapt resource value: 0x7F0A0056
+			public static int toolbar_title = 2131361878;
+
+			private Id()
+			{
+			}
+		}
+
+		public partial class Layout
+		{
+
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			// aapt resource value: 0x7F0B0000
+			public static int activity_actionbar_view = 2131427328;
+
+			// aapt resource value: 0x7F0B0001
+			public static int activity_empty = 2131427329;
+
+			// aapt resource value: 0x7F0B0002
+			public static int fragment_chickenbroiler_houses_row = 2131427330;
+
+			// aapt resource value: 0x7F0B0003
+			public static int fragment_duckbroiler_houses_row = 2131427331;
+
+			// aapt resource value: 0x7F0B0004
+			public static int fragment_house_activity = 2131427332;
+
+			// aapt resource value: 0x7F0B0005
+			public static int fragment_houselog = 2131427333;
+
+			// aapt resource value: 0x7F0B0006
+			public static int fragment_houselog_row = 2131427334;
+
+			// aapt resource value: 0x7F0B0007
+			public static int fragment_houses = 2131427335;
+
+			// aapt resource value: 0x7F0B0008
+			public static int fragment_houses_page = 2131427336;
+
+			// aapt resource value: 0x7F0B0009
+			public static int fragment_houses_row = 2131427337;
+
+			// aapt resource value: 0x7F0B000A
+			public static int fragment_layercommercial_houses_row = 2131427338;
+
+			// aapt resource value: 0x7F0B000B
+			public static int fragment_turkeybroiler_houses_row = 2131427339;
+
+			// aapt resource value: 0x7F0B000C
+			public static int list_edit_row_header = 2131427340;
+
+			private Layout()
+			{
+			}
+		}
+
+		public partial class Menu
+		{
+
+			static Menu()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			// aapt resource value: 0x7F0C0000
+			public static int menu_house_activity_add = 2131492864;
+
+			// aapt resource value: 0x7F0C0001
+			public static int menu_house_activity_edit = 2131492865;
+
+			private Menu()
+			{
+			}
+		}
+
+		public partial class Style
+		{
+
+			static Style()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			// aapt resource value: 0x7F0F0000
+			public static int PefChartView = 2131689472;
+
+			private Style()
+			{
+			}
+		}
+
 		public partial class Drawable {
 			
 			// aapt resource value: 0x7f070006

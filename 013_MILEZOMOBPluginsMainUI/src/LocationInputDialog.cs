@@ -1,12 +1,11 @@
+using System;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Simplified;
 using MILEZO.MOB.Plugins.Main.Core.Selection;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common;
 using MILEZO.MOB.UI.Inputs;
-using MOB.Common.Comparer;
 using SimpleInjector;
 using System.Collections.Generic;
 using Android.OS;

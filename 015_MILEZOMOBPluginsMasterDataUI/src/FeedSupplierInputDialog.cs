@@ -371,7 +371,7 @@ namespace MILEZO.MOB.Plugins.MasterData.UI
 		{
 			switch (args.State)
 			{
-				case ResultState.Done:
+				case ResultState.Success:
 					Objects = args.Data;
 					break;
 				case ResultState.Error:

@@ -6,6 +6,7 @@ using MILEZO.MOB.Plugins.MasterData.UI.Detail.Edit;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Inputs;
 using MOB.Common.Data;
+using System;
 using System.Collections.Generic;
 using System.Text;
 using Android.App;
@@ -41,10 +42,10 @@ namespace MILEZO.MOB.Plugins.MasterData.UI
             instance.mProperty = prop;
 
             Bundle bundle = CreateArgument(
-                value: prop.Value,
+                selectedId: prop.Value,
                 resourceId: prop.ResourceId,
                 position: position,
-                displayName: prop.Metadata.DisplayName,
+                titleText: prop.Metadata.DisplayName,
                 positiveButtonText: positiveButtonText,
                 negativeButtonText: negativeButtonText);
 

@@ -4,7 +4,6 @@ using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.Plugins.MasterData.UI.Entries;
 using MILEZO.MOB.Plugins.MasterData.Core;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Entries.Menu;
 using MILEZO.MOB.UI.Plugins;
 using MILEZO.MOB.UI.Plugins.Entries;
 

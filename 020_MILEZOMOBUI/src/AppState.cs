@@ -54,7 +54,7 @@ namespace MILEZO.MOB.UI
                 return;
             }
 
-            ApplicationInfo.Initialize(Platform.Android, Common.AppBuildType.Release);
+            ApplicationInfo.Initialize(Platform.Android, AppBuildType.Release);
 
             mCoreInitializer = Container.GetInstance<CoreInitializer>();
             mCoreInitializer.Initialize();

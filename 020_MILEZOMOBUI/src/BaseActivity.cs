@@ -243,18 +243,18 @@ namespace MILEZO.MOB.UI {
 		}
 
 		/// <summary>
-		/// States up to Ready get primary_dark. Any other state gets color6, which marks an
+		/// States up to ConnectedOnline get primary_dark. Any other state gets color6, which marks an
 		/// abnormal connection. Nothing is drawn while paused.
 		/// </summary>
 		protected virtual void UpdateUiConnectionState() {
 			RunOnUiThread(() => {
 				if (IsResumed) {
 					switch (ConnectionState) {
-						case ConnectionStateType.Initial:
-						case ConnectionStateType.Disconnected:
+						case ConnectionStateType.Idle:
+						case ConnectionStateType.Disconnecting:
 						case ConnectionStateType.Connecting:
-						case ConnectionStateType.LoggedIn:
-						case ConnectionStateType.Ready:
+						case ConnectionStateType.PreDataLoading:
+						case ConnectionStateType.ConnectedOnline:
 							SetStatusBarColor(ContextCompat.GetColor(this, Resource.Color.primary_dark));
 							break;
 
@@ -355,7 +355,7 @@ namespace MILEZO.MOB.UI {
 			mAppService = AppState.Instance.Container.GetInstance<IMilezoAppService>();
 			mConnectionManager = AppState.Instance.Container.GetInstance<ConnectionManager>();
 			mNotificationManager = AppState.Instance.Container.GetInstance<MILEZONotificationManager>();
-			if (MILEZO.MOB.Common.ApplicationInfo.BuildType != AppBuildType.LOCAL) {
+			if (MILEZO.MOB.Common.ApplicationInfo.BuildType != AppBuildType.BuildFromLocal) {
 				// If we are only using local end points, then we don't need
 				//  to enable remote logging features
 				EnableCrashReporting();
@@ -1195,10 +1195,10 @@ namespace MILEZO.MOB.UI {
 		}
 
 		/// <summary>
-		/// Short-circuit: the data loading screen starts only from the Initial state.
+		/// Short-circuit: the data loading screen starts only from the Idle state.
 		/// </summary>
 		protected bool CheckReconnect() {
-			return mConnectionManager.State.Name == ConnectionStateType.Initial && Reconnect();
+			return mConnectionManager.State.Name == ConnectionStateType.Idle && Reconnect();
 		}
 		private bool Reconnect() {
 			try {

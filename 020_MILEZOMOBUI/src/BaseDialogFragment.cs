@@ -6,7 +6,6 @@ using Android.Views;
 using Newtonsoft.Json;
 using Android.Content;
 using MOB.Common.Util;
-using Java.Lang.Reflect;
 
 namespace MILEZO.MOB.UI
 {

@@ -371,7 +371,7 @@ namespace MILEZO.MOB.UI
             }
         }
 
-        public AlertDialogFragment CreateAndShowAlert(string title, string message, string positiveText, EventHandler<Android.Content.DialogClickEventArgs> positiveEventHandler = null, string negativeText = null, EventHandler<Android.Content.DialogClickEventArgs> negativeEventHandler = null, string neutralText = null, EventHandler<Android.Content.DialogClickEventArgs> neutralEventHandler = null, EventHandler<DialogDismissEventArgs> dismissEventHandler = null)
+        public AlertDialogFragment CreateAndShowAlert(string title, string message, string positiveText = null, EventHandler<Android.Content.DialogClickEventArgs> positiveEventHandler = null, string negativeText = null, EventHandler<Android.Content.DialogClickEventArgs> negativeEventHandler = null, string neutralText = null, EventHandler<Android.Content.DialogClickEventArgs> neutralEventHandler = null, EventHandler<DialogDismissEventArgs> dismissEventHandler = null)
         {
             if (!base.IsDetached && ParentActivity != null)
             {

@@ -58,10 +58,10 @@ namespace MILEZO.MOB.UI
                     switch (ConnectionState)
                     {
                         case ConnectionStateType.Connecting:
-                        case ConnectionStateType.Registering:
-                        case ConnectionStateType.Authenticating:
-                        case ConnectionStateType.Persisting:
-                        case ConnectionStateType.Connected:
+                        case ConnectionStateType.Initialize:
+                        case ConnectionStateType.PreDataLoading:
+                        case ConnectionStateType.DataLoading:
+                        case ConnectionStateType.ConnectedOnline:
                             SetStatusBarColor(ContextCompat.GetColor(this, Resource.Color.primary_dark));
                             if (SupportActionBar != null)
                             {

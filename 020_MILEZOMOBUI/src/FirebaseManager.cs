@@ -57,7 +57,7 @@ namespace MILEZO.MOB.UI
 			mTaskHelper.CancelRequest(key);
 			// Create new request task.
 			return mTaskHelper.PerformTask(key, async (CancellationToken ct) => {
-				var result = await mNotificationApiManager.Register(reqData, cancelToken: ct);
+				var result = await mNotificationApiManager.Register(reqData, ct);
 				if (result.HasError)
 				{
 					D.LogC(result.ToString());
@@ -78,7 +78,7 @@ namespace MILEZO.MOB.UI
 			mTaskHelper.CancelRequest(key);
 			// Create new request task.
 			return mTaskHelper.PerformTask(key, async (CancellationToken ct) => {
-				var result = await mNotificationApiManager.Unregister(reqData, cancelToken: ct);
+				var result = await mNotificationApiManager.Unregister(reqData, ct);
 				if (result.HasError)
 				{
 					D.LogC(result.ToString());
@@ -96,9 +96,9 @@ namespace MILEZO.MOB.UI
 		{
 			// Push handling runs only outside demo mode, when Google Play Services reports
 			// Success, and for the one app type; in any other case connection changes are ignored.
-			if (!mAppSettings.IsDemo && IsPlayServicesAvailable() && AppTypeHelper.IsVELROVIOApp())
+			if (!mAppSettings.IsDemo && IsPlayServicesAvailable() && AppTypeHelper.IsMILEZOApp())
 			{
-				if (e.NewState.Name == ConnectionStateType.Connected)
+				if (e.NewState.Name == ConnectionStateType.ConnectedOnline)
 				{
                     // Deleting the instance ID first drops the old token, so the Token read below
                     // returns a new one or null while generation is still pending.

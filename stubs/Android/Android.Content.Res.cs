@@ -87,7 +87,7 @@ namespace Android.Content.Res
             if (value != null && AppResources.TryParseColor(value.Value, out color)) return new ColorStateList(new[] { color }, color);
             if (name != null)
             {
-                XDocument selector = AppResources.LoadXml("color", name);
+                XDocument selector = AppResources.LoadXml("color", name) ?? AppResources.LoadXml("drawable", name);
                 int[] colors;
                 int defaultColor;
                 if (selector != null && AppResources.TryParseColorStateList(selector, out colors, out defaultColor)) return new ColorStateList(colors, defaultColor);

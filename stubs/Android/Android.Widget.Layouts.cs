@@ -357,6 +357,7 @@ namespace Android.Widget
         public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
             Max = 100;
+            IndeterminateDrawable = new ColorDrawable();
             XmlAttributeSet xml = attrs as XmlAttributeSet;
             bool flag;
             if (xml != null && AppResources.TryParseBool(xml.Get("android:indeterminate"), out flag)) Indeterminate = flag;

@@ -51,6 +51,8 @@ namespace Android.Widget
         {
         }
 
+        public bool LinksClickable { get; set; } = true;
+
         private void ApplyTextAttributes(XmlAttributeSet a)
         {
             string value;

@@ -200,6 +200,14 @@ namespace Com.Sothree.Slidinguppanel
 
 namespace OxyPlot.Xamarin.Android
 {
+    public static class ExtensionMethods
+    {
+        public static global::Android.Graphics.Color ToColor(this OxyColor color)
+        {
+            return new global::Android.Graphics.Color(color.R, color.G, color.B, color.A);
+        }
+    }
+
     /// <summary>A chart view: holds its model and controller and updates the model; nothing is drawn.</summary>
     public class PlotView : View, IPlotView
     {

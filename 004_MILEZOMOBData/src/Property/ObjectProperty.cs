@@ -45,6 +45,12 @@ namespace MILEZO.MOB.Data.Property
         Divider,
         [EnumMember]
         Invalid,
+        [EnumMember]
+        IntegerObject,
+        [EnumMember]
+        Header,
+        [EnumMember]
+        Custom2,
     }
 
     /// <summary>

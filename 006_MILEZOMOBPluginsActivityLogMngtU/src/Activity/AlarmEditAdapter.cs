@@ -74,7 +74,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
             {
                 return base.GetItemViewType(position, property);
             }
-            return (int)ViewType.TextViewSelectEditReadonly;
+            return (int)ViewType.ReadOnly;
         }
     }
 }

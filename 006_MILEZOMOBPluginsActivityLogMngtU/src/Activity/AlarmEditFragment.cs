@@ -3,9 +3,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Support.V7.Widget;
-using MILEZO.MOB.Plugins.Main.UI.Android.Session;
 using Android.Views;
-using MILEZO.MOB.Common.Config;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Farms.Activities.Alarms;
 using MILEZO.MOB.Data.Model;
@@ -13,16 +11,10 @@ using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.Alarms;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration.Divider;
-using MILEZO.MOB.UI.Common.Controls.RecyclerView.Viewholder;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
-using MILEZO.MOB.UI.Property.Viewholders;
 using MILEZO.MOB.UI.Widget;
-using MOB.Common.Control;
 using MOB.Common.Data;
-using MOB.Common.Utility;
-using MOB.CommonAndroid;
 using SimpleInjector;
 using MILEZO.MOB.Data.Property;
 using System.Collections.Generic;
@@ -406,7 +398,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 		{
 			switch (e.State)
 			{
-				case ResultState.OK:
+				case ResultState.Ok:
 					{
 						Data = e.Data;
 
@@ -427,7 +419,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 		{
 			switch (e.State)
 			{
-				case ResultState.OK:
+				case ResultState.Ok:
 					{
 						// Activity can be null if the result arrives after the fragment is
 						// detached; the caller then gets no result.
@@ -453,7 +445,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 		{
 			switch (e.State)
 			{
-				case ResultState.OK:
+				case ResultState.Ok:
 					{
 						if (Activity != null)
 						{

@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content.PM;
-using MOB.Common.Control;
 using MILEZO.MOB.UI;
 using Android.OS;
 using Android;

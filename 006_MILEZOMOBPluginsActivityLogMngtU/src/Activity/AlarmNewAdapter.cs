@@ -7,7 +7,6 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.Alarms;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Property.Viewholders;
 
 namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 {

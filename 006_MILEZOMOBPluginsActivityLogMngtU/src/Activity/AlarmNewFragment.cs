@@ -288,10 +288,10 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
         {
             switch (e.State)
             {
-                case ResultState.OK:
+                case ResultState.Ok:
                     this.Data = e.Data;
                     break;
-                case ResultState.ERROR:
+                case ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -309,7 +309,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
         {
             switch (e.State)
             {
-                case ResultState.OK:
+                case ResultState.Ok:
                     if (this.Activity != null)
                     {
                         // Returning Ok tells the calling screen an alarm was stored; skipped if
@@ -318,7 +318,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                         Activity.Finish();
                     }
                     break;
-                case ResultState.ERROR:
+                case ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Farms.Activities.FarmLog;
 using MILEZO.MOB.Data.Farms.Activities.HardwareIssues;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;

@@ -9,8 +9,6 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.UI.Common.Widgets.List;
-using MILEZO.MOB.Data.Plugins;
 using MILEZO.MOB.Data.Farms.Activities.HardwareIssues;
 using MILEZO.MOB.Data.Permissions;
 

@@ -20,20 +20,14 @@ using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Model.Attributes;
-using MILEZO.MOB.Data.Location;
-using MILEZO.MOB.Data.Farms.AnimalUnits;
 
-using MILEZO.MOB.Plugins.Main.UI.Android.Util;
 
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.HardwareIssues;
 using MILEZO.MOB.Data.Farms.Activities.HardwareIssues;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Sync.Model.Table;
-using MOB.Common.Constants;
 using MOB.Common.Data;
-using MOB.Common.Location.Controls;
 
 namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 {

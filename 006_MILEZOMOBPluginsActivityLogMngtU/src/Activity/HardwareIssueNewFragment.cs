@@ -10,10 +10,8 @@ using Android.Views;
 using Android.Widget;
 
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Utility;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
-using MILEZO.MOB.UI.ViewModel;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 
@@ -24,10 +22,8 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Farms.Activities.HardwareIssues;
 using MILEZO.MOB.Data.Permissions;
-using MILEZO.MOB.Data.Rest.Client;
 
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.Core.Activities.HardwareIssues;
 
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.HardwareIssues;
 
@@ -354,7 +350,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                         {
                             // Finishes with Ok only when the fragment is still attached to an
                             // activity, so the caller can refresh its list.
-                            Activity.SetResult(Result.Ok, new Intent());
+                            Activity.SetResult(global::Android.App.Result.Ok, new Intent());
                             Activity.Finish();
                         }
                     }

@@ -9,7 +9,6 @@ using Android.Widget;
 
 using MILEZO.MOB.UI;
 
-using MILEZO.MOB.UI.Activity;
 
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Core;

@@ -7,7 +7,6 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Utility;
 
 namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 {
@@ -71,7 +70,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
             if(MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_FARM_ACTIVITY))
                 return (base.GetItemViewType(position, property));
             else
-                return ((int)ViewType.ViewTypeReadOnlyProperty);
+                return ((int)ViewType.ReadOnly);
         }
         #endregion
     }

@@ -337,10 +337,10 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 			{
 				case ResultState.Started:
                     break;
-                case ResultState.Succeeded:
+                case ResultState.Success:
 					Data = e.Data;
 					break;
-				case ResultState.Failed:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,
 						Strings.App_OK);
 					break;
@@ -354,12 +354,12 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 			{
 				case ResultState.Started:
 					break;
-				case ResultState.Succeeded:
+				case ResultState.Success:
                     // A successful save or delete returns Ok to the caller and closes the screen.
                     Activity?.SetResult(Result.Ok, new Intent());
 					Activity?.Finish();
 					break;
-				case ResultState.Failed:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,
 						Strings.App_OK);
 					break;
@@ -373,11 +373,11 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 			{
 				case ResultState.Started:
 					break;
-				case ResultState.Succeeded:
+				case ResultState.Success:
                     Activity?.SetResult(Result.Ok, new Intent());
 					Activity?.Finish();
 					break;
-				case ResultState.Failed:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,
 						Strings.App_OK);
 					break;

@@ -17,7 +17,6 @@ using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.PowerFailures;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.FeedBack;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
@@ -293,7 +292,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity {
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Cancel:
+                case ResultState.Cancelled:
                     break;
                 default:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
@@ -314,7 +313,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity {
                         Activity.Finish();
                     }
                     break;
-                case ResultState.Cancel:
+                case ResultState.Cancelled:
                     break;
                 default:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);

@@ -13,7 +13,6 @@ using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.Visits;
 using MILEZO.MOB.Data.Farms.Activities.Visits;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
-using MILEZO.MOB.UI.Property.View.ListItems;
 using MILEZO.MOB.Data.Farms;
 
 namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
@@ -100,7 +99,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
             }
             else
             {                
-                return (int)ListItemType.LableAndText;
+                return (int)ViewType.ReadOnly;
             }            
         }
 

@@ -14,9 +14,6 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.Common.Property.UI;
-using MILEZO.MOB.Common.Visual.Controls.Buttons;
-using MILEZO.MOB.Common.Visual.Controls.RecyclerView.Decoration;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.Visits;
 using MILEZO.MOB.Data.Farms.Activities.Visits;
 using MILEZO.MOB.Data.Model;
@@ -27,7 +24,6 @@ using MOB.Common.Data;
 using MOB.Common;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Permissions;
-using MILEZO.MOB.Core.Json;
 using MOB.Common.Error;
 using MILEZO.MOB.UI.Property.UI;
 
@@ -371,11 +367,11 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
         {
             switch (e.State)
             {
-                case ResultState.Successful:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
 
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 
                     break;
@@ -386,7 +382,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
         {
             switch (e.State)
             {
-                case ResultState.Successful:
+                case ResultState.Success:
                     if (Activity != null)
                     {
                         // Returns Ok to the caller so it can refresh, then closes the screen;
@@ -397,7 +393,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
                     break;
 
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 
                     break;
@@ -408,7 +404,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
         {
             switch (e.State)
             {
-                case ResultState.Successful:
+                case ResultState.Success:
                     if (Activity != null)
                     {
                         Activity.SetResult(Result.Ok, new Intent());
@@ -417,7 +413,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
                     break;
 
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

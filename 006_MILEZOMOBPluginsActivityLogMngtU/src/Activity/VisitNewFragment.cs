@@ -289,7 +289,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -304,7 +304,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                     Activity?.SetResult(global::Android.App.Result.Ok, new global::Android.Content.Intent());
                     Activity?.Finish();
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

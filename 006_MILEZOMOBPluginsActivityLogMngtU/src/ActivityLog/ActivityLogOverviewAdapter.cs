@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Common.Util;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Resources;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.ActivityLogs;
@@ -155,13 +154,13 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
                 (Shared.Plugins.Main.Farm.ActivityCategoryType)categoryType;
             switch (categoryTypeEnum)
             {
-                case Shared.Plugins.Main.Farm.ActivityCategoryType.FARM:
+                case Shared.Plugins.Main.Farm.ActivityCategoryType.Farm:
                     imageView.SetImageResource(Resource.Drawable.ico_list_farm);
                     break;
-                case Shared.Plugins.Main.Farm.ActivityCategoryType.LOCATION:
+                case Shared.Plugins.Main.Farm.ActivityCategoryType.Location:
                     imageView.SetImageResource(Resource.Drawable.ico_list_location);
                     break;
-                case Shared.Plugins.Main.Farm.ActivityCategoryType.SILO:
+                case Shared.Plugins.Main.Farm.ActivityCategoryType.Silo:
                     imageView.SetImageResource(Resource.Drawable.ico_list_silo);
                     break;
             }
@@ -260,23 +259,23 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
             {
                 switch (filterType)
                 {
-                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.ALL:
+                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.All:
                         mFilterData.Add(record);
                         break;
-                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.FARM:
-                        if(record.ActivityLog.CategoryType == (int)Shared.Plugins.Main.Farm.ActivityCategoryType.FARM)
+                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.FarmOnly:
+                        if(record.ActivityLog.CategoryType == (int)Shared.Plugins.Main.Farm.ActivityCategoryType.Farm)
                         {
                             mFilterData.Add(record);
                         }
                         break;
-                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.LOCATION:
-                        if (record.ActivityLog.CategoryType == (int)Shared.Plugins.Main.Farm.ActivityCategoryType.LOCATION)
+                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.LocationOnly:
+                        if (record.ActivityLog.CategoryType == (int)Shared.Plugins.Main.Farm.ActivityCategoryType.Location)
                         {
                             mFilterData.Add(record);
                         }
                         break;
-                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.SILO:
-                        if (record.ActivityLog.CategoryType == (int)Shared.Plugins.Main.Farm.ActivityCategoryType.SILO)
+                    case Core.ResourcesData.ActivityLogs.CategoryTypeFilter.SiloOnly:
+                        if (record.ActivityLog.CategoryType == (int)Shared.Plugins.Main.Farm.ActivityCategoryType.Silo)
                         {
                             mFilterData.Add(record);
                         }

@@ -7,13 +7,11 @@ using Android.Support.V7.Widget;
 using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Common.Data;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Resources;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.ActivityLogs;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.ActivityLogs.Controllers;
-using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.Resources.Messages;
 using MILEZO.MOB.Plugins.Main.UI.LeftMenu;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
@@ -162,20 +160,20 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
                     string selectedType = string.Empty;
                     switch (CategoryTypeFilter)
                     {
-                        case CategoryTypeFilter.ALL:
+                        case CategoryTypeFilter.All:
                             mFilterModeTextView.Visibility = ViewStates.Gone;
                             break;
-                        case CategoryTypeFilter.FARM:
+                        case CategoryTypeFilter.FarmOnly:
                             mFilterModeTextView.Visibility = ViewStates.Visible;
                             selectedType = string.Format(ActivityLogMngtStrings.ActivityLogOverview_FilterBy,
                                 ActivityLogMngtStrings.ActivityCategoryTypeFilter_ShowFarmOnly);
                             break;
-                        case CategoryTypeFilter.LOCATION:
+                        case CategoryTypeFilter.LocationOnly:
                             mFilterModeTextView.Visibility = ViewStates.Visible;
                             selectedType = string.Format(ActivityLogMngtStrings.ActivityLogOverview_FilterBy,
                                 ActivityLogMngtStrings.ActivityCategoryTypeFilter_ShowLocationOnly);
                             break;
-                        case CategoryTypeFilter.SILO:
+                        case CategoryTypeFilter.SiloOnly:
                             mFilterModeTextView.Visibility = ViewStates.Visible;
                             selectedType = string.Format(ActivityLogMngtStrings.ActivityLogOverview_FilterBy,
                                 ActivityLogMngtStrings.ActivityCategoryTypeFilter_ShowSiloOnly);
@@ -384,7 +382,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
 		{
 			switch (e.State)
 			{
-				case ResultState.Succeeded:
+				case ResultState.Success:
 					Data = e.Data;
 					break;
 
@@ -392,7 +390,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
 				case ResultState.Cancelled:
 					break;
 
-				case ResultState.Failed:
+				case ResultState.Error:
 					CreateAndShowAlert(MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message,
 						MOB.Core.Resources.Strings.App_OK);
 					break;
@@ -407,7 +405,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
 
         public override View OnLeftMenuCreateView(LayoutInflater inflater)
         {
-            mLeftMenuView = new LeftNavigationMenu(Context, inflater, MILEZO.MOB.Common.Plugins.PluginEntryType.ACTIVITYLOGOVERVIEW);
+            mLeftMenuView = new LeftNavigationMenu(Context, inflater, MILEZO.MOB.Common.Plugins.PluginEntryType.ActivityLog);
             mLeftMenuView.Initialize();
             return mLeftMenuView.GetLeftMenuView();
         }

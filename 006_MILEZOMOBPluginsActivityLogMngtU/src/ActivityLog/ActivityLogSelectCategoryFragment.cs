@@ -217,12 +217,12 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
         // NoNetwork and unknown states keep the current Data unchanged.
         default:
           break;
-        case global::MOB.Common.Data.ResultState.ValuesChanged:
+        case global::MOB.Common.Data.ResultState.Success:
           this.Data = e.Data;
           break;
         case global::MOB.Common.Data.ResultState.NoNetwork:
           break;
-        case global::MOB.Common.Data.ResultState.ConnectionError:
+        case global::MOB.Common.Data.ResultState.Error:
           this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK, null, null, null, null, null, null);
           break;
       }

@@ -28,7 +28,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Entries
 
     public override PluginEntryType Type
     {
-      get { return PluginEntryType.Menu; }
+      get { return PluginEntryType.ActivityLog; }
     }
 
     public override async Task InvokeMenuAsync(Context context, IMilezoNavigationMenu menu, Android.OS.Bundle bundle = null)

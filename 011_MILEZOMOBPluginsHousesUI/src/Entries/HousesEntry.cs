@@ -26,7 +26,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Entries
         #region Properties
         public override bool IsPluginEntry => true;
 
-        public override PluginEntryType Type => PluginEntryType.LEFTMENU;
+        public override PluginEntryType Type => PluginEntryType.Houses;
         #endregion
 
         #region Public Methods

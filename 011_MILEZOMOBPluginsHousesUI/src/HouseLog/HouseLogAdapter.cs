@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Util;
 using Android.Widget;
 using Android.Support.V7.Widget;
-using MILEZO.MOB.Common.Extensions;
 using MILEZO.MOB.Core.ResourcesData.HouseLogs;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.HouseLog

@@ -5,9 +5,6 @@ using Android.OS;
 using Android.Views;
 using Android.Support.V7.Widget;
 using Android.Content.PM;
-using MILEZO.MOB.Common.Extensions;
-using MILEZO.MOB.Common.Language;
-using MILEZO.MOB.Common.Mobile.Device;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
 using MOB.Common.Data;
@@ -256,12 +253,12 @@ namespace MILEZO.MOB.Plugins.Houses.UI.HouseLog
         {
             switch (e.State)
             {
-                case ResultState.Succeed:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
                 case ResultState.Cancelled:
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(
                         Strings.App_Error_Title,
                         e.ErrData.Message,

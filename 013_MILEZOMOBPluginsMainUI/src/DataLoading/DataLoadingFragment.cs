@@ -9,6 +9,7 @@ using Android.Widget;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Core.App;
 using MILEZO.MOB.Core.Connection;
+using MILEZO.MOB.Core.Error;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Users;
@@ -28,6 +29,8 @@ using MOB.Common.Data;
 using MOB.Common.Error;
 using Android.Support.V4.Content;
 using MILEZO.MOB.Plugins.Main.Core;
+using MILEZO.Shared.Core;
+using TextView = MILEZO.MOB.UI.Widget.TextView;
 
 namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
 {
@@ -123,9 +126,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
                             // The unconfirmed-account case is matched by platform, plugin number 2
                             // and error type together. A matching error code from another plugin
                             // shows the generic error text.
-                            if (platformType == PlatformType.PlatformCore &&
+                            if (platformType == PlatformType.Mobile &&
                                 pluginType == 2 &&
-                                errorType == (int)MainErrorType.DataLoading_Unconfirmed)
+                                errorType == (int)CoreErrorCode.DataLoadingUserUnverified)
                             {
                                 mBtnResendConfirmation.Visibility = ViewStates.Visible;
 
@@ -323,28 +326,26 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
             mController.ConnectionStateChanged += Controller_ConnectionStateChanged;
 
             // Resumes from whatever connection state the controller is in. Only Idle and
-            // ConnectFailure start a new load; states in progress just show the spinner and wait
+            // PreDataLoadingIdle start a new load; states in progress just show the spinner and wait
             // for events.
             if (mController.IsSignIn)
             {
                 switch (mController.ConnectionState)
                 {
                     case ConnectionStateType.Idle:
-                    case ConnectionStateType.ConnectFailure:
+                    case ConnectionStateType.PreDataLoadingIdle:
                         IsLoading = true;
                         CheckAppVersion();
                         break;
                     case ConnectionStateType.Connecting:
-                    case ConnectionStateType.EssentialLoadingStart:
-                    case ConnectionStateType.EssentialLoadingError:
-                    case ConnectionStateType.WaitingNextConnectAttempt:
-                    case ConnectionStateType.Reconnecting:
-                    case ConnectionStateType.ReconnectFailure:
+                    case ConnectionStateType.PreDataLoading:
+                    case ConnectionStateType.Initialize:
+                    case ConnectionStateType.Disconnecting:
                         IsLoading = true;
                         break;
-                    case ConnectionStateType.UserSignedIn:
-                    case ConnectionStateType.AccountDataLoading:
-                    case ConnectionStateType.UserOperational:
+                    case ConnectionStateType.ConnectedOffline:
+                    case ConnectionStateType.DataLoading:
+                    case ConnectionStateType.ConnectedOnline:
                         HandleUserSignedIn();
                         break;
                     default:
@@ -509,7 +510,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
         }
 
         /// <summary>
-        /// Maps controller states to UI. AccountDataLoading and ReconnectFailure leave the loading
+        /// Maps controller states to UI. DataLoading and Disconnecting leave the loading
         /// flag as it is, and every other state not listed shows the spinner.
         /// </summary>
         private void HandleConnectionStateChanged(ConnectionStateType state, MilezoEventArgs e)
@@ -520,19 +521,19 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
                     IsLoading = false;
                     HandleIdleState(e);
                     break;
-                case ConnectionStateType.ConnectFailure:
+                case ConnectionStateType.PreDataLoadingIdle:
                     IsLoading = false;
                     HandleDataLoading(e);
                     break;
-                case ConnectionStateType.UserSignedIn:
-                case ConnectionStateType.UserOperational:
+                case ConnectionStateType.ConnectedOffline:
+                case ConnectionStateType.ConnectedOnline:
                     // Navigation is posted before the spinner is cleared, because
                     // HandleUserSignedIn runs asynchronously on the UI thread.
                     HandleUserSignedIn();
                     IsLoading = false;
                     break;
-                case ConnectionStateType.AccountDataLoading:
-                case ConnectionStateType.ReconnectFailure:
+                case ConnectionStateType.DataLoading:
+                case ConnectionStateType.Disconnecting:
                     break;
                 default:
                     IsLoading = true;
@@ -573,13 +574,13 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
             {
                 switch (e.State)
                 {
-                    case ResultState.Succeeded:
+                    case ResultState.Success:
                         HandleUserSignedIn();
                         break;
-                    case ResultState.Failed:
+                    case ResultState.Error:
                         HandleUserSignInError(e.ErrData);
                         break;
-                    case ResultState.Canceled:
+                    case ResultState.Cancelled:
                         break;
                     default:
                         HandleUserSignedIn();
@@ -655,9 +656,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
             int pluginType = mErrorHelper.GetPlugin(errorData.Code);
             int errorType = mErrorHelper.GetError(errorData.Code);
 
-            if (platformType == PlatformType.PlatformCore && pluginType == 2)
+            if (platformType == PlatformType.Mobile && pluginType == 2)
             {
-                if (errorType == (int)MainErrorType.DataLoading_Unconfirmed)
+                if (errorType == (int)CoreErrorCode.DataLoadingUserUnverified)
                 {
                     mController.StartUserProfileTimer();
                 }

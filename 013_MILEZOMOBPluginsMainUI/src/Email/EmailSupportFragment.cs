@@ -11,7 +11,6 @@ using Android.Views;
 using MOB.Common;
 using MOB.Common.Data;
 using MOB.Common.Error;
-using MOB.Common.Task;
 using MOB.Common.Util;
 
 using MILEZO.MOB.Core;
@@ -19,7 +18,6 @@ using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Email;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.View;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;

@@ -35,7 +35,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
 
 		public override PluginEntryType Type
 		{
-			get { return PluginEntryType.MAIN_ABOUT; }
+			get { return PluginEntryType.About; }
 		}
 
 		/* Handler when menu is invoked */

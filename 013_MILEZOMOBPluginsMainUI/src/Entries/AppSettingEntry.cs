@@ -45,7 +45,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
 
 		public override PluginEntryType Type
 		{
-			get { return PluginEntryType.MAIN_APPSETTINGS; }
+			get { return PluginEntryType.AppSetting; }
 		}
 
 		/* Handler when menu is invoked */

@@ -8,12 +8,12 @@ using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.MultipleList;
 using MILEZO.MOB.UI.Plugins.Entries.Menus;
-using MILEZO.MOB.UI.Usuals;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
+using DialogButtonType = Android.Content.DialogButtonType;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Entries
 {

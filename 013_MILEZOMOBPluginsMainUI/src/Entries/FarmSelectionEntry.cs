@@ -9,10 +9,8 @@ using MILEZO.MOB.Plugins.Main.Core;
 using MILEZO.MOB.Plugins.Main.UI.LeftMenu;
 using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.AlertControllers;
 using MILEZO.MOB.UI.Common.Controls.MultipleList;
 using MILEZO.MOB.UI.Plugins.Entries.Menus;
-using MILEZO.MOB.UI.Usuals;
 using MOB.Common.Data;
 using MOB.Common.DB;
 using System.Collections.Generic;
@@ -69,7 +67,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
         /// </summary>
         public override Task InvokeMenuAsync(Context context, IMilezoNavigationMenu menu, Bundle bundle = null)
         {
-            State = ExpandableMenuViewState.Show;
+            State = ExpandableMenuViewState.Expanded;
 
             var expMenu = menu as IMilezoExpandableMenu;
             expMenu?.ShowExpandView();
@@ -86,7 +84,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
             // The header row acts as Back. It collapses the list without changing the farm.
             if (info.IsHeader)
             {
-                State = ExpandableMenuViewState.Default;
+                State = ExpandableMenuViewState.Normal;
 
                 menu.HideExpandView();
             }
@@ -107,7 +105,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
 
                 // After a failed switch the menu stays open so the user can try again. Otherwise
                 // the menu closes and the default item is shown.
-                if (result.State != ResultState.Fail)
+                if (result.State != ResultState.Error)
                 {
                     await menu.HideAsync();
                     await mLeftMenuInvoker.ShowDefaultItem(context);                    

@@ -44,7 +44,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
 
         public override PluginEntryType Type
         {
-            get { return PluginEntryType.MAIN_FARMSETUP; }
+            get { return PluginEntryType.FarmSetup; }
         }
 
 		public FarmSetupEntry(IMilezoAppService appService, IDatabaseService dbService)

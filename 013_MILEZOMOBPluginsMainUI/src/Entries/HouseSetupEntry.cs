@@ -29,7 +29,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
 
 		public PluginEntryType Type
 		{
-			get { return PluginEntryType.MAIN_HOUSESETUP; }
+			get { return PluginEntryType.HouseSetup; }
 		}
 
 		/* Handler when menu is invoked */

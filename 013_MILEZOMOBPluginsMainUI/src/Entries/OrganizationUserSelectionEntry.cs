@@ -4,7 +4,6 @@ using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Plugins.Entries.Objects;
-using MILEZO.MOB.UI.Usuals;
 using System.Threading.Tasks;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Entries

@@ -8,7 +8,6 @@ using MILEZO.MOB.Plugins.Main.UI.Users.Profile;
 using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.UI.Common.Controls.MultipleList;
 using MILEZO.MOB.UI.Plugins.Entries.Menus;
-using MILEZO.MOB.UI.Usuals;
 using MOB.Common.Util;
 using System;
 using System.Collections.Generic;
@@ -42,7 +41,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Entries
         /// <value>
         /// The type.
         /// </value>
-        public override PluginEntryType Type => PluginEntryType.ProfileDashBoard;
+        public override PluginEntryType Type => PluginEntryType.UserProfile;
         #endregion
 
         #region Constructor

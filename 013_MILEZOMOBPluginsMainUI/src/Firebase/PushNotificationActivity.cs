@@ -113,7 +113,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Firebase
         {
             var pluginHost = AppState.Instance.Container.GetInstance<PluginHost>();
             // If no alarm plugin is registered, the tap does nothing.
-            var plugin = PluginEntryHelper.FindEntry(pluginHost, PluginEntryType.ALARM);
+            var plugin = PluginEntryHelper.FindEntry(pluginHost, PluginEntryType.Alarm);
             if (plugin != null)
             {
                 var bundle = new Bundle();
@@ -126,7 +126,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Firebase
         private void OpenSiloPage(string orderId)
         {
             var pluginHost = AppState.Instance.Container.GetInstance<PluginHost>();
-            var plugin = PluginEntryHelper.FindEntry(pluginHost, PluginEntryType.SILO);
+            var plugin = PluginEntryHelper.FindEntry(pluginHost, PluginEntryType.Silo);
             if (plugin != null)
             {
                 var bundle = new Bundle();

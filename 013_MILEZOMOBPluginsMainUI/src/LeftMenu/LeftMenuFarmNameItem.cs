@@ -2,7 +2,6 @@ using Android.Support.V4.Content;
 using Android.Views;
 using MILEZO.MOB.Core.App;
 using MILEZO.MOB.Data.Users;
-using MILEZO.MOB.Graphics;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.MultipleList;
 using MILEZO.MOB.UI.Widget;

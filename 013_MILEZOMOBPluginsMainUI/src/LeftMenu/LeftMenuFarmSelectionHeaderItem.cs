@@ -1,6 +1,5 @@
 using Android.Support.V4.Content;
 using Android.Views;
-using MILEZO.MOB.Graphics;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.MultipleList;
 using MILEZO.MOB.UI.Widget;

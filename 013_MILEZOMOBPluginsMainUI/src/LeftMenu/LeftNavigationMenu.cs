@@ -13,7 +13,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
 using MILEZO.MOB.Plugins.Main.Core.Menu;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.BackEnds;
 using MILEZO.MOB.UI.Common.Controls.MultipleList;
 using MILEZO.MOB.UI.Plugins;
 using MILEZO.MOB.UI.Plugins.Entries;
@@ -236,12 +235,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.LeftMenu
 
         public Task ShowAsync()
         {
-            return AppState.Instance.CurrentActivity.OpenDrawerAsync();
+            return AppState.Instance.CurrentActivity.OpenDrawerAsync(SlideOutType.Left);
         }
 
         public Task HideAsync()
         {
-            return AppState.Instance.CurrentActivity.CloseDrawerAsync();
+            return AppState.Instance.CurrentActivity.CloseDrawerAsync(SlideOutType.Left);
         }
 
         #region Private APIs
@@ -342,10 +341,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.LeftMenu
                 }
             }
 
-            // Only the Settings entry supplies the expanded submenu. If no plugin provides it, the
+            // Only the FarmSelection entry supplies the expanded submenu. If no plugin provides it, the
             // expanded list stays empty.
             this.ExpandedListItems = new List<IRecyclerViewItem>();
-            var expView = CreateExpandedViewItem(PluginEntryType.Settings, null);
+            var expView = CreateExpandedViewItem(PluginEntryType.FarmSelection, null);
             if (expView != null)
             {
                 this.ExpandedListItems.AddRange(expView);
@@ -467,9 +466,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.LeftMenu
 
         private void UpdateFooterViewData(SyncStatus syncStatus, string message)
         {
-            // Unknown status disables the footer: taps are ignored and the disabled icon is shown.
-            // Only Syncing spins the icon.
-            bool isEnabled = syncStatus != SyncStatus.Unknown;
+            // Stopped status disables the footer: taps are ignored and the disabled icon is shown.
+            // Only DownloadingStart spins the icon.
+            bool isEnabled = syncStatus != SyncStatus.Stopped;
             if (mViewSync != null)
             {
                 mViewSync.Enabled = isEnabled;
@@ -478,7 +477,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.LeftMenu
                 mImgSync.SetImageResource(isEnabled ? Resource.Drawable.ico_menu_sync : Resource.Drawable.ico_menu_sync_disabled);
                 mImgSync.SetColorFilter(new global::Android.Graphics.Color(Android.Support.V4.Content.ContextCompat.GetColor(mViewSync.Context, Resource.Color.textview_white_normal)));
 
-                if (syncStatus == SyncStatus.Syncing) 
+                if (syncStatus == SyncStatus.DownloadingStart) 
                 {
                     mImgSync.StartAnimation(mRotateAnimation);
                 }

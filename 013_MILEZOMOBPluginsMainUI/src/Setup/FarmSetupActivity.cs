@@ -162,7 +162,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup
 
         public override View OnLeftMenuCreateView(LayoutInflater inflater)
         {
-            var leftMenuView = new LeftNavigationMenu(Context, inflater, Common.Plugins.PluginEntryType.Setup);
+            var leftMenuView = new LeftNavigationMenu(Context, inflater, Common.Plugins.PluginEntryType.FarmSetup);
             leftMenuView.Initialize();
 
             mLeftMenuView = leftMenuView;

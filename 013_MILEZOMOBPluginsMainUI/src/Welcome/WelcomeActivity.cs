@@ -17,7 +17,6 @@ using MILEZO.MOB.Plugins.Main.UI.Users.SignIn;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
 
-using Xamarin.Android.Net;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Welcome {
     [Activity(Label = "@string/app_name", Theme = "@style/ApplicationTheme.SplashTheme", ScreenOrientation = ScreenOrientation.Portrait, Permission = "com.example.poultryapp.permissions.PERMISSION")]

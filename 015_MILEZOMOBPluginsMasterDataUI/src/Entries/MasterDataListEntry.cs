@@ -15,7 +15,7 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.Entries
     /// </summary>
     public class MasterDataListEntry : IPluginEntry
     {
-        public PluginEntryType Type { get { return PluginEntryType.MasterDataList;  } }
+        public PluginEntryType Type { get { return PluginEntryType.MasterdataList;  } }
 
         public Task InvokeAsync(Context context, Bundle bundle = null)
         {

@@ -1,5 +1,4 @@
 using MILEZO.MOB.Plugins.MasterData.Core.List;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Holder;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;

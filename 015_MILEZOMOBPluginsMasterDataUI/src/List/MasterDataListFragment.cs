@@ -233,12 +233,12 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.List
                         Datas = e.Data;
                         break;
                     }
-                    case ResultState.Fail:
+                    case ResultState.Error:
                     {
                         this.CreateAndShowAlert(
                             title: Strings.App_Error_Title,
                             message: e.ErrData.Message,
-                            positiveButtonText: Strings.App_OK);
+                            positiveText: Strings.App_OK);
                         break;
                     }
                     default:

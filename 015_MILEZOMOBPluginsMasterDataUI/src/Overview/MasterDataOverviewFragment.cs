@@ -11,15 +11,10 @@ using Android.Widget;
 using Android.Support.V7.Widget;
 using Android.Support.Design.Widget;
 
-using MILEZO.MOB.Core.ResourcesData.Article;
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.UI.Widget.Button;
-using MILEZO.MOB.UI.Language;
 using MILEZO.MOB.UI.Common.Controls;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Pull;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Swipe;
 
 using MILEZO.MOB.Plugins.MasterData.Core;
 using MILEZO.MOB.Plugins.MasterData.UI.Detail.Edit;
@@ -351,7 +346,7 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.Overview
                 case global::MOB.Common.Data.ResultState.Success:
                     this.Data = e.Data;
                     break;
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK, null, null, null, null, null, null);
                     break;
             }

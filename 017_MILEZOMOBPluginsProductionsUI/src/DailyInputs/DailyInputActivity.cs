@@ -23,8 +23,6 @@ using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Presenters;
-using MOB.Common.Data.Json;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 {
@@ -130,7 +128,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 
                         // snackbarView is null for any orientation other than landscape or
                         // portrait, and this call would then throw.
-                        if (snackbarView.FindSuitableParent() != null)
+                        if (UIHelper.FindSuitableParent(snackbarView) != null)
                         {
                             // The snackbar is built once and reused until it is dismissed, so the
                             // text view's click handler is attached only once.

@@ -231,7 +231,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
         /// </summary>
         public static Fragment GetDuckBroilerAddFragment(DailyInputType type, ProductionData prodData, int batchDay) {
             Fragment ret = null;
-            if (prodData.ProductionType == ProductionType.DuckBroiler) {
+            if (prodData.ProductionType == ProductionType.Ducks) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ret = DuckBroilerDeadBirdAddFragment.NewInstance(prodData, batchDay);
@@ -258,7 +258,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 
         public static Fragment GetDuckBroilerRecordFragment(DailyInputType type, ProductionData prodData, int batchDay) {
             Fragment ret = null;
-            if (prodData.ProductionType == ProductionType.DuckBroiler) {
+            if (prodData.ProductionType == ProductionType.Ducks) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ret = DuckBroilerDeadBirdRecordFragment.NewInstance(prodData, batchDay);
@@ -285,7 +285,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 
         public static BaseFragment GetDuckBroilerLandscapeFragment(DailyInputType type, ProductionData prodData) {
             BaseFragment ret = null;
-            if (prodData.ProductionType == ProductionType.DuckBroiler) {
+            if (prodData.ProductionType == ProductionType.Ducks) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ret = DuckBroilerDeadBirdLandscapeFragment.NewInstance(prodData);
@@ -316,7 +316,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
         /// </summary>
         public static bool SetDuckBroilerAddFragmentData(DailyInputType type, ProductionData prodData, Fragment fragment) {
             var ret = false;
-            if (prodData.ProductionType == ProductionType.DuckBroiler) {
+            if (prodData.ProductionType == ProductionType.Ducks) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ((DuckBroilerDeadBirdAddFragment)fragment).SetData();
@@ -471,7 +471,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 
         public static Fragment GetTurkeyBroilerAddFragment(DailyInputType type, ProductionData prodData, int batchDay) {
             Fragment ret = null;
-            if (prodData.ProductionType == ProductionType.TurkeyBroiler) {
+            if (prodData.ProductionType == ProductionType.Turkey) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ret = TurkeyBroilerDeadBirdAddFragment.NewInstance(prodData, batchDay);
@@ -498,7 +498,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 
         public static Fragment GetTurkeyBroilerRecordFragment(DailyInputType type, ProductionData prodData, int batchDay) {
             Fragment ret = null;
-            if (prodData.ProductionType == ProductionType.TurkeyBroiler) {
+            if (prodData.ProductionType == ProductionType.Turkey) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ret = TurkeyBroilerDeadBirdRecordFragment.NewInstance(prodData, batchDay);
@@ -525,7 +525,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 
         public static BaseFragment GetTurkeyBroilerLandscapeFragment(DailyInputType type, ProductionData prodData) {
             BaseFragment ret = null;
-            if (prodData.ProductionType == ProductionType.TurkeyBroiler) {
+            if (prodData.ProductionType == ProductionType.Turkey) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ret = TurkeyBroilerDeadBirdLandscapeFragment.NewInstance(prodData);
@@ -556,7 +556,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
         /// </summary>
         public static bool SetTurkeyBroilerAddFragmentData(DailyInputType type, ProductionData prodData, Fragment fragment) {
             var ret = false;
-            if (prodData.ProductionType == ProductionType.TurkeyBroiler) {
+            if (prodData.ProductionType == ProductionType.Turkey) {
                 switch (type) {
                     case DailyInputType.DeadBird:
                         ((TurkeyBroilerDeadBirdAddFragment)fragment).SetData();

@@ -12,7 +12,6 @@ using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Xamarin.Android;
 using OxyPlot.Axes;
-using MILEZO.MOB.Plugins.Productions.UI.Core.Plot;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
@@ -155,11 +154,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                     // including unknown ones, uses color6.
                     switch (state)
                     {
-                        case ConnectionStateType.ConnectionClosed:
-                        case ConnectionStateType.ConnectionRetrying:
-                        case ConnectionStateType.Error:
-                        case ConnectionStateType.Paused:
-                        case ConnectionStateType.Stopping:
+                        case ConnectionStateType.ConnectedOffline:
+                        case ConnectionStateType.Connecting:
+                        case ConnectionStateType.PreDataLoadingIdle:
+                        case ConnectionStateType.Disconnecting:
                             mLinearLayout.SetBackgroundColor(new Color(ContextCompat.GetColor(this.Context, Resource.Color.color007)));
                             break;
                         default:

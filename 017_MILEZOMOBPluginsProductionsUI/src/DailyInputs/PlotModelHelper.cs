@@ -58,7 +58,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                 // created.
                 switch (series.LineType)
                 {
-                    case GraphData.LineType.Line:
+                    case GraphData.LineType.AimLine1:
                         var line = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,
@@ -76,7 +76,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                         };
                         model.Series.Add(line);
                         break;
-                    case GraphData.LineType.BlueLine:
+                    case GraphData.LineType.AimLine2:
                         var blueLine = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,
@@ -94,7 +94,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                         };
                         model.Series.Add(blueLine);
                         break;
-                    case GraphData.LineType.PinkLine:
+                    case GraphData.LineType.AimLine3:
                         var pinkLine = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,
@@ -114,7 +114,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                         break;
                     // The black line sets HideTracker, so PlotTracker draws no tooltip when it is
                     // touched.
-                    case GraphData.LineType.BlackLine:
+                    case GraphData.LineType.TodayLine:
                         var blackLine = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,
@@ -133,7 +133,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                         };
                         model.Series.Add(blackLine);
                         break;
-                    case GraphData.LineType.OrangeLineCircles:
+                    case GraphData.LineType.ActualLine1:
                         var orangePlot = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,
@@ -151,7 +151,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                         };
                         model.Series.Add(orangePlot);
                         break;
-                    case GraphData.LineType.BlueLineCircles:
+                    case GraphData.LineType.ActualLine2:
                         var bluePlot = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,
@@ -169,7 +169,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                         };
                         model.Series.Add(bluePlot);
                         break;
-                    case GraphData.LineType.RedLineCircles:
+                    case GraphData.LineType.ActualLine3:
                         var redPlot = new OxyPlot.HorizontalLineSeries
                         {
                             FontSize = data.FontSize,

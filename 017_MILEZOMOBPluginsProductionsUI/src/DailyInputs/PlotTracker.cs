@@ -117,13 +117,12 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
                 //Then the text has gone outside the area to the right
                 newLeft = PlotArea.Right - rectPaddingX - rectPaddingX - textWidth;
             }
-            var rect = new OxyRect()
-            {
-                Left = newLeft - rectPaddingX,
-                Right = newLeft - rectPaddingX + textWidth + rectPaddingX + rectPaddingX,
-                Top = diffy - rectPaddingX,
-                Bottom = diffy - rectPaddingX + textHeight + rectPaddingX + rectPaddingX
-            };
+            var rect = OxyRect.Create(
+                newLeft - rectPaddingX,
+                diffy - rectPaddingX,
+                newLeft - rectPaddingX + textWidth + rectPaddingX + rectPaddingX,
+                diffy - rectPaddingX + textHeight + rectPaddingX + rectPaddingX
+            );
             
             rc.DrawRectangleAsPolygon(rect, OxyColors.White, OxyColors.Black, 1);
             //OxyColor from oxyplot = not compatible with the DrawText function.

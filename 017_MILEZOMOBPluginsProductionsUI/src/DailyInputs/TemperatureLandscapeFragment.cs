@@ -12,6 +12,7 @@ using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Landscape;
 using MILEZO.MOB.UI;
 using OxyPlot.Axes;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
 {

@@ -7,9 +7,6 @@ using Android.App;
 using Android.Content;
 using Android.Net;
 using Android.OS;
-using Android.Service.Autofill;
-using Android.Service.VR;
-using Android.Speech;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Plugins.Entries.Menus;
 using MILEZO.MOB.Plugins.Main.UI.LeftMenu;
@@ -30,7 +27,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Entries
     {
         public override bool IsPluginEntry => true;
 
-        public override PluginEntryType Type => PluginEntryType.MENU_ITEM_PRODUCTIONS;
+        public override PluginEntryType Type => PluginEntryType.Productions;
 
         //This method will be overrider instead of InvokeActivityAsync()
         public override async Task InvokeMenuAsync(Context context, IMilezoNavigationMenu menu, Bundle bundle = null)

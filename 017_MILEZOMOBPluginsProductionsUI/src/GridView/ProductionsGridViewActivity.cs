@@ -7,7 +7,6 @@ using System.Collections.Generic;
  using Android.Views;
  using MILEZO.MOB.UI;
  using MILEZO.MOB.UI.Widget;
- using MILEZO.MOB.UI.Common.Controls.GridView.Metadata;
  using MILEZO.MOB.UI.Common.Controls.GridView;
  using MILEZO.MOB.Core.Resources;
  using System.Linq;
@@ -275,7 +274,7 @@ using System.Collections.Generic;
 
                 // On Fail the previous locations and selection stay as they were, and only an
                 // alert is shown.
-                case global::MOB.Common.Data.ResultState.Fail:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                          e.ErrData.Message,
                                        Strings.App_OK);
@@ -298,7 +297,7 @@ using System.Collections.Generic;
                     mData = e.Data;
                     break;
 
-                case global::MOB.Common.Data.ResultState.Fail:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                          e.ErrData.Message,
                                        Strings.App_OK);

@@ -231,13 +231,13 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs
         {
             switch (e.State)
             {
-                case ResultState.Result:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
                 // A failure keeps the previous data and shows nothing.
-                case ResultState.Failure:
+                case ResultState.Fail:
                     break;
-                case ResultState.NotAuthorized:
+                case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK, null, null, null, null, null, null);
                     break;
             }

@@ -39,16 +39,16 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs
             {
                 switch (productionType)
                 {
-                    case ProductionType.Chicken_Broiler:
+                    case ProductionType.ChickenBroiler:
                         mUiHelper = new ChickenBroiler.ChickenBroilerLogUIHelper();
                         break;
-                    case ProductionType.Turkey_Broiler:
+                    case ProductionType.Turkey:
                         mUiHelper = new TurkeyBroiler.TurkeyBroilerLogUIHelper();
                         break;
-                    case ProductionType.Duck_Broiler:
+                    case ProductionType.Ducks:
                         mUiHelper = new DuckBroiler.DuckBroilerLogUIHelper();
                         break;
-                    case ProductionType.Layer_Commercial:
+                    case ProductionType.LayerCommercial:
                         mUiHelper = new LayerCommercial.LayerCommercialLogUIHelper();
                         break;
                 }

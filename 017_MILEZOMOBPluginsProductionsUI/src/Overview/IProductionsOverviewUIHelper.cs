@@ -1,9 +1,6 @@
 using Android.Content;
-using MILEZO.MOB.Core.Extensions;
-using MILEZO.MOB.Core.Models;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.UI.Property.Json;
 using MILEZO.Shared.Core.Enums;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 

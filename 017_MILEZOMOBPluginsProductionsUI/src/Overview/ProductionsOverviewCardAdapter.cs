@@ -101,8 +101,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
 
 			// An ended or not-started production reuses the empty-house layout with the card's
 			// messages; the move-in button shows only when the card allows it.
-			if (mData.ProdData.State == MOB.Data.Productions.ProductionState.Ended || 
-				mData.ProdData.State == MOB.Data.Productions.ProductionState.NotStarted)
+			if (mData.ProdData.State == MOB.Data.Productions.ProductionState.Error || 
+				mData.ProdData.State == MOB.Data.Productions.ProductionState.Empty)
 			{
                 vh.LytEmptyHouse.Visibility = ViewStates.Visible;
                 vh.LblEmptyHouseTitle.Text = _data.MainMessage;

@@ -486,7 +486,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
 
         public override View OnLeftMenuCreateView(LayoutInflater inflater)
         {
-            var view = new LeftNavigationMenu(Context, inflater, PluginEntryType.ProductionsOverview); 
+            var view = new LeftNavigationMenu(Context, inflater, PluginEntryType.Productions); 
             view.Initialize();
             mLeftMenuView = view;
 
@@ -680,15 +680,15 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
 					intent = new Intent(Context, typeof(DailyInputs.Notes.ChickenBroilerNoteActivity));
 					break;
 
-					case ProductionType.TurkeyBroiler:
+					case ProductionType.Turkey:
 					intent = new Intent(Context, typeof(DailyInputs.Notes.TurkeyBroilerNoteActivity));
 					break;
 
-					case ProductionType.DuckBroiler:
+					case ProductionType.Ducks:
 					intent = new Intent(Context, typeof(DailyInputs.Notes.DuckBroilerNoteActivity));
 					break;
 
-					case ProductionType.Layer:
+					case ProductionType.LayerCommercial:
 					intent = new Intent(Context, typeof(DailyInputs.Notes.LayerCommercialNoteActivity));
 					break;
 			}
@@ -836,7 +836,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     // The position guard skips the write when the list has become shorter than the
                     // tapped row.
                     if (position < mLocations.Count)
@@ -852,7 +852,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     // On error, the old list and selection are kept and only an alert is shown.
                     mLocations = e.Data;
                     if (mLocations != null && mLocations.Count > 0)
@@ -886,7 +886,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     mData = e.Data;
                     break;
                 case global::MOB.Common.Data.ResultState.Error:
@@ -899,7 +899,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     // Day cards are keyed by absolute batch day. A repeated fetch overwrites the
                     // earlier entry.
                     mData.DayCards[e.Data.BatchDay] = e.Data;

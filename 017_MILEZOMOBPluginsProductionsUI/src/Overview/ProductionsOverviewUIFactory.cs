@@ -24,10 +24,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
                     case ProductionType.ChickenBroiler:
                         mUiHelper = new ChickenBroilerOverviewUIHelper();
                         break;
-                    case ProductionType.TurkeyBroiler:
+                    case ProductionType.Turkey:
                         mUiHelper = new TurkeyBroilerOverviewUIHelper();
                         break;
-                    case ProductionType.DuckBroiler:
+                    case ProductionType.Ducks:
                         mUiHelper = new DuckBroilerOverviewUIHelper();
                         break;
                     case ProductionType.LayerCommercial:

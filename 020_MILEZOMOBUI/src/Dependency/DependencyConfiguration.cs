@@ -8,7 +8,6 @@ using MOB.Common.DB;
 using MOB.Common.DB.Helper;
 using MOB.Common.SystemUtil;
 using MOB.Common.TaskAction;
-using MOB.Common.TaskScheduler;
 using SimpleInjector;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Core;

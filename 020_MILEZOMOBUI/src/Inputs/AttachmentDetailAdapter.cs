@@ -4,7 +4,6 @@ using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Languages;
 using MILEZO.MOB.Core;
 using Android.Views;
 using Android.Widget;

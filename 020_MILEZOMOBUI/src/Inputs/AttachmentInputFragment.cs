@@ -5,7 +5,6 @@ using System.Text;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Languages;
 using MILEZO.MOB.Core;
 using Android.Views;
 using Android.Widget;
@@ -25,7 +24,6 @@ using Android.Support.V7.Widget;
 using Android.Support.V4.Content;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Helper;
-using MILEZO.MOB.UI.Extensions;
 using MOB.Common.Util;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Helper;
@@ -419,7 +417,7 @@ namespace MILEZO.MOB.UI.Inputs
 							mAdapter.UpdateData(mData);
 						}
 						break;
-					case global::MOB.Common.Data.ResultState.Failed:
+					case global::MOB.Common.Data.ResultState.Error:
 						//
 						CreateAndShowAlert(Core.Resources.Strings.App_Error_Title, e.ErrData.Message, Core.Resources.Strings.App_OK);
 						break;

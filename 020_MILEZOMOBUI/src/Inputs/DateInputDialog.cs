@@ -1,5 +1,4 @@
 using System;
-using Android.Annotation;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -7,7 +6,6 @@ using Android.Support.V4.Content;
 using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Core.Controllers;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Core.Resources;

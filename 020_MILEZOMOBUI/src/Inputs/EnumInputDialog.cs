@@ -1,3 +1,4 @@
+using System;
 using Android.App;
 using Android.OS;
 using Android.Support.V7.Widget;
@@ -462,8 +463,8 @@ namespace MILEZO.MOB.UI.Inputs
                 // refreshed either way.
                 case ResultState.Loading:
                     break;
-                case ResultState.Succeed:
-                case ResultState.Failed:
+                case ResultState.Success:
+                case ResultState.Error:
                     Datas = e.Data;
                     break;
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Android.App;
-using Android.Base;
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
@@ -15,6 +14,7 @@ using Android.Views;
 using Android.Widget;
 
 using MILEZO.MOB.UI.Widget;
+using EditText = Android.Widget.EditText;
 
 namespace MILEZO.MOB.UI.Inputs
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Android.App;
-using Android.Base;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -14,7 +13,6 @@ using Android.Widget;
 
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 
-using MILEZO.MOB.UI.Base.Facilitators;
 using MILEZO.MOB.UI.Widget;
 
 namespace MILEZO.MOB.UI.Inputs
@@ -376,7 +374,7 @@ namespace MILEZO.MOB.UI.Inputs
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Complete:
+                case global::MOB.Common.Data.ResultState.Success:
                     Objects = e.Data;
                     break;
                 case global::MOB.Common.Data.ResultState.Error:

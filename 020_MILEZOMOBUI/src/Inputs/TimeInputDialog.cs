@@ -6,7 +6,6 @@ using Android.Support.V7.App;
 using Android.Text.Format;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Core.Controllers;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.UI.Widget;
 using Newtonsoft.Json;

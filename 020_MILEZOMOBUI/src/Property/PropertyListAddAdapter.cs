@@ -563,7 +563,7 @@ namespace MILEZO.MOB.UI.Property
 					break;
 				case ViewType.ReadOnly:
 					view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.list_edit_row_default, parent, false);
-					viewHolder = new BaseItemHolder(view);
+					viewHolder = new BaseItemHolder(view, null);
 					break;
 				case ViewType.Address:
 					view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.list_edit_row_address, parent, false);

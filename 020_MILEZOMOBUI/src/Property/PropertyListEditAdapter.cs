@@ -1,27 +1,17 @@
 using Android.Content.Res;
 using Android.Media;
 using Android.OS;
-using Android.Support.Annotation;
 using Android.Support.V7.Widget;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.UI.Helpers;
-using MILEZO.MOB.UI.Property.Converter;
 using MILEZO.MOB.UI.Property.Holder;
-using MILEZO.MOB.UI.Property.Helpers;
 using MOB.Common.Error;
-using MOB.Common.IO;
-using MOB.Common.Time;
-using Org.Adw.Library.Widgets.Discreteseekbar;
-using MILEZO.SHD.Core.ProductConfig.OptionModules.Base;
 using System;
 using System.Collections.Generic;
 using Android.Support.V4.Content;
-using MILEZO.MOB.Data.Property.Validator;
 using JavaObjects = Java.Lang;
-using MOB.Common.Helpers;
 
 
 namespace MILEZO.MOB.UI.Property

@@ -1,5 +1,6 @@
 using System;
 using Android.Content;
+using Android.Content.Res;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Support.V4.View;
@@ -7,6 +8,7 @@ using Android.Util;
 using Android.Views;
 using System.IO;
 using Android.Widget;
+using Path = Android.Graphics.Path;
 
 namespace MILEZO.MOB.UI.Widget
 {

@@ -84,7 +84,10 @@ namespace Android.App
             string kind, name;
             bool framework;
             if (attribute != null && attribute.Theme != null && AppResources.TryParseReference(attribute.Theme, out kind, out name, out framework) && !framework) ApplicationThemeName = name;
-            Application = (Application)Activator.CreateInstance(applicationType, true);
+            // An [Application] class is created through its (IntPtr, JniHandleOwnership) constructor, as on a device.
+            Application = applicationType.GetConstructor(new[] { typeof(IntPtr), typeof(Android.Runtime.JniHandleOwnership) }) != null
+                ? (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer)
+                : (Application)Activator.CreateInstance(applicationType, true);
             Application.OnCreate();
             return Application;
         }

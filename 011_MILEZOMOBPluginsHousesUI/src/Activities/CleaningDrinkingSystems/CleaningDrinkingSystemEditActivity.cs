@@ -4,9 +4,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Core.Logging;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Common.Manager;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
 {

@@ -7,11 +7,9 @@ using Android.Widget;
 
 using MILEZO.MOB.Core.Resources;
 
-using MILEZO.MOB.Data.HouseLog;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Locations.Activities.CleaningDrinkingSystems;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Property.Metadata;
 using MILEZO.MOB.Data.Permissions;
 
 using MILEZO.MOB.UI.Property;

@@ -367,7 +367,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
         {
             switch (e.State)
             {
-                case ResultState.Data:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
                 case ResultState.Error:

@@ -221,7 +221,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
                     Data = e.Data;
                     break;
                 // Any other result state is ignored and leaves the current data unchanged.
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message,
                         MOB.Core.Resources.Strings.App_OK);
                     break;
@@ -239,7 +239,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
                         Activity.Finish();
                     }
                     break;
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message,
                         MOB.Core.Resources.Strings.App_OK);
                     break;

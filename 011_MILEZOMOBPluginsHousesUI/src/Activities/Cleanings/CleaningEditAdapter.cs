@@ -2,7 +2,6 @@ using System.Linq;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Common.Controls.RecycleView;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.ViewHolders;
 using MILEZO.MOB.UI.Property;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings

@@ -354,10 +354,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
 		{
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.SUCCESS:
+				case global::MOB.Common.Data.ResultState.Success:
 					Data = e.Data;
 					break;
-				case global::MOB.Common.Data.ResultState.FAIL:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK, null, null, null, null, null, null);
 					break;
 				// Offline results leave the screen as it is, with no message.
@@ -370,7 +370,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
 		{
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.SUCCESS:
+				case global::MOB.Common.Data.ResultState.Success:
 					if (Activity != null)
 					{
 						// Ok tells the calling screen that the record changed before this one
@@ -379,7 +379,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
 						Activity.Finish();
 					}
 					break;
-				case global::MOB.Common.Data.ResultState.FAIL:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK, null, null, null, null, null, null);
 					break;
 				case global::MOB.Common.Data.ResultState.OFFLINE:
@@ -391,14 +391,14 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
 		{
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.SUCCESS:
+				case global::MOB.Common.Data.ResultState.Success:
 					if (Activity != null)
 					{
 						Activity.SetResult(Result.Ok, new Intent());
 						Activity.Finish();
 					}
 					break;
-				case global::MOB.Common.Data.ResultState.FAIL:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK, null, null, null, null, null, null);
 					break;
 				case global::MOB.Common.Data.ResultState.OFFLINE:

@@ -12,7 +12,6 @@ using Java.Util;
 
 using MOB.Common.Data;
 using MOB.Common.Error;
-using MOB.Common.Tools;
 
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
@@ -312,7 +311,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections {
             switch( e.State ) {
                 case ResultState.Success:
                     // On success the host activity closes with Result.Ok so the caller can reload.
-                    Activity?.SetResult(Result.Ok, new Intent());
+                    Activity?.SetResult(global::Android.App.Result.Ok, new Intent());
                     Activity?.Finish();
                     break;
                 case ResultState.Error:
@@ -324,7 +323,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections {
         private void HandleRemoveData( MilezoEventArgs e ) {
             switch (e.State) {
                 case ResultState.Success:
-                    Activity?.SetResult(Result.Ok, new Intent());
+                    Activity?.SetResult(global::Android.App.Result.Ok, new Intent());
                     Activity?.Finish();
                     break;
                 case ResultState.Error:

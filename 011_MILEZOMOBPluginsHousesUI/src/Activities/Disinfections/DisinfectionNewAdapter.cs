@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 
 using MOB.Common.Data;
-using MOB.Common.Tools;
 
 using MILEZO.MOB.Core;
 
@@ -15,8 +14,6 @@ using MILEZO.MOB.Data.Property;
 
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Common.Controls.Spinner;
-using MILEZO.MOB.UI.Common.Controls.Spinner.Composition;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.Data.Locations.Activities.Disinfections;
 using MILEZO.MOB.Plugins.Houses.Core.Activities.Disinfections;

@@ -6,7 +6,6 @@ using Android;
 
 using MOB.Common.Error;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.Core.Logging;
 using MILEZO.MOB.Core.Resources;
 
 using MILEZO.MOB.UI.Property.UI;
@@ -24,7 +23,6 @@ using Android.Content;
 
 using System.Linq;
 using MILEZO.MOB.Data.Locations.Activities.Disinfections;
-using MILEZO.MOB.Utils;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
 {
@@ -300,14 +298,14 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
             {
                 // On failure without an error the empty record stays in place and no message is
                 // shown.
-                case ResultState.Mob_Success:
+                case ResultState.Success:
                     this.Data = e.Data;
                     break;
 
-                case ResultState.Mob_Fail:
+                case ResultState.Fail:
                     break;
 
-                case ResultState.Mob_Error:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -317,7 +315,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
         {
             switch (e.State)
             {
-                case ResultState.Mob_Success:
+                case ResultState.Success:
                     // The activity may already be gone when the save finishes; it closes with an
                     // OK result only if it still exists.
                     if (Activity != null)
@@ -327,10 +325,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
                     }
                     break;
 
-                case ResultState.Mob_Fail:
+                case ResultState.Fail:
                     break;
 
-                case ResultState.Mob_Error:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

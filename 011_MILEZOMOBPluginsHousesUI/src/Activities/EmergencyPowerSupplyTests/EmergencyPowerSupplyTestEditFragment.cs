@@ -12,7 +12,6 @@ using Android.Widget;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.AppUtils;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
@@ -350,10 +349,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
         {
             switch (e.State)
             {
-                case ResultState.SUCCESS:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.FAILURE:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
                 // Network errors show no dialog here.
@@ -366,16 +365,16 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
 		{
 			switch (e.State)
 			{
-				case ResultState.SUCCESS:
+				case ResultState.Success:
                     // Activity can be null if the fragment was detached while the request was
                     // running.
                     if (Activity != null)
                     {
-                        Activity.SetResult(Result.Ok, new Intent());
+                        Activity.SetResult(global::Android.App.Result.Ok, new Intent());
 						Activity.Finish();
                     }
 					break;
-				case ResultState.FAILURE:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 				case ResultState.NETWORK_ERROR:
@@ -387,14 +386,14 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
 		{
 			switch (e.State)
 			{
-				case ResultState.SUCCESS:
+				case ResultState.Success:
                     if (Activity != null)
                     {
-                        Activity.SetResult(Result.Ok, new Intent());
+                        Activity.SetResult(global::Android.App.Result.Ok, new Intent());
                         Activity.Finish();
 					}
 					break;
-				case ResultState.FAILURE:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 				case ResultState.NETWORK_ERROR:

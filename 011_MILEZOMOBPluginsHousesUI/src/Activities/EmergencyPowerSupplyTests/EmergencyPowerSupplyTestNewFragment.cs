@@ -285,7 +285,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
           Data = e.Data;
           break;
 
-        case global::MOB.Common.Data.ResultState.Exception:
+        case global::MOB.Common.Data.ResultState.Error:
           CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
           break;
       }
@@ -306,7 +306,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
           }
           break;
 
-        case global::MOB.Common.Data.ResultState.Exception:
+        case global::MOB.Common.Data.ResultState.Error:
           CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
           break;
       }

@@ -349,7 +349,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
         {
             switch (e.State)
             {
-                case ResultState.Complete: Data = e.Data; break;
+                case ResultState.Success: Data = e.Data; break;
                 case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
@@ -360,7 +360,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
         {
             switch (e.State)
             {
-                case ResultState.Complete:
+                case ResultState.Success:
                     {
                         if (Activity != null)
                         {
@@ -383,7 +383,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
         {
             switch (e.State)
             {
-                case ResultState.Complete:
+                case ResultState.Success:
                 {
                     if (Activity != null)
                     {

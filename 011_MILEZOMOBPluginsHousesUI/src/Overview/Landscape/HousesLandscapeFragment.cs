@@ -9,7 +9,6 @@ using MILEZO.MOB.UI.Common.Controls.GridView;
 using Android.Views;
 using Android.Widget;
 using Android.Support.V4.View;
-using MILEZO.MOB.Plugins.Houses.UI.Resources;
 using Android.Support.V4.Content;
 using Android.Graphics.Drawables;
 using Android.Util;
@@ -110,7 +109,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Landscape
                                 mSnackbar = Snackbar.Make(View, rotateMsg, 3000);
                                 mSnackbar.View.SetBackgroundResource(Resource.Color.color15);
                                 mSnackbar.AddCallback(new SnackbarCallback(this));
-                                TextView textView = (TextView)mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
+                                Android.Widget.TextView textView = (Android.Widget.TextView)mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
                                 if (textView != null)
                                 {
                                     // 16 dip is converted to pixels for the current screen. On a
@@ -354,7 +353,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Landscape
 					// A timeout shows nothing to the user. Only Unavailable raises an alert.
 					case global::MOB.Common.Data.ResultState.Timeout:
 						break;
-					case global::MOB.Common.Data.ResultState.Unavailable:
+					case global::MOB.Common.Data.ResultState.Error:
 						CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK, null);
 						break;
 				}

@@ -46,7 +46,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Landscape
         private bool     mIsDisplayPageRange = false;
         private bool     mCanUpdate = false;
 
-        private ConnectionStateType mConnectionState = ConnectionStateType.Unknown;
+        private ConnectionStateType mConnectionState = ConnectionStateType.Idle;
 
         /// <summary>
         /// Index of this page in the adapter; -1 until NewInstance sets it. It is passed back with
@@ -170,14 +170,14 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Landscape
                 {
                     switch (state)
                     {
-                        // Every state short of a live connection, including Unknown, shares one
+                        // Every state short of a live connection, including Idle, shares one
                         // title colour. Any other state, including states added later, falls to
                         // the default colour.
-                        case ConnectionStateType.Unknown:
-                        case ConnectionStateType.Disconnected:
-                        case ConnectionStateType.Reconnecting:
+                        case ConnectionStateType.Idle:
+                        case ConnectionStateType.Disconnecting:
+                        case ConnectionStateType.PreDataLoadingIdle:
                         case ConnectionStateType.Connecting:
-                        case ConnectionStateType.Authenticating:
+                        case ConnectionStateType.Initialize:
                             {
                                 mHousesLayoutTitle.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(this.Context, Resource.Color.color007)));
                                 break;
@@ -383,7 +383,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Landscape
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
                     {
                         // The result is stored before the UI refresh so that IsLoaded and the
                         // title see it. It is then reported to the adapter so the day is not

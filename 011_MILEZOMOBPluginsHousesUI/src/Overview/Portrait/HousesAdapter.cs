@@ -85,13 +85,13 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 		public override int GetItemViewType(int position)
 		{
 			var curData = mDatas.Data[position];
-			if (curData.ProductionType == (int)ProductionType.Chicken)
+			if (curData.ProductionType == (int)ProductionType.ChickenBroiler)
 				return (int)ViewType.BroilerRow;
-			if (curData.ProductionType == (int)ProductionType.Duck)
+			if (curData.ProductionType == (int)ProductionType.Ducks)
 				return (int)ViewType.DuckBroilerRow;
 			if (curData.ProductionType == (int)ProductionType.Turkey)
 				return (int)ViewType.TurkeyRow;
-			if (curData.ProductionType == (int)ProductionType.Layers)
+			if (curData.ProductionType == (int)ProductionType.LayerCommercial)
 				return (int)ViewType.LayerCommercialRow;
 			// An unknown production type falls back to the broiler layout, and UpdateRow's switch
 			// then sets no type-specific content for it.
@@ -140,7 +140,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 
 			switch (curData.ProductionType)
 			{
-				case (int)ProductionType.Chicken:
+				case (int)ProductionType.ChickenBroiler:
 					vh.TopLeftImage.SetImageResource(Resource.Drawable.ico_houses_broilerhouse);
 					vh.BottomButton.Text = HousesStrings.Houses_GoToBatch;
 
@@ -148,7 +148,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 					(vh as MOB.Plugins.Houses.UI.Overview.Portrait.ChickenBroiler.ChickenBroilerHousesItemHolder).UnRegisterEvents();
 					(vh as MOB.Plugins.Houses.UI.Overview.Portrait.ChickenBroiler.ChickenBroilerHousesItemHolder).RegisterEvents();
 					break;
-				case (int)ProductionType.Duck:
+				case (int)ProductionType.Ducks:
 					vh.TopLeftImage.SetImageResource(Resource.Drawable.ico_houses_duckhouse);
 					vh.BottomButton.Text = HousesStrings.Houses_GoToFlock;
 
@@ -164,7 +164,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 					(vh as MOB.Plugins.Houses.UI.Overview.Portrait.TurkeyBroiler.TurkeyBroilerHousesItemHolder).UnRegisterEvents();
 					(vh as MOB.Plugins.Houses.UI.Overview.Portrait.TurkeyBroiler.TurkeyBroilerHousesItemHolder).RegisterEvents();
 					break;
-				case (int)ProductionType.Layers:
+				case (int)ProductionType.LayerCommercial:
 					vh.TopLeftImage.SetImageResource(Resource.Drawable.ico_houses_layercommercialhouse);
 					vh.BottomButton.Text = HousesStrings.Houses_GoToFlock;
 
@@ -190,23 +190,23 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 				case ViewType.BroilerRow:
 					headerView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.fragment_houses_row, parent, false);
 
-					View contentView = HousesViewFactory.Get((ProductionType)ProductionType.Chicken).GetView(parent.Context, parent);
+					View contentView = HousesViewFactory.Get((ProductionType)ProductionType.ChickenBroiler).GetView(parent.Context, parent);
 
 					RelativeLayout scrollerView = headerView.FindViewById<RelativeLayout>(Resource.Id.housesrow_bottomscrollerpages);
 					scrollerView.AddView(contentView);
 
-					vh = HousesViewFactory.Get((ProductionType)ProductionType.Chicken).
+					vh = HousesViewFactory.Get((ProductionType)ProductionType.ChickenBroiler).
 						CreateHouseItemHolder(headerView, mActivity, RowView_Clicked, BottomButton_Clicked, ActivePageChanged, ErrorArea_Clicked);
 					break;
 				case ViewType.DuckBroilerRow:
 					headerView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.fragment_houses_row, parent, false);
 
-					var contentView1 = HousesViewFactory.Get((ProductionType)ProductionType.Duck).GetView(parent.Context, parent);
+					var contentView1 = HousesViewFactory.Get((ProductionType)ProductionType.Ducks).GetView(parent.Context, parent);
 
 					var scrollerView1 = headerView.FindViewById<RelativeLayout>(Resource.Id.housesrow_bottomscrollerpages);
 					scrollerView1.AddView(contentView1);
 
-					vh = HousesViewFactory.Get((ProductionType)ProductionType.Duck).
+					vh = HousesViewFactory.Get((ProductionType)ProductionType.Ducks).
 						CreateHouseItemHolder(headerView, mActivity, RowView_Clicked, BottomButton_Clicked, ActivePageChanged, ErrorArea_Clicked);
 					break;
 				case ViewType.TurkeyRow:
@@ -223,12 +223,12 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 				case ViewType.LayerCommercialRow:
 					headerView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.fragment_houses_row, parent, false);
 
-					var contentView3 = HousesViewFactory.Get((ProductionType)ProductionType.Layers).GetView(parent.Context, parent);
+					var contentView3 = HousesViewFactory.Get((ProductionType)ProductionType.LayerCommercial).GetView(parent.Context, parent);
 
 					var scrollerView3 = headerView.FindViewById<RelativeLayout>(Resource.Id.housesrow_bottomscrollerpages);
 					scrollerView3.AddView(contentView3);
 
-					vh = HousesViewFactory.Get((ProductionType)ProductionType.Layers).
+					vh = HousesViewFactory.Get((ProductionType)ProductionType.LayerCommercial).
 						CreateHouseItemHolder(headerView, mActivity, RowView_Clicked, BottomButton_Clicked, ActivePageChanged, null);
 					break;
 				// Returns null for an unknown view type. This is not reached while GetItemViewType

@@ -506,7 +506,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 
         private void BtnEdit_Click(object sender, EventArgs e)
         {          
-            var plugin = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.FarmSetupContent);		
+            var plugin = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.FarmSetup);		
             if (plugin != null)		
             {		
                 plugin.InvokeAsync(Context).Forget();		
@@ -520,7 +520,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
    
         private void Adapter_GoToBatchClicked(int position, string locationId, int productionType)
         {
-            var pluginEntry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.BatchContent);
+            var pluginEntry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.Batch);
             // Opens the batch entry only when both the plugin entry and a location id are present.
             // A house with no id is ignored.
             if (pluginEntry != null && !string.IsNullOrEmpty(locationId))
@@ -536,9 +536,9 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
         {
             PluginHost mPluginHost = AppState.Instance.Container.GetInstance<PluginHost>();
             // Looks up entries directly, not through PluginEntryHelper.FindEntry, because several
-            // MoveInActivity entries exist, one per production type.
+            // move-in activity entries exist, one per production type.
             IEnumerable<IUIPlugin> plugins = mPluginHost.Plugins.Where(p => p.Value is IUIPlugin).Select(p => (IUIPlugin)p.Value);
-            IEnumerable<IPluginEntry> entries = plugins.SelectMany(p => p.GetEntries()).Where(e => e.Type == PluginEntryType.MoveInActivity);
+            IEnumerable<IPluginEntry> entries = plugins.SelectMany(p => p.GetEntries()).Where(e => e.Type == PluginEntryType.Activity);
 
             string resourceId = string.Empty;
             // Only production types 0, 2, 3 and 4 map to a move-in entry. Any other type leaves
@@ -562,7 +562,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 
             if (resourceId != string.Empty)
             {
-                // The Cast throws if a MoveInActivity entry is not a BaseActivityEntry. The null
+                // The Cast throws if an Activity entry is not a BaseActivityEntry. The null
                 // check only filters out entries that are null.
                 BaseActivityEntry entry = entries.Cast<BaseActivityEntry>().FirstOrDefault(e => e != null && e.ResourceId == resourceId);
                 if (entry != null)
@@ -597,7 +597,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
                         mDatas = e.Data;
                         UpdateUiDatas();
                         break;
-                    case global::MOB.Common.Data.ResultState.Failure:
+                    case global::MOB.Common.Data.ResultState.Error:
                         CreateAndShowAlert(MILEZOStrings.App_Error_Title, e.ErrData.Message, MILEZOStrings.App_OK, null);
                         break;
                     default:
@@ -657,7 +657,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 		
 		public override View OnLeftMenuCreateView(LayoutInflater inflater)
 		{
-            LeftNavigationMenu leftMenuView = new LeftNavigationMenu(Context, inflater, PluginEntryType.HousesActivity);
+            LeftNavigationMenu leftMenuView = new LeftNavigationMenu(Context, inflater, PluginEntryType.Houses);
             leftMenuView.Initialize();
             mLeftMenuView = leftMenuView;
             return leftMenuView.GetLeftMenuView();

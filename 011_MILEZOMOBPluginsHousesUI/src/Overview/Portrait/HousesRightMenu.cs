@@ -192,12 +192,12 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
         {
             public override int GetHeaderViewType()
             {
-                return (int)RecyclerViewType.Header;
+                return (int)HousesRightMenuViewType.Header;
             }
 
             public override int GetItemViewType(int position)
             {
-                return (int)RecyclerViewType.Normal;
+                return (int)HousesRightMenuViewType.MenuRow;
             }
         }
 

@@ -13,11 +13,11 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
 
             switch (productionType)
             {
-                case ProductionType.Broiler:
+                case ProductionType.ChickenBroiler:
                     view = new ChickenBroiler.ChickenBroilerHousesView ();
                     break;
 
-                case ProductionType.Duck:
+                case ProductionType.Ducks:
                     view = new DuckBroiler.DuckBroilerHousesView ();
                     break;
 

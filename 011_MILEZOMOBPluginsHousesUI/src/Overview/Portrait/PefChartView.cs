@@ -3,7 +3,6 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Util;
 using Android.Views;
-using Android.Views.Accessibility;
 using Java.Lang;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait

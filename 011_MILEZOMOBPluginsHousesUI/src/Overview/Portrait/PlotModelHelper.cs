@@ -19,9 +19,9 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
     /// Builds the styled OxyPlot models shown in a row's chart pages. Colors come from app
     /// resources, with alpha dropped.
     /// </summary>
-    public class PlotModelHelper
+    public static class PlotModelHelper
     {
-        public static PlotModel ToBarChartModel(GraphData data, Context context)
+        public static PlotModel ToBarChartModel(this GraphData data, Context context)
         {
             var model = new PlotModel();
 
@@ -50,7 +50,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
                 {
                     FillColor =
                         ColorToOxyColor(new Color(ContextCompat.GetColor(context,
-                            series.Type == BarType.Fill ? Resource.Color.graph_line_black : Resource.Color.graph_line_orange))),
+                            series.Type == BarType.Aim ? Resource.Color.graph_line_black : Resource.Color.graph_line_orange))),
                     Title = series.Title,
                     //LABELS HANDLING
                     BarWidth = 0.3f,
@@ -104,7 +104,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
             return model;
         }
 
-        public static PlotModel ToLineChartModel(GraphData data, Context context)
+        public static PlotModel ToLineChartModel(this GraphData data, Context context)
         {
             var model = new PlotModel();
 

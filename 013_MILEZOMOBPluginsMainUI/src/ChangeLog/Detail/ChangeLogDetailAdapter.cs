@@ -2,7 +2,6 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Main.Core.ChangeLogs;
 using MILEZO.MOB.UI.Property;
-using MOB.Common.Comparer;
 using System;
 using System.Linq;
 using Android.Content;

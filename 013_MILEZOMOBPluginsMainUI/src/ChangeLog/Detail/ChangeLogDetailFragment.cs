@@ -1,10 +1,8 @@
 using MILEZO.MOB.Common;
-using MILEZO.MOB.Data.Common;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Plugins.Main.Core.ChangeLogs;
-using MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Columns;
 using MILEZO.MOB.Plugins.Main.Core.ChangeLogs.Controllers.Detail;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls;
@@ -13,7 +11,7 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
-using MOB.Common.Logging;
+using MOB.Common.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,7 +114,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
         {
             if(mMenuRetry != null && mData != null && mData.Model != null)
             {
-                mMenuRetry.SetVisible(mData.Model.Status == ChangesStatus.Error);
+                mMenuRetry.SetVisible(mData.Model.Status == ChangesStatus.Failed);
             }
         }
         #endregion
@@ -136,7 +134,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
             base.OnSaveInstanceState(outState);
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnSaveInstanceState");
+            D.LogD("OnSaveInstanceState");
 #endif
 
             if (mRecyclerView != null)
@@ -193,7 +191,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
             base.OnDestroy();
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnDestroy");
+            D.LogD("OnDestroy");
 #endif
         }
         #endregion
@@ -203,7 +201,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
 #if DEBUG
-            MOBLogger.Instance.Debug("OnCreateView");
+            D.LogD("OnCreateView");
 #endif
 
             var view = inflater.Inflate(Resource.Layout.fragment_changelog_detail, null);
@@ -228,7 +226,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
             base.OnDestroyView();
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnDestroyView");
+            D.LogD("OnDestroyView");
 #endif
         }
 
@@ -237,7 +235,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
             base.OnResume();
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnResume");
+            D.LogD("OnResume");
 #endif
 
             mAdapter.RowClicked += HandleRowClicked;
@@ -262,7 +260,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
             base.OnPause();
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnPause");
+            D.LogD("OnPause");
 #endif
 
             mAdapter.RowClicked -= HandleRowClicked;
@@ -325,7 +323,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Canceled:
+                case ResultState.Cancelled:
                     break;
                 case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);

@@ -81,10 +81,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview {
 
         private void UpdateUiActionType(ImageView image, ChangesSubType actionType) {
             switch(actionType) {
-                case ChangesSubType.Add:
+                case ChangesSubType.Create:
                     image.SetImageResource(Resource.Drawable.ico_changelog_action_add);
                     break;
-                case ChangesSubType.Edit:
+                case ChangesSubType.Update:
                     image.SetImageResource(Resource.Drawable.ico_changelog_action_edit);
                     break;
                 case ChangesSubType.Delete:
@@ -94,18 +94,18 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview {
         }
 
         /// <summary>
-        /// RETRYING, ERROR and FATAL_ERROR each get their own background colour; every other
+        /// Pending, Failed and Cancelled each get their own background colour; every other
         /// status, including any added later, falls back to color10.
         /// </summary>
         private void UpdateUiChangeStatus(View view, ChangesStatus status) {
             switch(status) {
-                case ChangesStatus.RETRYING:
+                case ChangesStatus.Pending:
                     view.SetBackgroundResource(Resource.Color.color13);
                     break;
-                case ChangesStatus.ERROR:
+                case ChangesStatus.Failed:
                     view.SetBackgroundResource(Resource.Color.color12);
                     break;
-                case ChangesStatus.FATAL_ERROR:
+                case ChangesStatus.Cancelled:
                     view.SetBackgroundResource(Resource.Color.color5);
                     break;
                 default:
@@ -122,7 +122,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview {
                 case ModuleType.Farm:
                     image.SetImageResource(Resource.Drawable.ico_changelog_farm);
                     break;
-                case ModuleType.Parker:
+                case ModuleType.House:
                     image.SetImageResource(Resource.Drawable.ico_changelog_location);
                     break;
                 case ModuleType.Silo:
@@ -131,21 +131,19 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview {
                 case ModuleType.User:
                     image.SetImageResource(Resource.Drawable.ico_changelog_user);
                     break;
-                case ModuleType.LayerHouse:
-                    // LayerHouse uses the broilerhouse icon and CommercialHouse uses the
-                    // layercommercialhouse icon, as written here.
+                case ModuleType.ChickenBroiler:
                     image.SetImageResource(Resource.Drawable.ico_changelog_broilerhouse);
                     break;
-                case ModuleType.TurkeyHouse:
+                case ModuleType.TurkeyBroiler:
                     image.SetImageResource(Resource.Drawable.ico_changelog_turkeyhouse);
                     break;
-                case ModuleType.DuckHouse:
+                case ModuleType.DuckBroiler:
                     image.SetImageResource(Resource.Drawable.ico_changelog_duckhouse);
                     break;
-                case ModuleType.CommercialHouse:
+                case ModuleType.LayerCommercial:
                     image.SetImageResource(Resource.Drawable.ico_changelog_layercommercialhouse);
                     break;
-                case ModuleType.HealthAssess:
+                case ModuleType.Assessment:
                     image.SetImageResource(Resource.Drawable.ico_changelog_health_assessment);
                     break;
             }

@@ -4,7 +4,7 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
-using MOB.Common.Logging;
+using MOB.Common.Util;
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -12,7 +12,6 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.UI.Common.Rows;
 using MILEZO.MOB.UI.Common;
 
 namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
@@ -105,7 +104,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
         {
             base.OnSaveInstanceState(outState);
 #if DEBUG
-            MOBLogger.Instance.Debug("OnSaveInstanceState");
+            D.LogD("OnSaveInstanceState");
 #endif
 
             //save scroll states
@@ -128,7 +127,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
             ActionBarTitle = mController.Title;
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnCreate");
+            D.LogD("OnCreate");
 #endif
 
             if (savedInstanceState != null)
@@ -149,14 +148,14 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
             base.OnDestroy();
 
 #if DEBUG
-            MOBLogger.Instance.Debug("OnDestroy");
+            D.LogD("OnDestroy");
 #endif
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
 #if DEBUG
-            MOBLogger.Instance.Debug("OnCreateView");
+            D.LogD("OnCreateView");
 #endif
 
             View view = inflater.Inflate(Resource.Layout.fragment_changelog_overview, null);
@@ -180,7 +179,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
         public override void OnDestroyView()
         {
 #if DEBUG
-            MOBLogger.Instance.Debug("OnDestroyView");
+            D.LogD("OnDestroyView");
 #endif
 
             base.OnDestroyView();
@@ -190,7 +189,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
         {
             base.OnResume();
 #if DEBUG
-            MOBLogger.Instance.Debug("OnResume");
+            D.LogD("OnResume");
 #endif
 
             mAdapter.ItemRowClicked += HandleOnRowClicked;
@@ -207,7 +206,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
         public override void OnPause()
         {
 #if DEBUG
-            MOBLogger.Instance.Debug("OnPause");
+            D.LogD("OnPause");
 #endif
             base.OnPause();
             mController.CancelAllRequests();
@@ -230,7 +229,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Canceled:
+                case ResultState.Cancelled:
                     break;
                 case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);

@@ -10,13 +10,11 @@ using Android.Widget;
 using Android.Support.V7.Widget;
 
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Adapters.Events;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
 
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.App;
-using MILEZO.MOB.Core.Utils;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Users;
 
@@ -135,8 +133,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 					// Switch type
 					switch (mData.Type)
 					{
-						case FarmReselectType.Nodata_Farmer:
-						case FarmReselectType.Nodata_Validator:
+						case FarmReselectType.CreateFarmType1:
+						case FarmReselectType.CreateFarmType2:
 
 							mRecyclerView.Visibility = ViewStates.Gone;
 							
@@ -144,7 +142,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 							mBtnSwitchFarm.Visibility = ViewStates.Gone;
 							mBtnSignOut.Visibility = ViewStates.Gone;
 							break;
-						case FarmReselectType.Data_Farmer:
+						case FarmReselectType.SwitchFarm:
 
 							// The adapter is null before OnCreateView, for example when Data is
 							// restored in OnCreate.
@@ -159,10 +157,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 							mBtnSwitchFarm.Visibility = ViewStates.Visible;
 							mBtnSignOut.Visibility = ViewStates.Gone;
 							break;
-						// Both confirm and cancel outcomes for an unverified user leave sign-out
-						// as the only action.
-						case FarmReselectType.Error_GetUnVerified_User_Confirm:
-						case FarmReselectType.Error_GetUnVerified_User_Cancel:
+						// With no farm or no organization left, sign-out is the only
+						// action.
+						case FarmReselectType.NoFarm:
+						case FarmReselectType.NoOrganization:
 
 							mRecyclerView.Visibility = ViewStates.Gone;
 
@@ -353,7 +351,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 		public override View OnLeftMenuCreateView(LayoutInflater inflater)
 		{
 			// Intialize left navigation menu
-			mLeftMenuView = new LeftNavigationMenu(Context, inflater, MILEZO.MOB.Common.Plugins.PluginEntryType.MAIN_FARM_SELECT);
+			mLeftMenuView = new LeftNavigationMenu(Context, inflater, MILEZO.MOB.Common.Plugins.PluginEntryType.FarmReselect);
 			mLeftMenuView.Initialize();
 			return mLeftMenuView.GetLeftMenuView();
 		}
@@ -382,11 +380,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.OK:
+				case global::MOB.Common.Data.ResultState.Ok:
 					Data = e.Data;
 					break;
 
-				case global::MOB.Common.Data.ResultState.ERROR:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}
@@ -396,7 +394,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 		{
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.OK:
+				case global::MOB.Common.Data.ResultState.Ok:
 					// The default menu item is opened on the UI thread once the server has
 					// accepted the farm switch.
 					RunOnUiThread(async () =>
@@ -406,7 +404,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 
 					break;
 
-				case global::MOB.Common.Data.ResultState.ERROR:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}

@@ -6,7 +6,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Common.Priority;
-using MILEZO.MOB.Data.Extensions;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Farms.Property;
 using MILEZO.MOB.Data.Model;

@@ -5,7 +5,6 @@ using Android.Support.V7.Widget;
 using Android.Support.V7.Widget.Helper;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Data.Extensions;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Plugins.Main.Core.Farms.Selection;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
@@ -341,7 +340,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
                         FarmListItems = e.Data;
                         break;
 
-                    case global::MOB.Common.Data.ResultState.Fail:
+                    case global::MOB.Common.Data.ResultState.Error:
                         CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
                         break;
                 }

@@ -11,12 +11,10 @@ using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Farms.Property;
-using MILEZO.MOB.Data.ModelMetadata;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Main.Core.Error;
-using MILEZO.MOB.Plugins.Main.Core.Events;
 using MILEZO.MOB.Plugins.Main.Core.Farms.Selection;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.UI.LeftMenu;
@@ -286,12 +284,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
             {
                 switch (e.State)
                 {
-                    case ResultState.SUCCESS:
+                    case ResultState.Success:
                         FarmListItems = e.Data;
                         break;
-                    case ResultState.CANCEL:
+                    case ResultState.Cancelled:
                         break;
-                    case ResultState.ERROR:
+                    case ResultState.Error:
                         CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                         break;
                 }
@@ -306,7 +304,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
 
             IsLoading = true;
             var result = await mController.SetSelectedFarm(farmId);
-            var switchFarmConnError = new MainErrorHelper().GetErrorInfo(MainErrorCode.SWITCH_FARM_ERR, ErrorType.TOAST);
+            var switchFarmConnError = new MainErrorHelper().GetErrorInfo(MainErrorCode.FarmSelectionSwitchingConnectionError, ErrorType.Error);
 
             // Rebinding rows after the switch makes the adapter read the new selected farm from
             // the database.
@@ -315,12 +313,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
 
             switch (result.State)
             {
-                case ResultState.SUCCESS:
+                case ResultState.Success:
                     await mLeftMenuInvoker.ShowDefaultItem(this.Context);
                     break;
-                case ResultState.CANCEL:
+                case ResultState.Cancelled:
                     break;
-                case ResultState.ERROR:
+                case ResultState.Error:
                     EventHandler<DialogClickEventArgs> onOKClicked = async (sender, e) =>
                     {
                         // Only the switch-farm connection error still goes to the default menu

@@ -241,7 +241,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Settings
         /// </summary>
         private void HandleRowClicked(int position, ViewType type, IObjProperty property)
         {
-            if (type == ViewType.View)
+            if (type == ViewType.Node)
             {
                 if (property.Metadata.Id == SwitchOrganizationProperty.METADATA_ID)
 				{
@@ -277,7 +277,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Settings
 				{
 					// References open through a plugin entry; nothing happens if no plugin
 					// supplies one.
-					IPluginEntry entry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.HelpReferences);
+					IPluginEntry entry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.MasterdataList);
 							
 					if (entry != null)
 					{
@@ -357,7 +357,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Settings
         /// </summary>
         public View OnLeftMenuCreateView(LayoutInflater inflater)
         {
-            var view = new LeftNavigationMenu(Context, inflater, PluginEntryType.MeMenu);
+            var view = new LeftNavigationMenu(Context, inflater, PluginEntryType.AppSetting);
 			view.Initialize();
             mLeftMenuView = view;
             return view.GetLeftMenuView();

@@ -92,7 +92,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Details
 			if (MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_ORG))
                 return base.GetItemViewType(position, property);
 
-            return (int)ViewType.TextView;
+            return (int)ViewType.ReadOnly;
 		}
 		#endregion
 	}

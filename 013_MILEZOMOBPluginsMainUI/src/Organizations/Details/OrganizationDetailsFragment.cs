@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Core.Interfaces;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;

@@ -277,14 +277,14 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
                     {
                         FarmListItems = e.Data;
 
                         break;
                     }
 
-                case global::MOB.Common.Data.ResultState.ServerError:
+                case global::MOB.Common.Data.ResultState.Error:
                     {
                         // Only OK and ServerError are handled; other states leave the list as it
                         // is.
@@ -311,7 +311,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
             // Send select farm request
             MilezoEventArgs result = await mController.SetSelectedFarm(farmId);
             MainErrorHelper helper = new MainErrorHelper();
-            var switchFarmConnError = helper.GetErrorInfo(MainErrorCode.OrganizationSwitchFarmConnection);
+            var switchFarmConnError = helper.GetErrorInfo(MainErrorCode.FarmSelectionSwitchingConnectionError);
 
             if (mAdapter != null)
             {
@@ -320,12 +320,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
 
             switch (result.State)
             {
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
                     await mLeftMenuInvoker.ShowDefaultItem(Context);
 
                     break;
 
-                case global::MOB.Common.Data.ResultState.ServerError:
+                case global::MOB.Common.Data.ResultState.Error:
 
                     EventHandler<Android.Content.DialogClickEventArgs> handler = async (object sender, DialogClickEventArgs e) =>
                     {

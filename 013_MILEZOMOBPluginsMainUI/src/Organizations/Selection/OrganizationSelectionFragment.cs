@@ -11,7 +11,6 @@ using Android.Support.V7.Widget;
 
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.UI.Common.Controls.Dialog;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Plugins.Main.UI.LeftMenu;
 using MILEZO.MOB.Plugins.Main.Core.Organizations.Selection;
@@ -324,7 +323,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
             else
             {
                 var resultSave = await mFarmSelectionController.SetSelectedFarm(result.Data.Objs.FirstOrDefault().Id);
-                var switchFarmConnError = new MainErrorHelper().GetErrorInfo(MainErrorCode.FailedSwitchFarm, ErrorType.Connection);
+                var switchFarmConnError = new MainErrorHelper().GetErrorInfo(MainErrorCode.FarmSelectionSwitchingConnectionError, ErrorType.Error);
                 switch (resultSave.State)
                 {
                     case ResultState.Success:

@@ -1,17 +1,11 @@
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Plugins.Main.UI.Setup.Farm;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MOB.Common.Error;
 using System;
 using System.Linq;
-using MOB.Common.Language.Lang;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Adapter;
-using MILEZO.MOB.UI.Property.View;
-using MILEZO.MOB.Data.User;
-using MILEZO.MOB.Plugins.Main.UI.Setup.Farms.Property;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Permissions;
 using System.Runtime.CompilerServices;

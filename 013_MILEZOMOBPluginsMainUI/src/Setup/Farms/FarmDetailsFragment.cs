@@ -286,7 +286,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Farms
       // Result states other than OK and Error are ignored, which leaves the current data as it is.
       switch (e.State)
       {
-        case ResultState.OK:
+        case ResultState.Ok:
           Data = e.Data;
           break;
         case ResultState.Error:
@@ -307,7 +307,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Farms
     {
       switch (e.State)
       {
-        case ResultState.OK:
+        case ResultState.Ok:
           // Activity can be null if the fragment has been detached while the save was awaited.
           if (Activity != null)
           {

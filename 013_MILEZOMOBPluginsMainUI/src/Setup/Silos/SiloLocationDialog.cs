@@ -38,16 +38,16 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos
 
         private ISiloLocationDialogListener mListener;
 
-        private UI.Widget.TextView mTitleTextView;
+        private MILEZO.MOB.UI.Widget.TextView mTitleTextView;
 
         private ImageView mImgTitle;
 
         private RecyclerView mRecyclerView;
 
-        private UI.Widget.Button mButton1;
-        private UI.Widget.Button mButton2;
+        private MILEZO.MOB.UI.Widget.Button mButton1;
+        private MILEZO.MOB.UI.Widget.Button mButton2;
 
-        private UI.Widget.MILEZOProgressBar mProgressBar;
+        private MILEZO.MOB.UI.Widget.MILEZOProgressBar mProgressBar;
 
         private SiloLocationAdapter mAdapter;
 
@@ -139,11 +139,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos
             var view = LayoutInflater.FromContext(Activity).Inflate(Resource.Layout.inputdialog_select_silolocation, null);
 
             mImgTitle = view.FindViewById<ImageView>(Resource.Id.select_silolocation_icon);
-            mTitleTextView = view.FindViewById<UI.Widget.TextView>(Resource.Id.select_silolocation_title);
+            mTitleTextView = view.FindViewById<MILEZO.MOB.UI.Widget.TextView>(Resource.Id.select_silolocation_title);
             mRecyclerView = view.FindViewById<RecyclerView>(Resource.Id.select_silolocation_recyclerView);
-            mProgressBar = view.FindViewById<UI.Widget.MILEZOProgressBar>(Resource.Id.select_silolocation_progressbar);
-            mButton1 = view.FindViewById<UI.Widget.Button>(Resource.Id.select_silolocation_button1);
-            mButton2 = view.FindViewById<UI.Widget.Button>(Resource.Id.select_silolocation_button2);
+            mProgressBar = view.FindViewById<MILEZO.MOB.UI.Widget.MILEZOProgressBar>(Resource.Id.select_silolocation_progressbar);
+            mButton1 = view.FindViewById<MILEZO.MOB.UI.Widget.Button>(Resource.Id.select_silolocation_button1);
+            mButton2 = view.FindViewById<MILEZO.MOB.UI.Widget.Button>(Resource.Id.select_silolocation_button2);
 
             // Initialize needs the views found above and the state restored in OnCreate, so it
             // must run after both.
@@ -197,8 +197,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos
             mTitleTextView.Text = Strings.SiloLocationDialog_Title;
             mImgTitle.Visibility = ViewStates.Gone;
 
-            mButton1.Text = Core.Resources.Strings.App_OK;
-            mButton2.Text = Core.Resources.Strings.App_Cancel;
+            mButton1.Text = MILEZO.MOB.Core.Resources.Strings.App_OK;
+            mButton2.Text = MILEZO.MOB.Core.Resources.Strings.App_Cancel;
 
             // The adapter receives the same link set this dialog edits, so its check states
             // reflect changes made in Adapter_ItemCheckedChanged.

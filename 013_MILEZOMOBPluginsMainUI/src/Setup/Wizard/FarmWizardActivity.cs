@@ -142,7 +142,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
                     {
                         AddToBackStack(HouseAddFragment.NewInstance(fragment.Data), "FragmentAddHouse");
                     }
-                    else if (checkState.State == global::MOB.Common.Data.ResultState.Failed)
+                    else if (checkState.State == global::MOB.Common.Data.ResultState.Error)
                     {
                         CreateAndShowAlert(Strings.App_Error_Title,
                                            checkState.ErrData.Message,
@@ -196,7 +196,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
                     {
                         AddToBackStack(SiloAddFragment.NewInstance(fragment.Data), "FragmentAddSilo");
                     }
-                    else if (checkState.State == global::MOB.Common.Data.ResultState.Failed)
+                    else if (checkState.State == global::MOB.Common.Data.ResultState.Error)
                     {
                         CreateAndShowAlert(Strings.App_Error_Title,
                                            checkState.ErrData.Message,

@@ -21,6 +21,7 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Gesture;
 using MILEZO.MOB.UI.Widget;
+using TextView = Android.Widget.TextView;
 using MOB.Common.Data;
 using System.Collections.Generic;
 using Object = Java.Lang.Object;
@@ -570,7 +571,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
 			{
 				case ResultState.Busy:
 					break;
-				case ResultState.Data:
+				case ResultState.Success:
 					mModels = e.Data;
 					break;
 				case ResultState.Error:

@@ -19,9 +19,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
     using MILEZO.MOB.Plugins.Main.Core.Setup.Wizard;
     using MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List;
     using MILEZO.MOB.UI;
+    using Resource = MILEZO.MOB.Plugins.Main.UI.Resource;
     using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
     using MILEZO.MOB.UI.Common.Controls.RecycleView.Gesture;
     using MILEZO.MOB.UI.Widget;
+    using TextView = Android.Widget.TextView;
 
     /// <summary>
     /// Silo step of the farm wizard. Shows the read-only silo list, or, in edit mode, a second list
@@ -500,11 +502,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
             switch (e.State)
             {
                 // Only OK replaces the models. Cancel and Error keep the previous list.
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
                     mModels = e.Data;
                     break;
 
-                case global::MOB.Common.Data.ResultState.Cancel:
+                case global::MOB.Common.Data.ResultState.Cancelled:
                     break;
 
                 case global::MOB.Common.Data.ResultState.Error:

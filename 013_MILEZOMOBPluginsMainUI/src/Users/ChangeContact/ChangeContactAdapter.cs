@@ -3,7 +3,6 @@ using Android.Views;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Services;
 using MILEZO.MOB.Data.Users;
 using MILEZO.MOB.Data.Property;
 

@@ -5,9 +5,7 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Data;
-using MILEZO.MOB.Data.Core;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Services;
 using MILEZO.MOB.Data.Users;
 using MILEZO.MOB.Data.Property;
 using MOB.Common;
@@ -375,7 +373,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeContact
 					Data = e.Data;
 					break;
 
-				case (ResultState.Failed):
+				case (ResultState.Error):
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
 					break;
 			}
@@ -395,7 +393,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeContact
 					}
 					break;
 
-				case (ResultState.Failed):
+				case (ResultState.Error):
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
 					break;
 			}

@@ -319,11 +319,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
                 case ResultState.UNKNOWN:
                     break;
 
-                case ResultState.SUCCESS:
+                case ResultState.Success:
                     OnEmailValidated();
                     break;
 
-                case ResultState.MILEZO_ERROR:
+                case ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title,
                                             e.ErrData.Message,
                                             Strings.App_OK, null,

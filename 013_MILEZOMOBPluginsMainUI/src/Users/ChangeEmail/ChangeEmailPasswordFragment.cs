@@ -298,7 +298,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
                         OnEmailChanged();
                     }
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     {
                         CreateAndShowAlert(AppResources.App_Error_Title, e.ErrData.Message, AppResources.App_OK);
                     }

@@ -93,9 +93,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword
 				{
 					if (IsResumed)
 					{
-						// A score at or above VALID counts as acceptable. The strength bar still
+						// A score at or above Strong counts as acceptable. The strength bar still
 						// shows the exact score either way.
-						if (score >= Shared.Core.Validator.PasswordScore.VALID)
+						if (score >= Shared.Core.Validator.PasswordScore.Strong)
 						{
 							mTxtNewPassword.SetValid(true);
 							mVwPasswordStatus.SetBackgroundResource(Resource.Color.cell_status_success);
@@ -314,10 +314,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword
 			// message.
 			switch (e.State)
 			{
-				case ResultState.SUCCESS:
+				case ResultState.Success:
 					OnPasswordChanged();
 					break;
-				case ResultState.FAILED:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}

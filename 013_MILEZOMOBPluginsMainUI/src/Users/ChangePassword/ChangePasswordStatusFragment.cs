@@ -8,7 +8,6 @@ using Android.Widget;
 using MILEZO.MOB.Common;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.Plugins.Main.Core.Facility;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Users.SignIn;
 using MILEZO.MOB.Plugins.Main.UI.Users.SignIn;

@@ -3,6 +3,7 @@ using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
+using TextView = MILEZO.MOB.UI.Widget.TextView;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -11,17 +12,14 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Data.Users;
-using MILEZO.MOB.Plugins.Main.Core.Users.CrewChief;
 using MOB.Common.Data;
 using MILEZO.MOB.Plugins.Main.Core.Users.CreateAccount;
 using MILEZO.Shared.Core;
-using MILEZO.Shared.Core.Params;
 using Android.Support.V7.Widget;
 using SimpleInjector;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Error;
 using MILEZO.Shared.Core.Error;
-using MILEZO.MOB.Plugins.Main.Core.Error.SignIn;
 using Android.Text.Style;
 using MOB.Common.Util;
 using MILEZO.MOB.UI.Helper;
@@ -146,9 +144,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 			{
 				if(IsResumed)
 				{
-					// Any score at or above Normal counts as acceptable; lower scores keep the
+					// Any score at or above Weak counts as acceptable; lower scores keep the
 					// field invalid and the Next button disabled.
-					if (score >= PasswordScore.Normal)
+					if (score >= PasswordScore.Weak)
 					{
 						mTxtPassword.SetValid(true);
 						mVwPasswordStatus.SetBackgroundResource(Resource.Color.cell_status_success);
@@ -366,7 +364,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 				case ResultState.Started:
 				case ResultState.Success:
 					break;
-				case ResultState.Failure:
+				case ResultState.Error:
 					HandleCreateAccountError(e.ErrData);
 
 					IsLoading = false;
@@ -380,9 +378,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 			var plugin = mErrorHelper.GetPlugin(errorData.Code);
 			var error = mErrorHelper.GetError(errorData.Code);
 
-			// This one error code (plugin 2, error 0 on the plugin platform) is treated as the
+			// This one error code (plugin 2, error 0 on the mobile platform) is treated as the
 			// account being created, and it leads on to the next step instead of showing an alert.
-			if (platform == PlatformType.Plugins && plugin == 2 && error == 0)
+			if (platform == PlatformType.Mobile && plugin == 2 && error == 0)
 			{
 				OnAccountCreated();
 			}
@@ -409,24 +407,20 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 		private void Controller_ConnectionStateChanged(object sender, StateChangedEventArgs e)
 		{
 			// Losing or restarting the connection also ends the flow as if the account were
-			// created; None, TimingOut, Poked and Connected leave the screen unchanged.
+			// created; Initialize and ConnectedOnline leave the screen unchanged.
 			switch (e.NewState.Name)
 			{
-				case ConnectionStateType.None:
-				case ConnectionStateType.TimingOut:
-				case ConnectionStateType.Poked:
+				case ConnectionStateType.Initialize:
 					break;
-				case ConnectionStateType.WaitReconnect:
-				case ConnectionStateType.TimedOut:
-				case ConnectionStateType.Suspended:
-				case ConnectionStateType.Disconnected:
+				case ConnectionStateType.PreDataLoadingIdle:
+				case ConnectionStateType.Idle:
 				case ConnectionStateType.Connecting:
 					IsLoading = false;
 					OnAccountCreated();
 					break;
-				case ConnectionStateType.Connected:
+				case ConnectionStateType.ConnectedOnline:
 					break;
-				case ConnectionStateType.Shutdown:
+				case ConnectionStateType.Disconnecting:
 					IsLoading = false;
 					OnAccountCreated();
 					break;

@@ -11,22 +11,20 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Data.Users;
-using MILEZO.MOB.Plugins.Main.Core.Users.CrewChief;
 using MOB.Common.Data;
 using MILEZO.MOB.Plugins.Main.Core.Users.CreateAccount;
-using MILEZO.Shared.Core.Params;
 using Android.Support.V7.Widget;
 using SimpleInjector;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Error;
 using MILEZO.Shared.Core.Error;
-using MILEZO.MOB.Plugins.Main.Core.Error.SignIn;
 using Android.Text.Style;
 using MOB.Common.Util;
 using MILEZO.MOB.UI.Helper;
 using MILEZO.MOB.Plugins.Main.UI.Policy;
 using Java.Lang;
 using MILEZO.MOB.Plugins.Main.Core.Users;
+using TextView = MILEZO.MOB.UI.Widget.TextView;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 {
@@ -372,7 +370,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 				case ResultState.Success:
 					OnAccountValidated();
 					break;
-				case ResultState.Failure:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK, null);
 					break;
 				case ResultState.Started:

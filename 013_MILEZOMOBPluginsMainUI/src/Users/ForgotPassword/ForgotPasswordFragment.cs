@@ -297,7 +297,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ForgotPassword
                         OnPasswordReset();
                     }
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     {
                         CreateAndShowAlert(AppResources.App_Error_Title, e.ErrData.Message, AppResources.App_OK);
                     }

@@ -6,6 +6,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.Profile
     using Android.Support.V4.App;
     using Android.Views;
     using MILEZO.MOB.UI;
+    using Resource = MILEZO.MOB.Plugins.Main.UI.Resource;
     using MILEZO.MOB.UI.Helper;
 
     /// <summary>

@@ -23,7 +23,6 @@ using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Languages;
 using MILEZO.MOB.Data.Users;
 using MILEZO.MOB.Data.Users.Property;
-using MILEZO.MOB.Plugins.Main.UI.Users.OtherProfile;
 using MILEZO.MOB.Plugins.Main.Core.Users.Profile;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail;
@@ -31,7 +30,6 @@ using MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword;
 using MILEZO.MOB.Plugins.Main.UI.Users.ChangeName;
 using MILEZO.MOB.Plugins.Main.Core.Users.Property;
 using MILEZO.MOB.Plugins.Main.UI.Users.ChangeContact;
-using MILEZO.MOB.Plugins.Main.UI.Users.Competency;
 using MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore;
 using MILEZO.MOB.UI.Inputs;
 using MILEZO.MOB.UI.Widget;
@@ -476,7 +474,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.Profile
         /// </summary>
         public override View OnLeftMenuCreateView(LayoutInflater inflater)
         {
-            var root = new LeftNavigationMenu(Context, inflater, PluginEntryType.MainItem);
+            var root = new LeftNavigationMenu(Context, inflater, PluginEntryType.UserProfile);
             root.Initialize();
 
             mLeftMenuView = root;

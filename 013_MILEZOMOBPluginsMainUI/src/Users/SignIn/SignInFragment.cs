@@ -14,8 +14,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
     using MILEZO.MOB.Data.Settings;
     using MILEZO.MOB.Plugins.Main.Core.Users.SignIn;
     using MILEZO.MOB.UI;
+    using Resource = MILEZO.MOB.Plugins.Main.UI.Resource;
     using MILEZO.MOB.UI.Helper;
-    using MILEZO.MOB.UI.Helper.ClickSpan;
+    using static MILEZO.MOB.UI.Helper.ClickSpan;
     using MILEZO.MOB.UI.Widget;
     using global::MOB.Common.Data;
     using global::MOB.Common.Error;
@@ -390,7 +391,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
             {
                 // mMessage is only filled from the arguments, so this alert only appears on a
                 // first creation and never after a rotation.
-                this.CreateAndShowAlert(Resources.App_Info, mMessage, Resources.App_OK, null, null);
+                this.CreateAndShowAlert(Strings.App_Info, mMessage, Strings.App_OK, null, null);
             }
         }
 
@@ -686,21 +687,19 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
         {
             switch (state)
             {
-                // Init means the controller is back at the start, so loading ends; a success in
+                // Idle means the controller is back at the start, so loading ends; a success in
                 // this state is ignored in HandleUserSignedIn, and an error shows an alert.
-                case ConnectionStateType.Init:
+                case ConnectionStateType.Idle:
                     this.IsLoading = false;
                     this.HandleUserSignIn(state, e);
                     break;
 
                 // These states mean sign in is going ahead; loading stays on while the result is
                 // checked.
-                case ConnectionStateType.LoggingIn:
-                case ConnectionStateType.CheckSiteVersion:
-                case ConnectionStateType.UpdatingReport:
+                case ConnectionStateType.PreDataLoading:
                 case ConnectionStateType.DataLoading:
-                case ConnectionStateType.Loaded:
-                case ConnectionStateType.Online:
+                case ConnectionStateType.ConnectedOffline:
+                case ConnectionStateType.ConnectedOnline:
                     this.IsLoading = true;
                     this.HandleUserSignIn(state, e);
                     break;
@@ -708,8 +707,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
                 // In these states, and in any state not listed, loading is shown and no result is
                 // handled.
                 case ConnectionStateType.Connecting:
-                case ConnectionStateType.Validating:
-                case ConnectionStateType.Offline:
+                case ConnectionStateType.Initialize:
                 default:
                     this.IsLoading = true;
                     break;
@@ -751,7 +749,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
         private void HandleUserSignedIn(ConnectionStateType state)
         {
             // We might receive multiple sign in event when the app is being sign in.  Only handle the message to request user to sign in, if signed in, ignore.
-            if (state != ConnectionStateType.Init)
+            if (state != ConnectionStateType.Idle)
             {
                 Intent intent = new Intent(this.Context, typeof(DataLoadingActivity));
                 // ClearTask with NewTask removes the sign in screens from the back stack, so Back
@@ -770,7 +768,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
         /// <param name="errorData">The error data to show to the user.</param>
         private void HandleUserSignInError(MobErrorData errorData)
         {
-            this.CreateAndShowAlert(MainStrings.SignIn_SignInFailedTitle, errorData.Message, Resources.App_OK);
+            this.CreateAndShowAlert(MainStrings.SignIn_SignInFailedTitle, errorData.Message, Strings.App_OK);
         }
 
         /// <summary>

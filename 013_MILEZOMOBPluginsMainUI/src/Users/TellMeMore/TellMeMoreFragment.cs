@@ -10,7 +10,6 @@ using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Users.TellMeMore;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.Events;
 using MILEZO.MOB.UI.Inputs;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Widget;
@@ -439,7 +438,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
             {
                 switch (e.State)
                 {
-                    case global::MOB.Common.Data.ResultState.Succeeded:
+                    case global::MOB.Common.Data.ResultState.Success:
                         // Replaces the model instance so the adapter sees a new reference and
                         // redraws.
                         mUserData = e.Data;
@@ -449,7 +448,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
                     case global::MOB.Common.Data.ResultState.Cancelled:
                         break;
 
-                    case global::MOB.Common.Data.ResultState.Failed:
+                    case global::MOB.Common.Data.ResultState.Error:
                         this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                         break;
                 }
@@ -488,11 +487,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
             switch (e.State)
             {
                 // On success the result goes to the calling activity and this screen closes.
-                case global::MOB.Common.Data.ResultState.Succeeded:
+                case global::MOB.Common.Data.ResultState.Success:
                     // Switch back to PreviousActivity
                     if (Activity != null)
                     {
-                        Activity.SetResult(Result.Ok, new Intent());
+                        Activity.SetResult(Android.App.Result.Ok, new Intent());
                         Activity.Finish();
                     }
                     break;
@@ -500,7 +499,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
                 case global::MOB.Common.Data.ResultState.Cancelled:
                     break;
 
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     this.CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
                     break;
             }

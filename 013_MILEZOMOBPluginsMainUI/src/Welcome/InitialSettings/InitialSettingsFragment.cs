@@ -359,11 +359,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome.InitialSettings
                 case ResultState.UNKNOWN:
                     break;
 
-                case ResultState.SUCCESS:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
 
-                case ResultState.MILEZO_ERROR:
+                case ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title,
                                             e.ErrData.Message,
                                             Strings.App_OK, null,
@@ -382,14 +382,14 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome.InitialSettings
                 case ResultState.UNKNOWN:
                     break;
 
-                case ResultState.SUCCESS:
+                case ResultState.Success:
                     // On a successful save the hosting activity finishes with an OK result, which
                     // ends this screen.
                     Activity?.SetResult(Result.Ok, new Intent());
                     Activity?.Finish();
                     break;
 
-                case ResultState.MILEZO_ERROR:
+                case ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title,
                                             e.ErrData.Message,
                                             Strings.App_OK, null,

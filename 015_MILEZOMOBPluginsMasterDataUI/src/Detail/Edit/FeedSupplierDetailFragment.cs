@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Android.OS;
 using Android.Support.V7.Widget;
 
-using MILEZO.MOB.Core.ResourcesData.Article;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property;
 using MILEZO.MOB.Data.Model;

@@ -78,6 +78,26 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Moves
             mErrorHelper = new ProductionsErrorHelper();
         }
 
+        public bool IsBFNIntegrated(TData data)
+        {
+            if (data == null)
+            {
+                return false;
+            }
+            using (var readableDb = mDbService.CreateReadable())
+            {
+                return mLocationManager.IsLocationHasBFNConnect(readableDb, data.LocationId);
+            }
+        }
+
+        /// <summary>
+        /// A move carries no source type, so it is never one synced from BFN.
+        /// </summary>
+        public bool IsSyncFromBFN(TData data)
+        {
+            return false;
+        }
+
         /// <summary>
         /// Builds a new move for the house, timed now. It fails unless the source production is
         /// active.

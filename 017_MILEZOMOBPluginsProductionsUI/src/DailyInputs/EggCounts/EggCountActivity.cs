@@ -1,6 +1,5 @@
 using Android.App;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggCounts;
-using MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Mortalities.Add.Portrait;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts {
     /// <summary>

@@ -8,7 +8,6 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights
     using Android.Widget;
     using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights;
     using MILEZO.MOB.UI;
-    using MILEZO.MOB.UI.Common.Animation;
 
     /// <summary>
     /// All behaviour comes from DailyInputActivity; this type only supplies the label and theme.

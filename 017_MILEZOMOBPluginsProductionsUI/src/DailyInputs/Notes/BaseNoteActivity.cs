@@ -6,6 +6,7 @@ using MILEZO.MOB.UI;
 using Android.Views;
 using Android.App;
 using Android.Content.PM;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
 {

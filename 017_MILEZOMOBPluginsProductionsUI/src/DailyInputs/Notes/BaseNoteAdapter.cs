@@ -10,7 +10,6 @@ using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common;
-using MILEZO.Shared.Data;
 using System;
 using Android.App;
 using Android.Content.PM;
@@ -19,7 +18,6 @@ using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.Plugins.Productions.Core;
 using Object = Java.Lang.Object;
-using MILEZO.MOB.UI.Android.Common;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
 {

@@ -20,6 +20,7 @@ using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using Application = Android.App.Application;
+using TextView = MILEZO.MOB.UI.Widget.TextView;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
 {

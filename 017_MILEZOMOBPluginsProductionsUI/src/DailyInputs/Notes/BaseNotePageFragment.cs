@@ -12,7 +12,6 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
 
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Notes;
-using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Attachments.Properties;
 using MILEZO.MOB.Core.Resources;
 
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Notes.Properties;
@@ -22,13 +21,8 @@ using MILEZO.MOB.Data.Productions.Common.Inputs.Raw;
 
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Common.Share;
 
 using MILEZO.MOB.Plugins.Productions.Core.Resources;  
-using MOB.Common.FileReaders.Pdf.Read;
-using MOB.Common.FileReaders.Images.Read;
-using MOB.Common.FileReaders.PreProcess;
-using MOB.Common.FileReaders.Images.Read.Options;
 using MILEZO.MOB.UI.Common.Controls.RecycleView;
 using Android.Support.V7.Widget;
 using static Android.Support.V7.Widget.RecyclerView;
@@ -357,7 +351,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
 
 						break;
 
-					case global::MOB.Common.Data.ResultState.Failed:
+					case global::MOB.Common.Data.ResultState.Error:
 
 						CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 

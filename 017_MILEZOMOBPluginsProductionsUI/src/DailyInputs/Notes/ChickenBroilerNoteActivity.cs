@@ -15,7 +15,6 @@ using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.UI;
 using Object = System.Object;
-using MILEZO.MOB.UI.Android.Common;
 using MILEZO.MOB.UI.Common;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes

@@ -16,7 +16,6 @@ using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.UI;
 using Object = System.Object;
-using MILEZO.MOB.UI.Android.Common;
 using MILEZO.MOB.UI.Common;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes

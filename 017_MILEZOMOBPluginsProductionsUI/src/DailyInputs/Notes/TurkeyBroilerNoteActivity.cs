@@ -16,7 +16,6 @@ using System;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.Notes;
 using MILEZO.MOB.Data.Productions;
-using MILEZO.MOB.UI.Android.Common;
 using Object = System.Object;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes

@@ -16,7 +16,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Entries.ChickenBroiler
         /// <summary>
         /// Key that routes an entry request to this class.
         /// </summary>
-        public override string ResourceId => "broiler/treatments";
+        public override string ResourceId => "broiler/vaccinations";
 
         public override Task InvokeAsync(Context context, Bundle bundle = null)
         {

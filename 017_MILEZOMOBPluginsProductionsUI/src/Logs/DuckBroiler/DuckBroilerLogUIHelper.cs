@@ -4,7 +4,6 @@ using MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Edit;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Edit;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit;
-using MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Finish;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Edit;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Edit;
@@ -18,7 +17,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs.DuckBroiler
     /// </summary>
     public class DuckBroilerLogUIHelper : IProductionsLogUIHelper
     {
-        public ProductionType ProductionType => ProductionType.DuckBroiler;
+        public ProductionType ProductionType => ProductionType.Ducks;
 
         /// <summary>
         /// The objectId is passed on unchanged as the activity id, and the edit screen reads it

@@ -15,7 +15,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs.LayerCommercial
     /// </summary>
     public class LayerCommercialLogUIHelper : IProductionsLogUIHelper
     {
-        public ProductionType ProductionType => ProductionType.Layer_Commercial;
+        public ProductionType ProductionType => ProductionType.LayerCommercial;
 
         public void HandleItemClicked(Context context, string resourceId, string objectId)
         {

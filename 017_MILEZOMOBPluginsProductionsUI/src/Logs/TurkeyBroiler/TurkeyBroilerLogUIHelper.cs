@@ -20,7 +20,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs.TurkeyBroiler
     /// </summary>
     public class TurkeyBroilerLogUIHelper : IProductionsLogUIHelper
     {
-        public ProductionType ProductionType => ProductionType.Turkey_Broiler;
+        public ProductionType ProductionType => ProductionType.Turkey;
 
         public void HandleItemClicked(Context context, string resourceId, string objectId)
         {

@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Hardware;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.MOB.Plugins.Productions.UI.Activities;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add;
@@ -27,7 +26,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.ChickenBroiler
             {
                 // The log screen reads its location under ActivityLogActivity.BUNDLE_ID and needs
                 // the production type as an int.
-                case ProductionMenuType.Logs:
+                case ProductionMenuType.ActivityLog:
                     intent = new Intent(context, typeof(ActivityLogActivity));
                     intent.PutExtra(ActivityLogActivity.BUNDLE_ID, locationId);
                     intent.PutExtra(ActivityLogActivity.BUNDLE_PRODUCTION_TYPE, (int)ProductionType);
@@ -35,7 +34,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.ChickenBroiler
 
                 // Entry screens take only the location id under
                 // BaseAddActivity.BUNDLE_LOCATION_ID.
-                case ProductionMenuType.SetDownIn:
+                case ProductionMenuType.MoveIn:
                     intent = new Intent(context, typeof(ChickenBroilerMoveInAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
@@ -45,17 +44,17 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.ChickenBroiler
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Treatments:
+                case ProductionMenuType.Treatment:
                     intent = new Intent(context, typeof(ChickenBroilerTreatmentAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Vaccinations:
+                case ProductionMenuType.Vaccination:
                     intent = new Intent(context, typeof(ChickenBroilerVaccinationAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.SetDownOut:
+                case ProductionMenuType.MoveOut:
                     intent = new Intent(context, typeof(ChickenBroilerMoveOutAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;

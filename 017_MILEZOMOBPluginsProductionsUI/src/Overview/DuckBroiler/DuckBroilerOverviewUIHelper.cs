@@ -18,7 +18,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.DuckBroiler
     /// </summary>
     public class DuckBroilerOverviewUIHelper : IProductionsOverviewUIHelper
     {
-        public ProductionType ProductionType { get { return ProductionType.DuckBroiler; } }
+        public ProductionType ProductionType { get { return ProductionType.Ducks; } }
 
         public void HandleMenuClicked(Context context, ProductionMenuType type, string locationId)
         {
@@ -27,7 +27,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.DuckBroiler
             {
                 // The log screen reads its location under ActivityLogActivity.BUNDLE_ID and needs
                 // the production type as an int.
-                case ProductionMenuType.Logs:
+                case ProductionMenuType.ActivityLog:
                     intent = new Intent(context, typeof(ActivityLogActivity));
                     intent.PutExtra(ActivityLogActivity.BUNDLE_ID, locationId);
                     intent.PutExtra(ActivityLogActivity.BUNDLE_PRODUCTION_TYPE, (int)ProductionType);
@@ -35,27 +35,27 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.DuckBroiler
 
                 // All entry screens here take only the location id under the shared
                 // BaseAddActivity key.
-                case ProductionMenuType.SetDownIn:
+                case ProductionMenuType.MoveIn:
                     intent = new Intent(context, typeof(DuckBroilerMoveInAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.SetDownOut:
+                case ProductionMenuType.MoveOut:
                     intent = new Intent(context, typeof(DuckBroilerMoveOutAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Moves:
+                case ProductionMenuType.Move:
                     intent = new Intent(context, typeof(DuckBroilerMoveAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Treatments:
+                case ProductionMenuType.Treatment:
                     intent = new Intent(context, typeof(DuckBroilerTreatmentAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Vaccinations:
+                case ProductionMenuType.Vaccination:
                     intent = new Intent(context, typeof(DuckBroilerVaccinationAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;

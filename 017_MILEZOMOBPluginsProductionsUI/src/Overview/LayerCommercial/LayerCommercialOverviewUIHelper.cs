@@ -25,7 +25,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.LayerCommercial
             {
                 // The log is given the production type as an int, matching how ActivityLogActivity
                 // reads it back.
-                case ProductionMenuType.Logs:
+                case ProductionMenuType.ActivityLog:
                     intent = new Intent(context, typeof(ActivityLogActivity));
                     intent.PutExtra(ActivityLogActivity.BUNDLE_ID, locationId);
                     intent.PutExtra(ActivityLogActivity.BUNDLE_PRODUCTION_TYPE, (int)ProductionType);
@@ -33,22 +33,22 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.LayerCommercial
 
                 // Entry screens receive just the location id under
                 // BaseAddActivity.BUNDLE_LOCATION_ID.
-                case ProductionMenuType.SetDownIn:
+                case ProductionMenuType.MoveIn:
                     intent = new Intent(context, typeof(LayerCommercialMoveInAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Treatments:
+                case ProductionMenuType.Treatment:
                     intent = new Intent(context, typeof(LayerCommercialTreatmentAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Vaccinations:
+                case ProductionMenuType.Vaccination:
                     intent = new Intent(context, typeof(LayerCommercialVaccinationAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.SetDownOut:
+                case ProductionMenuType.MoveOut:
                     intent = new Intent(context, typeof(LayerCommercialMoveOutAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;

@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Hardware;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.MOB.Plugins.Productions.UI.Activities;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add;
@@ -11,6 +10,7 @@ using MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add;
+using MILEZO.MOB.Plugins.Productions.UI.GridView;
 using MILEZO.MOB.Plugins.Productions.UI.Logs;
 using MILEZO.Shared.Core.Enums;
 
@@ -22,7 +22,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.TurkeyBroiler
     /// </summary>
     public class TurkeyBroilerOverviewUIHelper : IProductionsOverviewUIHelper
     {
-        public ProductionType ProductionType { get { return ProductionType.TurkeyBroiler; } }
+        public ProductionType ProductionType { get { return ProductionType.Turkey; } }
 
         public void HandleMenuClicked(Context context, ProductionMenuType type, string locationId)
         {
@@ -31,20 +31,25 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.TurkeyBroiler
             {
                 // The log screen reads the location under its own key and also needs the
                 // production type to pick its content.
-                case ProductionMenuType.Logs:
+                case ProductionMenuType.ActivityLog:
                     intent = new Intent(context, typeof(ActivityLogActivity));
                     intent.PutExtra(ActivityLogActivity.BUNDLE_ID, locationId);
                     intent.PutExtra(ActivityLogActivity.BUNDLE_PRODUCTION_TYPE, (int)ProductionType);
                     break;
 
+                case ProductionMenuType.GridView:
+                    intent = new Intent(context, typeof(ProductionsGridViewActivity));
+                    intent.PutExtra(ProductionsGridViewActivity.BUNDLE_LOCATION_ID, locationId);
+                    break;
+
                 // Every entry screen below takes only the location id under the shared
                 // BaseAddActivity key.
-                case ProductionMenuType.SetDownIn:
+                case ProductionMenuType.MoveIn:
                     intent = new Intent(context, typeof(TurkeyBroilerMoveInAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.SetDownOut:
+                case ProductionMenuType.MoveOut:
                     intent = new Intent(context, typeof(TurkeyBroilerMoveOutAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
@@ -59,22 +64,22 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview.TurkeyBroiler
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.SplitGenders:
+                case ProductionMenuType.Split:
                     intent = new Intent(context, typeof(TurkeyBroilerSplitGenderAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Moves:
+                case ProductionMenuType.Move:
                     intent = new Intent(context, typeof(TurkeyBroilerMoveAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Vaccinations:
+                case ProductionMenuType.Vaccination:
                     intent = new Intent(context, typeof(TurkeyBroilerVaccinationAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;
 
-                case ProductionMenuType.Treatments:
+                case ProductionMenuType.Treatment:
                     intent = new Intent(context, typeof(TurkeyBroilerTreatmentAddActivity));
                     intent.PutExtra(BaseAddActivity.BUNDLE_LOCATION_ID, locationId);
                     break;

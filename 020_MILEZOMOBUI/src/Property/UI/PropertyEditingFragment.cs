@@ -11,7 +11,6 @@ using MILEZO.MOB.UI.Plugins.Entries;
 using MILEZO.MOB.UI.Plugins.Entries.Objects;
 using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.State;
 using MILEZO.MOB.Core.ResourcesData.Controllers.Selection;
 
 namespace MILEZO.MOB.UI.Property.UI
@@ -97,9 +96,9 @@ namespace MILEZO.MOB.UI.Property.UI
 
         protected void ShowNumericInput(int position, ITypeNumericObjProperty property)
         {
-            // Only units whose direction is Positive get a true flag. The unit symbol is shown
+            // Only units whose direction is Left get a true flag. The unit symbol is shown
             // beside the entered number.
-            bool dialogPositiveNegative = property.Metadata.Unit.Direction == Shared.Core.Units.UnitDirection.Positive;
+            bool dialogPositiveNegative = property.Metadata.Unit.Direction == Shared.Core.Units.UnitDirection.Left;
             string marginText = property.Metadata.Unit.Symbol;
             // The target fragment is how the dialog finds this fragment's listener methods. The
             // position travels with the dialog, so the result updates the same row.
@@ -110,7 +109,7 @@ namespace MILEZO.MOB.UI.Property.UI
 
         protected void ShowNumericV2Input(int position, ITypeNumericObjProperty property)
         {
-            bool dialogPositiveNegative = property.Metadata.Unit.Direction == Shared.Core.Units.UnitDirection.Positive;
+            bool dialogPositiveNegative = property.Metadata.Unit.Direction == Shared.Core.Units.UnitDirection.Left;
             string marginText = property.Metadata.Unit.Symbol;
             NumericV2InputDialog dialog = NumericV2InputDialog.NewInstance(property.ConvertedNumericValue, property.ConvertedMin, property.ConvertedMax, property.Metadata.Precision, dialogPositiveNegative, marginText, position, property.Metadata.DisplayName, Core.Resources.Strings.App_OK, Core.Resources.Strings.App_Cancel);
             dialog.SetTargetFragment(this, 0);

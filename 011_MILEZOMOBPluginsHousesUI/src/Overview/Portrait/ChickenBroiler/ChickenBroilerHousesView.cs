@@ -2,7 +2,6 @@ using System;
 using Android.App;
 using Android.Views;
 using MILEZO.MOB.Plugins.Houses.Core.Overview;
-using MILEZO.MOB.UI.ViewHolders;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait.ChickenBroiler
 {

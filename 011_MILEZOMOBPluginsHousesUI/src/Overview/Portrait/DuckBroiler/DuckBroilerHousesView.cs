@@ -1,21 +1,13 @@
 using Android.Content;
 using Android.Views;
-using Com.ProgressBar;
-using MILEZO.Shared.Plugins.Main.Core.LocalizedStrings;
-using MILEZO.MOB.Core.UI.Interface;
-using MILEZO.MOB.UI.Android.Widget;
 using MILEZO.MOB.Plugins.Houses.Core.Overview;
 using MILEZO.MOB.Plugins.Houses.Core.Resources;
 using MILEZO.MOB.Plugins.Houses.UI.Overview;
 using System;
 using OxyPlot.Xamarin.Android;
-using MILEZO.MOB.Core.UI.Helper;
 using Android.Widget;
 using Android.Graphics;
 using Android.Support.V4.Content;
-using MILEZO.MOB.Plugins.Main.UI.Android.Plot;
-using MILEZO.Shared.Plugins.Main.Core.ViewModel;
-using MILEZO.MOB.Core.Framework;
 using MILEZO.MOB.UI.Widget;
 using TextView = MILEZO.MOB.UI.Widget.TextView;
 

@@ -6,7 +6,6 @@ using Android.Widget;
 using MILEZO.MOB.Plugins.Houses.Core.Overview;
 using MILEZO.MOB.Plugins.Houses.Core.Resources;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.Plugins.Main.UI.Android;
 using TextView = MILEZO.MOB.UI.Widget.TextView;
 
 namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait.TurkeyBroiler

@@ -2,7 +2,6 @@ using Android.App;
 using Android.OS;
 
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Common.Controls.Toolbar;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
 {

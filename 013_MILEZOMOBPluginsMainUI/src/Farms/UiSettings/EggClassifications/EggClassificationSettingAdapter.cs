@@ -6,7 +6,6 @@ using Android.Views;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.Data.Property;
 using System.Linq;
-using MILEZO.MOB.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.UI.Common.Controls;
 using MILEZO.MOB.UI.Common.Controls.RecycleView;
@@ -14,7 +13,6 @@ using MILEZO.MOB.Data.Settings.UiSettingData.EggClassifications;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications.CustomHolder;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Utility.Converter;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
 {

@@ -9,7 +9,6 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using Android.Runtime;
 using MILEZO.MOB.Common;
-using MILEZO.MOB.Resources;
 using MOB.Common.Error;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
 using MILEZO.MOB.UI.Widget;
@@ -22,7 +21,6 @@ using MILEZO.MOB.Data.Settings.UiSettingData;
 using MOB.Common.Data;
 using MILEZO.MOB.Data.Settings.UiSettingData.EggClassifications;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Common.ExtensionMethod;
 using Android.Content;
 using MILEZO.MOB.Data.Sync.Model.Table;
 
@@ -334,7 +332,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.CommError:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,
                                        Strings.App_OK);
                     break;
@@ -352,12 +350,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
                     if (Activity != null)
                     {
                         // Reports Result.Ok to the calling activity before closing.
-                        Activity.SetResult(Result.Ok, new Intent());
+                        Activity.SetResult(Android.App.Result.Ok, new Intent());
                         Activity.Finish();
                     }
                     break;
 
-                case ResultState.CommError:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,Strings.App_OK);
                     break;
             }

@@ -1,9 +1,6 @@
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.UI.Common.FragmentDialog.Properties.Datepicker;
-using MILEZO.MOB.UI.Common.FragmentDialog.Properties.Dropdown;
-using MILEZO.MOB.UI.Common.FragmentDialog.Properties.Text;
 using MILEZO.MOB.UI.Property;
 using System;
 using System.Linq;

@@ -355,7 +355,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Add
                         mListener.OnHouseAddClosed(this, new Android.Content.Intent());
                     }
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
                     break;
             }
@@ -370,7 +370,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Add
                         Data = e.Data;
                     }
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
                     break;
             }

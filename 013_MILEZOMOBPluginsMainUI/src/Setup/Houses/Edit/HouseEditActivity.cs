@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.OS;
 
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Common.FragmentDialog;
 using MILEZO.MOB.UI.Property;
 
 using MOB.Common.Error;

@@ -4,15 +4,14 @@ using Android.Views;
 using Android.Widget;
 
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Data.Farmer;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Locations.Property;
 using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Main.Core;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Wizard;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.FragmentDialog;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
@@ -248,7 +247,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Edit
 
             // The same instance is stored as the base adapter and as the typed one, and shares the
             // fragment's view-state dictionary so validation errors can be read on save.
-            mRecyclerView.SetAdapter(this.Adapter = this.mAdapter = new HouseEditAdapter(this.mData));
+            mRecyclerView.SetAdapter((RecyclerView.Adapter)(this.Adapter = this.mAdapter = new HouseEditAdapter(this.mData)));
             mAdapter.ViewStates = this.mViewStates;
             
             mRecyclerView.SetLayoutManager(new LinearLayoutManager(Activity, LinearLayoutManager.Vertical, false));
@@ -345,10 +344,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Edit
 
                         this.CreateAndShowAlert(
                             title: App_Confirmation,
-                            body: string.Format(HouseEdit_ConfirmProductionChange_Message, this.Data.Model.Name),
-                            textPositive: App_OK,
-                            positiveCallBack: positiveCallBack,
-                            textNegative: App_Cancel);
+                            message: string.Format(HouseEdit_ConfirmProductionChange_Message, this.Data.Model.Name),
+                            positiveText: App_OK,
+                            positiveEventHandler: positiveCallBack,
+                            negativeText: App_Cancel);
                     }
                     else
                     {

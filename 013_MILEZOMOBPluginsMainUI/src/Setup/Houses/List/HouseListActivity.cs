@@ -5,7 +5,6 @@ using Android.Views;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
-using MOB.Common.Localization;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
 {

@@ -6,7 +6,6 @@ using Android.Widget;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Houses;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Gesture;
 using MILEZO.MOB.UI.Widget;
-using MOB.Common.Extensions;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
 {
@@ -59,7 +58,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
             // previous row's icon.
             if (data.ProductionType.HasValue)
             {
-                if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.Broiler)
+                if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.ChickenBroiler)
                 {
                     h.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_broilerhouse);
                 }
@@ -67,15 +66,15 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
                 {
                     h.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_turkeyhouse);
                 }
-                else if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.Breeder)
+                else if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.ChickenBreeder)
                 {
                     h.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_breederhouse);
                 }
-                else if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.Duck)
+                else if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.Ducks)
                 {
                     h.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_duckhouse);
                 }
-                else if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.CommercialLayer)
+                else if (data.ProductionType.Value == Shared.Core.Enums.ProductionType.LayerCommercial)
                 {
                     h.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_layer_commercial_house);
                 }

@@ -26,7 +26,6 @@ using MILEZO.MOB.Common.Toast;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Core.ResourcesData;
-using MILEZO.MOB.UI.Common.Sensor.View.Instrument;
 using Android.Support.V4.Content;
 using Android.Support.Design.Widget;
 using TextView = Android.Widget.TextView;
@@ -317,7 +316,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (resultCode == (int)Result.Ok)
+            if (resultCode == (int)Android.App.Result.Ok)
             {
                 if (requestCode == REQUEST_CODE_ADD_HOUSE)
                 {
@@ -520,7 +519,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
         {
             RunOnUiThread(() =>
             {
-                ShowMessage(message, ToastState.SUCCESS, Resource.Drawable.ico_toast_success, ToastLength.Long);
+                ShowMessage(message, ToastState.Success, Resource.Drawable.ico_toast_success, ToastLength.Long);
             });
         }
         #endregion
@@ -574,7 +573,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
                             null, null, null);
                         break;
 
-                    case ResultState.OK:
+                    case ResultState.Ok:
                         mData = e.Data;
                         break;
                 }
@@ -593,7 +592,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
                     D.LogW("Update house error");
                     break;
 
-                case ResultState.OK:
+                case ResultState.Ok:
                     // The saved working copy becomes the committed data. The next entry into edit
                     // mode copies it again.
                     mData = mDataCopy;
@@ -613,7 +612,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
                 // example over a limit; a missing list counts as 0.
                 var result = mController.CheckAddHouse(mData != null && mData.Models != null ? mData.Models.Count : 0);
 
-                if (result.State == ResultState.OK)
+                if (result.State == ResultState.Ok)
                 {
                     Intent intent = new Intent(Activity, typeof(HouseAddActivity));
                     StartActivityForResult(intent, REQUEST_CODE_ADD_HOUSE);

@@ -6,13 +6,11 @@ using Android.Views;
 using Android.Widget;
 
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.Plugins.Main.Adapter;
 using MILEZO.MOB.UI.Widget;
 using Resource = MILEZO.MOB.Plugins.Main.UI.Resource;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Houses;
 using MILEZO.Shared.Core.Enums;
 using Android.Support.V4.Content;
-using MILEZO.MOB.UI.Common.Sensor.View.Instrument;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
 {
@@ -62,23 +60,23 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
             // keeps its previous image.
             if (model.ProductionType.HasValue)
 			{
-                if (model.ProductionType.Value == ProductionType.BROILER)
+                if (model.ProductionType.Value == ProductionType.ChickenBroiler)
                 {
                     itemHolder.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_broilerhouse);
                 }
-                else if (model.ProductionType.Value == ProductionType.TURKEY)
+                else if (model.ProductionType.Value == ProductionType.Turkey)
                 {
                     itemHolder.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_turkeyhouse);
                 }
-                else if (model.ProductionType.Value == ProductionType.BREEDER)
+                else if (model.ProductionType.Value == ProductionType.ChickenBreeder)
                 {
                     itemHolder.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_breederhouse);
                 }
-                else if (model.ProductionType.Value == ProductionType.DUCK)
+                else if (model.ProductionType.Value == ProductionType.Ducks)
                 {
                     itemHolder.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_duckhouse);
                 }
-                else if(model.ProductionType == ProductionType.LAYER)
+                else if(model.ProductionType == ProductionType.LayerCommercial)
                 {
                     itemHolder.ProductionImage.SetImageResource(Resource.Drawable.ico_setup_layer_commercial_house);
                 }

@@ -7,7 +7,6 @@ using Android.Support.V4.App;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Common.Controller;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Core.ResourcesData;
@@ -24,8 +23,6 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MOB.Common.Data;
 using MOB.Common.Error;
-using MOB.Common.Extensions;
-using MOB.Common.Localization;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Add
 {

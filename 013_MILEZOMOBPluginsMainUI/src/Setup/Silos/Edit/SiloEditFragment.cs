@@ -6,8 +6,6 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Core.CollectionUtils;
-using MILEZO.MOB.Core.Globalization;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
@@ -17,7 +15,6 @@ using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Silos;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Wizard;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.AppState;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
@@ -413,7 +410,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Edit
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Succeeded:
+                case global::MOB.Common.Data.ResultState.Success:
                     // On success the hosting activity closes the screen. If no listener is
                     // attached, the screen stays open.
                     if (mListener != null)
@@ -422,10 +419,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Edit
                     }
                     break;
 
-                case global::MOB.Common.Data.ResultState.Cancel:
+                case global::MOB.Common.Data.ResultState.Cancelled:
                     break;
 
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                        e.ErrData.Message,
                                        Strings.App_OK);
@@ -440,15 +437,15 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Edit
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Cancel:
+                case global::MOB.Common.Data.ResultState.Cancelled:
                     break;
 
-                case global::MOB.Common.Data.ResultState.Succeeded:
+                case global::MOB.Common.Data.ResultState.Success:
                     // Goes through the Data setter, so a resumed adapter is refreshed right away.
                     Data = e.Data;
                     break;
 
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                        e.ErrData.Message,
                                        Strings.App_OK);

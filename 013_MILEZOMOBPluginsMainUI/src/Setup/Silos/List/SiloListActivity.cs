@@ -5,13 +5,10 @@ using Android.Content.PM;
 using System.Collections.Generic;
 using Android.Support.V4.App;
 
-using Data = MILEZO.MOB.Core.DataManager.Data;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Data.Silos;
 using Android.Runtime;
-using MILEZO.MOB.UI.Common.Util;
-using ManagedProvider.Android;
 
 
 namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
@@ -38,7 +35,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
             if (FindViewById(ContainerResourceId) != null && savedInstanceState == null)
             {
                 // Create an instance of BaseFragment
-                UI.BaseFragment fragment = SiloListFragment.NewInstance();
+                MILEZO.MOB.UI.BaseFragment fragment = SiloListFragment.NewInstance();
 
                 InitializeFragment(fragment);
             }

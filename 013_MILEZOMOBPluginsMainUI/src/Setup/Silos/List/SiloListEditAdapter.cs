@@ -5,14 +5,11 @@ using Android.Widget;
 using Android.Views;
 using Android.Support.V7.Widget;
 
-using Data = MILEZO.MOB.Core.DataManager.Data;
 
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Gesture;
 using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Silos;
-using MILEZO.MOB.UI.Common.Util;
-using ManagedProvider.Android;
 
 namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
 {
@@ -121,15 +118,15 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
             /// </summary>
             int mOriginalPosition = NONE_POSITION;
 
-            public UI.Widget.TextView TxtSiloName { get; private set; }
-            public UI.Widget.TextView TxtTotalConnection { get; private set; }
+            public MILEZO.MOB.UI.Widget.TextView TxtSiloName { get; private set; }
+            public MILEZO.MOB.UI.Widget.TextView TxtTotalConnection { get; private set; }
             public ImageView ReorderImage { get; private set; }
             public ImageView RemoveImage { get; private set; }
 
             public ItemHolder(View view, Action<ItemHolder, int> reorderStartListener, Action<ItemHolder, int> reorderEndListener, Action<ItemHolder, int> removeListener) : base(view)
             {
-                this.TxtSiloName = view.FindViewById<UI.Widget.TextView>(Resource.Id.silo_list_edit_row_text1);
-                this.TxtTotalConnection = view.FindViewById<UI.Widget.TextView>(Resource.Id.silo_list_edit_row_text2);
+                this.TxtSiloName = view.FindViewById<MILEZO.MOB.UI.Widget.TextView>(Resource.Id.silo_list_edit_row_text1);
+                this.TxtTotalConnection = view.FindViewById<MILEZO.MOB.UI.Widget.TextView>(Resource.Id.silo_list_edit_row_text2);
                 this.ReorderImage = view.FindViewById<ImageView>(Resource.Id.silo_list_edit_row_reorder);
                 this.RemoveImage = view.FindViewById<ImageView>(Resource.Id.silo_list_edit_row_remove);
 

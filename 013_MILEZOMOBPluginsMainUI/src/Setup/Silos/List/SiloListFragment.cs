@@ -18,6 +18,7 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Gesture;
 using MILEZO.MOB.UI.Widget;
+using TextView = Android.Widget.TextView;
 using MOB.Common.Data;
 using MOB.Common.Util;
 using System;
@@ -206,7 +207,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
         {
             RunOnUiThread(() =>
             {
-                ShowMessage(message, ToastState.SUCCESS, Resource.Drawable.ico_toast_success, ToastLength.Long);
+                ShowMessage(message, ToastState.Success, Resource.Drawable.ico_toast_success, ToastLength.Long);
             });
         }
 
@@ -482,7 +483,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
             {
                 switch (e.State)
                 {
-                    case ResultState.OK:
+                    case ResultState.Ok:
                         mData = e.Data;
                         break;
                     case ResultState.Cancelled:
@@ -498,7 +499,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
         {
             switch (result.State)
             {
-                case ResultState.OK:
+                case ResultState.Ok:
                     // The copy is adopted without reloading, so the list shows the saved order and
                     // removals straight away.
                     mData = mDataCopy;
@@ -528,7 +529,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
                 // added; mData must already be loaded.
                 MilezoEventArgs result = mController.CheckAddSilo(mData.Models.Count);
 
-                if (result.State == ResultState.OK)
+                if (result.State == ResultState.Ok)
                 {
                     Intent intent = new Intent(this.Activity, typeof(SiloAddActivity));
                     this.StartActivityForResult(intent, REQUEST_CODE_ADD_SILO);

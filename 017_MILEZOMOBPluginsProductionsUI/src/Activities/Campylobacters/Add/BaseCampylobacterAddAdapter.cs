@@ -1,8 +1,5 @@
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Activities.Campylobacters;
-using MILEZO.MOB.Data.Productions.Common.Activities.Carcasses;
-using MILEZO.MOB.Data.Productions.Common.Activities.Eggs;
-using MILEZO.MOB.Data.Productions.Common.Activities.EggTransfers;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.Activities;
 using MILEZO.MOB.UI.Property;

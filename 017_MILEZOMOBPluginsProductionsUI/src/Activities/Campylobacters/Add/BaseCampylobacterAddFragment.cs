@@ -3,8 +3,6 @@ using Android.Support.V7.Widget;
 using AndroidView = Android.Views;
 using AndroidApp = Android.App;
 using AndroidContent = Android.Content;
-using MILEZO.MOB.Core.Diagnostics;
-using MILEZO.MOB.Core.Extensions;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI.Widget;
 using System;
@@ -15,17 +13,14 @@ using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI;
 using MOB.Common.Data;
-using MILEZO.MOB.UI.SqlCeCommands.Editable;
 using MILEZO.MOB.Plugins.Productions.Core.Activities;
 using MILEZO.MOB.Data.Model;
 using System.Text;
-using MILEZO.MOB.UI.Property.Json;
-using MILEZO.MOB.Plugins.Productions.Core.Activities.Eggs.Add;
-using MILEZO.MOB.Plugins.Productions.UI.Activities.Eggs.Add;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Campylobacters;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Campylobacters;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Campylobacters;
 using MILEZO.MOB.Data.Productions.Common.Activities.Campylobacters;
+using MILEZO.MOB.Data.Property;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
 {
@@ -307,10 +302,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
             // Any other result state leaves the data unchanged and shows nothing.
             switch (e.State)
             {
-                case ResultState.Succeed:
+                case ResultState.Success:
                     this.Data = e.Data;
                     break;
-                case ResultState.Exception:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title
                         , e.ErrData.Message
                         , Strings.App_OK
@@ -334,13 +329,13 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
         {
             switch (e.State)
             {
-                case ResultState.Succeed:
+                case ResultState.Success:
                     // The caller is told of success with an Ok result before the host activity
                     // closes.
                     this.Activity?.SetResult(AndroidApp.Result.Ok, new AndroidContent.Intent());
                     this.Activity?.Finish();
                     break;
-                case ResultState.Exception:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title
                         , e.ErrData.Message
                         , Strings.App_OK

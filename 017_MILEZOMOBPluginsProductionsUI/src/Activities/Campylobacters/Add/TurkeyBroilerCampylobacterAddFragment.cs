@@ -1,4 +1,3 @@
-using MILEZO.MOB.Core.Extensions;
 using MILEZO.MOB.UI;
 using MOB.Common.Error;
 using MILEZO.MOB.Plugins.Productions.Core.Activities;

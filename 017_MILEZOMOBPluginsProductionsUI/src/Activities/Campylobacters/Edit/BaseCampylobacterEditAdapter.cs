@@ -6,7 +6,6 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
     using MILEZO.MOB.Data.Permissions;
 
     using System.Collections.Generic;
-    using Extensions = Data.Property.Extensions;
     using System.Linq;
 
     /// <summary>

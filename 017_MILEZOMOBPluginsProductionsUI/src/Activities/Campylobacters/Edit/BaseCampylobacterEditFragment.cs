@@ -464,11 +464,11 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
             {
                 // Any state other than OK or Exception is ignored, which leaves the placeholder
                 // data in place.
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
                     Data = e.Data;
                     break;
 
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(
                         Strings.App_Error_Title,
                         e.ErrData.Message,
@@ -481,7 +481,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
 
                     // The OK result lets the calling screen know the record changed before this
                     // screen closes.
@@ -490,7 +490,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
 
                     break;
 
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(
                         Strings.App_Error_Title,
                         e.ErrData.Message,
@@ -503,14 +503,14 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.OK:
+                case global::MOB.Common.Data.ResultState.Ok:
 
                     Activity?.SetResult(Result.Ok, new Intent());
                     Activity?.Finish();
 
                     break;
 
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(
                         Strings.App_Error_Title,
                         e.ErrData.Message,

@@ -8,7 +8,6 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Add
     using MILEZO.MOB.UI.Property;
     using MILEZO.MOB.Data.Property;
     using MILEZO.MOB.UI.Common.Controls;
-    using Extensions = Data.Property.Extensions;
 
     /// <summary>
     /// Adapter for the add form that lists only the visible properties of one grit-feeding model,

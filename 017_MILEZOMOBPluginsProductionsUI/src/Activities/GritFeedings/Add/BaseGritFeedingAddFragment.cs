@@ -8,7 +8,6 @@ using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.AppContext;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
@@ -23,7 +22,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Add
     using Core.Activities.GritFeedings;
     using MILEZO.MOB.Data;
     using MILEZO.MOB.UI.Common.Controls;
-    using Extensions = Data.Property.Extensions;
+using MILEZO.MOB.Data.Property;
 
     /// <summary>
     /// Base fragment for adding one grit-feeding record: loads the add data for a location once,
@@ -292,7 +291,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Add
                 // after the switch.
                 default:
                     return;
-                case global::MOB.Common.Data.ResultState.Complete:
+                case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     return;
                 case global::MOB.Common.Data.ResultState.Cancelled:
@@ -317,7 +316,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Add
             {
                 default:
                     return;
-                case global::MOB.Common.Data.ResultState.Complete:
+                case global::MOB.Common.Data.ResultState.Success:
                     // The activity may already be gone when the save finishes; then the result is
                     // dropped.
                     if (Activity != null)

@@ -7,7 +7,6 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Add
     using MILEZO.MOB.Data.Model;
     using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings;
     using MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings;
-    using MILEZO.MOB.UI.AppContext;
     using Common;
 
     /// <summary>

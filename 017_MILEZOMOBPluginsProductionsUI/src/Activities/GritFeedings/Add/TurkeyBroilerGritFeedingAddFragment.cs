@@ -1,5 +1,4 @@
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.AppContext;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings;
 

@@ -1,7 +1,6 @@
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Util;
 using MILEZO.MOB.UI.Property;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,7 +65,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
             {
                 // Without broiler write permission, every row uses the read-only view type and
                 // cannot be edited.
-                return (int)ListViewTypeEnum.VIEW;
+                return (int)ViewType.ReadOnly;
             }
         }
 

@@ -5,13 +5,11 @@ using Android.OS;
 using Android.Views;
 using Android.Support.V7.Widget;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.Data.Drawing;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Plugins.Productions.Core.Activities;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.Plugins.Productions.UI.Applications;
 using MOB.Common.Data;
 using MOB.Common.Error;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
@@ -20,6 +18,7 @@ using Android.Content;
 using System.Diagnostics;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
+using Result = Android.App.Result;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
 {
@@ -395,7 +394,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
 
                     break;
                 // Failures show the server message. NoInternet is deliberately silent here.
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                        e.ErrData.Message,
                                        Strings.App_OK);
@@ -422,7 +421,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
                     }
 
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                        e.ErrData.Message,
                                        Strings.App_OK);
@@ -447,7 +446,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
                     }
 
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title,
                                        e.ErrData.Message,
                                        Strings.App_OK);

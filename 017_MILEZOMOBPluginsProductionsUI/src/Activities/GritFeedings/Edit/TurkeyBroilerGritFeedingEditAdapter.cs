@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Drawing;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings;
 

@@ -1,7 +1,5 @@
-using MILEZO.MOB.Data.Drawing;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.GritFeedings;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings;
-using MILEZO.MOB.Plugins.Productions.UI.Applications;
 using MILEZO.MOB.UI;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit

@@ -1,6 +1,5 @@
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Util;
 using MILEZO.MOB.UI.Property;
 using System.Collections.Generic;
 using System.Linq;

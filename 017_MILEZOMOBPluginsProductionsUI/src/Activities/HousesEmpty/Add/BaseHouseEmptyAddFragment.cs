@@ -20,7 +20,6 @@ using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
 using Java.Lang;
 using MOB.Common.Data;
-using MOB.Common.Notification;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
 {
@@ -252,7 +251,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
                 var vsError = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();
                 if (vsError != null)
                 {
-                    CreateAndShowAlert(Strings.App_Error_Title, vsError.Message);
+                    CreateAndShowAlert(Strings.App_Error_Title, vsError.Message, Strings.App_OK);
                 }
                 else
                 {
@@ -280,14 +279,14 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
         {
             switch (e.State)
             {
-                case ResultState.Succeeded:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failed:
-                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
+                case ResultState.Error:
+                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
                 // A cancel comes from OnPause, and the user is not told about it.
-                case ResultState.Canceled:
+                case ResultState.Cancelled:
                     break;
             }
         }
@@ -310,7 +309,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
         {
             switch (e.State)
             {
-                case ResultState.Succeeded:
+                case ResultState.Success:
                     // Dismiss page
                     if (Activity == null)
                         return;
@@ -318,10 +317,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
                     Activity.SetResult(Result.Ok, new Intent());
                     Activity.Finish();
                     break;
-                case ResultState.Failed:
-                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
+                case ResultState.Error:
+                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
-                case ResultState.Canceled:
+                case ResultState.Cancelled:
                     break;
             }
         }

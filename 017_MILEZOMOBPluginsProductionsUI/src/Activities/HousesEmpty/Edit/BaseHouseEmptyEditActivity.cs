@@ -17,7 +17,6 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Widget;
 using Java.Lang;
 using MOB.Common.Data;
-using MOB.Common.Notification;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Edit
 {

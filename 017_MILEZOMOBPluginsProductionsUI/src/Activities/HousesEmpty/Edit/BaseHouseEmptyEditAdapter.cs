@@ -109,7 +109,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Edit
                     );
             }
 
-            return (int)ViewType.Info;
+            return (int)ViewType.ReadOnly;
         }
 
         public override void

@@ -12,7 +12,6 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.UI.Activities.Main;
 using MILEZO.MOB.Data.Model;
 using MOB.Common.Error;
 using MILEZO.MOB.Data.Property;

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
-using Android.Preferences;
 using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Views;

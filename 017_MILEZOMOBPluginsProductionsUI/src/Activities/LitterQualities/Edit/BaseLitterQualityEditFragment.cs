@@ -18,7 +18,6 @@ using MOB.Common.Error;
 using MOB.Common.Data;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Linearlayout;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property.UI;
@@ -369,7 +368,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Edit
 					Data = e.Data;
 					break;
 
-				case ResultState.Fail:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}
@@ -386,7 +385,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Edit
 					Activity?.Finish();	
 					break;
 
-				case ResultState.Fail:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}
@@ -401,7 +400,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Edit
                     Activity?.Finish();
                     break;
 
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

@@ -4,13 +4,11 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Core.Product;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Productions.Common.Activities.MoveIns;
 using MILEZO.MOB.Plugins.Productions.Core.Activities;
-using MILEZO.MOB.Plugins.Productions.Core.Activities.Deaths;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
@@ -290,10 +288,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
         {
             switch (e.State)
             {
-                case ResultState.Succeeded:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
                 default:
@@ -317,7 +315,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
         {
             switch (e.State)
             {
-                case ResultState.Succeeded:
+                case ResultState.Success:
                     if (Activity != null)
                     {
                         // An OK result tells the caller that a move-in was created. The null check
@@ -326,7 +324,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
                         Activity.Finish();
                     }
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
                 default:

@@ -5,8 +5,6 @@ using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.MoveIns;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
-using MOB.Common.Tool.TimeHelper;
-using MOB.Common.Utilities;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
 {

@@ -1,4 +1,3 @@
-using Android.Icu.Util;
 using Android.Views;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Model;
@@ -6,7 +5,6 @@ using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.MoveIns;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
-using MOB.Common.Tool.TimeHelper;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
 {

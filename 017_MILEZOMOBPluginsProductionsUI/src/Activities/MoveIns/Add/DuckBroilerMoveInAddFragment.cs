@@ -2,13 +2,9 @@ using Android.Views;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.MoveIns;
-using MILEZO.MOB.Data.Productions.DuckBroiler.Properties;
-using MILEZO.MOB.Data.Productions.LayerCommercial.Properties;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
-using MOB.Common.Tool.TimeHelper;
-using MOB.Common.Utilities;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
 {

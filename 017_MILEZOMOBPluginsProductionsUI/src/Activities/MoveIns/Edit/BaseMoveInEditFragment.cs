@@ -356,10 +356,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit
 		{
 			switch (e.State)
 			{
-				case ResultState.SUCCEED:
+				case ResultState.Success:
 					Data = e.Data;
 					break;
-				case ResultState.FAILED:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}
@@ -369,14 +369,14 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit
 		{
 			switch (e.State)
 			{
-				case ResultState.SUCCEED:
+				case ResultState.Success:
 					if (Activity != null)
 					{
 						Activity.SetResult(Result.Ok, new Intent());
 						Activity.Finish();
 					}
 					break;
-				case ResultState.FAILED:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}
@@ -386,14 +386,14 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit
 		{
 			switch (e.State)
 			{
-				case ResultState.SUCCEED:
+				case ResultState.Success:
 					if (Activity != null)
 					{
 						Activity.SetResult(Result.Ok, new Intent());
 						Activity.Finish();
 					}
 					break;
-				case ResultState.FAILED:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}

@@ -8,8 +8,6 @@ using MILEZO.MOB.UI;
 using Android.Content.PM;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Utility;
-using MILEZO.MOB.UI.Error;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.MoveIns;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.MoveIns;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;

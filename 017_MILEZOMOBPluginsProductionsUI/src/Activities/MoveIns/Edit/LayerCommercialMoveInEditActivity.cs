@@ -8,10 +8,8 @@ using MILEZO.MOB.UI;
 using Android.Content.PM;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Utility;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Activities.MoveIns;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
-using MILEZO.MOB.UI.Error;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit
 {

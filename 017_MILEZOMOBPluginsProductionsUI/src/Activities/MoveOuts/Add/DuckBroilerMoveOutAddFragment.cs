@@ -4,7 +4,6 @@ using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.HousesEmpty;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.MoveOuts;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Helpers.Vibrate;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Add
 {

@@ -9,8 +9,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Permissions;
 using Android.App;
 using Android.Content;
-using MILEZO.MOB.UI.Controls;
-using MILEZO.MOB.UI.Base;
 using Android.Widget;
 using Android.Support.V7.App;
 

@@ -413,7 +413,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Exception:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -430,7 +430,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit
                     Activity?.SetResult(Android.App.Result.Ok, new Android.Content.Intent());
                     Activity?.Finish();
                     break;
-                case ResultState.Exception:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -448,7 +448,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit
                     Activity?.SetResult(Android.App.Result.Ok, new Android.Content.Intent());
                     Activity?.Finish();
                     break;
-                case ResultState.Exception:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

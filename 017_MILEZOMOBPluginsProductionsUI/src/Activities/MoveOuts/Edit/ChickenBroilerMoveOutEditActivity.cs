@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using MILEZO.MOB.Data.Activities;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.MoveOuts;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.HousesEmpty;
@@ -13,8 +12,6 @@ using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Helper;
 using MILEZO.MOB.UI.Property;
-using MILEZO.Shared.CoreFull.Utility;
-using MILEZO.Shared.CoreFull.Utility.Security;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit
 {

@@ -3,12 +3,10 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Support.V7.Widget;
 
-using MILEZO.MOB.Data.Activities;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.MoveOuts;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.HousesEmpty;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts;
-using MILEZO.MOB.Plugins.Main.UI.Utility;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Helper;
 using MILEZO.MOB.UI.Property;

@@ -331,7 +331,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add
             // kept.
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Done:
+                case global::MOB.Common.Data.ResultState.Success:
                     this.Data = e.Data;
                     break;
                 case global::MOB.Common.Data.ResultState.Error:
@@ -371,7 +371,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Done:
+                case global::MOB.Common.Data.ResultState.Success:
                     // The Activity is null if the fragment was detached while the save was
                     // awaited. In that case the result is dropped, but the data has already been
                     // created.

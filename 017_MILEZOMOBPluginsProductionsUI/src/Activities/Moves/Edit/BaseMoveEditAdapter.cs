@@ -5,7 +5,6 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Property.ViewHolders;
 using Android.Support.V7.Widget;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Edit

@@ -14,7 +14,6 @@ using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions.Common.Activities.HousesEmpty;
 using MILEZO.MOB.Data.Productions.Common.Activities.Moves;
 using MILEZO.MOB.Data.Productions.Common.Activities.MoveIns;
-using MILEZO.MOB.Data.Productions.Farm;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Moves;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;

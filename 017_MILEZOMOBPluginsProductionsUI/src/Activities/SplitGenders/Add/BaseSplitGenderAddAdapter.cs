@@ -12,11 +12,8 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.UI.Common.Dialog.TimePickerDialog;
 using MOB.Common.Helper;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.UI.Common.Dialog.EditTextDialog;
-using MILEZO.MOB.UI.Common.Dialog.AlertDialog;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
 {

@@ -298,7 +298,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
             // Any other state, such as a cancelled request, is silently ignored.
             switch (e.State)
             {
-                case ResultState.Sucessful:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
 
@@ -319,7 +319,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
         {
             switch (e.State)
             {
-                case ResultState.Sucessful:
+                case ResultState.Success:
                     // Activity can be null if the fragment was detached while the save was
                     // awaited.
                     if (Activity != null)

@@ -1,18 +1,12 @@
 using System;
 using System.Linq;
-using MILEZO.MOB.Data.Constants;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Productions.RoasterBreeder.Activities.Mortalities;
-using MILEZO.MOB.Data.Productions.Samplings;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.SplitGenders;
-using MILEZO.MOB.Plugins.Productions.Core.Activities.Mortalities;
-using MILEZO.MOB.Plugins.Productions.Core.Activities.Samplings;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.SplitGenders;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
 using MOB.Common.Error;
-using MOB.Common.Utils;
 using Android.Widget;
 using Android.App;
 using Android.OS;
@@ -22,7 +16,6 @@ using Android.Support.V7.Widget;
 using Android.Support.Design.Widget;
 using Android.Graphics;
 using Android.Text.Method;
-using MILEZO.MOB.UI.CustomUI;
 
 
 
@@ -80,9 +73,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
                     {
                         liveBirdCount = Data.ModelData.Model.TotalAnimalAlive.Value;
                     }
-                    if (Data.ModelData.Model.NumberOfFemale.Value > liveBirdCount)
+                    if (Data.ModelData.Model.NumberOfFemale.Value > liveBirdCount || Data.ModelData.Model.NumberOfFemale.Value < 0)
                     {
-                        if (Data.ModelData.Model.NumberOfFemale.Value < 0)
                         {
                             EventHandler<Android.Content.DialogClickEventArgs> onContinueClicked = (obj, e) =>
                             {

@@ -4,7 +4,6 @@ using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Property;
-using MOB_Common;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Edit
 {

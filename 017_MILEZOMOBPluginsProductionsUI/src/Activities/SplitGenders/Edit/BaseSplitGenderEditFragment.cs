@@ -10,7 +10,6 @@ using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Support.V7.Widget;
 
-using MOB.Common.Logging;
 
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Core;
@@ -21,7 +20,6 @@ using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Metadata;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.SplitGenders;
@@ -417,7 +415,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Edit
                     Data = e.Data;
                     break;
 
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
 
@@ -442,7 +440,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Edit
                     }
                     break;
 
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
 
@@ -462,7 +460,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Edit
                         Activity.Finish();
                     }
                     break;
-                case global::MOB.Common.Data.ResultState.Exception:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
 

@@ -10,7 +10,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Data.Metadata;
 using MILEZO.MOB.Data.Property;
 
 

@@ -8,11 +8,7 @@ using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Activities.Treatments;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Common.Controls.CustomSpinner;
-using MILEZO.MOB.UI.Common.Controls.Dialog;
 
-using MILEZO.MOB.UI.Common.Controls.EditText;
-using MILEZO.MOB.UI.Common.EventArgs;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 

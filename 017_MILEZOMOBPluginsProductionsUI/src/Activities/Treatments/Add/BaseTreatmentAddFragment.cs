@@ -8,7 +8,6 @@ using Android.Support.V4.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Data.Masters.Locations.Controllers;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;
@@ -16,9 +15,7 @@ using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
 using MOB.Common.Error;
-using MILEZO.MOB.Data.Masters.Locations.Services.Farms;
 using MILEZO.MOB.Data.Productions.Common.Activities.Treatments;
-using MILEZO.MOB.Data.Productions.Common.ServiceQueries;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Treatments;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
@@ -278,7 +275,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add {
                     break;
                 }
 
-                case ResultState.Fail: {
+                case ResultState.Error: {
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 
                     break;
@@ -308,7 +305,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add {
                     break;
                 }
 
-                case ResultState.Fail: {
+                case ResultState.Error: {
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 
                     break;

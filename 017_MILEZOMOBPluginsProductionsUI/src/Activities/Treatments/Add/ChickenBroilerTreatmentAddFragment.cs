@@ -1,12 +1,9 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Client;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Treatments;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Treatments;
-using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.SplitGenders;
 using MILEZO.MOB.Data.Productions.ChickenBroiler;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Default;
 using MILEZO.MOB.Data.Productions;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add

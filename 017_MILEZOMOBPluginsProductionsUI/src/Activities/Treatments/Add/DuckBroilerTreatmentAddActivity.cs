@@ -1,4 +1,3 @@
-using MILEZO.MOB.Data.Client;
 using Android.App;
 using Android.Content.PM;
 using MILEZO.MOB.UI;

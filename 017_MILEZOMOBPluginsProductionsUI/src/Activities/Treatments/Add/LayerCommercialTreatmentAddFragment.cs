@@ -1,12 +1,9 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Client;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Treatments;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Activities.Treatments;
-using MILEZO.MOB.Data.Productions.LayerCommercial.Activities.SplitGenders;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Data.Productions.LayerCommercial;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Default;
 using MILEZO.MOB.Data.Productions;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add

@@ -1,11 +1,9 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Client;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Treatments;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Treatments;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler;
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Default;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add
 {

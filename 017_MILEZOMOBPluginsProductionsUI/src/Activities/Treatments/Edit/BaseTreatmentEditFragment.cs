@@ -20,6 +20,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit
     using MILEZO.MOB.UI.Property;
     using MILEZO.MOB.UI.Property.UI;
     using global::MOB.Common.Data;
+    using Resource = MILEZO.MOB.Plugins.Productions.UI.Resource;
 
     /// <summary>
     /// Base screen for editing one treatment record: loads it by id, shows its properties in a
@@ -404,7 +405,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(
                             Strings.App_Error_Title,
                             e.ErrData.Message,
@@ -426,7 +427,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit
                         Activity.Finish();
                     }
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(
                         Strings.App_Error_Title,
                         e.ErrData.Message,
@@ -446,7 +447,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit
                         Activity.Finish();
                     }
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(
                         Strings.App_Error_Title,
                         e.ErrData.Message,

@@ -6,15 +6,8 @@ using MILEZO.MOB.UI.Common;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using Android.Views;
-using MOB.Common.Result;
-using MILEZO.MOB.UI.Common.EventArgs;
-using MILEZO.MOB.Data.Master;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Productions.Common.Activities.Treatments;
-using MILEZO.MOB.UI.Common.Controls.EditText;
-using MILEZO.MOB.UI.Common.Controls.Dialog;
-using MILEZO.MOB.UI.Common.Controls.CustomSpinner;
-using MILEZO.MOB.UI.Common.Controls.Spinner;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit {
     /// <summary>

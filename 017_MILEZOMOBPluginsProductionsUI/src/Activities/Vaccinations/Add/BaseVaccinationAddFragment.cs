@@ -5,25 +5,20 @@ using Android.Content;
 using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
-using MILEZO.MOB.Core.Action;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Vaccinations;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Common.Catalog;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.Location;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.Utility;
-using MILEZO.MOB.Utility.Extentions;
-using MILEZO.Shared.Core.Location;
 using MOB.Common.Data;
 using MOB.Common.Error;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Vaccinations;
+using Result = Android.App.Result;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 {
@@ -328,7 +323,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 						Data = e.Data;
 						break;
 					}
-				case ResultState.Exception:
+				case ResultState.Error:
 					{
 						this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 						break;
@@ -363,7 +358,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 						Activity?.Finish();
 						break;
 					}
-				case ResultState.Exception:
+				case ResultState.Error:
 					{
 						// On failure the screen stays open with the entered data, so the user can
 						// try again.

@@ -5,7 +5,6 @@ using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Vaccinations;
 using Android.OS;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.Data.Property.Metadata;
 using MILEZO.MOB.Core.Resources;
 using Android.Content;
 using MILEZO.MOB.UI.Property.UI;
@@ -17,8 +16,6 @@ using MOB.Common.Data;
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Vaccinations;
 using MILEZO.MOB.Data.Model;
 using Java.Util;
-using MILEZO.Shared.Core.Location;
-using MILEZO.MOB.UI.Common.Location;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add;
 

@@ -1,5 +1,4 @@
 using MILEZO.MOB.Data.Model;
-using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Feedings;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Activities.Vaccinations;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add

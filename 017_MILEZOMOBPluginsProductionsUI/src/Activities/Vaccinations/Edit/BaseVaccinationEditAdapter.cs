@@ -4,7 +4,6 @@ using Android.Widget;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations;
-using MILEZO.MOB.Data.Productions.DuckBreeder.Activities.Vaccinations.Raw;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Property;
 using MOB.Common.Util;

@@ -12,7 +12,6 @@ using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Vaccinations;
-using MILEZO.MOB.Plugins.Productions.UI.Activities.Management;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common;
 using MILEZO.MOB.UI.Property;
@@ -21,7 +20,6 @@ using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.UI.Common.Controls;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.Shared.Core.SystemModule;
 using MOB.Common.Data;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Edit

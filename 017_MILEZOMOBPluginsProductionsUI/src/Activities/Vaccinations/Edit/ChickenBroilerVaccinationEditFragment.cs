@@ -1,6 +1,5 @@
 using MILEZO.MOB.Data.Productions.ChickenBroiler.Activities.Vaccinations;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Vaccinations;
-using MILEZO.MOB.Plugins.Productions.UI.Activities.Management;
 using MILEZO.MOB.UI;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Edit

@@ -5,7 +5,6 @@ using MILEZO.MOB.Data.Productions.DuckBroiler.Activities.Vaccinations;
 using Android.OS;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.Data.Property.Metadata;
 using MILEZO.MOB.Core.Resources;
 using Android.Content;
 using MILEZO.MOB.UI.Property.UI;

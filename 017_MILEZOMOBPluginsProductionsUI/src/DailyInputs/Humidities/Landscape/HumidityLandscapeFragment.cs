@@ -5,6 +5,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Landscape
     using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
     using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Landscape;
     using MILEZO.MOB.UI;
+using System;
 
     /// <summary>
     /// The Humidity Landscape Fragment

@@ -2,7 +2,6 @@ using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Landscape;
 using MILEZO.MOB.UI;
-using MOB.Common.Domain.Contracts;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Landscape
 {

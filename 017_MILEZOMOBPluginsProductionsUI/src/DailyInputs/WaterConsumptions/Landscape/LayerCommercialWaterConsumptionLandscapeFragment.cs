@@ -4,7 +4,6 @@ using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.WaterConsumptions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Landscape;
 using MILEZO.MOB.UI;
-using MOB.Common.Domain.Contracts;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Landscape
 {

@@ -142,18 +142,18 @@ namespace MILEZO.MOB.UI.Common.Controls.GlistView
 
         protected virtual void PopulateGridRow(GlistRowViewHolder viewHolder, GridRowData row)
         {
-            // The background is set only for NEW and DELETE. EDIT and other statuses leave
+            // The background is set only for Normal and HasFailedChanges. HasPendingChanges leaves
             // whatever background a recycled row already had.
             switch (row.Status)
             {
-                case RowStatus.NEW:
+                case RowStatus.Normal:
                     viewHolder.RowLayout.SetBackgroundResource(Resource.Drawable.app_list_selector);
                     break;
 
-                case RowStatus.EDIT:
+                case RowStatus.HasPendingChanges:
                     break;
 
-                case RowStatus.DELETE:
+                case RowStatus.HasFailedChanges:
                     viewHolder.RowLayout.SetBackgroundColor(Color.Red);
                     break;
 

@@ -324,14 +324,14 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView
 		{
 			switch (row.Status)
 			{
-				case RowStatus.Created:
+				case RowStatus.Normal:
 					viewHolder.RowLayout.SetBackgroundResource (Resource.Drawable.app_list_selector);
 					break;
 
-				case RowStatus.Updated:
+				case RowStatus.HasPendingChanges:
 					break;
 
-				case RowStatus.AllocationUpdated:
+				case RowStatus.HasFailedChanges:
 					break;
 			}
 		}

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Core.Grid;
 using MILEZO.MOB.UI.Common.Controls.GridView.Column;
-using MILEZO.Shared.Core.Common;
 using System;
 using Android.Animation;
 

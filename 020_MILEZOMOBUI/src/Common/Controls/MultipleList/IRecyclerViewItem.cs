@@ -1,7 +1,6 @@
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.Adapter;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.UI.Helper;
 using System.Collections.Generic;
 using MOB.Common.Helper;
-using MOB.UI.Android.Widget;
 
 
 namespace MILEZO.MOB.UI.Common.Controls.MultipleList

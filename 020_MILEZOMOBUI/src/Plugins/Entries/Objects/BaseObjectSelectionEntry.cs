@@ -14,7 +14,7 @@ namespace MILEZO.MOB.UI.Plugins.Entries.Objects
     /// </summary>
     public abstract class BaseObjectSelectionEntry : IPluginEntry, IObjectSelectionEntry
     {
-        public PluginEntryType Type { get { return PluginEntryType.SelectionObject; } }
+        public PluginEntryType Type { get { return PluginEntryType.ObjectSelection; } }
 
         /// <summary>
         /// The context-based entry point throws, so callers must use the fragment overload.

@@ -357,7 +357,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
         {
             switch (e.State)
             {
-                case ResultState.OK:
+                case ResultState.Ok:
                     Data = e.Data;
                     break;
                 // Error results are ignored here and leave Data unchanged; only Fatal results show
@@ -375,7 +375,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
         {
             switch (e.State)
             {
-                case ResultState.OK:
+                case ResultState.Ok:
                     // The save may complete after the fragment is detached; with no activity there
                     // is nothing to close, and the success message is skipped.
                     if (this.Activity == null)
@@ -412,7 +412,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
                     // A previous banner is not dismissed first, so repeated true calls replace the
                     // reference to the banner.
                     mSnackbar = Snackbar.Make(View, text, Snackbar.LengthIndefinite);
-                    var textView = (TextView)mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
+                    var textView = (Android.Widget.TextView)mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
                     if (textView != null)
                     {
                         textView.Gravity = GravityFlags.CenterVertical;

@@ -1,6 +1,5 @@
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.Plugins.Productions.UI.Resources;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.DuckBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Data.Sync.Model.Table;

@@ -60,13 +60,13 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
                 // death count triggers the warning.
                 switch ((Gender)Data.ModelData.Model.Gender.Value)
                 {
-                    case Gender.EMPTY:
+                    case Gender.AsHatched:
                         total = Data.BirdCount.Total;
                         break;
-                    case Gender.MALE:
+                    case Gender.Male:
                         total = Data.BirdCount.Male;
                         break;
-                    case Gender.FEMALE:
+                    case Gender.Female:
                         total = Data.BirdCount.Female;
                         break;
                 }

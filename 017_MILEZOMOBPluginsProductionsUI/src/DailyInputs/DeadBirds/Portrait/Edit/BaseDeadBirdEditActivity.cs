@@ -3,15 +3,13 @@ using Android.OS;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Adapter;
-using MILEZO.Shared.Core.Enums.Errors;
-using MILEZO.MOB.Common.Extensions;
 using Android.Widget;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait;
 using MILEZO.MOB.UI.Property;
 using Fragment = Android.Support.V4.App.Fragment;
 using Android.Content;
 using MOB.Common.Error;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
 {

@@ -1,7 +1,6 @@
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait;
 using System.Linq;
-using MILEZO.MOB.UI.Property.SectionObject;
 using System;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds;

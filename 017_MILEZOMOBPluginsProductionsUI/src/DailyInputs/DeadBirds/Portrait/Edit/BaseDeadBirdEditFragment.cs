@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Content;
 using Android.Widget;
 
-using MILEZO.MOB.Core.Controller;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.DeadBirds;
@@ -364,7 +363,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
         {
             switch (e.State)
             {
-                case ResultState.Succeed:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
                 case ResultState.Error:
@@ -377,7 +376,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
         {
             switch (e.State)
             {
-                case ResultState.Succeed:
+                case ResultState.Success:
                     // The save result can arrive after the activity is gone; then nothing is
                     // closed and no toast is shown.
                     if (Activity == null)
@@ -398,7 +397,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
         {
             switch (e.State)
             {
-                case ResultState.Succeed:
+                case ResultState.Success:
                     // Back to previous page
                     Activity?.Finish();
                     break;

@@ -9,16 +9,13 @@ using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.Adapter;
 using System.Linq;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.UI.Property;
 using System;
-using static MILEZO.MOB.UI.Property.GeneralPropertyItemAdapter;
 using MILEZO.Shared.Core.Enums;
-using MILEZO.MOB.Common.Extensions;
 using MOB.Common.Error;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
@@ -197,7 +194,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
                 // then triggers the warning.
                 switch ((Gender)Data.ModelData.Model.Gender.Value)
                 {
-                    case Gender.All:
+                    case Gender.AsHatched:
                         total = Data.BirdCount.Total;
                         break;
                     case Gender.Male:

@@ -114,8 +114,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Recor
 
                     // Only RECORD rows accept clicks and show the "more" icon. Any other type
                     // shows the controller icon and does not raise ItemRowClicked.
-                    row.ItemView.Clickable = (data.Type == RecordType.RECORD);
-                    if (data.Type == RecordType.RECORD)
+                    row.ItemView.Clickable = (data.Type == RecordType.Record);
+                    if (data.Type == RecordType.Record)
                     {
                         row.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
                     }

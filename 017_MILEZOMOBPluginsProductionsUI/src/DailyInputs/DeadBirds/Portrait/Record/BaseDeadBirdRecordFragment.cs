@@ -275,11 +275,11 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Recor
         {
             switch (e.State)
             {
-                case ResultState.Sucessful:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
                 // On failure Data keeps its previous contents and an error alert is shown.
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

@@ -3,7 +3,6 @@ using System.Linq;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.EggCounts;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggCounts.Portrait;
 using MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.CustomHolder;
-using MILEZO.MOB.Plugins.Productions.UI.DailyInputs.HAIs.Portrait.Add;
 using MILEZO.MOB.UI.Property;
 using Android.Support.V7.Widget;
 using Android.Views;

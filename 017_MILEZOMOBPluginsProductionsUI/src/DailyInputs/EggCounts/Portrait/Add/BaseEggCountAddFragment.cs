@@ -300,7 +300,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Succeed:
+                case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     break;
                 case global::MOB.Common.Data.ResultState.Error:
@@ -313,7 +313,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Succeed:
+                case global::MOB.Common.Data.ResultState.Success:
                     if (Activity != null)
                     {
                         // The screen closes before the notice is shown; with no activity attached
@@ -342,7 +342,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
                 // Indefinite length keeps the notice up until the limit clears or the screen
                 // pauses.
                 mSnackbar = Snackbar.Make(View, txt, Snackbar.LengthIndefinite);
-                var tv = mSnackbar.View.FindViewById(Resource.Id.snackbar_text) as TextView;
+                var tv = mSnackbar.View.FindViewById(Resource.Id.snackbar_text) as Android.Widget.TextView;
                 if (tv != null)
                 {
                     tv.Gravity = GravityFlags.CenterVertical;

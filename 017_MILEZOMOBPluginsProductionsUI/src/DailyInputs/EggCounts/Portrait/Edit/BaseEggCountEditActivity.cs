@@ -2,6 +2,7 @@ using Android.OS;
 using Android.Content.PM;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Data.Productions;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Edit
 {

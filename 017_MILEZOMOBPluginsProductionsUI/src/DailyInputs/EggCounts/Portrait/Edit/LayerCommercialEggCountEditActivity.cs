@@ -10,10 +10,8 @@ using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggCounts.Portrait;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property.UI;
-using MILEZO.MOB.UI.Property.UI.Value;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
-using MOB.Common.Extension;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Edit
 {

@@ -108,8 +108,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Recor
 
                     // Only EDITABLE rows take clicks and show the "more" icon. Every other type
                     // shows the controller icon instead.
-                    rowHolder.ItemView.Clickable = data.Type == RecordType.EDITABLE;
-                    if (data.Type == RecordType.EDITABLE)
+                    rowHolder.ItemView.Clickable = data.Type == RecordType.Record;
+                    if (data.Type == RecordType.Record)
                     {
                         rowHolder.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
                     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.OS;
-using MILEZO.MOB.Core.Helpers;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.EggWeights;
 using MILEZO.MOB.Data.Property;

@@ -9,18 +9,14 @@ using Android.Widget;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Productions;
-using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Baskets;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.EggWeights;
-using MILEZO.MOB.Data.Productions.Common.InputsStandard;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Portrait;
-using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Mortalities.Portrait;
 using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
-using MILEZO.MOB.UI.UIException;
 using MILEZO.MOB.UI.Widget;
 using Android.Util;
 
@@ -306,7 +302,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add 
                 case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     break;
-                case global::MOB.Common.Data.ResultState.Fail:
+                case global::MOB.Common.Data.ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -323,7 +319,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add 
                         ShowSuccess(ProductionsStrings.DailyInput_InputSaved);
                     }
                     break;
-                case global::MOB.Common.Data.ResultState.Fail:
+                case global::MOB.Common.Data.ResultState.Error:
                     this.CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -332,14 +328,14 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add 
         private void UpdateMaxReach(bool visible) {
             if(visible == true) {
                 // The snackbar is only made when a suitable parent view is found.
-                var parent = this.View.FindSuitableParent();
+                var parent = UIHelper.FindSuitableParent(this.View);
 
                 if(parent != null) {
                     var maxReachMsg = string.Format(ProductionsStrings.DailyInput_TodayMaxReach);
 
                     mSnackbar = Android.Support.Design.Widget.Snackbar.Make(this.View, maxReachMsg, Android.Support.Design.Widget.Snackbar.LengthIndefinite);
 
-                    var tv = (TextView)mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
+                    var tv = (Android.Widget.TextView)mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
 
                     if(tv != null) {
                         // Center Align

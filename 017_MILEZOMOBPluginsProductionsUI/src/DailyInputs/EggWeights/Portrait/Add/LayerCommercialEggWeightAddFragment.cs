@@ -8,7 +8,6 @@ using MILEZO.MOB.Plugins.Productions.Core.Resources;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.LayerCommercial.Inputs.Raw.EggWeights;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Mortalities.Portrait;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Portrait;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add {

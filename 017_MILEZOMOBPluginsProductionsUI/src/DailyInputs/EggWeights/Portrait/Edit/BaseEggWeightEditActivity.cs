@@ -11,6 +11,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
     using MILEZO.MOB.Data.Productions;
     using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
     using MILEZO.MOB.UI;
+using System;
+using Resource = MILEZO.MOB.Plugins.Productions.UI.Resource;
 
     /// <summary>
     /// Hosts the editor fragment for one egg weight record, keyed by id, batch day and production

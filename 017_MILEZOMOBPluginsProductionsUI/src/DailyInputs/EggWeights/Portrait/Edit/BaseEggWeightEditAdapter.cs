@@ -53,7 +53,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
         {
             if (IsHeader(position))
             {
-                return (int)EditItemType.HeaderItem;
+                return (int)ViewType.Header;
             }
 
             return this.GetItemViewType(position, GetItem(position));
@@ -86,7 +86,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
             // Without write permission every non-header row uses the read-only view type, whatever
             // the property's own type.
             if (!MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_MOVE_IN))
-                return (int)EditItemType.ReadOnlyStringItem;
+                return (int)ViewType.ReadOnly;
 
             return base.GetItemViewType(position, property);
         }

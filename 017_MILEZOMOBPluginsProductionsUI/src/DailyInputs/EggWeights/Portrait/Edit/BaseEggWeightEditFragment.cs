@@ -9,7 +9,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 
-using MILEZO.Droid.Mobile;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Model;
@@ -25,6 +24,7 @@ using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
 
 using MOB.Common.Error;
+using MILEZO.MOB.UI.Property;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
 {
@@ -374,10 +374,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
         {
             switch (e.State)
             {
-                case Common.Data.ResultState.Succeed:
+                case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     break;
-                case Common.Data.ResultState.Error:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -387,7 +387,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
         {
             switch (e.State)
             {
-                case Common.Data.ResultState.Succeed:
+                case global::MOB.Common.Data.ResultState.Success:
                     // The result can arrive after the activity has gone; the success message is
                     // shown only when the screen could actually close.
                     if (Activity != null)
@@ -396,7 +396,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
                         ShowSuccess(ProductionsStrings.DailyInput_InputSaved);
                     }
                     break;
-                case Common.Data.ResultState.Error:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -406,10 +406,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
         {
             switch (e.State)
             {
-                case Common.Data.ResultState.Succeed:
+                case global::MOB.Common.Data.ResultState.Success:
                     Activity?.Finish();
                     break;
-                case Common.Data.ResultState.Error:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

@@ -139,8 +139,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Reco
 
                     // Only egg weight records take clicks; other record types show a different
                     // icon and cannot be opened for editing.
-                    ItemHolder.ItemView.Clickable = data.Type == RecordType.EggWeight;
-                    if (data.Type == RecordType.EggWeight)
+                    ItemHolder.ItemView.Clickable = data.Type == RecordType.Record;
+                    if (data.Type == RecordType.Record)
                     {
                         ItemHolder.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
                     }

@@ -19,6 +19,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Reco
     using MILEZO.MOB.UI;
     using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
     using MILEZO.MOB.UI.Widget;
+    using Resource = MILEZO.MOB.Plugins.Productions.UI.Resource;
 
     internal abstract class BaseEggWeightRecordFragment : ActionBarFragment
     {
@@ -270,7 +271,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Reco
                 case global::MOB.Common.Data.ResultState.Success:
                     this.Data = e.Data;
                     break;
-                case global::MOB.Common.Data.ResultState.ServiceError:
+                case global::MOB.Common.Data.ResultState.Error:
                     // A service error shows its message in an alert without clearing existing
                     // rows.
                     this.CreateAndShowAlert(

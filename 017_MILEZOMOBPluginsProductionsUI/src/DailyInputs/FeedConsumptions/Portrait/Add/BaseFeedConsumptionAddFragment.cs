@@ -26,6 +26,7 @@ using ObjType = MILEZO.MOB.UI.Property.ViewType;
 using Android.Graphics;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Sync.Model.Table;
+using MILEZO.MOB.UI.Property;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrait.Add
 {
@@ -352,7 +353,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 					// The banner stays open until it is dismissed, either when the limit no longer
 					// applies or in OnPause.
 					mSnackbar = Snackbar.Make(View, message, Snackbar.LengthIndefinite);
-					var tvMessage = mSnackbar.View.FindViewById<TextView>(Resource.Id.snackbar_text);
+					var tvMessage = mSnackbar.View.FindViewById<Android.Widget.TextView>(Resource.Id.snackbar_text);
 					if (tvMessage != null)
 					{
 						tvMessage.Gravity = GravityFlags.CenterVertical;

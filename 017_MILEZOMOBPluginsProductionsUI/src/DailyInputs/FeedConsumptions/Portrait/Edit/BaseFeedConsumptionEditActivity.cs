@@ -7,6 +7,7 @@ using Android.Widget;
 using Android.OS;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Data.Productions;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrait.Edit
 {

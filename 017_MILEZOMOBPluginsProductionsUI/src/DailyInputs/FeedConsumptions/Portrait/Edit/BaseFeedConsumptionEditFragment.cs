@@ -379,7 +379,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
             // Result states other than these two are ignored.
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     break;
                 case global::MOB.Common.Data.ResultState.Error:
@@ -392,7 +392,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     // The activity can be gone if the save finished after the screen was closed.
                     if (this.Activity != null)
                     {
@@ -410,7 +410,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.Successful:
+                case global::MOB.Common.Data.ResultState.Success:
                     if (this.Activity != null)
                         this.Activity.Finish();
                     break;

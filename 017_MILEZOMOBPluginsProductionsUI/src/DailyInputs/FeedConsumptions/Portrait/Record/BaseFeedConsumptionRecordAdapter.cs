@@ -5,7 +5,6 @@ using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using Android.Support.V7.Widget.Helper;
 using Android.Views;
 using MILEZO.MOB.UI.Common.Controls.RecycleView;
-using MILEZO.MOB.Core.CoreApp.Model;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
 using Android.Widget;
@@ -90,8 +89,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 					rowHolder.LeftIcon.Visibility = ViewStates.Gone;
 					// Only header rows take the clickable flag. The click handler in ItemHolder is
 					// attached to every row, though.
-					rowHolder.ItemView.Clickable = rowData.Type == RecordType.Header;
-					if (rowData.Type == RecordType.Header)
+					rowHolder.ItemView.Clickable = rowData.Type == RecordType.Record;
+					if (rowData.Type == RecordType.Record)
 					{
 						rowHolder.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
 					}

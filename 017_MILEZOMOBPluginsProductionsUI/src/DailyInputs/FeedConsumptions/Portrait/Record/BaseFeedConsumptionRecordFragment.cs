@@ -14,7 +14,6 @@ using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MOB.Common.Data;
-using MILEZO.MOB.Core.Constants;
 using MILEZO.MOB.Data.Productions;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrait.Record
@@ -272,10 +271,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 				// A cancelled load keeps the previous list and shows no alert.
 				case ResultState.Cancelled:
 					break;
-				case ResultState.Failed:
+				case ResultState.Error:
 					CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
 					break;
-				case ResultState.Successful:
+				case ResultState.Success:
 					Data = e.Data;
 					break;
 			}

@@ -11,12 +11,8 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
-using AndroidSlidingUpPanelXamarin;
 using Android.Support.V7.Widget;
-using MILEZO.MOB.UI.Common.Core.FloatingPanel;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
-using MILEZO.MOB.UI.Common.Managers;
-using MILEZO.MOB.Core.Constants;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.FeedConsumptions.Portrait;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrait.Record

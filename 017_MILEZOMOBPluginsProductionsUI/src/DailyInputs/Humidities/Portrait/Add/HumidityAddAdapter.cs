@@ -5,7 +5,6 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
     using MILEZO.MOB.Data.Property;
     using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities;
     using MILEZO.MOB.UI.Property;
-    using MILEZO.MOB.UI.Property.Editors;
 
     /// <summary>
     /// The Daily Input Add/Edit adapter

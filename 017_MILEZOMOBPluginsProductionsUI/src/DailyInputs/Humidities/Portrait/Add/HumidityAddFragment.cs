@@ -23,10 +23,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
     using MILEZO.MOB.UI;
     using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
     using MILEZO.MOB.UI.Property;
-    using MILEZO.MOB.UI.Property.Editors;
     using MILEZO.MOB.UI.Property.UI;
     using MILEZO.MOB.UI.Widget;
     using global::MOB.Common.Data;
+    using Resource = MILEZO.MOB.Plugins.Productions.UI.Resource;
 
     /// <summary>
     /// The Humidity Add Fragment
@@ -409,7 +409,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
         {
             switch (e.State)
             {
-                case ResultState.Completion:
+                case ResultState.Success:
                     this.Data = e.Data;
                     break;
                 case ResultState.Error:
@@ -426,7 +426,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
         {
             switch (e.State)
             {
-                case ResultState.Completion:
+                case ResultState.Success:
                     if (this.Activity != null)
                     {
                         // The success message is shown only while an activity is attached. The
@@ -456,7 +456,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
                 {
                     string message = string.Format(ProductionsStrings.DailyInput_TodayMaxReach);
                     this.mSnackbar = Snackbar.Make(this.View, message, Snackbar.LengthIndefinite);
-                    var textView = this.mSnackbar.View.FindViewById(Resource.Id.snackbar_text) as TextView;
+                    var textView = this.mSnackbar.View.FindViewById(Resource.Id.snackbar_text) as Android.Widget.TextView;
 
                     if (textView != null)
                     {

@@ -4,6 +4,7 @@ using Android.OS;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.UI;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Edit
 {

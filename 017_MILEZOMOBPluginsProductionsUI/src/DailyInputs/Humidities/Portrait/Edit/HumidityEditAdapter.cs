@@ -4,13 +4,7 @@ using System.Linq;
 using MOB.Common.Data;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Common.Controls.Base;
-using MILEZO.MOB.UI.Common.Controls.Calendar;
 using MILEZO.MOB.UI.Common.Controls.RecycleView;
-using MILEZO.MOB.UI.Property.Controls;
-using MILEZO.MOB.UI.Device.Location;
-using MILEZO.MOB.UI.Extensions;
-using MILEZO.MOB.Core.System;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Edit

@@ -86,9 +86,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Reco
 			item.LeftIcon.Visibility = ViewStates.Gone;
 			// Only DAY rows react to taps and show the "more" icon. All other types show the
 			// controller icon.
-			item.ItemView.Clickable = record.Type == RecordType.DAY ? true : false;
+			item.ItemView.Clickable = record.Type == RecordType.Record ? true : false;
 
-			if (record.Type == RecordType.DAY)
+			if (record.Type == RecordType.Record)
 			{
 				item.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
 			}

@@ -300,7 +300,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Reco
 
 					break;
 
-				case global::MOB.Common.Data.ResultState.Failed:
+				case global::MOB.Common.Data.ResultState.Error:
 
 					CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
 

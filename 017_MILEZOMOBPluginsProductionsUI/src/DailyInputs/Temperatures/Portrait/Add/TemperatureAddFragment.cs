@@ -326,7 +326,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ad
                     Data = e.Data;
                     break;
 
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -346,7 +346,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ad
                     }
                     break;
 
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

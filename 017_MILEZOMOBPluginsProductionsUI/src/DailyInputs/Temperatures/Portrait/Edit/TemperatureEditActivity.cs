@@ -3,6 +3,7 @@ using Android.Content.PM;
 using Android.OS;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.UI;
+using System;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Edit
 {

@@ -1,7 +1,6 @@
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Plugins.Main.UI.Android.Phones;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.UI.Widget;
 using System;
@@ -77,8 +76,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Re
 						sessionHolder.LeftIcon.Visibility = ViewStates.Gone;
 						// Non-summary rows are marked not clickable and get a different right
 						// icon.
-						sessionHolder.ItemView.Clickable = (row.Type == RecordType.DailySummary);
-						if (row.Type == RecordType.DailySummary)
+						sessionHolder.ItemView.Clickable = (row.Type == RecordType.Record);
+						if (row.Type == RecordType.Record)
 						{
 							sessionHolder.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
 						}

@@ -229,7 +229,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Re
 				case ResultState.Success:
 					Data = e.Data;
 					break;
-				case ResultState.Cancel:
+				case ResultState.Cancelled:
 					break;
 				// On error the previous list stays on screen under the alert.
 				case ResultState.Error:

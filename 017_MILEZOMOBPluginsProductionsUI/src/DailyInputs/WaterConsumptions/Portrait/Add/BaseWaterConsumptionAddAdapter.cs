@@ -61,7 +61,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
             // take a view type from.
             if (IsHeader(position))
             {
-                return (int)ViewHolderType.TITLE;
+                return (int)ViewType.Header;
             }
             else
             {

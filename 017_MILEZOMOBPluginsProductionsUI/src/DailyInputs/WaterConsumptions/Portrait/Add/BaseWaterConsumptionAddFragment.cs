@@ -346,7 +346,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 
             if (isErr != null)
             {
-                CreateAndShowAlert(Strings.App_Error_Title, isErr.Message);
+                CreateAndShowAlert(Strings.App_Error_Title, isErr.Message, Strings.App_OK);
                 return;
             }
 
@@ -372,12 +372,12 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
         {
             switch (e.State)
             {
-                case ResultState.Done:
+                case ResultState.Success:
                     Data = e.Data;
                     break;
 
                 case ResultState.Error:
-                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
+                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
         }
@@ -386,7 +386,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
         {
             switch (e.State)
             {
-                case ResultState.Done:
+                case ResultState.Success:
                     // After the fragment has detached, Activity is null, so a finished save shows
                     // no confirmation and closes nothing.
                     if (Activity != null)
@@ -397,7 +397,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
                     }
                     break;
                 case ResultState.Error:
-                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message);
+                    CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
         }
@@ -414,7 +414,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
                     // text as it is.
                     var message = string.Format(ProductionsStrings.DailyInput_TodayMaxReach);
                     mSnackbar = Snackbar.Make(this.View, message, Snackbar.LengthIndefinite);
-                    var txtVw = (TextView) mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
+                    var txtVw = (Android.Widget.TextView) mSnackbar.View.FindViewById(Resource.Id.snackbar_text);
 
                     if (txtVw != null)
                     {

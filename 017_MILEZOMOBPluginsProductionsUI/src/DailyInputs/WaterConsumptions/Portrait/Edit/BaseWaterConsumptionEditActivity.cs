@@ -23,6 +23,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 	using MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.WaterConsumptions;
 	using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.WaterConsumptions;
 	using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.WaterConsumptions;
+	using Resource = MILEZO.MOB.Plugins.Productions.UI.Resource;
 
 	/// <summary>
 	/// Portrait host for the edit fragment of one water consumption record. The id, batch day and

@@ -82,9 +82,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 						viewHolder.LeftIcon.Visibility = ViewStates.Gone;
 					// Only normal records can be clicked; other types get a different right icon
 					// and cannot open the editor.
-					viewHolder.ItemView.Clickable = data.Type == RecordType.Normal;
+					viewHolder.ItemView.Clickable = data.Type == RecordType.Record;
 
-					if (data.Type == RecordType.Normal)
+					if (data.Type == RecordType.Record)
 					{
 						viewHolder.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
 					}

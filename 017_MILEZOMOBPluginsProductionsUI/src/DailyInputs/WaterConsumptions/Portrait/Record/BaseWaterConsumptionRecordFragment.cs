@@ -272,7 +272,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 			// States other than Succeed and Error leave the current rows unchanged.
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.Succeed:
+				case global::MOB.Common.Data.ResultState.Success:
 					Data = e.Data;
 					break;
 				case global::MOB.Common.Data.ResultState.Error:

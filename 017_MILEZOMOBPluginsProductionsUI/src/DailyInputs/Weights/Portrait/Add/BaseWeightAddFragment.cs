@@ -16,7 +16,6 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
-using MILEZO.MOB.UI.UI;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
 
@@ -380,7 +379,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Add
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -399,7 +398,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Add
                         ShowSuccess(ProductionsStrings.DailyInput_InputSaved, 0, Android.Widget.ToastLength.Long);
                     }
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -415,7 +414,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Add
 			{
 				// Snackbar.Make needs a suitable parent view such as a CoordinatorLayout; without
 				// one the warning is skipped.
-				if (this.View.FindSuitableParent() != null)
+				if (UIHelper.FindSuitableParent(this.View) != null)
 				{
 					var message = string.Format(ProductionsStrings.DailyInput_TodayMaxReach);
 					// Not dismissed by time; it stays until the limit clears or the fragment

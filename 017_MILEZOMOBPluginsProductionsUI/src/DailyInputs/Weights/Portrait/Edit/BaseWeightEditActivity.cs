@@ -7,7 +7,7 @@ using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Weights;
 using MILEZO.MOB.UI;
-using System.ObjectToJsonExtensions;
+using static System.ObjectToJsonExtensions;
 using MILEZO.MOB.Data.Productions;
 
 namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Edit

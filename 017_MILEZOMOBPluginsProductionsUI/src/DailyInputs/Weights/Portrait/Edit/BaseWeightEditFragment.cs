@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using System;
 using System.Collections.Generic;
-using MOB.Common.Error.Helpers;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Property;
@@ -14,7 +13,6 @@ using Android.Support.V7.Widget;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait;
-using MILEZO.MOB.UI.Widget.Extensions;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Data.Productions.Common.Inputs.Raw.Weights;
 

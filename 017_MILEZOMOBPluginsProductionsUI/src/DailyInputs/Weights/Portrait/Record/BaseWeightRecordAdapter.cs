@@ -1,5 +1,4 @@
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Data.Configs;
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -13,8 +12,6 @@ using Android.Widget;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait;
-using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait.Record;
-using MILEZO.MOB.UI.Extensions;
 using MILEZO.MOB.UI.Widget;
 
 using Resource = MILEZO.MOB.Plugins.Productions.UI.Resource;
@@ -116,8 +113,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Record
 
                     // Only Action rows are clickable and get the "more" icon; all other rows get
                     // the controller icon.
-                    itemHolder.ItemView.Clickable = rData.Type == RecordType.Action;
-                    if (rData.Type == RecordType.Action)
+                    itemHolder.ItemView.Clickable = rData.Type == RecordType.Record;
+                    if (rData.Type == RecordType.Record)
                     {
                         itemHolder.RightIcon.SetImageResource(Resource.Drawable.ico_misc_more);
                     }

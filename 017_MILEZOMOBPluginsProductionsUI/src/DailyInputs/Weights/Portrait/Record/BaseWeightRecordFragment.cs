@@ -6,7 +6,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using MOB.Common.Data;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.Data.Configs;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Edit;
@@ -305,7 +304,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Record
                 // current list as it is and shows no alert.
                 case ResultState.Cancelled:
                     break;
-                case ResultState.Fail:
+                case ResultState.Error:
                     CreateAndShowAlert(MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MOB.Core.Resources.Strings.App_OK);
                     break;
                 default:

@@ -1,10 +1,8 @@
 using Android.Content;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.Data.Configs;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait;
-using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait.Record;
 using MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Edit;
 using MILEZO.MOB.UI;
 
