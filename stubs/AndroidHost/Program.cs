@@ -2,6 +2,7 @@
 // then reads typed commands on standard input to show the top screen and act on it as a user would.
 using System;
 using System.IO;
+using System.Threading;
 using System.Linq;
 using Android.App;
 using Android.Views;
@@ -27,9 +28,23 @@ namespace MILEZO.MOB.Host
             Console.WriteLine(Help);
             Show();
 
-            string line;
-            while ((line = Console.ReadLine()) != null)
+            // Standard input is read on its own thread, so the UI thread keeps running the app's work
+            // while no command is typed.
+            var commands = new System.Collections.Concurrent.BlockingCollection<string>();
+            new System.Threading.Thread(() =>
             {
+                string input;
+                while ((input = Console.ReadLine()) != null) commands.Add(input);
+                commands.CompleteAdding();
+            }) { IsBackground = true }.Start();
+
+            while (!commands.IsCompleted)
+            {
+                if (!commands.TryTake(out string line, 50))
+                {
+                    AndroidHost.RunPending();
+                    continue;
+                }
                 string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 try

@@ -527,6 +527,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
                     break;
                 case ConnectionStateType.ConnectedOffline:
                 case ConnectionStateType.ConnectedOnline:
+                case ConnectionStateType.DemoOnline:
                     // Navigation is posted before the spinner is cleared, because
                     // HandleUserSignedIn runs asynchronously on the UI thread.
                     HandleUserSignedIn();
