@@ -1624,6 +1624,225 @@ namespace MILEZO.MOB.Plugins.Assessments.UI {
 			
 			public static int wrap_content = 2131231527;
 		}
+		
+		public partial class Color {
+			
+			// aapt resource value: 2131034112
+			public static int assessment_border_color = 2131034112;
+			
+			// aapt resource value: 2131034113
+			public static int assessment_grid_line_color = 2131034113;
+			
+			// aapt resource value: 2131034114
+			public static int assessment_status_action = 2131034114;
+			
+			// aapt resource value: 2131034115
+			public static int assessment_status_attention = 2131034115;
+			
+			// aapt resource value: 2131034116
+			public static int assessment_status_good = 2131034116;
+			
+			// aapt resource value: 2131034117
+			public static int assessment_status_inprogress = 2131034117;
+			
+			// aapt resource value: 2131034118
+			public static int color001 = 2131034118;
+			
+			// aapt resource value: 2131034119
+			public static int color003 = 2131034119;
+			
+			// aapt resource value: 2131034120
+			public static int imageview_tint_white = 2131034120;
+			
+			// aapt resource value: 2131034121
+			public static int textview_black_disabled = 2131034121;
+			
+			// aapt resource value: 2131034122
+			public static int textview_green_normal = 2131034122;
+			
+			// aapt resource value: 2131034123
+			public static int textview_orange_normal = 2131034123;
+			
+			static Color()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color()
+			{
+			}
+		}
+		
+		public partial class Drawable {
+			
+			// aapt resource value: 2131165184
+			public static int app_textview_selector_orange = 2131165184;
+			
+			// aapt resource value: 2131165185
+			public static int app_textview_selector_textblack = 2131165185;
+			
+			// aapt resource value: 2131165186
+			public static int app_vertical_divider = 2131165186;
+			
+			// aapt resource value: 2131165187
+			public static int ico_alert = 2131165187;
+			
+			// aapt resource value: 2131165188
+			public static int ico_barbutton_edit_enabled = 2131165188;
+			
+			// aapt resource value: 2131165189
+			public static int ico_bird_list = 2131165189;
+			
+			// aapt resource value: 2131165190
+			public static int ico_bird_weight = 2131165190;
+			
+			// aapt resource value: 2131165191
+			public static int ico_button_next = 2131165191;
+			
+			// aapt resource value: 2131165192
+			public static int ico_credit = 2131165192;
+			
+			// aapt resource value: 2131165193
+			public static int ico_export = 2131165193;
+			
+			// aapt resource value: 2131165194
+			public static int ico_graph_view = 2131165194;
+			
+			// aapt resource value: 2131165195
+			public static int ico_inprogress = 2131165195;
+			
+			// aapt resource value: 2131165196
+			public static int ico_list_view = 2131165196;
+			
+			// aapt resource value: 2131165197
+			public static int ico_menu_health_assessment = 2131165197;
+			
+			// aapt resource value: 2131165198
+			public static int ico_note = 2131165198;
+			
+			// aapt resource value: 2131165199
+			public static int ico_note_notification = 2131165199;
+			
+			// aapt resource value: 2131165200
+			public static int ico_onboarding_onboarding1 = 2131165200;
+			
+			// aapt resource value: 2131165201
+			public static int ico_onboarding_onboarding2 = 2131165201;
+			
+			// aapt resource value: 2131165202
+			public static int ico_onboarding_onboarding3 = 2131165202;
+			
+			// aapt resource value: 2131165203
+			public static int ico_onboarding_onboarding4 = 2131165203;
+			
+			// aapt resource value: 2131165204
+			public static int ico_reminders = 2131165204;
+			
+			static Drawable()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable()
+			{
+			}
+		}
+		
+		public partial class Layout {
+			
+			// aapt resource value: 2131361792
+			public static int activity_actionbar_view = 2131361792;
+			
+			// aapt resource value: 2131361793
+			public static int activity_empty = 2131361793;
+			
+			// aapt resource value: 2131361794
+			public static int dialog_credit = 2131361794;
+			
+			// aapt resource value: 2131361795
+			public static int fragment_animal_detail = 2131361795;
+			
+			// aapt resource value: 2131361796
+			public static int fragment_assessment_birdlist = 2131361796;
+			
+			// aapt resource value: 2131361797
+			public static int fragment_assessment_birdlist_row = 2131361797;
+			
+			// aapt resource value: 2131361798
+			public static int fragment_assessment_card = 2131361798;
+			
+			// aapt resource value: 2131361799
+			public static int fragment_assessment_card_row = 2131361799;
+			
+			// aapt resource value: 2131361800
+			public static int fragment_assessment_grade = 2131361800;
+			
+			// aapt resource value: 2131361801
+			public static int fragment_assessment_grade_page = 2131361801;
+			
+			// aapt resource value: 2131361802
+			public static int fragment_assessment_grade_page_chartrow = 2131361802;
+			
+			// aapt resource value: 2131361803
+			public static int fragment_assessment_grade_page_tablerow = 2131361803;
+			
+			// aapt resource value: 2131361804
+			public static int fragment_assessment_info = 2131361804;
+			
+			// aapt resource value: 2131361805
+			public static int fragment_assessment_note = 2131361805;
+			
+			// aapt resource value: 2131361806
+			public static int fragment_assessment_note_page = 2131361806;
+			
+			// aapt resource value: 2131361807
+			public static int fragment_assessment_onboarding = 2131361807;
+			
+			// aapt resource value: 2131361808
+			public static int fragment_assessment_onboarding_credit = 2131361808;
+			
+			// aapt resource value: 2131361809
+			public static int fragment_assessment_onboarding_page = 2131361809;
+			
+			// aapt resource value: 2131361810
+			public static int fragment_assessment_question = 2131361810;
+			
+			// aapt resource value: 2131361811
+			public static int fragment_assessment_question_selection_row = 2131361811;
+			
+			// aapt resource value: 2131361812
+			public static int list_edit_row_header = 2131361812;
+			
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout()
+			{
+			}
+		}
+		
+		public partial class Menu {
+			
+			// aapt resource value: 2131427328
+			public static int menu_assessment_cards = 2131427328;
+			
+			// aapt resource value: 2131427329
+			public static int menu_assessment_info = 2131427329;
+			
+			// aapt resource value: 2131427330
+			public static int menu_assessment_note = 2131427330;
+			
+			static Menu()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Menu()
+			{
+			}
+		}
 	}
 }
 #pragma warning restore 1591

@@ -10,6 +10,54 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI {
 			}
 		}
 		
+		public class Color {
+			
+			// aapt resource value: 2131034112
+			public static int cell_divider = 2131034112;
+			
+			// aapt resource value: 2131034113
+			public static int color003 = 2131034113;
+			
+			// aapt resource value: 2131034114
+			public static int color005 = 2131034114;
+			
+			// aapt resource value: 2131034115
+			public static int color007 = 2131034115;
+			
+			// aapt resource value: 2131034116
+			public static int color13 = 2131034116;
+			
+			// aapt resource value: 2131034117
+			public static int color4 = 2131034117;
+			
+			// aapt resource value: 2131034118
+			public static int color5 = 2131034118;
+			
+			// aapt resource value: 2131034119
+			public static int color7 = 2131034119;
+			
+			// aapt resource value: 2131034120
+			public static int imageview_tint_white = 2131034120;
+			
+			// aapt resource value: 2131034121
+			public static int primary_dark = 2131034121;
+			
+			// aapt resource value: 2131034122
+			public static int textview_orange_normal = 2131034122;
+			
+			// aapt resource value: 2131034123
+			public static int textview_white_normal = 2131034123;
+			
+			static Color()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color()
+			{
+			}
+		}
+		
 		public class Integer {
 			
 			// aapt resource value: 2131296256

@@ -43,7 +43,8 @@ namespace MILEZO.Shared.Plugins.FeedMgmt.Web.V1
          Confirmed,
          Loaded,
          Delivered,
-         Rejected
+         Rejected,
+         Cancelled
     }
 
     /// <summary>

@@ -3,10 +3,12 @@ using Android.App;
 using Android.Runtime;
 using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.Plugins.ActivityLogMngt.UI;
+using MILEZO.MOB.Plugins.Assessments.UI;
 using MILEZO.MOB.Plugins.Houses.UI;
 using MILEZO.MOB.Plugins.Main.UI;
 using MILEZO.MOB.Plugins.MasterData.UI;
 using MILEZO.MOB.Plugins.Productions.UI;
+using MILEZO.MOB.Plugins.SiloMngt.UI;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Dependency;
 using SimpleInjector;
@@ -32,12 +34,15 @@ namespace MILEZO.MOB.Droid
 
             Container container = AppState.Instance.Container;
             DependencyConfiguration.Configure(container);
+            DependencyConfigurationAssessment.Configure(container);
             container.RegisterSingleton(() =>
             {
                 var host = new PluginHost();
                 host.Configure(typeof(MainUIPlugin));
                 host.Configure(typeof(HousesUIPlugin));
                 host.Configure(typeof(ProductionsUIPlugin));
+                host.Configure(typeof(SiloMngtUIPlugin));
+                host.Configure(typeof(AssessmentUIPlugin));
                 host.Configure(typeof(ActivityLogMngtUIPlugin));
                 host.Configure(typeof(MasterDataUIPlugin));
                 return host;

@@ -13,7 +13,7 @@ namespace MILEZO.MOB.Host
     public static class Program
     {
         const string Help = "commands: show | click ID | longclick ID | type ID TEXT | pick ID N | menu [ID] | back | home | toasts | help | quit\n" +
-                            "ID is a view's id name (as `show` prints it), or text=TEXT for the visible view showing that text";
+                            "ID is a view's id name (as `show` prints it), text=TEXT for the visible view showing that text, or desc=TEXT for the one so described";
 
         public static int Main(string[] args)
         {
@@ -123,8 +123,8 @@ namespace MILEZO.MOB.Host
         {
             View root = AndroidHost.TopWindowView ?? throw new InvalidOperationException("nothing on screen");
             var visible = AndroidHost.Walk(root).Where(AndroidHost.IsVisible);
-            View view = id.StartsWith("text=")
-                ? visible.FirstOrDefault(v => v is Android.Widget.TextView t && t.Text == id.Substring(5))
+            View view = id.StartsWith("text=") ? visible.FirstOrDefault(v => v is Android.Widget.TextView t && t.Text == id.Substring(5))
+                : id.StartsWith("desc=") ? visible.FirstOrDefault(v => v.ContentDescription == id.Substring(5))
                 : visible.FirstOrDefault(v => v.Id == AndroidHost.ResourceId("id", id));
             return view ?? throw new InvalidOperationException("no visible view " + id);
         }

@@ -310,7 +310,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.AnimalDetail
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -323,7 +323,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.AnimalDetail
                 case ResultState.Success:
                     PostResultBack();
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

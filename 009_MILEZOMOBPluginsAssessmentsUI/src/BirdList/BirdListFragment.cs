@@ -16,7 +16,6 @@ using MILEZO.MOB.Plugins.Assessments.Core;
 using MILEZO.MOB.Plugins.Assessments.UI.Questions;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Plugins.Assessments.Core.Resources;
-using MILEZO.MOB.Core.DeviceOrientation;
 using Android.Content.PM;
 
 namespace MILEZO.MOB.Plugins.Assessments.UI.BirdList

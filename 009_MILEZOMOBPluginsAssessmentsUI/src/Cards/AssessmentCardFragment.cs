@@ -5,7 +5,6 @@ using Android.Widget;
 using MOB.Common.Data;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Core.Resources;
-using MILEZO.MOB.UI.Common.Enum;
 using MILEZO.MOB.Plugins.Assessments.Core.Cards;
 using MILEZO.MOB.Core.ResourcesData.Sectioned;
 using Android.App;
@@ -421,7 +420,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Cards
         /// </summary>
         public override View OnLeftMenuCreateView(LayoutInflater inflater)
         {
-            mLeftMenuView = new LeftNavigationMenu(Context, inflater, PluginEntryType.AssessmentList);
+            mLeftMenuView = new LeftNavigationMenu(Context, inflater, PluginEntryType.Assessment);
             mLeftMenuView.Initialize();
             return mLeftMenuView.GetLeftMenuView();
         }

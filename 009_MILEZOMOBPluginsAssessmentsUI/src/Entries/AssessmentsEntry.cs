@@ -22,7 +22,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Entries
 	public class AssessmentsEntry : MenuViewEntry
 	{
 		public override bool IsPluginEntry => true;
-		public override PluginEntryType Type => PluginEntryType.AssessmentCore;
+		public override PluginEntryType Type => PluginEntryType.Assessment;
 
 		public override async Task InvokeMenuAsync(Context context, IMilezoNavigationMenu menu, Bundle bundle = null)
 		{

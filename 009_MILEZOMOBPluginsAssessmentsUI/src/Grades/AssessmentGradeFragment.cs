@@ -13,7 +13,6 @@ using Android.Support.V4.View;
 using Android.Support.V4.Widget;
 using MILEZO.MOB.Data;
 using MILEZO.MOB.Plugins.Assessments.Core.Grades;
-using Android.Print;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.Assessments.Core.Resources;

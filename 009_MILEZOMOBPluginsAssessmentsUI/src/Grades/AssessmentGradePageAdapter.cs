@@ -149,17 +149,17 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
         /// </summary>
         private void SetStatusIcon(ImageView view, AssessmentState state)
         {
-            if (state == AssessmentState.NotSatisfied)
+            if (state == AssessmentState.ActionRequired)
             {
                 view.SetImageResource(Resource.Drawable.ico_alert);
                 view.SetColorFilter(new Color(ContextCompat.GetColor(view.Context, Resource.Color.assessment_status_action)));
             }
-            else if (state == AssessmentState.Attention)
+            else if (state == AssessmentState.AttentionRequired)
             {
                 view.SetImageResource(Resource.Drawable.ico_alert);
                 view.SetColorFilter(new Color(ContextCompat.GetColor(view.Context, Resource.Color.assessment_status_attention)));
             }
-            else if (state == AssessmentState.Satisfied)
+            else if (state == AssessmentState.Good)
             {
                 view.SetImageResource(Resource.Drawable.ico_reminders);
                 view.SetColorFilter(new Color(ContextCompat.GetColor(view.Context, Resource.Color.assessment_status_good)));

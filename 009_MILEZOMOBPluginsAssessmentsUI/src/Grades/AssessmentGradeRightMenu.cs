@@ -149,7 +149,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
 		/// </summary>
 		public void UpdateViewType(AssessmentResultViewType viewType)
 		{
-			if (viewType == AssessmentResultViewType.TableView)
+			if (viewType == AssessmentResultViewType.Table)
 			{
 				mViewType.LeftIconResId = Resource.Drawable.ico_list_view;
 				mViewType.Text = AssessmentStrings.GradeSummary_TableView;

@@ -75,15 +75,15 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
 		/// Returns a colour resource id, not a colour; callers resolve it with
 		/// ContextCompat.GetColor.
 		/// </summary>
-		public static int GetStatusColor(AssessmentState state)
+		public static int GetStatusColor(this AssessmentState state)
 		{
 			switch (state)
 			{
-				case AssessmentState.InProgress:
+				case AssessmentState.Undefined:
 					return Resource.Color.assessment_status_inprogress;
-				case AssessmentState.Action:
+				case AssessmentState.ActionRequired:
 					return Resource.Color.assessment_status_action;
-				case AssessmentState.Attention:
+				case AssessmentState.AttentionRequired:
 					return Resource.Color.assessment_status_attention;
 				case AssessmentState.Good:
 					return Resource.Color.assessment_status_good;

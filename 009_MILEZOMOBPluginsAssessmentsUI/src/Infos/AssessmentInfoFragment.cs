@@ -4,7 +4,6 @@ using System.Linq;
 using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
-using MILEZO.MOB.Core.Presentation;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Assessments;

@@ -1,3 +1,4 @@
+using System;
 using Android;
 using Android.App;
 using Android.Content;

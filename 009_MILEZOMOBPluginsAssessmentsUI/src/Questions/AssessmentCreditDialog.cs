@@ -4,8 +4,6 @@ using Android.App;
 using Android.Widget;
 using Android.Content;
 using Android.Views;
-using MILEZO.MOB.Core.Commands;
-using MILEZO.MOB.Core.Components;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.Plugins.Assessments.Core.Resources;

@@ -4,6 +4,7 @@ using Android.Views;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Path = System.IO.Path;
 using System.Linq;
 using Android.Widget;
 using Android.Text;

@@ -63,14 +63,14 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
         }
 
         /// <summary>
-        /// Without the silo write permission every row gets the PropertyEdit view type regardless
+        /// Without the silo write permission every row gets the ReadOnly view type regardless
         /// of the property.
         /// </summary>
         protected override int GetItemViewType(int position, IObjProperty property)
         {
             if (!MilezoPermissionUtil.HasPermission(MilezoPermissionUtil.WRITE_SILO))
             {
-                return (int)ViewType.PropertyEdit;
+                return (int)ViewType.ReadOnly;
             }
 
             return base.GetItemViewType(position, property);

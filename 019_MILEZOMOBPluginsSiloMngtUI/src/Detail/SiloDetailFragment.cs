@@ -372,7 +372,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -389,7 +389,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
                         Activity.Finish();
                     }
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -405,7 +405,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
                         Activity.Finish();
                     }
                     break;
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

@@ -58,7 +58,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Entries
 
         public override PluginEntryType Type
         {
-            get { return PluginEntryType.Menu; }
+            get { return PluginEntryType.Silo; }
         }
 
         public SiloMainEntry()

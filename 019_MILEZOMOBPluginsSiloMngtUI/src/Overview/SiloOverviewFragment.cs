@@ -361,7 +361,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Overview
 
         void BtnEdit_Click(object sender, EventArgs e)
         {
-            var farmMngtPluginEntry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.FARM_MNGT);
+            var farmMngtPluginEntry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.FarmSetup);
             if(farmMngtPluginEntry != null)
 			{
                 // The task is started without awaiting it. If no farm plugin is registered, the
@@ -389,13 +389,13 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Overview
 			{
 				switch (e.State)
 				{
-					case ResultState.Succeeded:
+					case ResultState.Success:
 						// Datas is set through the property, so the setter redraws the list only
 						// if the reference has changed.
 						Datas = e.Data;
 						break;
 					// Any other result state is silently ignored.
-					case ResultState.Failed:
+					case ResultState.Error:
 						CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 						break;
 				}
@@ -563,7 +563,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Overview
 		{
 			// This local variable hides the field with the same name. It is copied to the field
 			// only after Initialize.
-			Main.UI.LeftMenu.LeftNavigationMenu mLeftMenuView = new Main.UI.LeftMenu.LeftNavigationMenu(this.Context, inflater, PluginEntryType.SILO_MNGT);
+			Main.UI.LeftMenu.LeftNavigationMenu mLeftMenuView = new Main.UI.LeftMenu.LeftNavigationMenu(this.Context, inflater, PluginEntryType.Silo);
 			mLeftMenuView.Initialize();
 			this.mLeftMenuView = mLeftMenuView;
 			return mLeftMenuView.GetLeftMenuView();

@@ -2,7 +2,7 @@ using Android.OS;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Inputs;
 using SimpleInjector;
-using MILEZO.MOB.Plugins.SiloMgmt.Core.Selection;
+using MILEZO.MOB.Plugins.SiloMngt.Core.Selection;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.Selection
 {

@@ -1,7 +1,7 @@
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Plugins.SiloMgmt.Core.ResourcesData.SiloLogs;
+using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.Shared.Plugins.Main.Silo;
 using System;
@@ -166,7 +166,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.SiloLog
                     imageView.SetImageResource(Resource.Drawable.ico_log_filllevel);
                     break;
 
-                case ActivityType.Delivery:
+                case ActivityType.FeedDelivery:
                     imageView.SetImageResource(Resource.Drawable.ico_log_delivery);
                     break;
 
@@ -182,7 +182,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.SiloLog
                     imageView.SetImageResource(Resource.Drawable.ico_log_maintenance);
                     break;
 
-                case ActivityType.Other:
+                case ActivityType.Unload:
                     // Other activities get a transparent image so a recycled row does not keep a
                     // previous icon.
                     imageView.SetImageResource(Android.Resource.Color.Transparent);

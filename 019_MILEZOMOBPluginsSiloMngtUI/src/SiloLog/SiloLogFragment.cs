@@ -16,11 +16,10 @@ using MOB.Common.Data;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Plugins.Entries.Common;
 using MILEZO.MOB.UI.Widget;
 
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs.Controllers;
-using MILEZO.MOB.Plugins.SiloMgmt.Core.ResourcesData.SiloLogs;
+using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery;
 using MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel;
@@ -324,7 +323,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.SiloLog
                 case ResultState.Success:
                     Data = e.Data;
                     break;
-                case ResultState.Failed:
+                case ResultState.Error:
                     {
                         CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title,
                                            e.ErrData.Message,

@@ -167,6 +167,9 @@ namespace MILEZO.MOB.UI.Property
 					case DataType.Address:
 						type = ViewType.Address;
 						break;
+					case DataType.Custom:
+						type = ViewType.Custom;
+						break;
 					// A Header data type maps to ViewType.Divider, and Divider data maps to
 					// Custom. The names do not line up, so keep this pairing if either enum
 					// changes.

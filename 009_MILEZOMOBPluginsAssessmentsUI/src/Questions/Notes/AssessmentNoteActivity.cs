@@ -12,6 +12,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions.Notes
 	using MILEZO.MOB.Core.Resources;
 	using Data.Assessments.Answers;
 	using MILEZO.MOB.UI;
+	using Resource = MILEZO.MOB.Plugins.Assessments.UI.Resource;
 
 	[Activity(WindowSoftInputMode = SoftInput.AdjustResize, ScreenOrientation = ScreenOrientation.Portrait, Label = "@string/app_name", Theme = "@style/ApplicationTheme")]
 	public class AssessmentNoteActivity : BaseFragmentActivity, AssessmentNotePageFragment.INoteListener

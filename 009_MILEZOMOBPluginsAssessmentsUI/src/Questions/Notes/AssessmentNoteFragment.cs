@@ -16,6 +16,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions.Notes
 	using Data.Attachments;
 	using Data.Permissions;
 	using MILEZO.MOB.UI;
+	using Resource = MILEZO.MOB.Plugins.Assessments.UI.Resource;
 	using MILEZO.MOB.UI.Inputs;
 	using MILEZO.MOB.UI.Widget;
 	using Widget = MILEZO.MOB.UI.Widget;
@@ -353,10 +354,10 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions.Notes
 		{
 			switch (e.State)
 			{
-				case global::MOB.Common.Data.ResultState.CompletedAndContinue:
+				case global::MOB.Common.Data.ResultState.Success:
 					Activity?.Finish();
 					break;
-				case global::MOB.Common.Data.ResultState.Failed:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}
@@ -373,12 +374,12 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions.Notes
 			{
 				switch (e.State)
 				{
-					case global::MOB.Common.Data.ResultState.CompletedAndContinue:
+					case global::MOB.Common.Data.ResultState.Success:
 						Data = e.Data;
 						// Cleared only on success, so OnResume loads again after a failure.
 						mIsFirstLoad = false;
 						break;
-					case global::MOB.Common.Data.ResultState.Failed:
+					case global::MOB.Common.Data.ResultState.Error:
 						CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 						break;
 				}

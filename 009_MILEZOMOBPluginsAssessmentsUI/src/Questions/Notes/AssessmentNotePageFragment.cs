@@ -14,7 +14,6 @@ using Android.Widget;
 using Android.Support.V4.App;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
-using ImageView = MILEZO.MOB.UI.Widget.ImageView;
 using TextView = MILEZO.MOB.UI.Widget.TextView;
 using Android.Graphics;
 using Android.Support.V4.Content;

@@ -73,7 +73,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
                 return base.GetItemViewType(position, property);
             }
 
-            return (int) ViewType.ActivityLogPropertyTypeView;
+            return (int) ViewType.ReadOnly;
         }
     }
 }

@@ -368,7 +368,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                 case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     break;
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(
                         MILEZO.MOB.Core.Resources.Strings.App_Error_Title,
                         e.ErrData.Message,
@@ -389,7 +389,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                         Activity.Finish();
                     }
                     break;
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(
                         MILEZO.MOB.Core.Resources.Strings.App_Error_Title,
                         e.ErrData.Message,
@@ -408,7 +408,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                         Activity.Finish();
                     }
                     break;
-                case global::MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(
                         MILEZO.MOB.Core.Resources.Strings.App_Error_Title,
                         e.ErrData.Message,

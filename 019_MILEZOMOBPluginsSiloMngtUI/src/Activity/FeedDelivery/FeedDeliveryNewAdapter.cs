@@ -4,15 +4,10 @@ using System.Collections.Generic;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Views;
-using MILEZO.MOB.UI.UIUtils;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries;
 using System.Linq;
-using MILEZO.MOB.Plugins.SiloMngt.Core.FeedMixes;
-using MILEZO.MOB.Plugins.SiloMngt.Data;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property;
-using MILEZO.MOB.Plugins.SiloMngt.Core.Silos;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Silos.Activities.FeedDeliveries.Property;
 

@@ -351,10 +351,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
         {
             switch (getData.State)
             {
-                case ResultState.SUCCEEDED:
+                case ResultState.Success:
                     Data = getData.Data;
                     break;
-                case ResultState.FAILED:
+                case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, getData.ErrData.Message,
                         MILEZO.MOB.Core.Resources.Strings.App_OK);
                     break;
@@ -365,7 +365,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
         {
             switch (e.State)
             {
-                case ResultState.SUCCEEDED:
+                case ResultState.Success:
                     // Activity can be null if the save completes after the fragment is detached;
                     // then no result is set and nothing is closed.
                     if (Activity != null)
@@ -374,7 +374,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                         Activity.Finish();
                     }
                     break;
-                case ResultState.FAILED:
+                case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title,
                         e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
                     break;

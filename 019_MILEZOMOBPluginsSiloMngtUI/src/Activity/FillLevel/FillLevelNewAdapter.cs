@@ -5,9 +5,6 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.FillLevels;
 using MILEZO.MOB.Data.Property;
 using System;
 using MILEZO.MOB.Common;
-using MILEZO.MOB.UI.Common.Controls.Spinner.PropertySpinner;
-using MILEZO.MOB.Plugins.SiloMngt.Core.Silos;
-using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLevels.Controllers.New;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
 {

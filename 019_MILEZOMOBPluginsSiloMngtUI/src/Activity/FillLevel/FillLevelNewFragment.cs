@@ -297,10 +297,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
             {
                 // Any state other than Success or Failed leaves the data unchanged and shows
                 // nothing.
-                case MOB.Common.Data.ResultState.Success:
+                case global::MOB.Common.Data.ResultState.Success:
                     this.Data = e.Data;
                     break;
-                case MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -310,7 +310,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
         {
             switch (e.State)
             {
-                case MOB.Common.Data.ResultState.Success:
+                case global::MOB.Common.Data.ResultState.Success:
 
                     // Activity can be null if the fragment was detached while the save was
                     // running.
@@ -322,7 +322,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
                         Activity.Finish();
                     }
                     break;
-                case MOB.Common.Data.ResultState.Failed:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

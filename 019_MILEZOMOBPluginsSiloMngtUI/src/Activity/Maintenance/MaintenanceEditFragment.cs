@@ -338,7 +338,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                     Data = e.Data;
                     break;
 
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -356,7 +356,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                     }
                     break;
 
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }
@@ -372,7 +372,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                     }
                     break;
 
-                case ResultState.Failed:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
             }

@@ -43,8 +43,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
 
                 var controller = MaintenanceNewFragment.NewInstance(mSiloId);
 
-                // Passes dismiss: true to InitializeFragment, unlike the edit screen.
-                InitializeFragment(controller,dismiss: true);
+                // Passes isReplace: true to InitializeFragment, unlike the edit screen.
+                InitializeFragment(controller, isReplace: true);
             }
         }
 

@@ -12,7 +12,6 @@ using MILEZO.MOB.Common;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Core.ResourcesData;
 using MILEZO.MOB.Data.Attachments;
-using MILEZO.MOB.Data.Dates;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.Activity.Maintenances.Controllers.Add;
 using MILEZO.MOB.UI;
@@ -20,10 +19,8 @@ using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Inputs;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
-using MILEZO.MOB.UI.Utils;
 using MILEZO.MOB.UI.Widget;
 using MOB.Common.Data;
-using MOB.Common.Utils;
 using StringsMaintenance = MILEZO.MOB.Plugins.SiloMngt.Core.Resources.SiloMngtStrings;
 
 #endregion
@@ -324,7 +321,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
             HandleRowClick(position, type, property);
         }
 
-        private void HandleGetData(MILEZO.MOB.Core.MilezoEventArgs<Core.Maintenances.SiloMaintenanceData> e)
+        private void HandleGetData(MilezoEventArgs<Core.Maintenances.SiloMaintenanceData> e)
         {
             switch (e.State)
             {
@@ -337,7 +334,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
             }
         }
 
-        private void HandleSetData(MILEZO.MOB.Core.MilezoEventArgs e)
+        private void HandleSetData(MilezoEventArgs e)
         {
             switch (e.State)
             {
@@ -383,7 +380,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                 Data.UploadedFailedAttachmentMessage.Serialize());
             intent.PutExtra(AttachmentInputActivity.BUNDLE_ATTACHMENT, Data.AttachmentTracking.Serialize());
             intent.PutExtra(AttachmentInputActivity.BUNDLE_MAX, AppConstants.MAX_ATTACHMENT_PER_NOTE);
-            intent.PutExtra(AttachmentInputActivity.BUNDLE_MODE, (int) AttachmentMode.Edit);
+            intent.PutExtra(AttachmentInputActivity.BUNDLE_MODE, AttachmentInputFragment.BUNDLE_TYPE_EDIT);
             StartActivityForResult(intent, REQUEST_CODE_ATTACHMENT_INPUT);
         }
     }

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Content.PM;
 using Android.OS;
-using MILEZO.MOB.Core.Common;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;
 

@@ -228,10 +228,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.Attachments
 		{
 			switch (e.State)
 			{
-				case ResultState.Succeeded:
+				case ResultState.Success:
 					Data = e.Data;
 					break;
-				case ResultState.Failed:
+				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
 					break;
 			}

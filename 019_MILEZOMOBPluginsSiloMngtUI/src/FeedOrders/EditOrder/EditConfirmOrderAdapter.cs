@@ -16,10 +16,8 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Common.Controls;
-using MILEZO.MOB.UI.Property.Widget;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.ViewHolder;
 using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.CustomHolder;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
@@ -84,7 +82,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
             if (holder == null)
             {
                 View v = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.list_orderiteminfo_row, parent, false);
-                holder = new OrderItemInfoItemHolder(v);
+                holder = new OrderItemInfoItemHolder(v, null);
             }
 
             return holder;
@@ -93,7 +91,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var vieyType = GetItemViewType(position);
-            if (vieyType == (int)ViewType.CustomView)
+            if (vieyType == (int)ViewType.Custom)
             {
                 var property = GetItem(position);
                 var viewState = GetViewState(property);

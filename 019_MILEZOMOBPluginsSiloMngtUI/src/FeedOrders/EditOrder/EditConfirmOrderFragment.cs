@@ -7,21 +7,17 @@ using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Content;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Plugins.Main.Resources;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.Attachments;
-using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderItems.Edit;
 using MILEZO.MOB.Plugins.Main.UI.Organizations.Details;
 using MILEZO.MOB.Plugins.Main.UI.Setup.Farms;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.UI.Dialog;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property.UI;
 using MOB.Common.Data;
-using MOB.Common.Logs;
 using SimpleInjector;
 using Fragment = Android.Support.V4.App.Fragment;
 
@@ -341,7 +337,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
                     this.StartActivityForResult(intent, REQUEST_CODE_EDIT_BILLING_ADDRESS);
                 }
             }
-            else if (type == ViewType.Attachment)
+            else if (type == ViewType.Node)
             {
                 if (property.Metadata.Id == AttachmentProperty.METADATA_ID)
                 {
@@ -360,10 +356,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
         {
             switch (e.State)
             {
-                case ResultState.OK:
+                case ResultState.Success:
                     this.Data = e.Data;
                     break;
-                case ResultState.ERROR:
+                case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
                     break;
             }
@@ -373,10 +369,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
         {
             switch (e.State)
             {
-                case ResultState.OK:
+                case ResultState.Success:
                     mListener?.ClosePage();
                     break;
-                case ResultState.ERROR:
+                case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK);
                     break;
             }

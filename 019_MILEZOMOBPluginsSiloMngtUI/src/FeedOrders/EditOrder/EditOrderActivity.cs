@@ -8,7 +8,6 @@ using MILEZO.MOB.UI.Widget;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
-using MILEZO.MOB.Plugins.SiloMngt.Resources;
 using MILEZO.MOB.Data.FeedOrders.Orders;
 using Fragment = Android.Support.V4.App.Fragment;
 

@@ -14,7 +14,6 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.CustomHolder;
-using MILEZO.MOB.UI.Common.Controls.Layout;
 using MOB.Common.Data;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
@@ -292,7 +291,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
         {
             switch (e.State)
             {
-                case ResultState.Get:
+                case ResultState.Success:
                     this.Data = e.Data;
                     break;
                 // Error and Exception both show the message from ErrData. Any other state leaves

@@ -3,7 +3,6 @@ using System.Linq;
 using Android.Support.V7.Widget;
 using Android.Views;
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.FeedOrders.Reservations;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
@@ -78,7 +77,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
         {
             int viewType = GetItemViewType(position);
 
-            if (viewType == (int)ComponentPropertyType.ComponentInfoProperty)
+            if (viewType == (int)ViewType.Custom)
             {
                 IObjProperty property = GetItem(position);
                 PropertyEditingState viewState = GetViewState(property);

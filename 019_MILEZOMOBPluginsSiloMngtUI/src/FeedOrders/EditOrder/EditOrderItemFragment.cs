@@ -331,7 +331,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
 				case ResultState.Success:
 					Data = e.Data;
 					break;
-				case ResultState.Cancel:
+				case ResultState.Cancelled:
 					break;
 				case ResultState.Error:
 					CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);

@@ -24,14 +24,11 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
-using MILEZO.MOB.UI.Common.Utils;
-using MILEZO.MOB.Plugins.Main.UI.Droid;
+using TextView = Android.Widget.TextView;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Data.Permissions;
-using MILEZO.MOB.UI.Common.Helpers;
 using MILEZO.MOB.Data.FeedOrders.Orders;
-using MILEZO.MOB.Data.FeedOrders.Reservations;
 using MILEZO.MOB.Data.Model;
 
 #endif

@@ -102,7 +102,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 
             // Only result information rows use the custom binding; all other types are bound by
             // the base adapter.
-            if (viewType == (int)FeedInputType.TYPE_RESULT_INFORMATION)
+            if (viewType == (int)ViewType.Custom)
             {
                 var property = GetItem(position);                
                 var objViewState = GetViewState(property);

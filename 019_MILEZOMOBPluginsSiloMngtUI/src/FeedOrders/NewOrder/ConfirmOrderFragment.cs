@@ -11,15 +11,12 @@ using MOB.Common.Data;
 using MILEZO.MOB.Core;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.AppNavigation;
-using MILEZO.MOB.UI.AppNavigation.AppDrawerNavigation;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Property.UI;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Data.FeedOrders;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Property.Type;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Resources;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.Plugins.Main.UI.Setup.Farms;
@@ -179,9 +176,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 					savedInstanceState.GetString("Data"));
 				
 				mViewStates = 
-					savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>((e) => {
-						mViewStates = new Dictionary<string, PropertyEditingState>();
-					});
+					savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>()
+					?? new Dictionary<string, PropertyEditingState>();
 			}
 			else
 			{
@@ -277,13 +273,13 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 			mBtnConfirmOrder.Click -= HandleOnConfirmOrderButtonClicked;
 		}
 
-		public override void OnActivityResult (int requestCode, Result resultCode, Intent data)
+		public override void OnActivityResult (int requestCode, int resultCode, Intent data)
 		{
 			base.OnActivityResult (requestCode, resultCode, data);
 
 			// A cancelled editor leaves the list untouched; on success only the edited address row
 			// is refreshed.
-			if(resultCode == Result.Ok)
+			if(resultCode == (int)Result.Ok)
 			{
 				if(requestCode == REQUEST_CODE_EDIT_DELIVERY_ADDRESS)
 				{
@@ -337,7 +333,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 		{
 			// Address rows open their own editors for a result; all other row types use the base
 			// handling.
-			if(type == ViewType.Link)
+			if(type == ViewType.Address)
 			{
 				if(property.Metadata.Id == DeliveryAddressProperty.METADATA_ID)
 				{
@@ -363,7 +359,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 				case global::MOB.Common.Data.ResultState.Success:
 					this.Data = e.Data;
 					break;
-				case global::MOB.Common.Data.ResultState.Failed:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(
 						Strings.App_Error_Title,
 						e.ErrData.Message,
@@ -379,7 +375,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 				case global::MOB.Common.Data.ResultState.Success:
 					HandlePlaceOrderSuccess(e.Data);
 					break;
-				case global::MOB.Common.Data.ResultState.Failed:
+				case global::MOB.Common.Data.ResultState.Error:
 					CreateAndShowAlert(
 						Strings.App_Error_Title,
 						e.ErrData.Message,

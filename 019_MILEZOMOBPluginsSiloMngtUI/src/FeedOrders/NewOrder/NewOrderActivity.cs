@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using MILEZO.MOB.UI;
-using MILEZO.MOB.UI.SoftKey;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder

@@ -14,10 +14,8 @@ using MILEZO.MOB.UI;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Common.Controls;
-using MILEZO.MOB.UI.Property.Widget;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
-using MILEZO.MOB.UI.Common.Controls.RecycleView.ViewHolder;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 {

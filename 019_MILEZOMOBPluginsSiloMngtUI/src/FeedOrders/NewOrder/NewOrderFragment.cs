@@ -268,13 +268,13 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
         {
             switch (e.State)
             {
-                case ResultState.SUCCEEDED:
+                case ResultState.Success:
                     this.Data = e.Data;
                     break;
                 // A failed load is ignored and leaves the current data as it was.
-                case ResultState.FAILED:
+                case ResultState.Fail:
                     break;
-                case ResultState.ERROR:
+                case ResultState.Error:
                     CreateAndShowAlert(MILEZO.MOB.Core.Resources.Strings.App_Error_Title, e.ErrData.Message, MILEZO.MOB.Core.Resources.Strings.App_OK, null, null, null, null, null, null);
                     break;
             }

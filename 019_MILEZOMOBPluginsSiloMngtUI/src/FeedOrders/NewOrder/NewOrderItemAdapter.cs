@@ -11,7 +11,6 @@ using Android.Support.V7.Widget;
 
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Property;
-using MILEZO.MOB.UI.Property.EditCustom;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.CustomHolder;
@@ -80,7 +79,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 		public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
 		{
 			var viewType = this.GetItemViewType(position);
-			if(viewType == (int)ViewType.Script)
+			if(viewType == (int)ViewType.Custom)
 			{
 				var item = GetItem(position);
 				var viewState = GetViewState(item);

@@ -309,16 +309,16 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
         {
             switch (e.State)
             {
-                case global::MOB.Common.Data.ResultState.SUCCESS:
+                case global::MOB.Common.Data.ResultState.Success:
                     Data = e.Data;
                     break;
 
-                case global::MOB.Common.Data.ResultState.ERROR:
+                case global::MOB.Common.Data.ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message, Strings.App_OK);
                     break;
 
                 // A FAIL result shows nothing and keeps the current Data.
-                case global::MOB.Common.Data.ResultState.FAIL:
+                case global::MOB.Common.Data.ResultState.Fail:
                     break;
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
-using MILEZO.MOB.Common.Data;
 using MILEZO.MOB.Core.Resources;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.UI;

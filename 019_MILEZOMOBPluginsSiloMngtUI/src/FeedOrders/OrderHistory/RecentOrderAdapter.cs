@@ -5,11 +5,9 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using MILEZO.MOB.Common.Data;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.UI.Widget;
-using MOB.Common.Data.Controllers;
 using Debug = System.Diagnostics.Debug;
 using TextView = MILEZO.MOB.UI.Widget.TextView;
 

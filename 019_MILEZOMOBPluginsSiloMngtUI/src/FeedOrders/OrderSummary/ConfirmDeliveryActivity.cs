@@ -3,8 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Widget;
-using MILEZO.MOB.Data.Barcode.Printing;
-using MILEZO.MOB.Data.SystemCommon;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.UI;
 

@@ -21,7 +21,6 @@ using MILEZO.MOB.UI.Property;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
-using MILEZO.MOB.UI.Common.Adapter;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
 {
@@ -283,7 +282,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
                     Data = e.Data;
                     break;
 
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,
                         Strings.App_OK, null);
                     break;
@@ -304,7 +303,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
                     }
                     break;
 
-                case ResultState.Failure:
+                case ResultState.Error:
                     CreateAndShowAlert(Strings.App_Error_Title, e.ErrData.Message,
                         Strings.App_OK, null);
                     break;

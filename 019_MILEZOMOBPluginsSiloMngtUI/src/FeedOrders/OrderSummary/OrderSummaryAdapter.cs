@@ -79,7 +79,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             int viewType = this.GetItemViewType(position);
-            if (viewType == (int)ViewType.COMPONENT_INFO)
+            if (viewType == (int)ViewType.Custom)
             {
                 var property = GetItem(position);
                 var viewState = GetViewState(property);
@@ -100,14 +100,14 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
 
             vh.ItemView.ContentDescription = property.Metadata.Id;
 
-            // COMPONENT_INFO rows are expected to hold a ComponentInfoProperty bound to an
+            // Custom rows are expected to hold a ComponentInfoProperty bound to an
             // OrderItemInfoItemHolder. Otherwise the casts yield null and the assignments throw.
             var customProperty = property as ComponentInfoProperty;
             vh.TitleText.Text = customProperty.TitleInfo;
             vh.DetailText.Text = customProperty.DetailInfo;
             vh.ValueText.Text = customProperty.ValueInfo;
 
-            vh.ImageRight.Visibility = ViewStates.Gone;
+            vh.ImageRight.Visibility = Android.Views.ViewStates.Gone;
         }
     }
 }

@@ -6,12 +6,10 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using MILEZO.MOB.Core;
-using MILEZO.MOB.Core.ExtensionHelper;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Widget;
 using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder;
-using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.ProductList;
 using Android.Support.V7.Widget;
 using Fragment = Android.Support.V4.App.Fragment;
 using TextView = MILEZO.MOB.UI.Widget.TextView;
@@ -21,7 +19,6 @@ using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders.Property;
 using MILEZO.MOB.UI.Common.Controls.RecycleView.Decoration;
 using MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.Attachments;
-using MILEZO.MOB.UI.Common.Util;
 
 namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
 {
@@ -446,10 +443,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
 
         void HandleRowClicked(int position, ViewType type, IObjProperty property)
         {
-            // Clickable rows do something only for the attachment property, which opens the
-            // attachment list for this order. Other clickable rows are ignored, and every
-            // non-clickable row goes to the base class's row handling.
-            if (type ==  ViewType.PropertyClickable)
+            // Node rows do something only for the attachment property, which opens the
+            // attachment list for this order. Other node rows are ignored, and every
+            // other row goes to the base class's row handling.
+            if (type ==  ViewType.Node)
             {
                 if (property.Metadata.Id == AttachmentProperty.METADATA_ID)
                 {
@@ -555,10 +552,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
         void UpdateOrderByEmailStatus(FeedOrderObjectData data)
         {
             // Status is nullable and is read with Value, so the order must carry a status.
-            switch (data.OrderObj.Status.Value)
+            switch ((MILEZO.Shared.Plugins.FeedMgmt.Web.V1.OrderStatus)data.OrderObj.Status.Value)
             {
-                // None, Rejected and Loaded hide every progress layout for e-mail orders.
-                case MILEZO.Shared.Plugins.FeedMgmt.Web.V1.OrderStatus.None:
+                // Suggested, Rejected and Loaded hide every progress layout for e-mail orders.
+                case MILEZO.Shared.Plugins.FeedMgmt.Web.V1.OrderStatus.Suggested:
                     mStatus4Lyt.Visibility = ViewStates.Gone;
                     mStatus3Lyt.Visibility = ViewStates.Gone;
                     mStatus2Lyt.Visibility = ViewStates.Gone;
@@ -662,10 +659,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
         /// </summary>
         void UpdateOrderByApiStatus(FeedOrderObjectData data)
         {
-            switch (data.OrderObj.Status.Value)
+            switch ((MILEZO.Shared.Plugins.FeedMgmt.Web.V1.OrderStatus)data.OrderObj.Status.Value)
             {
-                // None and Ordered show no progress layout for supplier orders.
-                case MILEZO.Shared.Plugins.FeedMgmt.Web.V1.OrderStatus.None:
+                // Suggested and Ordered show no progress layout for supplier orders.
+                case MILEZO.Shared.Plugins.FeedMgmt.Web.V1.OrderStatus.Suggested:
                     mStatus4Lyt.Visibility = ViewStates.Gone;
                     mStatus3Lyt.Visibility = ViewStates.Gone;
                     mStatus2Lyt.Visibility = ViewStates.Gone;
