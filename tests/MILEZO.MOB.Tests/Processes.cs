@@ -106,6 +106,8 @@ namespace MILEZO.MOB.Tests
         {
             get
             {
+                string root = Environment.GetEnvironmentVariable("MILEZO_REPO");
+                if (!string.IsNullOrEmpty(root)) return root;
                 var folder = new DirectoryInfo(AppContext.BaseDirectory);
                 while (!File.Exists(Path.Combine(folder.FullName, "MILEZO.MOB.slnx"))) folder = folder.Parent;
                 return folder.FullName;
