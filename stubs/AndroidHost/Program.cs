@@ -55,8 +55,8 @@ namespace MILEZO.MOB.Host
                         case "help": Console.WriteLine(Help); continue;
                         case "show": Show(); continue;
                         case "toasts": foreach (string toast in AndroidHost.Toasts) Console.WriteLine("toast: " + toast); continue;
-                        case "click": AndroidHost.Click(Find(words[1])); break;
-                        case "longclick": AndroidHost.LongClick(Find(words[1])); break;
+                        case "click": AndroidHost.Click(Find(line.Trim().Substring(6))); break;
+                        case "longclick": AndroidHost.LongClick(Find(line.Trim().Substring(10))); break;
                         case "type": AndroidHost.TypeText(Find(words[1]), words.Length > 2 ? words[2] : string.Empty); break;
                         case "pick": AndroidHost.Pick(Find(words[1]), int.Parse(words[2])); break;
                         case "back": AndroidHost.Back(); break;
