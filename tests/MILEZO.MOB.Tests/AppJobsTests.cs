@@ -35,6 +35,28 @@ namespace MILEZO.MOB.Tests
         }
 
         [Fact]
+        public void ExitDemoFromTheLeftMenuReturnsToWelcomeAndEmptiesTheDemoFarm()
+        {
+            using (var app = new RunningApp())
+            {
+                app.WaitFor("== WelcomeActivity");
+                app.Do("click welcome_lbl_trydemo");
+                app.WaitFor("House 4 (Layer)");
+                app.Do("home");
+                app.WaitFor("\"Exit Demo\"");
+                app.Do("click text=Exit Demo");
+                app.WaitFor("Do you want to exit the demo?");
+                app.Do("click button1");
+
+                app.WaitFor("== WelcomeActivity");
+                using (var db = new SQLite.SQLiteConnection(Path.Combine(app.DataFolder, "files", "local_3.db")))
+                {
+                    Assert.Equal(0, db.ExecuteScalar<int>("select count(*) from Location"));
+                }
+            }
+        }
+
+        [Fact]
         public void SignInAgainstTheServerSetInTheInitialSettings()
         {
             using (var server = new RunningServer())

@@ -298,7 +298,7 @@ namespace MILEZO.MOB.Data.Property
 
                     vInfo = vDataErrorHelper.GetMobErrorInfo(DataErrorCode.PropertyOutOfRange, MobErrorType.Error);
 
-                    vInfo.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName);
+                    vInfo.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName, Min, Max);
 
                     return vInfo;
                 }

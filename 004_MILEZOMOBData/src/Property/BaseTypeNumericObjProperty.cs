@@ -271,7 +271,7 @@ namespace MILEZO.MOB.Data.Property
                 if (!this.CheckMinMax())
                 {
                     var error = new DataErrorHelper().GetMobErrorInfo(DataErrorCode.PropertyOutOfRange, MobErrorType.Validation);
-                    error.Message = string.Format(Resources.DataStrings.Error_MessagePropertyOutOfRange, this.Metadata.DisplayName);
+                    error.Message = string.Format(Resources.DataStrings.Error_MessagePropertyOutOfRange, this.Metadata.DisplayName, this.Min, this.Max);
                     return error;
                 }
             }

@@ -84,7 +84,7 @@ namespace MILEZO.MOB.Data.Property
                     if (this.Value.Length > this.Max)
                     {
                         var error = new DataErrorHelper().GetMobErrorInfo(DataErrorCode.PropertyExceedMaxLength, MobErrorType.Validation);
-                        error.Message = string.Format(DataStrings.Error_MessagePropertyExceedMaxLength, this.Metadata.DisplayName);
+                        error.Message = string.Format(DataStrings.Error_MessagePropertyExceedMaxLength, this.Metadata.DisplayName, this.Max);
                         return error;
                     }
                 }

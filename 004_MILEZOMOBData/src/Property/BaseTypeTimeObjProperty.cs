@@ -113,7 +113,7 @@ namespace MILEZO.MOB.Data.Property
                 if (this.TimeValue < this.TimeMin || this.TimeValue > this.TimeMax)
                 {
                     var error = new DataErrorHelper().GetMobErrorInfo(DataErrorCode.PropertyOutOfRange, MobErrorType.Validation);
-                    error.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, this.Metadata.DisplayName);
+                    error.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, this.Metadata.DisplayName, this.TimeMin, this.TimeMax);
                     return error;
                 }
             }

@@ -92,7 +92,7 @@ namespace MILEZO.MOB.Data.Masterdata.FeedSuppliers.Property
                 var dataErrorHelper = new DataErrorHelper();
                 // Raised as a warning so that saving is not hard-blocked.
                 err = dataErrorHelper.GetMobErrorInfo<DataErrorCode>(DataErrorCode.PropertyOutOfRange, MobErrorType.Warning);
-                err.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName);
+                err.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName, Min, Max);
                 return err;
             }
             return null;
