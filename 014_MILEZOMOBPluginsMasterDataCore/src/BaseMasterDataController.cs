@@ -118,7 +118,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core
                     // First throws when no record of the selected farm has this id, so an id from
                     // another farm or a deleted record fails the task instead of returning empty
                     // data.
-                    TModel model = (id == null) ? new TModel() : mManager.GetDataQueryBySelectedFarm(unitOfWork).First(d => d.Id == id);
+                    TModel model = (id == null) ? new TModel { FarmId = mAppSettings.SelectedFarm } : mManager.GetDataQueryBySelectedFarm(unitOfWork).First(d => d.Id == id);
 
                     // Data: the manager's properties, bound to the model and initialized from it
                     ModelData data = new ModelData(model);

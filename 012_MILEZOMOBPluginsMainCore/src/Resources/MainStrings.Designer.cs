@@ -1027,7 +1027,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {X} days ago.
+        ///   Looks up a localized string similar to {0} days ago.
         /// </summary>
         public static string LeftMenu_Sync_XDaysAgo {
             get {
@@ -1036,7 +1036,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {X} hours ago.
+        ///   Looks up a localized string similar to {0} hours ago.
         /// </summary>
         public static string LeftMenu_Sync_XHoursAgo {
             get {
@@ -1045,7 +1045,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {X} minutes ago.
+        ///   Looks up a localized string similar to {0} minutes ago.
         /// </summary>
         public static string LeftMenu_Sync_XMinutesAgo {
             get {
@@ -1054,7 +1054,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {X} seconds ago.
+        ///   Looks up a localized string similar to {0} seconds ago.
         /// </summary>
         public static string LeftMenu_Sync_XSecondsAgo {
             get {

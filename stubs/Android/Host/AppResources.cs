@@ -93,7 +93,9 @@ namespace Android.Runtime
 
         internal static IEnumerable<Assembly> AppAssemblies()
         {
-            return AppDomain.CurrentDomain.GetAssemblies().Where(IsAppAssembly);
+            // Only the app loaded beside this stand-in: a process may hold another copy of the app
+            // in another load context, as a device runs each app in a process of its own.
+            return System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(AppResources).Assembly).Assemblies.Where(IsAppAssembly);
         }
 
         private static void HookAssemblyLoad()
@@ -102,7 +104,7 @@ namespace Android.Runtime
             sAssemblyHooked = true;
             AppDomain.CurrentDomain.AssemblyLoad += (sender, args) =>
             {
-                if (IsAppAssembly(args.LoadedAssembly))
+                if (IsAppAssembly(args.LoadedAssembly) && System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(args.LoadedAssembly) == System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(AppResources).Assembly))
                 {
                     lock (sLock)
                     {
