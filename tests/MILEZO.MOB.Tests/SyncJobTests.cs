@@ -49,11 +49,22 @@ namespace MILEZO.MOB.Tests
                     ["id"] = farmId, ["name"] = "Hill farm", ["organizationId"] = organizationId, ["farmType"] = 0, ["timezoneId"] = "UTC", ["country"] = "DE"
                 }));
 
-                string[] app = (string[])IsolatedLoadContext.Run(typeof(SyncJobApp), nameof(SyncJobApp.Run), server.Url, server.Email, server.Password);
+                string folder = Directory.CreateTempSubdirectory("milezo-sync").FullName;
+                try
+                {
+                    string[] app = (string[])IsolatedLoadContext.Run(typeof(SyncJobApp), nameof(SyncJobApp.Run), server.Url, server.Email, server.Password, folder);
 
-                Assert.Equal(new[] { "signed in", farmId, "" }, app.Take(3));
-                JToken house = Send(http, HttpMethod.Get, "locations?farmId=" + farmId, token)["items"].Single();
-                Assert.Equal((app[3], app[4]), ((string)house["id"], (string)house["name"]));
+                    Assert.Equal(new[] { "signed in", farmId, "" }, app.Take(3));
+                    JToken house = Send(http, HttpMethod.Get, "locations?farmId=" + farmId, token)["items"].Single();
+                    Assert.Equal((app[3], app[4]), ((string)house["id"], (string)house["name"]));
+
+                    // A relaunch of the signed-in app reloads its data and goes online by itself.
+                    Assert.Equal("ConnectedOnline", IsolatedLoadContext.Run(typeof(SyncJobApp), nameof(SyncJobApp.Relaunch), folder));
+                }
+                finally
+                {
+                    try { Directory.Delete(folder, true); } catch (IOException) { }
+                }
             }
         }
 
@@ -81,9 +92,8 @@ namespace MILEZO.MOB.Tests
         /// Answers "signed in" (or the sign-in error), the selected farm, the changes left in the
         /// queue with their errors, and the house's id and name.
         /// </summary>
-        public static string[] Run(string serverUrl, string email, string password)
+        public static string[] Run(string serverUrl, string email, string password, string folder)
         {
-            string folder = Directory.CreateTempSubdirectory("milezo-sync").FullName;
             var work = new BlockingCollection<Action>();
             var ui = new Thread(() =>
             {
@@ -143,7 +153,46 @@ namespace MILEZO.MOB.Tests
             {
                 OnUiThread(AndroidHost.Stop);
                 work.CompleteAdding();
-                try { Directory.Delete(folder, true); } catch (IOException) { }
+            }
+        }
+
+        /// <summary>
+        /// Starts the app again on the data folder of a signed-in run, as tapping its icon does, and
+        /// answers the state the connection manager reaches without a new sign-in.
+        /// </summary>
+        public static string Relaunch(string folder)
+        {
+            var work = new BlockingCollection<Action>();
+            new Thread(() =>
+            {
+                while (!work.IsCompleted)
+                {
+                    if (work.TryTake(out Action action, 20)) action();
+                    else AndroidHost.RunPending();
+                }
+            }) { IsBackground = true }.Start();
+            var started = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                AndroidHost.DataDirectory = folder;
+                AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
+                AndroidHost.Start(typeof(MainApplication));
+                AndroidHost.LaunchMainActivity();
+                started.Set();
+            });
+            started.Wait();
+            try
+            {
+                var connection = AppState.Instance.Container.GetInstance<ConnectionManager>();
+                WaitUntil(() => connection.State.Name == ConnectionStateType.ConnectedOnline, "the online state");
+                return connection.State.Name.ToString();
+            }
+            finally
+            {
+                var stopped = new ManualResetEventSlim();
+                work.Add(() => { AndroidHost.Stop(); stopped.Set(); });
+                stopped.Wait();
+                work.CompleteAdding();
             }
         }
 
