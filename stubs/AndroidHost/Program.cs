@@ -12,7 +12,7 @@ namespace MILEZO.MOB.Host
 {
     public static class Program
     {
-        const string Help = "commands: show | click ID | longclick ID | type ID TEXT | pick ID N | menu [ID] | back | home | toasts | help | quit\n" +
+        const string Help = "commands: show | click ID | longclick ID | type ID TEXT | pick ID N | date ID YYYY-MM-DD | menu [ID] | back | home | toasts | help | quit\n" +
                             "ID is a view's id name (as `show` prints it), text=TEXT for the visible view showing that text, or desc=TEXT for the one so described";
 
         public static int Main(string[] args)
@@ -59,6 +59,10 @@ namespace MILEZO.MOB.Host
                         case "longclick": AndroidHost.LongClick(Find(line.Trim().Substring(10))); break;
                         case "type": AndroidHost.TypeText(Find(words[1]), words.Length > 2 ? words[2] : string.Empty); break;
                         case "pick": AndroidHost.Pick(Find(words[1]), int.Parse(words[2])); break;
+                        case "date":
+                            DateTime day = DateTime.ParseExact(words[2], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                            AndroidHost.PickDate((Android.Widget.DatePicker)Find(words[1]), day.Year, day.Month, day.Day);
+                            break;
                         case "back": AndroidHost.Back(); break;
                         case "home": AndroidHost.Home(); break;
                         case "menu":

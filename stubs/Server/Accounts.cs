@@ -57,7 +57,7 @@ namespace Server.Stub
             foreach (string field in ProfileFields)
             {
                 JToken value = body.GetValue(field, StringComparison.OrdinalIgnoreCase);
-                if (value != null)
+                if (value != null && value.Type != JTokenType.Null)
                 {
                     Profile[field] = value.DeepClone();
                 }

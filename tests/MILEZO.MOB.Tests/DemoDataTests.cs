@@ -24,7 +24,7 @@ namespace MILEZO.MOB.Tests
             using (DatabaseUnitOfWork uow = mApp.Get<IDatabaseService>().CreateReadable())
             {
                 var houses = mApp.Get<LocationManager>().GetDataQueryBySelectedFarm(uow).ToList();
-                Assert.Equal(new[] { "House 1 (Broiler)", "House 2 (Turkey)", "House 3 (Duck)", "House 4 (Layer)" }, houses.Select(h => h.Name).OrderBy(n => n));
+                Assert.Equal(new[] { "House 1 (Broiler)", "House 2 (Turkey)", "House 3 (Duck)", "House 4 (Layer)", "House 5 (Breeder)" }, houses.Select(h => h.Name).OrderBy(n => n));
                 Assert.Equal(2, mApp.Get<SiloManager>().GetDataQueryBySelectedFarm(uow).Count());
                 Assert.NotEmpty(mApp.Get<ChickenBroilerDeadBirdManager>().GetDataQueryBySelectedFarm(uow).ToList());
             }

@@ -757,7 +757,7 @@ namespace Android.Support.V4.App
                         f.mParentFragment = mParent;
                         f.mFragmentManager = this;
                         Dispatch(c => c.OnFragmentPreAttached(this, f, host), f);
-                        f.OnAttach(host);
+                        f.OnAttach((Context)host);
                         Dispatch(c => c.OnFragmentAttached(this, f, host), f);
                         if (mParent == null) host.OnAttachFragment(f);
                         if (!f.mIsCreated)

@@ -520,7 +520,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait
    
         private void Adapter_GoToBatchClicked(int position, string locationId, int productionType)
         {
-            var pluginEntry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.Batch);
+            var pluginEntry = PluginEntryHelper.FindEntry(mPluginHost, PluginEntryType.Productions);
             // Opens the batch entry only when both the plugin entry and a location id are present.
             // A house with no id is ignored.
             if (pluginEntry != null && !string.IsNullOrEmpty(locationId))

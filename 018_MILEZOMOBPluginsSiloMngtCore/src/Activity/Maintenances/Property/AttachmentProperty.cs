@@ -31,7 +31,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.Activity.Maintenances.Property
                 Name = METADATA_ID,
                 DisplayName = SiloMngtPropertyStrings.MaintenancePropertyName_Attachment,
                 Unit = new AttachmentCountUnit(),
-                ValueType = DataType.String,
+                ValueType = DataType.Node,
             };
         }
 

@@ -17,9 +17,12 @@ namespace MOB.Common.DB.Helper
             return TimeZoneInfo.Local.Id;
         }
 
+        /// <summary>
+        /// An empty id (no farm selected yet) stands for the device's own zone.
+        /// </summary>
         public TimeZoneInfo FindSystemTimeZoneById(string timeZoneId)
         {
-            return TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
+            return string.IsNullOrEmpty(timeZoneId) ? TimeZoneInfo.Local : TimeZoneInfo.FindSystemTimeZoneById(timeZoneId);
         }
 
         public DateTime ConvertTimeToUtc(DateTime dateTime, TimeZoneInfo sourceTimeZone)
