@@ -122,6 +122,18 @@ namespace MILEZO.MOB.Tests
         }
 
         [Fact]
+        public void SupplierFormRefusesAnEmptyName()
+        {
+            IMasterDataController controller = mApp.Get<MasterDataControllerHelper>().GetController("masterdata/suppliers");
+            ModelData form = Ok(controller.GetDetailData(null)).Data;
+            var name = form.Properties.Single(p => p.Metadata.Id == "name");
+
+            Assert.Equal("Name field is required.", name.Validate()?.Message);
+            name.Value = "Nordland Hatchery";
+            Assert.Null(name.Validate());
+        }
+
+        [Fact]
         public void HouseCleaningShowsInTheHouseLogAndIsCorrectedAndDeleted()
         {
             string house = RunningBatch(ProductionType.Turkey).LocationId;
