@@ -28,7 +28,7 @@ namespace MILEZO.MOB.Common.Plugins
         MasterdataList, ObjectSelection, Activity,
         ExitDemo, DataGenerator, Plugins, FarmAddActivity, FarmEditActivity, LocationAddActivity, LocationEditActivity,
         SiloAddActivity, SiloEditActivity, BroilerAddActivity, BroilerEditActivity, ProductionAddActivity, ProductionEditActivity, FarmDetail, OrganizationDetail,
-        HelpReferences, FarmAssignmentInfo, FARM_MNGT, MoveInActivity
+        FarmAssignmentInfo
     }
 
     public interface IPlugin
