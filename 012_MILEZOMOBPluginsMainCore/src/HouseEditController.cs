@@ -119,7 +119,7 @@ namespace MILEZO.MOB.Plugins.Main.Core
         }
 
         /// <summary>
-        /// Equipment type applies only to Poultry and Pig; it is shown for those and always cleared
+        /// Equipment type applies only to BABYCHICK and GROWER; it is shown for those and always cleared
         /// and marked dirty, so a stale value is never kept.
         /// </summary>
         public void HandleProductionTypeUpdated(ModelData<Location> data)
@@ -128,8 +128,8 @@ namespace MILEZO.MOB.Plugins.Main.Core
             if (prop != null)
             {
                 var visble = (data.Model.ProductionType != null &&
-                       (data.Model.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Poultry ||
-                       data.Model.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Pig));
+                       (data.Model.ProductionType == (int)global::MILEZO.MOB.Api.Locations.ProductionTypeConstants.BABYCHICK ||
+                       data.Model.ProductionType == (int)global::MILEZO.MOB.Api.Locations.ProductionTypeConstants.GROWER));
 
                 prop.Metadata.Visible = visble;
             }
@@ -158,15 +158,15 @@ namespace MILEZO.MOB.Plugins.Main.Core
             var props = mLocationManager.GetPropertyListAndInit(obj);
 
             // The visibility test can be true only inside this branch's excluded types, so here it
-            // always hides the property; Poultry and Pig keep the default.
-            if (obj.ProductionType != (int)global::MILEZO.Shared.Core.Enums.FarmType.Poultry &&
-                obj.ProductionType != (int)global::MILEZO.Shared.Core.Enums.FarmType.Pig)
+            // always hides the property; BABYCHICK and GROWER keep the default.
+            if (obj.ProductionType != (int)global::MILEZO.MOB.Api.Locations.ProductionTypeConstants.BABYCHICK &&
+                obj.ProductionType != (int)global::MILEZO.MOB.Api.Locations.ProductionTypeConstants.GROWER)
             {
                 var prop = props.FirstOrDefault((p) => { return p.Metadata.Id == Property.EquipmentTypeProperty.METADATA_ID; });
                 if (prop != null)
                     prop.Metadata.Visible = (obj.ProductionType != null &&
-                        (obj.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Poultry ||
-                             obj.ProductionType == (int)global::MILEZO.Shared.Core.Enums.FarmType.Pig));
+                        (obj.ProductionType == (int)global::MILEZO.MOB.Api.Locations.ProductionTypeConstants.BABYCHICK ||
+                             obj.ProductionType == (int)global::MILEZO.MOB.Api.Locations.ProductionTypeConstants.GROWER));
             }
 
             return props.Select((p) =>

@@ -3,6 +3,7 @@ using Android.App;
 using Android.Runtime;
 using MILEZO.MOB.Common.Plugins;
 using MILEZO.MOB.Plugins.ActivityLogMngt.UI;
+using MILEZO.MOB.Plugins.Alarms.UI;
 using MILEZO.MOB.Plugins.Assessments.UI;
 using MILEZO.MOB.Plugins.Houses.UI;
 using MILEZO.MOB.Plugins.Main.UI;
@@ -45,6 +46,7 @@ namespace MILEZO.MOB.Droid
                 host.Configure(typeof(AssessmentUIPlugin));
                 host.Configure(typeof(ActivityLogMngtUIPlugin));
                 host.Configure(typeof(MasterDataUIPlugin));
+                host.Configure(typeof(AlarmsUIPlugin));
                 return host;
             });
 

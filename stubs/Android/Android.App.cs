@@ -229,7 +229,8 @@ namespace Android.App
 
         public bool IsDestroyed { get { return LifecycleState == State.Destroyed; } }
 
-        public bool IsChangingConfigurations { get { return false; } }
+        /// <summary>True while the activity is destroyed to be created anew for a configuration change.</summary>
+        public bool IsChangingConfigurations { get; internal set; }
 
         public Window Window { get { return mWindow; } }
 
@@ -259,11 +260,13 @@ namespace Android.App
             }
         }
 
-        private void ApplyOrientation()
+        /// <summary>The configuration takes the orientation this activity requests, else the one the device is held in.</summary>
+        internal void ApplyOrientation()
         {
             Configuration configuration = Resources.Configuration;
             if (mRequestedOrientation == ScreenOrientation.Landscape || mRequestedOrientation == ScreenOrientation.SensorLandscape || mRequestedOrientation == ScreenOrientation.ReverseLandscape) configuration.Orientation = Android.Content.Res.Orientation.Landscape;
             else if (mRequestedOrientation == ScreenOrientation.Portrait || mRequestedOrientation == ScreenOrientation.SensorPortrait || mRequestedOrientation == ScreenOrientation.ReversePortrait) configuration.Orientation = Android.Content.Res.Orientation.Portrait;
+            else configuration.Orientation = AndroidHost.DeviceOrientation;
         }
 
         // ------------------------------------------------------------ lifecycle (the stack calls the Perform methods)
@@ -364,6 +367,11 @@ namespace Android.App
         internal void PerformSaveInstanceState(Bundle outState)
         {
             OnSaveInstanceState(outState);
+        }
+
+        internal void PerformRestoreInstanceState(Bundle savedInstanceState)
+        {
+            OnRestoreInstanceState(savedInstanceState);
         }
 
         internal virtual void PerformStop()

@@ -1,6 +1,7 @@
 // Stand-in for the Android bindings the UI uses (Play services, Firebase, App Center, the sliding-up panel, OxyPlot.Xamarin.Android): only the members this app calls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -19,7 +20,7 @@ namespace Android.Gms.Common
         public const int ServiceDisabled = 3;
     }
 
-    /// <summary>This device has no Google Play services.</summary>
+    /// <summary>This device has Google Play services: Firebase tokens and messages come through the stand-ins below.</summary>
     public class GoogleApiAvailability : Java.Lang.Object
     {
         private static readonly GoogleApiAvailability sInstance = new GoogleApiAvailability();
@@ -28,7 +29,7 @@ namespace Android.Gms.Common
 
         public int IsGooglePlayServicesAvailable(Context context)
         {
-            return ConnectionResult.ServiceMissing;
+            return ConnectionResult.Success;
         }
 
         public bool IsUserResolvableError(int errorCode)
@@ -40,21 +41,59 @@ namespace Android.Gms.Common
 
 namespace Firebase.Iid
 {
-    /// <summary>Without Play services no instance id token is issued.</summary>
+    /// <summary>
+    /// The instance id of the app on this device. Asked for a token while it has none, it returns null
+    /// and issues one in the background, then tells the app's instance-id service (the one filtering
+    /// com.google.firebase.INSTANCE_ID_EVENT) through OnTokenRefresh, as Play services do.
+    /// </summary>
     public sealed class FirebaseInstanceId : Java.Lang.Object
     {
+        internal const string InstanceIdEvent = "com.google.firebase.INSTANCE_ID_EVENT";
+
         private static readonly FirebaseInstanceId sInstance = new FirebaseInstanceId();
+
+        private string mToken;
+        private bool mIssuing;
 
         public static FirebaseInstanceId Instance { get { return sInstance; } }
 
-        public string Token { get { return null; } }
+        public string Token
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (mToken != null || mIssuing) return mToken;
+                    mIssuing = true;
+                }
+                Issue();
+                return null;
+            }
+        }
 
+        /// <summary>Issues a new token on a worker thread and tells the app's instance-id service.</summary>
+        internal System.Threading.Tasks.Task Issue()
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                lock (this)
+                {
+                    mToken = Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(24)).Replace('+', '-').Replace('/', '_');
+                    mIssuing = false;
+                }
+                var service = (FirebaseInstanceIdService)Firebase.AppServices.Find(typeof(FirebaseInstanceIdService), InstanceIdEvent);
+                if (service != null) service.OnTokenRefresh();
+            });
+        }
+
+        /// <summary>Drops the token; the next ask issues a new one.</summary>
         public void DeleteInstanceId()
         {
+            lock (this) mToken = null;
         }
     }
 
-    /// <summary>Told of a new token by the platform; this device issues none.</summary>
+    /// <summary>Told of a new token by the platform.</summary>
     public abstract class FirebaseInstanceIdService : Service
     {
         public virtual void OnTokenRefresh()
@@ -63,13 +102,54 @@ namespace Firebase.Iid
     }
 }
 
+namespace Firebase
+{
+    /// <summary>The app's services that Play services start by intent action.</summary>
+    internal static class AppServices
+    {
+        internal static Service Find(Type baseType, string action)
+        {
+            foreach (System.Reflection.Assembly assembly in AppResources.AppAssemblies())
+            {
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                Type type = types.FirstOrDefault(t => baseType.IsAssignableFrom(t) && !t.IsAbstract
+                    && t.GetCustomAttributes(typeof(IntentFilterAttribute), false).Cast<IntentFilterAttribute>().Any(f => f.Actions.Contains(action)));
+                if (type != null) return ServiceHost.Get(type);
+            }
+            return null;
+        }
+    }
+}
+
 namespace Firebase.Messaging
 {
-    /// <summary>Receives push messages; this device receives none.</summary>
+    /// <summary>Receives push messages.</summary>
     public abstract class FirebaseMessagingService : Service
     {
         public virtual void OnMessageReceived(RemoteMessage message)
         {
+        }
+    }
+
+    /// <summary>
+    /// What the messaging servers do for this device, for the host: a data message is handed to the
+    /// app's messaging service (the one filtering com.google.firebase.MESSAGING_EVENT) on a worker thread.
+    /// </summary>
+    public static class PushChannel
+    {
+        public static void Deliver(IDictionary<string, string> data)
+        {
+            var service = (FirebaseMessagingService)Firebase.AppServices.Find(typeof(FirebaseMessagingService), "com.google.firebase.MESSAGING_EVENT");
+            if (service == null) throw new InvalidOperationException("the app has no messaging service");
+            System.Threading.Tasks.Task.Run(() => service.OnMessageReceived(new RemoteMessage(data))).Wait();
+        }
+
+        /// <summary>The servers rotate this app's token (as they may at any time): a new one goes to the app's instance-id service.</summary>
+        public static void RefreshToken()
+        {
+            Firebase.Iid.FirebaseInstanceId.Instance.Issue().Wait();
         }
     }
 
@@ -309,6 +389,18 @@ namespace OxyPlot.Xamarin.Android
         public void SetCursorType(CursorType cursorType) { }
 
         public void SetClipboardText(string text) { }
+
+        /// <summary>What the chart holds, for the host: each series' title and number of points.</summary>
+        internal string Describe()
+        {
+            if (mModel == null) return "no chart";
+            return "chart " + string.Join("|", mModel.Series.Select(s =>
+            {
+                var points = s as global::OxyPlot.Series.DataPointSeries;
+                int count = points == null ? 0 : points.ItemsSource != null ? points.ItemsSource.Cast<object>().Count() : points.Points.Count;
+                return s.Title + " " + count + " points";
+            }));
+        }
     }
 
     /// <summary>A render context over a canvas: measures text, draws nothing.</summary>

@@ -12,8 +12,8 @@ namespace MILEZO.MOB.Host
 {
     public static class Program
     {
-        const string Help = "commands: show | click ID | longclick ID | type ID TEXT | pick ID N | date ID YYYY-MM-DD | menu [ID] | back | home | toasts | help | quit\n" +
-                            "ID is a view's id name (as `show` prints it), text=TEXT for the visible view showing that text, or desc=TEXT for the one so described";
+        const string Help = "commands: show | click ID | longclick ID | swipe ID | drag ID TO-ID | type ID TEXT | pick ID N | date ID YYYY-MM-DD | time ID HH:mm | menu [ID] | back | home | rotate | toasts | intents | push token | push KEY=VALUE;... | notification [N] | help | quit\n" +
+                            "ID is a view's id name (as `show` prints it), text=TEXT for the visible view showing that text, or desc=TEXT for the one so described; ID#N is the Nth such view";
 
         public static int Main(string[] args)
         {
@@ -57,14 +57,50 @@ namespace MILEZO.MOB.Host
                         case "toasts": foreach (string toast in AndroidHost.Toasts) Console.WriteLine("toast: " + toast); continue;
                         case "click": AndroidHost.Click(Find(line.Trim().Substring(6))); break;
                         case "longclick": AndroidHost.LongClick(Find(line.Trim().Substring(10))); break;
+                        case "swipe": AndroidHost.Swipe(Find(line.Trim().Substring(6))); break;
+                        case "drag": AndroidHost.Drag(Find(words[1]), Find(words[2])); break;
                         case "type": AndroidHost.TypeText(Find(words[1]), words.Length > 2 ? words[2] : string.Empty); break;
                         case "pick": AndroidHost.Pick(Find(words[1]), int.Parse(words[2])); break;
                         case "date":
                             DateTime day = DateTime.ParseExact(words[2], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
                             AndroidHost.PickDate((Android.Widget.DatePicker)Find(words[1]), day.Year, day.Month, day.Day);
                             break;
+                        case "time":
+                            TimeSpan clock = TimeSpan.ParseExact(words[2], "hh\\:mm", System.Globalization.CultureInfo.InvariantCulture);
+                            AndroidHost.PickTime((Android.Widget.TimePicker)Find(words[1]), clock.Hours, clock.Minutes);
+                            break;
+                        case "intents": foreach (var intent in AndroidHost.ExternalIntents) Console.WriteLine("intent: " + intent.Action + " " + intent.Data); continue;
                         case "back": AndroidHost.Back(); break;
                         case "home": AndroidHost.Home(); break;
+                        case "rotate": AndroidHost.Rotate(); break;
+                        case "push":
+                            // "push token": the messaging servers give the app a new token. Else a data message from them, e.g.
+                            // push version=1;type=order;message=Hi;extra=FARM;ORDER (a piece without '=' belongs to the value before it).
+                            if (line.Trim() == "push token")
+                            {
+                                Firebase.Messaging.PushChannel.RefreshToken();
+                                break;
+                            }
+                            var message = new System.Collections.Generic.Dictionary<string, string>();
+                            string key = null;
+                            foreach (string piece in (words.Length > 1 ? line.Trim().Substring(5) : string.Empty).Split(';'))
+                            {
+                                int eq = piece.IndexOf('=');
+                                if (eq > 0) message[key = piece.Substring(0, eq)] = piece.Substring(eq + 1);
+                                else if (key != null) message[key] += ";" + piece;
+                            }
+                            Firebase.Messaging.PushChannel.Deliver(message);
+                            break;
+                        case "notification":
+                            // Lists the notifications on the device, or opens (taps) the Nth one.
+                            var notifications = AndroidHost.Notifications;
+                            if (words.Length == 1)
+                            {
+                                for (int i = 0; i < notifications.Count; i++) Console.WriteLine("notification " + i + ": " + notifications[i]);
+                                continue;
+                            }
+                            AndroidHost.OpenNotification(notifications[int.Parse(words[1])]);
+                            break;
                         case "menu":
                             if (words.Length == 1)
                             {
@@ -126,10 +162,12 @@ namespace MILEZO.MOB.Host
         static View Find(string id)
         {
             View root = AndroidHost.TopWindowView ?? throw new InvalidOperationException("nothing on screen");
+            int hash = id.LastIndexOf('#'), nth = 1;
+            if (hash > 0 && int.TryParse(id.Substring(hash + 1), out nth)) id = id.Substring(0, hash); else nth = 1;
             var visible = AndroidHost.Walk(root).Where(AndroidHost.IsVisible);
-            View view = id.StartsWith("text=") ? visible.FirstOrDefault(v => v is Android.Widget.TextView t && t.Text == id.Substring(5))
-                : id.StartsWith("desc=") ? visible.FirstOrDefault(v => v.ContentDescription == id.Substring(5))
-                : visible.FirstOrDefault(v => v.Id == AndroidHost.ResourceId("id", id));
+            View view = (id.StartsWith("text=") ? visible.Where(v => v is Android.Widget.TextView t && t.Text == id.Substring(5))
+                : id.StartsWith("desc=") ? visible.Where(v => v.ContentDescription == id.Substring(5))
+                : visible.Where(v => v.Id == AndroidHost.ResourceId("id", id))).Skip(nth - 1).FirstOrDefault();
             return view ?? throw new InvalidOperationException("no visible view " + id);
         }
     }

@@ -22,6 +22,16 @@ namespace Server.Stub
         private const int OrderOrdered = 2;
         private static readonly Dictionary<string, int> OrderSteps = new Dictionary<string, int> { ["confirmed"] = 3, ["delivered"] = 5, ["rejected"] = 6 };
 
+        /// <summary>
+        /// Fields that the feed-supplier and component answers always carry (not nullable there): a
+        /// record sent without them is stored with the server's defaults.
+        /// </summary>
+        private static readonly Dictionary<string, JObject> Defaults = new Dictionary<string, JObject>
+        {
+            ["masterdata/feedsuppliers"] = new JObject { ["selfProduced"] = false, ["enableFeedOrder"] = false, ["autoAccept"] = false },
+            ["masterdata/components"] = new JObject { ["category"] = 0, ["percentageOfWheat"] = 0m, ["coccidiostat"] = 0 }
+        };
+
         private readonly Dictionary<string, (byte[] Content, string Type)> mFiles = new Dictionary<string, (byte[], string)>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> mDevices = new Dictionary<string, string>();
 
@@ -60,7 +70,7 @@ namespace Server.Stub
                     {
                         mStore.Update(order, body, caller.Id);
                         SetOrderStatus(order, OrderSteps[orderStep.Groups[1].Value]);
-                        result = Ok(order);
+                        result = Ok(WithAttachments("feedmanagement/orders", order));
                     }
                 }
             }
@@ -162,6 +172,7 @@ namespace Server.Stub
             string json = null;
             byte[] file = null;
             string fileType = null;
+            string fileName = null;
             var reader = new MultipartReader(HeaderUtilities.RemoveQuotes(contentType.Boundary).Value, ctx.Request.Body);
             for (MultipartSection section = await reader.ReadNextSectionAsync(); section != null; section = await reader.ReadNextSectionAsync())
             {
@@ -173,6 +184,7 @@ namespace Server.Stub
                     {
                         file = buffer.ToArray();
                         fileType = section.ContentType;
+                        fileName = HeaderUtilities.RemoveQuotes(disposition.FileName.HasValue ? disposition.FileName : disposition.FileNameStar).Value;
                     }
                     else
                     {
@@ -196,6 +208,7 @@ namespace Server.Stub
                 ResourceStore.Set(entry.Data, "path", link);
                 ResourceStore.Set(entry.Data, "thumbnail", link);
                 ResourceStore.Set(entry.Data, "linkExpiryTicks", DateTime.MaxValue.Ticks);
+                ResourceStore.Set(entry.Data, "fileName", fileName);
                 mFiles[id] = (file, string.IsNullOrEmpty(fileType) ? "application/octet-stream" : fileType);
                 return Ok(entry);
             }
@@ -222,6 +235,59 @@ namespace Server.Stub
             }
             ctx.Response.ContentType = file.Type;
             await ctx.Response.Body.WriteAsync(file.Content, 0, file.Content.Length);
+        }
+
+        private static void SetDefaults(string path, JObject data)
+        {
+            if (Defaults.TryGetValue(path, out JObject defaults))
+            {
+                foreach (JProperty field in defaults.Properties().Where(f => ResourceStore.GetString(data, f.Name) == null))
+                {
+                    ResourceStore.Set(data, field.Name, field.Value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An order as the client reads it: with its attachments (the files stored with the order's
+        /// id as objectId, e.g. the supplier's delivery notes) as OrderAttachmentResponse.
+        /// </summary>
+        private JToken WithAttachments(string path, Entry entry)
+        {
+            JObject data = (JObject)entry.Data.DeepClone();
+            if (path == "feedmanagement/orders")
+            {
+                string id = ResourceStore.GetString(entry.Data, "id");
+                data["attachments"] = new JArray(mStore.All("attachments")
+                    .Where(e => ResourceStore.Matches(e.Data, "objectId", id) && !ResourceStore.Matches(e.Data, "isDeleted", "True") && mFiles.ContainsKey(ResourceStore.GetString(e.Data, "id")))
+                    .OrderBy(e => e.Tick)
+                    .Select(e => new JObject
+                    {
+                        ["caption"] = e.Data.GetValue("caption", StringComparison.OrdinalIgnoreCase),
+                        ["fileName"] = ResourceStore.GetString(e.Data, "fileName"),
+                        ["type"] = mFiles[ResourceStore.GetString(e.Data, "id")].Type,
+                        ["size"] = mFiles[ResourceStore.GetString(e.Data, "id")].Content.Length.ToString(CultureInfo.InvariantCulture),
+                        ["url"] = ResourceStore.GetString(e.Data, "path"),
+                        ["expiryTicks"] = e.Data.GetValue("linkExpiryTicks", StringComparison.OrdinalIgnoreCase)
+                    }));
+            }
+            return data;
+        }
+
+        /// <summary>
+        /// A new order takes the supplier's link to the feed-management system and its customer
+        /// numbers from the farm's feed supplier record.
+        /// </summary>
+        private void JoinSupplier(Entry order)
+        {
+            Entry supplier = mStore.Find("masterdata/feedsuppliers", ResourceStore.GetString(order.Data, "feedSupplierId"));
+            foreach (string field in new[] { "fmSupplierId", "customerNumber", "cooperativeNumber" })
+            {
+                if (supplier != null && ResourceStore.GetString(order.Data, field) == null && ResourceStore.GetString(supplier.Data, field) != null)
+                {
+                    ResourceStore.Set(order.Data, field, supplier.Data.GetValue(field, StringComparison.OrdinalIgnoreCase));
+                }
+            }
         }
 
         private void SetOrderStatus(Entry order, int status)

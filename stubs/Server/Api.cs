@@ -177,7 +177,7 @@ namespace Server.Stub
                     }
                     else if (method == "GET")
                     {
-                        result = Ok(entry);
+                        result = Ok(WithAttachments(collection, entry));
                     }
                     else if (method == "PUT")
                     {
@@ -188,7 +188,8 @@ namespace Server.Stub
                         else
                         {
                             mStore.Update(entry, data, caller.Id);
-                            result = Ok(entry);
+                            SetDefaults(collection, entry.Data);
+                            result = Ok(WithAttachments(collection, entry));
                         }
                     }
                     else
@@ -210,7 +211,8 @@ namespace Server.Stub
         private JObject List(string path, Dictionary<string, string> query, Account caller)
         {
             long lastUpdated = ParseLong(query, "lastUpdated") ?? 0;
-            var filters = query.Where(q => !ListParameters.Contains(q.Key)).ToList();
+            // An empty parameter (organizationId= of a user-wide list) filters nothing, as a server binds it to null.
+            var filters = query.Where(q => !ListParameters.Contains(q.Key) && q.Value != "").ToList();
             List<Entry> entries = Scoped(path, caller)
                 .Where(e => e.Tick > lastUpdated && filters.All(f => ResourceStore.Matches(e.Data, f.Key, f.Value)))
                 .OrderBy(e => e.Tick)
@@ -265,8 +267,20 @@ namespace Server.Stub
             {
                 return Error(400, ErrorCodes.DuplicateEntity, "A resource with this id exists already.");
             }
+            SetDefaults(path, entry.Data);
+            if (new[] { "broiler/", "turkey/", "duck/", "layercommercial/", "production/" }.Any(path.StartsWith) && ResourceStore.GetString(entry.Data, "sourceType") == null)
+            {
+                // A production record posted without its source was entered in the app (SourceType FarmBookPro).
+                ResourceStore.Set(entry.Data, "sourceType", 1);
+            }
+            if (path == "organizations/users" && ResourceStore.GetString(entry.Data, "userId") == null && mAccounts.ByEmail(ResourceStore.GetString(entry.Data, "email")) is Account member)
+            {
+                // A member invited by the e-mail address of an account is that account's member.
+                ResourceStore.Set(entry.Data, "userId", member.Id);
+            }
             if (path == "feedmanagement/orders")
             {
+                JoinSupplier(entry);
                 SetOrderStatus(entry, OrderOrdered);
             }
             return Ok(entry);

@@ -128,14 +128,15 @@ namespace Server.Stub
         }
 
         /// <summary>
-        /// Puts the sent fields over the stored ones (the id stays).
+        /// Puts the sent fields over the stored ones (the id stays). The client sends an update with
+        /// only its changed fields set and the others null, so a null leaves the stored value.
         /// </summary>
         public void Update(Entry entry, JObject body, string userId)
         {
             JObject data = Normalize(body);
             foreach (JProperty property in data.Properties())
             {
-                if (property.Name != "id")
+                if (property.Name != "id" && property.Value.Type != JTokenType.Null)
                 {
                     Set(entry.Data, property.Name, property.Value);
                 }

@@ -103,7 +103,7 @@ namespace MILEZO.MOB.Tests
         public void PluginHostHoldsEveryUiPluginAndSupportsOnlyTheShownOnes()
         {
             var host = mApp.Get<PluginHost>();
-            Assert.Equal(new[] { "ActivityLogCore", "AssessmentCore", "HousesCore", "MainCore", "MasterDataCore", "ProductionsCore", "SiloCore" },
+            Assert.Equal(new[] { "ActivityLogCore", "AlarmCore", "AssessmentCore", "HousesCore", "MainCore", "MasterDataCore", "ProductionsCore", "SiloCore" },
                 host.Plugins.Values.Select(p => p.Name).OrderBy(n => n));
 
             IPlugin masterData = host.Plugins["MasterDataCore"];
@@ -111,14 +111,14 @@ namespace MILEZO.MOB.Tests
             {
                 masterData.SupportedState = PluginState.Hidden;
                 var supported = host.GetSupportedPlugins();
-                Assert.Equal(6, supported.Count);
+                Assert.Equal(7, supported.Count);
                 Assert.DoesNotContain("MasterDataCore", supported.Keys);
             }
             finally
             {
                 masterData.SupportedState = PluginState.Shown;
             }
-            Assert.Equal(7, host.GetSupportedPlugins().Count);
+            Assert.Equal(8, host.GetSupportedPlugins().Count);
         }
 
         [Fact]

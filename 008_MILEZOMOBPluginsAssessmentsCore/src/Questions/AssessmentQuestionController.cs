@@ -176,8 +176,8 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Questions
                             }
                             else
                             {
-                                // Start by getting the first answer group id
-                                nextAnswerGroupId = answerGroups.ElementAt(0).GroupId;
+                                // No current group means a new bird: it gets no group id here, so
+                                // GetData starts a new group rather than reopening the first bird.
                             }
                         }
                     }

@@ -34,10 +34,14 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
 
         public override Android.Support.V4.App.Fragment GetItem(int position)
         {
-            // FragmentPagerAdapter keeps fragments it has already made, so later data changes do
-            // not reach pages created earlier.
+            // FragmentPagerAdapter keeps fragments it has already made under their item id, so each
+            // data load gets new item ids (GetItemId) and every page is made again (GetItemPosition).
             return AssessmentGradePageFragment.NewInstance(Datas.Results[position]);
         }
+
+        public override long GetItemId(int position) => ((long)(Datas?.GetHashCode() ?? 0) << 16) + position;
+
+        public override int GetItemPosition(Java.Lang.Object @object) => PositionNone;
 
         public override Java.Lang.ICharSequence GetPageTitleFormatted(int position)
         {

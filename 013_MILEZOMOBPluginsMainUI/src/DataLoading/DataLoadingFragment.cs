@@ -609,6 +609,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.DataLoading
                     if (userManager.IsSignIn == true &&
                         appSettings.EssentialDataLoaded == true)
                     {
+                        // The screen is left once: ConnectedOffline and ConnectedOnline follow each
+                        // other, and a second pass would open the start screen again after the
+                        // awaited menu lookup, over "tell me more" and from a detached fragment.
+                        mController.ConnectionStateChanged -= Controller_ConnectionStateChanged;
                         // Normal mode goes on to farm setup or the default menu item. Any other
                         // mode just finishes, going back to the caller.
                         if (mType == DataLoadingActivity.BUNDLE_TYPE_NORMAL)

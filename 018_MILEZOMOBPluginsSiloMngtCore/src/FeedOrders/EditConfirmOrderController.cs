@@ -260,6 +260,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
                 ComponentInfoProperty property = new ComponentInfoProperty(i.ToString(), componentIdProperty, siloIdProperty, amountProperty);
                 property.Obj = orderItemObj;
                 property.Initialize();
+                // The edit list (PropertyListEditAdapter) shows its custom item row only for Custom2.
+                property.Metadata.ValueType = DataType.Custom2;
 
                 propertyList.Add(property);
                 i++;

@@ -46,11 +46,11 @@ namespace MILEZO.Shared.Plugins.Assessment.Grader
         public GraderResult CalculateDetail(int order, int selectionValue, int sampleCount, int gradeCount)
         {
             // Truncates toward zero, so 7 of 30 gives 23.33 and becomes 23. A sampleCount of 0
-            // makes the float division produce infinity or NaN, and the int cast of that value is
+            // makes the division produce infinity or NaN, and the int cast of that value is
             // not defined.
             var result = new GraderResult
             {
-                GradePercentage = (int)(((float)gradeCount / sampleCount) * 100)
+                GradePercentage = (int)((double)gradeCount * 100 / sampleCount)
             };
 
             // Grade 0 is always Good, whatever the percentage.

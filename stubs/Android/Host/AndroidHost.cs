@@ -9,6 +9,8 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
+using Android.Support.V7.Widget;
+using Android.Support.V7.Widget.Helper;
 
 namespace Android.App
 {
@@ -58,6 +60,9 @@ namespace Android.App
 
         /// <summary>The device's Android id (Settings.Secure.AndroidId).</summary>
         public static string DeviceId { get; set; } = "0123456789abcdef";
+
+        /// <summary>How the device is held: the orientation of every activity that requests none. Changed by Rotate.</summary>
+        public static Android.Content.Res.Orientation DeviceOrientation { get; private set; } = Android.Content.Res.Orientation.Portrait;
 
         /// <summary>The application theme ([Application(Theme = ...)]), as a style name.</summary>
         internal static string ApplicationThemeName { get; private set; }
@@ -270,6 +275,8 @@ namespace Android.App
             if (pager != null) parts.Add("page " + pager.CurrentItem + (pager.Adapter != null ? "/" + pager.Adapter.Count : string.Empty));
             var tabs = view as Android.Support.Design.Widget.TabLayout;
             if (tabs != null) parts.Add("tabs " + string.Join("|", tabs.TabTexts()) + " selected " + tabs.SelectedTabPosition);
+            var plot = view as OxyPlot.Xamarin.Android.PlotView;
+            if (plot != null) parts.Add(plot.Describe());
             var recycler = view as Android.Support.V7.Widget.RecyclerView;
             if (recycler != null && recycler.GetAdapter() != null) parts.Add("rows " + recycler.GetAdapter().ItemCount);
             var list = view as AdapterView;
@@ -306,6 +313,42 @@ namespace Android.App
                 }
             }
             return false;
+        }
+
+        /// <summary>Swipes the list row holding a view off to the left, over a list with an ItemTouchHelper.</summary>
+        public static void Swipe(View view)
+        {
+            ItemTouchHelper helper = TouchHelperOf(view, out RecyclerView list, out RecyclerView.ViewHolder holder);
+            bool swiped = false;
+            Act(() => swiped = helper.Swipe(holder, ItemTouchHelper.Left));
+            if (!swiped) throw new InvalidOperationException("the row of " + view + " does not swipe");
+        }
+
+        /// <summary>Drags the list row holding a view onto the place of the row holding target, one row at a time, and lets go.</summary>
+        public static void Drag(View view, View target)
+        {
+            ItemTouchHelper helper = TouchHelperOf(view, out RecyclerView list, out RecyclerView.ViewHolder holder);
+            int at = holder.AdapterPosition, to = list.FindContainingViewHolder(target).AdapterPosition;
+            bool moved = true;
+            while (moved && at != to)
+            {
+                int from = at, next = at + Math.Sign(to - at);
+                Act(() => moved = helper.DragOver(from, next));
+                if (moved) at = next;
+            }
+            int drop = at;
+            Act(() => helper.Drop(drop));
+        }
+
+        private static ItemTouchHelper TouchHelperOf(View view, out RecyclerView list, out RecyclerView.ViewHolder holder)
+        {
+            RequireActionable(view);
+            list = null;
+            for (View v = view.Parent as View; v != null && list == null; v = v.Parent as View) list = v as RecyclerView;
+            holder = list == null ? null : list.FindContainingViewHolder(view);
+            ItemTouchHelper helper = list == null ? null : list.Decorations.OfType<ItemTouchHelper>().FirstOrDefault();
+            if (holder == null || helper == null) throw new InvalidOperationException(view + " is no row of a list that takes swipes or drags");
+            return helper;
         }
 
         /// <summary>Types text into a field: it takes the focus, its text is replaced (the text watchers are told).</summary>
@@ -436,6 +479,18 @@ namespace Android.App
                 up.IsTracking = down.IsTracking;
                 top.OnKeyUp(Keycode.Back, up);
             });
+        }
+
+        /// <summary>
+        /// Turns the device (to the other orientation when none is given). The top activity, unless it
+        /// requests an orientation, is created anew with its saved state, or gets OnConfigurationChanged
+        /// where its [Activity] declares ConfigurationChanges for orientation; the activities below follow
+        /// when they come back to the top.
+        /// </summary>
+        public static void Rotate(Android.Content.Res.Orientation? orientation = null)
+        {
+            DeviceOrientation = orientation ?? (DeviceOrientation == Android.Content.Res.Orientation.Landscape ? Android.Content.Res.Orientation.Portrait : Android.Content.Res.Orientation.Landscape);
+            Act(ActivityStack.ApplyDeviceOrientation);
         }
 
         /// <summary>Opens a posted notification (starts its content intent).</summary>
@@ -581,6 +636,8 @@ namespace Android.App
             public Android.Support.V4.App.Fragment ResultWho;
             public int RequestCode = -1;
             public bool NoHistory;
+            public Android.Content.Res.Orientation Orientation;
+            public Bundle SavedState;
             public readonly List<Action<Activity>> PendingResults = new List<Action<Activity>>();
         }
 
@@ -813,20 +870,54 @@ namespace Android.App
             foreach (Record old in cleared) Destroy(old, true);
         }
 
-        private static void Create(Record record)
+        private static void Create(Record record, Bundle savedInstanceState = null)
         {
             Activity activity = (Activity)Activator.CreateInstance(record.Type);
             record.Activity = activity;
             activity.Attach(AndroidHost.Application, record.Intent);
-            activity.PerformCreate(null);
+            activity.PerformCreate(savedInstanceState);
             if (activity.IsFinishing)
             {
                 // Finished in OnCreate: it never shows.
                 return;
             }
             activity.PerformStart();
-            activity.PerformPostCreate(null);
+            if (savedInstanceState != null) activity.PerformRestoreInstanceState(savedInstanceState);
+            activity.PerformPostCreate(savedInstanceState);
             Resume(record);
+        }
+
+        /// <summary>The device was turned: the top activity takes the new orientation.</summary>
+        internal static void ApplyDeviceOrientation()
+        {
+            Record top;
+            lock (sStack) top = sStack.LastOrDefault(r => r.Activity != null && !r.Activity.IsFinishing);
+            if (top != null && top.Activity.LifecycleState == Activity.State.Resumed && !TakeConfiguration(top)) Relaunch(top);
+        }
+
+        /// <summary>
+        /// Gives an activity the orientation of the moment; false when that changed it and its [Activity]
+        /// does not declare ConfigurationChanges for orientation (it must be created anew).
+        /// </summary>
+        private static bool TakeConfiguration(Record record)
+        {
+            record.Activity.ApplyOrientation();
+            Android.Content.Res.Configuration configuration = Android.Content.Res.Resources.App.Configuration;
+            if (configuration.Orientation == record.Orientation) return true;
+            var attribute = (ActivityAttribute)Attribute.GetCustomAttribute(record.Type, typeof(ActivityAttribute), false);
+            if (attribute == null || (attribute.ConfigurationChanges & Android.Content.PM.ConfigChanges.Orientation) == 0) return false;
+            record.Orientation = configuration.Orientation;
+            record.Activity.OnConfigurationChanged(new Android.Content.Res.Configuration(configuration));
+            return true;
+        }
+
+        /// <summary>Destroys an activity for a configuration change and creates a new one from its intent and saved state.</summary>
+        private static void Relaunch(Record record)
+        {
+            record.Activity.IsChangingConfigurations = true;
+            Stop(record);
+            Destroy(record, false);
+            Create(record, record.SavedState);
         }
 
         private static void Resume(Record record)
@@ -836,6 +927,7 @@ namespace Android.App
             record.PendingResults.Clear();
             if (activity.IsFinishing) return;
             activity.PerformResume();
+            record.Orientation = Android.Content.Res.Resources.App.Configuration.Orientation;
         }
 
         private static void Stop(Record record)
@@ -844,7 +936,8 @@ namespace Android.App
             if (activity == null || activity.LifecycleState == Activity.State.Stopped || activity.LifecycleState == Activity.State.Destroyed) return;
             if (activity.LifecycleState == Activity.State.Resumed) activity.PerformPause();
             activity.PerformStop();
-            activity.PerformSaveInstanceState(new Bundle());
+            record.SavedState = new Bundle();
+            activity.PerformSaveInstanceState(record.SavedState);
         }
 
         private static void Destroy(Record record, bool finishing)
@@ -898,8 +991,15 @@ namespace Android.App
                 }
                 else if (next.Activity.LifecycleState != Activity.State.Resumed)
                 {
-                    if (next.Activity.LifecycleState == Activity.State.Stopped) next.Activity.PerformRestart();
-                    Resume(next);
+                    if (!TakeConfiguration(next))
+                    {
+                        Relaunch(next);
+                    }
+                    else
+                    {
+                        if (next.Activity.LifecycleState == Activity.State.Stopped) next.Activity.PerformRestart();
+                        Resume(next);
+                    }
                 }
             }
             else if (record.ResultTo != null && record.ResultTo.Activity != null && record.ResultTo.Activity.LifecycleState == Activity.State.Resumed)
@@ -915,6 +1015,8 @@ namespace Android.App
             var support = activity as Android.Support.V4.App.FragmentActivity;
             if (fragment != null && support != null)
             {
+                // The caller's activity was created anew meanwhile: its restored fragment takes the result.
+                if (fragment.mHost == null) fragment = support.SupportFragmentManager.FindByIndex(fragment.mIndex) ?? fragment;
                 support.DispatchFragmentResult(fragment, requestCode, resultCode, data);
                 return;
             }

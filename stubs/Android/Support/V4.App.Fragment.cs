@@ -33,6 +33,7 @@ namespace Android.Support.V4.App
         internal bool mFromLayout;
         internal bool mInLayout;
         internal bool mIsCreated;
+        internal bool mRestored;
         internal int mBackStackNesting;
         internal FragmentActivity mHost;
         internal FragmentManager mFragmentManager;
@@ -241,6 +242,7 @@ namespace Android.Support.V4.App
 
         internal void PerformCreate(Bundle savedInstanceState)
         {
+            if (savedInstanceState != null && savedInstanceState.ContainsKey(FragmentManager.StateKey)) ChildFragmentManager.RestoreAllState(savedInstanceState);
             if (mChildFragmentManager != null) mChildFragmentManager.NoteStateNotSaved();
             mState = Created;
             OnCreate(savedInstanceState);
@@ -394,6 +396,9 @@ namespace Android.Support.V4.App
     public class FragmentManager : Java.Lang.Object
     {
         public const int PopBackStackInclusive = 1;
+
+        /// <summary>The key of the saved fragments in an activity's (or parent fragment's) saved state.</summary>
+        internal const string StateKey = "android:support:fragments";
 
         private readonly FragmentActivity mActivityHost;
         private readonly Fragment mParent;
@@ -779,7 +784,7 @@ namespace Android.Support.V4.App
                             if (f.mContainerId != 0)
                             {
                                 container = FindContainer(f.mContainerId);
-                                if (container == null) throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + f.mContainerId.ToString("x") + " (" + Android.App.AndroidHost.ResourceName(f.mContainerId) + ") for fragment " + f);
+                                if (container == null && !f.mRestored) throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + f.mContainerId.ToString("x") + " (" + Android.App.AndroidHost.ResourceName(f.mContainerId) + ") for fragment " + f);
                             }
                             f.mContainer = container;
                             Bundle state = f.mSavedFragmentState;
@@ -903,13 +908,58 @@ namespace Android.Support.V4.App
         {
             ExecutePendingTransactions();
             IsStateSaved = true;
+            var saved = new List<IParcelable>();
             foreach (Fragment fragment in mActive.ToList())
             {
                 if (fragment.mState <= Fragment.Initializing) continue;
                 var state = new Bundle();
                 fragment.PerformSaveInstanceState(state);
                 Dispatch(c => c.OnFragmentSaveInstanceState(this, fragment, state), fragment);
+                saved.Add(new FragmentState { Type = fragment.GetType(), Index = fragment.mIndex, Tag = fragment.mTag, ContainerId = fragment.mContainerId, Hidden = fragment.mHidden, Detached = fragment.mDetached, FromLayout = fragment.mFromLayout, Arguments = fragment.Arguments, AddedAt = mAdded.IndexOf(fragment), State = state });
             }
+            outState.PutParcelableArray(StateKey, saved.ToArray());
+        }
+
+        /// <summary>
+        /// Puts new instances of the saved fragments in place (no back stack), each with its arguments
+        /// and saved state; fragments of layouts come back with the layout.
+        /// </summary>
+        internal void RestoreAllState(Bundle savedState)
+        {
+            IParcelable[] saved = savedState.GetParcelableArray(StateKey);
+            if (saved == null) return;
+            foreach (FragmentState state in saved.OfType<FragmentState>().Where(s => !s.FromLayout).OrderBy(s => s.AddedAt < 0 ? int.MaxValue : s.AddedAt))
+            {
+                if (state.Type.GetConstructor(Type.EmptyTypes) == null) throw new Java.Lang.RuntimeException("Unable to instantiate fragment " + state.Type.FullName + ": make sure class name exists, is public, and has an empty constructor that is public");
+                var fragment = (Fragment)Activator.CreateInstance(state.Type);
+                fragment.Arguments = state.Arguments;
+                fragment.mIndex = state.Index;
+                fragment.mTag = state.Tag;
+                fragment.mContainerId = state.ContainerId;
+                fragment.mHidden = state.Hidden;
+                fragment.mDetached = state.Detached;
+                fragment.mSavedFragmentState = state.State;
+                fragment.mRestored = true;
+                mActive.Add(fragment);
+                if (state.AddedAt < 0) continue;
+                mAdded.Add(fragment);
+                fragment.mAdded = true;
+            }
+        }
+
+        /// <summary>A fragment as saved with its host's state.</summary>
+        private sealed class FragmentState : Java.Lang.Object, IParcelable
+        {
+            public Type Type;
+            public int Index;
+            public string Tag;
+            public int ContainerId;
+            public bool Hidden;
+            public bool Detached;
+            public bool FromLayout;
+            public Bundle Arguments;
+            public int AddedAt;
+            public Bundle State;
         }
 
         internal bool DispatchCreateOptionsMenu(IMenu menu, MenuInflater inflater)

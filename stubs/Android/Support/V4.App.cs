@@ -50,6 +50,7 @@ namespace Android.Support.V4.App
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (savedInstanceState != null) mFragments.RestoreAllState(savedInstanceState);
             mFragments.MoveHostState(Fragment.Created);
         }
 

@@ -94,6 +94,8 @@ namespace Android.Support.V7.Widget
 
         public int ItemDecorationCount { get { return mDecorations.Count; } }
 
+        internal IEnumerable<ItemDecoration> Decorations { get { return mDecorations; } }
+
         public void AddOnScrollListener(OnScrollListener listener) { mScrollListeners.Add(listener); }
 
         public void RemoveOnScrollListener(OnScrollListener listener) { mScrollListeners.Remove(listener); }
@@ -737,6 +739,39 @@ namespace Android.Support.V7.Widget.Helper
         {
             Dragging = viewHolder;
             mCallback.OnSelectedChanged(viewHolder, ActionStateDrag);
+        }
+
+        /// <summary>
+        /// A finger swiping the row off sideways (Left or Right; Start and End read left to right):
+        /// the callback is told where swiping is on and its flags allow the direction.
+        /// </summary>
+        internal bool Swipe(RecyclerView.ViewHolder viewHolder, int direction)
+        {
+            int flags = (mCallback.GetMovementFlags(mRecyclerView, viewHolder) >> 8) & 0xff;
+            if (!mCallback.IsItemViewSwipeEnabled || (flags & (direction | (direction == Left ? Start : End))) == 0) return false;
+            mCallback.OnSelectedChanged(viewHolder, ActionStateSwipe);
+            mCallback.OnSwiped(viewHolder, direction);
+            return true;
+        }
+
+        /// <summary>A dragged row passing over its neighbour: the callback moves it where its drag flags allow.</summary>
+        internal bool DragOver(int position, int target)
+        {
+            RecyclerView.ViewHolder dragged = mRecyclerView.FindViewHolderForAdapterPosition(position);
+            RecyclerView.ViewHolder over = mRecyclerView.FindViewHolderForAdapterPosition(target);
+            if (dragged == null || over == null || ((mCallback.GetMovementFlags(mRecyclerView, dragged) >> 16) & (target < position ? Up : Down)) == 0) return false;
+            if (Dragging == null) StartDrag(dragged);
+            return mCallback.OnMove(mRecyclerView, dragged, over);
+        }
+
+        /// <summary>The finger lets go of the dragged row, now at position.</summary>
+        internal void Drop(int position)
+        {
+            if (Dragging == null) return;
+            Dragging = null;
+            mCallback.OnSelectedChanged(null, ActionStateIdle);
+            RecyclerView.ViewHolder holder = mRecyclerView.FindViewHolderForAdapterPosition(position);
+            if (holder != null) mCallback.ClearView(mRecyclerView, holder);
         }
 
         public abstract class Callback : Java.Lang.Object

@@ -194,12 +194,12 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Reselect
                     int count = executingResults.Values.Count(r => r.State == ResultState.Success || r.State == ResultState.NoContent);
                     if (count == 0)
                     {
-                        result = new MilezoEventArgs(ResultState.None);
+                        result = new MilezoEventArgs(ResultState.Success);
                     }
                     else
-                        result = new MilezoEventArgs(ResultState.None);
+                        result = new MilezoEventArgs(ResultState.Success);
                 }
-                else result = new MilezoEventArgs(ResultState.None);
+                else result = new MilezoEventArgs(ResultState.Success);
 
                 mDataSyncService.Resume();
                 return result;

@@ -163,16 +163,16 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Selection
                             r => ( r.State == ResultState.Success ) || ( r.State == ResultState.Warning ));
                     if (successCount == 0)
                     {
-                        results = new MilezoEventArgs(ResultState.None);
+                        results = new MilezoEventArgs(ResultState.Success);
                     }
                     else
                     {
-                        results = new MilezoEventArgs(ResultState.None);
+                        results = new MilezoEventArgs(ResultState.Success);
                     }
                 }
                 else
                 {
-                    results = new MilezoEventArgs(ResultState.None);
+                    results = new MilezoEventArgs(ResultState.Success);
                 }
                 mDataSyncService.Resume();
 

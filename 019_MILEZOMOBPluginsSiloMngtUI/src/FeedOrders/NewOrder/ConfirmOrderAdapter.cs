@@ -122,12 +122,12 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
             var customHolder = holder as OrderItemInfoItemHolder;
             customHolder.ItemView.ContentDescription = property.Metadata.Id;
 
-            // Assumes every result information property is a ComponentInfoProperty bound to an
-            // OrderItemInfoItemHolder; the casts give null otherwise.
+            // Order lines are ComponentInfoProperty rows; a divider (also Custom in the base
+            // adapter) gets the same row with empty texts.
             var propertyObj = property as ComponentInfoProperty;
-            customHolder.TitleText.Text = propertyObj.TitleInfo;
-            customHolder.DetailText.Text = propertyObj.DetailInfo;
-            customHolder.ValueText.Text = propertyObj.ValueInfo;
+            customHolder.TitleText.Text = propertyObj?.TitleInfo;
+            customHolder.DetailText.Text = propertyObj?.DetailInfo;
+            customHolder.ValueText.Text = propertyObj?.ValueInfo;
             customHolder.ImageRight.Visibility = Android.Views.ViewStates.Gone;
         }
     }

@@ -100,12 +100,12 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
 
             vh.ItemView.ContentDescription = property.Metadata.Id;
 
-            // Custom rows are expected to hold a ComponentInfoProperty bound to an
-            // OrderItemInfoItemHolder. Otherwise the casts yield null and the assignments throw.
+            // Order lines are ComponentInfoProperty rows; a divider (also Custom in the base
+            // adapter) gets the same row with empty texts.
             var customProperty = property as ComponentInfoProperty;
-            vh.TitleText.Text = customProperty.TitleInfo;
-            vh.DetailText.Text = customProperty.DetailInfo;
-            vh.ValueText.Text = customProperty.ValueInfo;
+            vh.TitleText.Text = customProperty?.TitleInfo;
+            vh.DetailText.Text = customProperty?.DetailInfo;
+            vh.ValueText.Text = customProperty?.ValueInfo;
 
             vh.ImageRight.Visibility = Android.Views.ViewStates.Gone;
         }

@@ -1,13 +1,13 @@
 namespace MILEZO.MOB.Api.Locations
 {
     /// <summary>
-    /// Production type numbers stored on a location; equipment types apply only to BABYCHICK and
-    /// GROWER houses.
+    /// Production type numbers stored on a location; equipment types (layer housing) apply only to
+    /// BABYCHICK (layer commercial) and GROWER (layer breeder) houses.
     /// </summary>
     public enum ProductionTypeConstants
     {
-        BABYCHICK,
-        FAMAMILK,
-        GROWER
+        BABYCHICK = 4,
+        FAMAMILK = 1,
+        GROWER = 5
     }
 }
