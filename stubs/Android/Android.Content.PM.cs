@@ -80,6 +80,11 @@ namespace Android.Content.PM
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags)
         {
             Type type = Android.App.ActivityStack.Resolve(intent, false);
+            if (type == null && intent.Action == Android.Provider.MediaStore.ActionImageCapture)
+            {
+                // The device's camera app (the host plays it: AndroidHost.AnswerExternal).
+                return new List<ResolveInfo> { new ResolveInfo { ActivityInfo = new ActivityInfo { Name = "com.android.camera.Camera", PackageName = "com.android.camera" } } };
+            }
             if (type == null) return new List<ResolveInfo>();
             return new List<ResolveInfo>
             {

@@ -420,10 +420,21 @@ namespace Android.Content
         }
     }
 
-    /// <summary>Opens content by URI: file:// URIs and content URIs of files under the data folder.</summary>
+    /// <summary>Opens content by URI: file:// URIs, content URIs of files under the data folder and of the media store's pictures.</summary>
     public class ContentResolver : Java.Lang.Object
     {
         internal static readonly ContentResolver Instance = new ContentResolver();
+        private static readonly List<string> sMedia = new List<string>();
+
+        /// <summary>Adds a picture to the device's media store, as the gallery finds it: its content URI.</summary>
+        internal static Android.Net.Uri InsertMedia(string path)
+        {
+            lock (sMedia)
+            {
+                sMedia.Add(Path.GetFullPath(path));
+                return Android.Net.Uri.Parse("content://media/external/images/media/" + sMedia.Count);
+            }
+        }
 
         public Stream OpenInputStream(Android.Net.Uri uri)
         {
@@ -444,6 +455,12 @@ namespace Android.Content
         {
             if (uri == null) throw new ArgumentNullException("uri");
             string path = uri.Path;
+            const string media = "content://media/external/images/media/";
+            int id;
+            if (uri.ToString().StartsWith(media, StringComparison.Ordinal) && int.TryParse(uri.ToString().Substring(media.Length), out id))
+            {
+                lock (sMedia) path = id >= 1 && id <= sMedia.Count ? sMedia[id - 1] : null;
+            }
             if (path == null || !File.Exists(path)) throw new Java.IO.FileNotFoundException(uri.ToString());
             return path;
         }

@@ -12,7 +12,7 @@ namespace MILEZO.MOB.Host
 {
     public static class Program
     {
-        const string Help = "commands: show | click ID | longclick ID | swipe ID | drag ID TO-ID | type ID TEXT | pick ID N | date ID YYYY-MM-DD | time ID HH:mm | menu [ID] | back | home | rotate | toasts | intents | push token | push KEY=VALUE;... | notification [N] | help | quit\n" +
+        const string Help = "commands: show | click ID | longclick ID | swipe ID | drag ID TO-ID | type ID TEXT | pick ID N | date ID YYYY-MM-DD | time ID HH:mm | menu [ID] | back | home | rotate | toasts | intents | answer [camera] FILE | push token | push KEY=VALUE;... | notification [N] | help | quit\n" +
                             "ID is a view's id name (as `show` prints it), text=TEXT for the visible view showing that text, or desc=TEXT for the one so described; ID#N is the Nth such view";
 
         public static int Main(string[] args)
@@ -70,6 +70,11 @@ namespace MILEZO.MOB.Host
                             AndroidHost.PickTime((Android.Widget.TimePicker)Find(words[1]), clock.Hours, clock.Minutes);
                             break;
                         case "intents": foreach (var intent in AndroidHost.ExternalIntents) Console.WriteLine("intent: " + intent.Action + " " + intent.Data); continue;
+                        case "answer":
+                            // The outside app the app waits on (gallery, or with "camera" the chooser's camera) gives it picture FILE.
+                            bool camera = words.Length > 2 && words[1] == "camera";
+                            AndroidHost.AnswerExternal(camera ? words[2] : line.Trim().Substring(7), camera);
+                            break;
                         case "back": AndroidHost.Back(); break;
                         case "home": AndroidHost.Home(); break;
                         case "rotate": AndroidHost.Rotate(); break;
@@ -142,6 +147,12 @@ namespace MILEZO.MOB.Host
 
         static void Show()
         {
+            if (AndroidHost.AwaitingExternal != null)
+            {
+                // Another app of the device is in front until it answers.
+                Console.WriteLine("== outside app " + AndroidHost.AwaitingExternal.Action + " (answer FILE, answer camera FILE or back)");
+                return;
+            }
             Activity activity = AndroidHost.TopActivity;
             Console.WriteLine("== " + (activity == null ? "(no activity)" : activity.GetType().Name) +
                               (AndroidHost.TopDialog != null ? " + dialog " + AndroidHost.TopDialog.GetType().Name : string.Empty));

@@ -1,29 +1,18 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
-using Android.App;
 using MILEZO.MOB.Common.Plugins;
-using MILEZO.MOB.Core.Connection;
-using MILEZO.MOB.Data.Settings;
-using MILEZO.MOB.Droid;
 using MILEZO.MOB.Plugins.Alarms.Core;
 using MILEZO.MOB.Plugins.Alarms.Core.Details;
 using MILEZO.MOB.Plugins.Alarms.Core.LeftMenu;
 using MILEZO.MOB.Plugins.Alarms.Core.Overview;
-using MILEZO.MOB.Plugins.Main.Core.Users.SignIn;
-using MILEZO.MOB.UI;
 using MILEZO.MOB.UI.Plugins.Entries;
-using MOB.Common.DB;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static MILEZO.MOB.Tests.ServerRequests;
 
 namespace MILEZO.MOB.Tests
 {
@@ -75,16 +64,8 @@ namespace MILEZO.MOB.Tests
             using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
             {
                 // The account's farm and its device's alarms, on the server before the phone signs in.
-                string token = (string)Send(http, HttpMethod.Post, "oauth2/token", null, new FormUrlEncodedContent(new Dictionary<string, string>
-                {
-                    ["grant_type"] = "password", ["username"] = server.Email, ["password"] = server.Password, ["client_id"] = "test"
-                }))["access_token"];
-                string organizationId = (string)Send(http, HttpMethod.Get, "organizations", token)["items"][0]["id"];
-                string farmId = Guid.NewGuid().ToString();
-                Send(http, HttpMethod.Post, "farms", token, Json(new JObject
-                {
-                    ["id"] = farmId, ["name"] = "Hill farm", ["organizationId"] = organizationId, ["farmType"] = 0, ["timezoneId"] = "UTC", ["country"] = "DE"
-                }));
+                string token = AccessToken(http, server);
+                string farmId = NewFarm(http, token, "Hill farm");
                 foreach (var (title, state) in new[] { ("Low water consumption", 0), ("Feed silo empty", 0), ("High temperature", 1) })
                 {
                     Send(http, HttpMethod.Post, "alarms", token, Json(new JObject
@@ -106,18 +87,6 @@ namespace MILEZO.MOB.Tests
                 }
             }
         }
-
-        static JToken Send(HttpClient http, HttpMethod method, string path, string token, HttpContent content = null)
-        {
-            var request = new HttpRequestMessage(method, path) { Content = content };
-            if (token != null) request.Headers.Authorization = new AuthenticationHeaderValue("bearer", token);
-            HttpResponseMessage response = http.Send(request);
-            string text = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-            Assert.True(response.IsSuccessStatusCode, method + " " + path + ": " + text);
-            return JToken.Parse(text);
-        }
-
-        static HttpContent Json(JObject body) => new StringContent(body.ToString(), Encoding.UTF8, "application/json");
     }
 
     /// <summary>
@@ -131,57 +100,18 @@ namespace MILEZO.MOB.Tests
         /// </summary>
         public static string[] Run(string serverUrl, string email, string password, string folder)
         {
-            var work = new BlockingCollection<Action>();
-            new Thread(() =>
+            using (var app = new InProcessApp(folder))
             {
-                while (!work.IsCompleted)
-                {
-                    if (work.TryTake(out Action action, 20)) action();
-                    else AndroidHost.RunPending();
-                }
-            }) { IsBackground = true }.Start();
-            void OnUiThread(Action action)
-            {
-                var done = new ManualResetEventSlim();
-                work.Add(() => { try { action(); } finally { done.Set(); } });
-                done.Wait();
-            }
+                var container = app.Container;
+                app.SetServerUrl(serverUrl);
 
-            try
-            {
-                OnUiThread(() =>
-                {
-                    AndroidHost.DataDirectory = folder;
-                    AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
-                    AndroidHost.Start(typeof(MainApplication));
-                });
-                var container = AppState.Instance.Container;
-                var settings = container.GetInstance<ApplicationSettings>();
-                IDatabaseService db = container.GetInstance<IDatabaseService>();
-                using (DatabaseUnitOfWork uow = db.CreateWritable(true))
-                {
-                    settings.ServerUrl = serverUrl;
-                    settings.Update(uow.Db);
-                    uow.Commit();
-                }
-
-                var connection = container.GetInstance<ConnectionManager>();
-                MilezoEventArgs signIn = container.GetInstance<SignInController>().SignIn(email, password, true).GetAwaiter().GetResult();
+                MilezoEventArgs signIn = app.SignInAndWaitUntilOnline(email, password);
                 if (signIn.HasError) return new[] { signIn.ToString() };
-                for (var watch = Stopwatch.StartNew(); connection.State.Name != ConnectionStateType.ConnectedOnline; Thread.Sleep(200))
-                {
-                    if (watch.Elapsed.TotalSeconds > 60) throw new TimeoutException("Waited in vain for the online state");
-                }
 
                 var count = container.GetInstance<AlarmViewController>().GetActiveAlarmCount().GetAwaiter().GetResult();
                 var overview = container.GetInstance<AlarmOverviewController>().GetData().GetAwaiter().GetResult();
                 return new[] { count.Data.ToString() }
                     .Concat(overview.Data.Select(a => a.Title + " @ " + a.Where).OrderBy(a => a)).ToArray();
-            }
-            finally
-            {
-                OnUiThread(AndroidHost.Stop);
-                work.CompleteAdding();
             }
         }
     }

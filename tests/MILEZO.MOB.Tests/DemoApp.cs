@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Android.App;
+using MILEZO.MOB.Core.Connection;
+using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Droid;
+using MILEZO.MOB.Plugins.Main.Core.Users.SignIn;
 using MILEZO.MOB.Plugins.Main.Core.Welcome;
 using MILEZO.MOB.UI;
+using MOB.Common.DB;
 using SimpleInjector;
 using Xunit;
 
@@ -19,14 +24,47 @@ namespace MILEZO.MOB.Tests
     /// </summary>
     public sealed class DemoApp : IDisposable
     {
-        readonly BlockingCollection<Action> mWork = new BlockingCollection<Action>();
         readonly string mFolder = Directory.CreateTempSubdirectory("milezo-demo").FullName;
+        readonly InProcessApp mApp;
 
-        public Container Container => AppState.Instance.Container;
+        public Container Container => mApp.Container;
 
         public T Get<T>() where T : class => Container.GetInstance<T>();
 
         public DemoApp()
+        {
+            mApp = new InProcessApp(mFolder);
+            var result = Get<WelcomeController>().TryDemo().GetAwaiter().GetResult();
+            Assert.False(result.HasError, result.ErrData?.Message);
+        }
+
+        public void OnUiThread(Action action) => mApp.OnUiThread(action);
+
+        public void Dispose() => mApp.Dispose();
+    }
+
+    [CollectionDefinition("demo app")]
+    public class DemoAppCollection : ICollectionFixture<DemoApp>
+    {
+    }
+
+    /// <summary>
+    /// The app started in this process as the Android system starts it: the app head's Application
+    /// on the host stand-in, with the repository's assets, storage in the given data folder and a
+    /// thread of its own as its UI thread. The demo app runs on it, and so do the apps of the
+    /// entry classes that run in an IsolatedLoadContext.
+    /// </summary>
+    sealed class InProcessApp : IDisposable
+    {
+        readonly BlockingCollection<Action> mWork = new BlockingCollection<Action>();
+
+        public Container Container => AppState.Instance.Container;
+
+        /// <summary>
+        /// Starts the app on the data folder; with launchMainActivity its main activity too, as
+        /// tapping the app's icon does.
+        /// </summary>
+        public InProcessApp(string dataFolder, bool launchMainActivity = false)
         {
             new Thread(() =>
             {
@@ -39,12 +77,11 @@ namespace MILEZO.MOB.Tests
 
             OnUiThread(() =>
             {
-                AndroidHost.DataDirectory = mFolder;
+                AndroidHost.DataDirectory = dataFolder;
                 AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
                 AndroidHost.Start(typeof(MainApplication));
+                if (launchMainActivity) AndroidHost.LaunchMainActivity();
             });
-            var result = Get<WelcomeController>().TryDemo().GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.Message);
         }
 
         public void OnUiThread(Action action)
@@ -56,15 +93,43 @@ namespace MILEZO.MOB.Tests
             if (error != null) throw new AggregateException(error);
         }
 
+        /// <summary>Stores the server's address in the app's settings.</summary>
+        public void SetServerUrl(string serverUrl)
+        {
+            var settings = Container.GetInstance<ApplicationSettings>();
+            using (DatabaseUnitOfWork uow = Container.GetInstance<IDatabaseService>().CreateWritable(true))
+            {
+                settings.ServerUrl = serverUrl;
+                settings.Update(uow.Db);
+                uow.Commit();
+            }
+        }
+
+        /// <summary>
+        /// Signs in through the sign-in controller and, when that succeeds, waits for the online
+        /// state that the data loading ends in; answers the sign-in's result.
+        /// </summary>
+        public MilezoEventArgs SignInAndWaitUntilOnline(string email, string password)
+        {
+            var connection = Container.GetInstance<ConnectionManager>();
+            MilezoEventArgs signIn = Container.GetInstance<SignInController>().SignIn(email, password, true).GetAwaiter().GetResult();
+            if (!signIn.HasError) WaitUntil(() => connection.State.Name == ConnectionStateType.ConnectedOnline, "the online state");
+            return signIn;
+        }
+
+        /// <summary>Waits up to a minute for the condition; fails with what was waited for.</summary>
+        public static void WaitUntil(Func<bool> condition, string what)
+        {
+            for (var watch = Stopwatch.StartNew(); !condition(); Thread.Sleep(200))
+            {
+                if (watch.Elapsed.TotalSeconds > 60) throw new TimeoutException("Waited in vain for " + what);
+            }
+        }
+
         public void Dispose()
         {
             OnUiThread(AndroidHost.Stop);
             mWork.CompleteAdding();
         }
-    }
-
-    [CollectionDefinition("demo app")]
-    public class DemoAppCollection : ICollectionFixture<DemoApp>
-    {
     }
 }

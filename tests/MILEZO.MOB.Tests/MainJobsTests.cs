@@ -280,40 +280,12 @@ namespace MILEZO.MOB.Tests
         /// Starts the app, saves the server address on the initial settings screen's controller,
         /// runs the job and stops the app.
         /// </summary>
-        static string[] OnApp(string folder, string serverUrl, Func<SimpleInjector.Container, string[]> job)
+        static string[] OnApp(string folder, string serverUrl, Func<InProcessApp, string[]> job)
         {
-            var work = new System.Collections.Concurrent.BlockingCollection<Action>();
-            new System.Threading.Thread(() =>
+            using (var app = new InProcessApp(folder))
             {
-                while (!work.IsCompleted)
-                {
-                    if (work.TryTake(out Action action, 20)) action();
-                    else Android.App.AndroidHost.RunPending();
-                }
-            }) { IsBackground = true }.Start();
-            void OnUiThread(Action action)
-            {
-                var done = new System.Threading.ManualResetEventSlim();
-                work.Add(() => { try { action(); } finally { done.Set(); } });
-                done.Wait();
-            }
-
-            OnUiThread(() =>
-            {
-                Android.App.AndroidHost.DataDirectory = folder;
-                Android.App.AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
-                Android.App.AndroidHost.Start(typeof(MILEZO.MOB.Droid.MainApplication));
-            });
-            try
-            {
-                var container = MILEZO.MOB.UI.AppState.Instance.Container;
-                SetServer(container, serverUrl);
-                return job(container);
-            }
-            finally
-            {
-                OnUiThread(Android.App.AndroidHost.Stop);
-                work.CompleteAdding();
+                SetServer(app.Container, serverUrl);
+                return job(app);
             }
         }
 
@@ -328,10 +300,10 @@ namespace MILEZO.MOB.Tests
         /// <summary>Answers "supported" or "refused" for each server, as the welcome screen's version check finds it.</summary>
         public static string[] CheckVersion(string folder, string[] serverUrls)
         {
-            return OnApp(folder, serverUrls[0], container => serverUrls.Select(url =>
+            return OnApp(folder, serverUrls[0], app => serverUrls.Select(url =>
             {
-                SetServer(container, url);
-                var result = Wait(container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Welcome.WelcomeController>().GetClientVersion());
+                SetServer(app.Container, url);
+                var result = Wait(app.Container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Welcome.WelcomeController>().GetClientVersion());
                 return result.HasError ? result.ToString() : result.Data.IsSupportedVersion ? "supported" : "refused";
             }).ToArray());
         }
@@ -339,9 +311,9 @@ namespace MILEZO.MOB.Tests
         /// <summary>Answers "sent" or the error message for each address, as the forgot password screen gets it.</summary>
         public static string[] ForgotPassword(string folder, string serverUrl, string[] emails)
         {
-            return OnApp(folder, serverUrl, container => emails.Select(email =>
+            return OnApp(folder, serverUrl, app => emails.Select(email =>
             {
-                var result = Wait(container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Users.ForgotPassword.ForgotPasswordController>().ForgotPassword(email));
+                var result = Wait(app.Container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Users.ForgotPassword.ForgotPasswordController>().ForgotPassword(email));
                 return result.HasError ? result.ErrData.Message : "sent";
             }).ToArray());
         }
@@ -353,12 +325,12 @@ namespace MILEZO.MOB.Tests
         /// </summary>
         public static string[] SupportEmailAndSignOut(string folder, string serverUrl, string email, string password)
         {
-            return OnApp(folder, serverUrl, container =>
+            return OnApp(folder, serverUrl, app =>
             {
+                var container = app.Container;
                 var connection = container.GetInstance<MILEZO.MOB.Core.Connection.ConnectionManager>();
-                MilezoEventArgs signIn = Wait(container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Users.SignIn.SignInController>().SignIn(email, password, true));
+                MilezoEventArgs signIn = app.SignInAndWaitUntilOnline(email, password);
                 if (signIn.HasError) return new[] { signIn.ToString() };
-                WaitFor(() => connection.State.Name == MILEZO.MOB.Core.Connection.ConnectionStateType.ConnectedOnline);
 
                 var support = container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Email.EmailController>();
                 var form = Wait(support.GetData()).Data;
@@ -367,7 +339,7 @@ namespace MILEZO.MOB.Tests
                 MilezoEventArgs sent = Wait(support.SetData(form));
 
                 MilezoEventArgs signOut = Wait(container.GetInstance<UserProfileController>().SignOut());
-                WaitFor(() => connection.State.Name == MILEZO.MOB.Core.Connection.ConnectionStateType.Idle);
+                InProcessApp.WaitUntil(() => connection.State.Name == MILEZO.MOB.Core.Connection.ConnectionStateType.Idle, "the idle state");
                 var settings = container.GetInstance<ApplicationSettings>();
                 using (DatabaseUnitOfWork uow = container.GetInstance<IDatabaseService>().CreateReadable())
                 {
@@ -378,14 +350,6 @@ namespace MILEZO.MOB.Tests
                     };
                 }
             });
-        }
-
-        static void WaitFor(Func<bool> condition)
-        {
-            for (var watch = System.Diagnostics.Stopwatch.StartNew(); !condition(); System.Threading.Thread.Sleep(200))
-            {
-                if (watch.Elapsed.TotalSeconds > 60) throw new TimeoutException("The connection state was not reached.");
-            }
         }
     }
 

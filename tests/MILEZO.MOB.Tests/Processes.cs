@@ -34,13 +34,16 @@ namespace MILEZO.MOB.Tests
             int start;
             lock (mOutput) start = mOutput.Length;
             Do("show");
+            string last = null;
             for (int i = 0; i < 100; i++)
             {
                 Thread.Sleep(100);
                 lock (mOutput)
                 {
+                    // The screen is whole once its printing has paused.
                     string text = mOutput.ToString(start, mOutput.Length - start);
-                    if (text.Contains("== ") && i > 2) return text;
+                    if (text.Contains("== ") && i > 2 && text == last) return text;
+                    last = text;
                 }
             }
             return string.Empty;

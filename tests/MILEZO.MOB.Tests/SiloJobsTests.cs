@@ -1,21 +1,12 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Android.App;
-using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Silos;
-using MILEZO.MOB.Droid;
-using MILEZO.MOB.Plugins.Main.Core.Users.SignIn;
 using MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders;
 using MILEZO.MOB.Plugins.SiloMngt.Core.Overview;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.Activity.Cleanings.Controllers.Add;
@@ -27,13 +18,12 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.Activity.Maintenances.Contr
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FeedDeliveries.Controllers.Add;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs.Controllers;
-using MILEZO.MOB.UI;
 using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
-using MOB.Common.DB;
 using Newtonsoft.Json.Linq;
 using SimpleInjector;
 using Xunit;
 using static MILEZO.MOB.Tests.ProductionJobsTests;
+using static MILEZO.MOB.Tests.ServerRequests;
 
 namespace MILEZO.MOB.Tests
 {
@@ -158,16 +148,8 @@ namespace MILEZO.MOB.Tests
             {
                 // The account's farm with a silo, and two feed suppliers taking orders, each with
                 // its feed: one linked to the feed-management system, one ordered by e-mail.
-                string token = (string)Send(http, HttpMethod.Post, "oauth2/token", null, new FormUrlEncodedContent(new Dictionary<string, string>
-                {
-                    ["grant_type"] = "password", ["username"] = server.Email, ["password"] = server.Password, ["client_id"] = "test"
-                }))["access_token"];
-                string organizationId = (string)Send(http, HttpMethod.Get, "organizations", token)["items"][0]["id"];
-                string farmId = Guid.NewGuid().ToString(), linked = Guid.NewGuid().ToString(), byMail = Guid.NewGuid().ToString();
-                Send(http, HttpMethod.Post, "farms", token, Json(new JObject
-                {
-                    ["id"] = farmId, ["name"] = "Hill farm", ["organizationId"] = organizationId, ["farmType"] = 0, ["timezoneId"] = "UTC", ["country"] = "DE"
-                }));
+                string token = AccessToken(http, server);
+                string farmId = NewFarm(http, token, "Hill farm"), linked = Guid.NewGuid().ToString(), byMail = Guid.NewGuid().ToString();
                 foreach (var (supplier, fmSupplierId) in new[] { (linked, Guid.NewGuid()), (byMail, Guid.Empty) })
                 {
                     Send(http, HttpMethod.Post, "masterdata/feedsuppliers", token, Json(new JObject
@@ -206,18 +188,6 @@ namespace MILEZO.MOB.Tests
                 }
             }
         }
-
-        static JToken Send(HttpClient http, HttpMethod method, string path, string token, HttpContent content = null)
-        {
-            var request = new HttpRequestMessage(method, path) { Content = content };
-            if (token != null) request.Headers.Authorization = new AuthenticationHeaderValue("bearer", token);
-            HttpResponseMessage response = http.Send(request);
-            string text = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-            Assert.True(response.IsSuccessStatusCode, method + " " + path + ": " + text);
-            return JToken.Parse(text);
-        }
-
-        static HttpContent Json(JObject body) => new StringContent(body.ToString(), Encoding.UTF8, "application/json");
     }
 
     /// <summary>
@@ -233,44 +203,12 @@ namespace MILEZO.MOB.Tests
         /// </summary>
         public static string[] Run(string serverUrl, string email, string password, string folder, string linkedSupplier, string mailSupplier, Action<string> supplierConfirms)
         {
-            var work = new BlockingCollection<Action>();
-            new Thread(() =>
+            using (var app = new InProcessApp(folder))
             {
-                while (!work.IsCompleted)
-                {
-                    if (work.TryTake(out Action action, 20)) action();
-                    else AndroidHost.RunPending();
-                }
-            }) { IsBackground = true }.Start();
-            void OnUiThread(Action action)
-            {
-                var done = new ManualResetEventSlim();
-                work.Add(() => { try { action(); } finally { done.Set(); } });
-                done.Wait();
-            }
-
-            try
-            {
-                OnUiThread(() =>
-                {
-                    AndroidHost.DataDirectory = folder;
-                    AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
-                    AndroidHost.Start(typeof(MainApplication));
-                });
-                var container = AppState.Instance.Container;
-                var settings = container.GetInstance<ApplicationSettings>();
-                using (DatabaseUnitOfWork uow = container.GetInstance<IDatabaseService>().CreateWritable(true))
-                {
-                    settings.ServerUrl = serverUrl;
-                    settings.Update(uow.Db);
-                    uow.Commit();
-                }
-                var connection = container.GetInstance<ConnectionManager>();
-                Ok(container.GetInstance<SignInController>().SignIn(email, password, true));
-                for (var watch = Stopwatch.StartNew(); connection.State.Name != ConnectionStateType.ConnectedOnline; Thread.Sleep(200))
-                {
-                    if (watch.Elapsed.TotalSeconds > 60) throw new TimeoutException("Waited in vain for the online state");
-                }
+                var container = app.Container;
+                app.SetServerUrl(serverUrl);
+                MilezoEventArgs signIn = app.SignInAndWaitUntilOnline(email, password);
+                if (signIn.HasError) throw new InvalidOperationException(signIn.ToString());
 
                 var states = new List<string>();
                 var summary = container.GetInstance<OrderSummaryController>();
@@ -308,11 +246,6 @@ namespace MILEZO.MOB.Tests
                 states.Add("history: " + string.Join(", ", Ok(container.GetInstance<OrderHistoryController>().GetData()).Data
                     .Select(o => $"{o.OrderNumber} {o.FeedSupplierName} {o.Status}")));
                 return states.ToArray();
-            }
-            finally
-            {
-                OnUiThread(AndroidHost.Stop);
-                work.CompleteAdding();
             }
         }
 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -9,19 +7,15 @@ using System.Net.Http.Headers;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Text;
-using System.Threading;
-using Android.App;
 using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
-using MILEZO.MOB.Droid;
 using MILEZO.MOB.Plugins.Main.Core.Setup.Houses;
-using MILEZO.MOB.Plugins.Main.Core.Users.SignIn;
-using MILEZO.MOB.UI;
 using MOB.Common.DB;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static MILEZO.MOB.Tests.ServerRequests;
 
 namespace MILEZO.MOB.Tests
 {
@@ -38,16 +32,8 @@ namespace MILEZO.MOB.Tests
             using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
             {
                 // The account's farm, made on the server before the phone signs in.
-                string token = (string)Send(http, HttpMethod.Post, "oauth2/token", null, new FormUrlEncodedContent(new Dictionary<string, string>
-                {
-                    ["grant_type"] = "password", ["username"] = server.Email, ["password"] = server.Password, ["client_id"] = "test"
-                }))["access_token"];
-                string organizationId = (string)Send(http, HttpMethod.Get, "organizations", token)["items"][0]["id"];
-                string farmId = Guid.NewGuid().ToString();
-                Send(http, HttpMethod.Post, "farms", token, Json(new JObject
-                {
-                    ["id"] = farmId, ["name"] = "Hill farm", ["organizationId"] = organizationId, ["farmType"] = 0, ["timezoneId"] = "UTC", ["country"] = "DE"
-                }));
+                string token = AccessToken(http, server);
+                string farmId = NewFarm(http, token, "Hill farm");
 
                 string folder = Directory.CreateTempSubdirectory("milezo-sync").FullName;
                 try
@@ -67,8 +53,16 @@ namespace MILEZO.MOB.Tests
                 }
             }
         }
+    }
 
-        static JToken Send(HttpClient http, HttpMethod method, string path, string token, HttpContent content = null)
+    /// <summary>
+    /// Requests to the farm server stand-in, for what a test puts on the server before the phone
+    /// signs in and for what it finds there afterwards.
+    /// </summary>
+    static class ServerRequests
+    {
+        /// <summary>Sends the request, with the access token if there is one; fails on an error answer, else answers its JSON.</summary>
+        public static JToken Send(HttpClient http, HttpMethod method, string path, string token, HttpContent content = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = content };
             if (token != null) request.Headers.Authorization = new AuthenticationHeaderValue("bearer", token);
@@ -78,7 +72,28 @@ namespace MILEZO.MOB.Tests
             return JToken.Parse(text);
         }
 
-        static HttpContent Json(JObject body) => new StringContent(body.ToString(), Encoding.UTF8, "application/json");
+        public static HttpContent Json(JObject body) => new StringContent(body.ToString(), Encoding.UTF8, "application/json");
+
+        /// <summary>The access token of the server's seeded account.</summary>
+        public static string AccessToken(HttpClient http, RunningServer server)
+        {
+            return (string)Send(http, HttpMethod.Post, "oauth2/token", null, new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["grant_type"] = "password", ["username"] = server.Email, ["password"] = server.Password, ["client_id"] = "test"
+            }))["access_token"];
+        }
+
+        /// <summary>A new farm of the account's first organization; answers the farm's id.</summary>
+        public static string NewFarm(HttpClient http, string token, string name)
+        {
+            string organizationId = (string)Send(http, HttpMethod.Get, "organizations", token)["items"][0]["id"];
+            string farmId = Guid.NewGuid().ToString();
+            Send(http, HttpMethod.Post, "farms", token, Json(new JObject
+            {
+                ["id"] = farmId, ["name"] = name, ["organizationId"] = organizationId, ["farmType"] = 0, ["timezoneId"] = "UTC", ["country"] = "DE"
+            }));
+            return farmId;
+        }
     }
 
     /// <summary>
@@ -94,46 +109,16 @@ namespace MILEZO.MOB.Tests
         /// </summary>
         public static string[] Run(string serverUrl, string email, string password, string folder)
         {
-            var work = new BlockingCollection<Action>();
-            var ui = new Thread(() =>
+            using (var app = new InProcessApp(folder))
             {
-                while (!work.IsCompleted)
-                {
-                    if (work.TryTake(out Action action, 20)) action();
-                    else AndroidHost.RunPending();
-                }
-            }) { IsBackground = true };
-            ui.Start();
-            void OnUiThread(Action action)
-            {
-                var done = new ManualResetEventSlim();
-                work.Add(() => { try { action(); } finally { done.Set(); } });
-                done.Wait();
-            }
-
-            try
-            {
-                OnUiThread(() =>
-                {
-                    AndroidHost.DataDirectory = folder;
-                    AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
-                    AndroidHost.Start(typeof(MainApplication));
-                });
-                var container = AppState.Instance.Container;
+                var container = app.Container;
                 var settings = container.GetInstance<ApplicationSettings>();
                 IDatabaseService db = container.GetInstance<IDatabaseService>();
-                using (DatabaseUnitOfWork uow = db.CreateWritable(true))
-                {
-                    settings.ServerUrl = serverUrl;
-                    settings.Update(uow.Db);
-                    uow.Commit();
-                }
+                app.SetServerUrl(serverUrl);
 
                 // Sign-in runs on to the data loading and ends online, where the sync service runs.
-                var connection = container.GetInstance<ConnectionManager>();
-                MilezoEventArgs signIn = container.GetInstance<SignInController>().SignIn(email, password, true).GetAwaiter().GetResult();
+                MilezoEventArgs signIn = app.SignInAndWaitUntilOnline(email, password);
                 if (signIn.HasError) return new[] { signIn.ToString() };
-                WaitUntil(() => connection.State.Name == ConnectionStateType.ConnectedOnline, "the online state");
 
                 var houses = container.GetInstance<HouseAddController>();
                 var house = houses.GetData().GetAwaiter().GetResult().Data;
@@ -145,14 +130,9 @@ namespace MILEZO.MOB.Tests
                 {
                     using (DatabaseUnitOfWork uow = db.CreateReadable()) return uow.Db.Connection.Table<MasterChangeInfo>().ToList();
                 }
-                WaitUntil(() => Queued().All(c => c.Status != (int)ChangesStatus.Pending), "the upload");
+                InProcessApp.WaitUntil(() => Queued().All(c => c.Status != (int)ChangesStatus.Pending), "the upload");
                 string left = string.Join("; ", Queued().Select(c => c.ResourceType + ": " + c.ErrorMessage));
                 return new[] { "signed in", settings.SelectedFarm, left, house.Model.Id, house.Model.Name };
-            }
-            finally
-            {
-                OnUiThread(AndroidHost.Stop);
-                work.CompleteAdding();
             }
         }
 
@@ -162,45 +142,11 @@ namespace MILEZO.MOB.Tests
         /// </summary>
         public static string Relaunch(string folder)
         {
-            var work = new BlockingCollection<Action>();
-            new Thread(() =>
+            using (var app = new InProcessApp(folder, launchMainActivity: true))
             {
-                while (!work.IsCompleted)
-                {
-                    if (work.TryTake(out Action action, 20)) action();
-                    else AndroidHost.RunPending();
-                }
-            }) { IsBackground = true }.Start();
-            var started = new ManualResetEventSlim();
-            work.Add(() =>
-            {
-                AndroidHost.DataDirectory = folder;
-                AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
-                AndroidHost.Start(typeof(MainApplication));
-                AndroidHost.LaunchMainActivity();
-                started.Set();
-            });
-            started.Wait();
-            try
-            {
-                var connection = AppState.Instance.Container.GetInstance<ConnectionManager>();
-                WaitUntil(() => connection.State.Name == ConnectionStateType.ConnectedOnline, "the online state");
+                var connection = app.Container.GetInstance<ConnectionManager>();
+                InProcessApp.WaitUntil(() => connection.State.Name == ConnectionStateType.ConnectedOnline, "the online state");
                 return connection.State.Name.ToString();
-            }
-            finally
-            {
-                var stopped = new ManualResetEventSlim();
-                work.Add(() => { AndroidHost.Stop(); stopped.Set(); });
-                stopped.Wait();
-                work.CompleteAdding();
-            }
-        }
-
-        static void WaitUntil(Func<bool> condition, string what)
-        {
-            for (var watch = Stopwatch.StartNew(); !condition(); Thread.Sleep(200))
-            {
-                if (watch.Elapsed.TotalSeconds > 60) throw new TimeoutException("Waited in vain for " + what);
             }
         }
     }

@@ -25,6 +25,9 @@ namespace Android.App
         private static readonly List<string> sToasts = new List<string>();
         private static readonly List<Notification> sNotifications = new List<Notification>();
         private static readonly List<Intent> sExternalIntents = new List<Intent>();
+        private static Intent sExternalRequest;
+        private static Activity sExternalCaller;
+        private static Action<Result, Intent> sExternalAnswer;
         private static readonly List<Exception> sErrors = new List<Exception>();
         private static string sDataDirectory;
 
@@ -77,6 +80,8 @@ namespace Android.App
         /// </summary>
         public static Application Start(Type applicationType)
         {
+            // Environment.SpecialFolder.Personal is the app's files folder, as on a device.
+            System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(DataDirectory, "files")).FullName);
             UiLoop.Attach();
             UiLoop.UnhandledException += e =>
             {
@@ -460,9 +465,39 @@ namespace Android.App
             Act(() => top.PerformMenuItemSelected(home));
         }
 
-        /// <summary>Presses Back: the top dialog is cancelled, else the top activity gets the Back key.</summary>
+        /// <summary>
+        /// Plays the outside app that the app waits on (AwaitingExternal) as the user picks FILE in it: a camera (an intent
+        /// with EXTRA_OUTPUT; the one a chooser offers when camera is set) gets the file's bytes written to that output and
+        /// answers OK; a gallery or file picker answers OK with a content URI of the file, which ContentResolver opens.
+        /// </summary>
+        public static void AnswerExternal(string file, bool camera)
+        {
+            if (!File.Exists(file)) throw new FileNotFoundException("no file " + file, file);
+            Intent target = AwaitingExternal ?? throw new InvalidOperationException("no outside app waits for an answer");
+            if (target.Action == Intent.ActionChooser)
+            {
+                var offered = (target.GetParcelableArrayExtra(Intent.ExtraInitialIntents) ?? new IParcelable[0]).OfType<Intent>().ToList();
+                offered.Add(target.GetParcelableExtra(Intent.ExtraIntent) as Intent);
+                target = offered.FirstOrDefault(i => i != null && i.HasExtra(Android.Provider.MediaStore.ExtraOutput) == camera)
+                    ?? throw new InvalidOperationException("the chooser offers no " + (camera ? "camera" : "picker"));
+            }
+            var output = target.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) as Android.Net.Uri;
+            if (output != null)
+            {
+                File.Copy(file, output.Path, true);
+                AnswerExternal(Result.Ok, null);
+                return;
+            }
+            AnswerExternal(Result.Ok, new Intent().SetData(ContentResolver.InsertMedia(file)));
+        }
+
+        /// <summary>The intent of the outside app that the app started for a result and that has not answered, or null.</summary>
+        public static Intent AwaitingExternal { get { lock (sExternalIntents) return sExternalRequest; } }
+
+        /// <summary>Presses Back: an outside app that the app waits on closes without a result, else the top dialog is cancelled, else the top activity gets the Back key.</summary>
         public static void Back()
         {
+            if (AnswerExternal(Result.Canceled, null)) return;
             Dialog dialog = TopDialog;
             if (dialog != null)
             {
@@ -561,6 +596,39 @@ namespace Android.App
         internal static void RecordExternal(Intent intent)
         {
             lock (sExternalIntents) sExternalIntents.Add(intent);
+        }
+
+        internal static void AwaitExternal(Intent intent, Activity caller, Action<Result, Intent> answer)
+        {
+            lock (sExternalIntents)
+            {
+                sExternalRequest = intent;
+                sExternalCaller = caller;
+                sExternalAnswer = answer;
+            }
+            UiLoop.Post(() => { if (caller.LifecycleState == Activity.State.Resumed) caller.PerformPause(); });
+        }
+
+        // The outside app gives its answer and closes: the caller gets the result, then resumes.
+        private static bool AnswerExternal(Result code, Intent data)
+        {
+            Activity caller;
+            Action<Result, Intent> answer;
+            lock (sExternalIntents)
+            {
+                caller = sExternalCaller;
+                answer = sExternalAnswer;
+                sExternalRequest = null;
+                sExternalCaller = null;
+                sExternalAnswer = null;
+            }
+            if (answer == null) return false;
+            Act(() =>
+            {
+                answer(code, data);
+                if (caller.LifecycleState == Activity.State.Paused) caller.PerformResume();
+            });
+            return true;
         }
 
         internal static void RecordBroadcast(Intent intent)
@@ -753,11 +821,12 @@ namespace Android.App
             Activity caller = from as Activity;
             if (type == null)
             {
-                // Another app of the device takes it; the user comes back without a result.
+                // Another app of the device takes it; a caller that waits for a result is paused until that app
+                // answers (AndroidHost.AnswerExternal) or the user backs out of it (Canceled).
                 AndroidHost.RecordExternal(intent);
                 if (caller != null && requestCode >= 0)
                 {
-                    UiLoop.Post(() => DeliverResult(caller, fragment, requestCode, Result.Canceled, null));
+                    AndroidHost.AwaitExternal(intent, caller, (code, data) => DeliverResult(caller, fragment, requestCode, code, data));
                 }
                 return;
             }
