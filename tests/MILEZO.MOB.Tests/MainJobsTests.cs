@@ -222,7 +222,7 @@ namespace MILEZO.MOB.Tests
     /// (an IsolatedLoadContext, as in SyncJobTests) pointed at the server through the initial
     /// settings screen's controller.
     /// </summary>
-    public class MainOnlineJobsTests : IDisposable
+    public partial class MainOnlineJobsTests : IDisposable
     {
         readonly string mFolder = Directory.CreateTempSubdirectory("milezo-main").FullName;
 
@@ -272,7 +272,7 @@ namespace MILEZO.MOB.Tests
     /// The online Main jobs on the app as the Android system starts it, in a data folder of its
     /// own. Runs in an IsolatedLoadContext.
     /// </summary>
-    public static class MainOnlineApp
+    public static partial class MainOnlineApp
     {
         static T Wait<T>(Task<T> task) => task.GetAwaiter().GetResult();
 
