@@ -97,6 +97,25 @@ namespace MILEZO.MOB.Tests
         }
 
         [Fact]
+        public void BirdRemovedFromTheBirdListLeavesTheAssessmentUnfinished()
+        {
+            string id = Started("Bird removal", 3);
+            Scored(id, 3, (bird, order) => bird);
+
+            // The list screen takes the swiped row out, then has the controller delete its answers.
+            var controller = mApp.Get<BirdListController>();
+            BirdListData birds = Ok(controller.GetData(id)).Data;
+            BirdListRowData second = birds.Datas[1];
+            birds.DeleteRow(1);
+            BirdListData left = Ok(controller.PostDelete(id, birds, second)).Data;
+
+            Assert.Equal(("Bird 1, Bird 2", false), (string.Join(", ", left.Datas.Select(b => b.Name)), left.IsCompleted));
+            Assert.Equal(2, Ok(controller.GetData(id)).Data.Datas.Count);
+            AssessmentCard card = Ok(mApp.Get<AssessmentCardController>().GetData()).Data.Datas.Single(c => c.Id == id);
+            Assert.Equal((2, false), (card.CompletedSampleCount, card.IsCompleted));
+        }
+
+        [Fact]
         public void GradesOfAScoredAssessmentFollowTheGradingRulesOfEachQuestion()
         {
             // Ten birds: feathers grade 1 on six birds and grade 2 on one, dirt and fear grade 1
