@@ -12,6 +12,7 @@ using MILEZO.MOB.Plugins.ActivityLogMngt.Core.Activities.Visits;
 using MILEZO.MOB.Plugins.ActivityLogMngt.Core.ResourcesData.ActivityLogs.Controllers;
 using Xunit;
 using FarmLogType = MILEZO.Shared.Plugins.Main.Farm.ActivityCategoryType;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -26,13 +27,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public ActivityLogJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         /// <summary>
         /// Records the activity for the selected farm, finds it among the farm records of the

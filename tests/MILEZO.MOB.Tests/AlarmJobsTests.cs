@@ -13,6 +13,7 @@ using MILEZO.MOB.UI.Plugins.Entries;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static MILEZO.MOB.Tests.ServerRequests;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -26,13 +27,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public AlarmJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         [Fact]
         public void TheDemoFarmsOpenAlarmsShowInTheOverviewWithTheirCountInTheLeftMenu()

@@ -13,6 +13,7 @@ using MILEZO.Shared.Plugins.Assessment.Grader;
 using MOB.Common.DB;
 using Xunit;
 using static MILEZO.MOB.Tests.ProductionJobsTests;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -28,13 +29,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public AssessmentJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         /// <summary>
         /// Starts an assessment of the given sample size on "House 5 (Breeder)" as its info

@@ -21,6 +21,7 @@ using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.Shared.Core.Enums;
 using Xunit;
 using static MILEZO.MOB.Tests.ProductionJobsTests;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -36,13 +37,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public LandscapeJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         static string Cell(GridDataSet page, string house, string column) =>
             page.Sections["0"].Rows.Values.Single(r => r.Cells["locationname"].Label1 == house).Cells[column].Label1;
@@ -107,13 +101,6 @@ namespace MILEZO.MOB.Tests
     /// <summary>The move jobs on a demo app of their own. Runs in an IsolatedLoadContext.</summary>
     public static class MoveJobsApp
     {
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
-
         static ProductionData Batch(DemoApp app, string house) =>
             Ok(app.Get<ProductionsOverviewController>().GetLocationsData()).Data.Single(l => l.ProdData.LocationId == house).ProdData;
 

@@ -29,6 +29,7 @@ using Xunit;
 using CleaningProperties = MILEZO.MOB.Data.Locations.Activities.Cleanings.Properties;
 using FarmLogType = MILEZO.Shared.Plugins.Main.Farm.ActivityCategoryType;
 using MedicamentProperties = MILEZO.MOB.Data.Masterdata.Medicaments.Property;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -47,13 +48,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public ControllerJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         ProductionData RunningBatch(ProductionType type) =>
             Ok(mApp.Get<ProductionsOverviewController>().GetLocationsData()).Data.Single(l => l.ProdData.ProductionType == type).ProdData;

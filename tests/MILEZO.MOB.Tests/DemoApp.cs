@@ -3,7 +3,9 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.App;
+using MILEZO.MOB;
 using MILEZO.MOB.Core.Connection;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Droid;
@@ -16,6 +18,17 @@ using Xunit;
 
 namespace MILEZO.MOB.Tests
 {
+    /// <summary>The result of a controller's task, failing the test with its error.</summary>
+    static class ControllerResults
+    {
+        public static T Ok<T>(Task<T> task) where T : MilezoEventArgs
+        {
+            T result = task.GetAwaiter().GetResult();
+            Assert.False(result.HasError, result.ErrData?.ToString());
+            return result;
+        }
+    }
+
     /// <summary>
     /// One app in this test process, started as the Android system starts it (the app head's
     /// Application on the host stand-in, its own UI thread, storage in a temporary folder) and

@@ -12,6 +12,7 @@ using MILEZO.MOB.Plugins.Houses.Core.HouseLogs;
 using MILEZO.MOB.Plugins.Houses.Core.Overview;
 using MILEZO.Shared.Core.Enums;
 using Xunit;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -26,13 +27,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public HousesJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         [Fact]
         public void HousesOverviewShowsEachProducingHouseWithTheBroilersWeeklyFigures()

@@ -35,6 +35,7 @@ using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.Shared.Core.Enums;
 using MOB.Common.DB;
 using Xunit;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -50,13 +51,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public MainJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         [Fact]
         public void SyncIntervalChosenInTheAppSettingsIsStoredAndShownAgain()
@@ -236,8 +230,8 @@ namespace MILEZO.MOB.Tests
         [Fact]
         public void VersionBelowTheServersMinimumIsRefusedOnTheWelcomeScreen()
         {
-            using (var current = new ServerProcess(""))
-            using (var tooOld = new ServerProcess("--client-min 2000000000 --client-current 2000000000"))
+            using (var current = new RunningServer())
+            using (var tooOld = new RunningServer("--client-min 2000000000 --client-current 2000000000"))
             {
                 Assert.Equal(new[] { "supported", "refused" }, (string[])Run(nameof(MainOnlineApp.CheckVersion), (object)new[] { current.Url, tooOld.Url }));
             }
@@ -246,7 +240,7 @@ namespace MILEZO.MOB.Tests
         [Fact]
         public void ForgotPasswordIsSentForAKnownAddressOnlyAfterItsFormIsChecked()
         {
-            using (var server = new ServerProcess(""))
+            using (var server = new RunningServer())
             {
                 var answers = (string[])Run(nameof(MainOnlineApp.ForgotPassword), server.Url, new[] { "farmer@example.test", "nobody@example.test", "farmer@" });
 
@@ -258,7 +252,7 @@ namespace MILEZO.MOB.Tests
         [Fact]
         public void SupportEmailReachesTheServerAndSignOutEndsTheSession()
         {
-            using (var server = new ServerProcess(""))
+            using (var server = new RunningServer())
             {
                 var answers = (string[])Run(nameof(MainOnlineApp.SupportEmailAndSignOut), server.Url, "farmer@example.test", "farmer");
 
@@ -350,44 +344,6 @@ namespace MILEZO.MOB.Tests
                     };
                 }
             });
-        }
-    }
-
-    /// <summary>
-    /// The farm server stand-in started with the given options, keeping the lines it prints
-    /// (the mails it would send).
-    /// </summary>
-    sealed class ServerProcess : IDisposable
-    {
-        readonly System.Diagnostics.Process mProcess;
-        readonly List<string> mLines = new List<string>();
-
-        public string Url { get; }
-
-        public ServerProcess(string options)
-        {
-            mProcess = RunningApp.Start(Path.Combine(Repository.Root, "stubs/Server/bin/Debug/net10.0/Server.Stub.dll"), "--port 0 " + options);
-            Url = mProcess.StandardOutput.ReadLine();
-            Task.Run(() =>
-            {
-                for (string line; (line = mProcess.StandardOutput.ReadLine()) != null; )
-                {
-                    lock (mLines) mLines.Add(line);
-                }
-            });
-        }
-
-        /// <summary>The lines printed so far that start with the text.</summary>
-        public List<string> Lines(string start)
-        {
-            System.Threading.Thread.Sleep(500);
-            lock (mLines) return mLines.Where(l => l.StartsWith(start)).ToList();
-        }
-
-        public void Dispose()
-        {
-            mProcess.StandardInput.Close();
-            if (!mProcess.WaitForExit(10000)) mProcess.Kill(true);
         }
     }
 }

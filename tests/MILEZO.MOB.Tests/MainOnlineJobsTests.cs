@@ -126,7 +126,7 @@ namespace MILEZO.MOB.Tests
         [Fact]
         public void AccountCreatedOnTheWelcomeScreenGetsItsOrganisationAndAConfirmationMail()
         {
-            using (var server = new ServerProcess(""))
+            using (var server = new RunningServer())
             using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
             {
                 Assert.Equal("created", Run(nameof(MainOnlineApp.CreateAccount), server.Url, "new@example.test", "Str0ng!Passw0rd#2026", "NewOrg"));

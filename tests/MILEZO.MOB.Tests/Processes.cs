@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace MILEZO.MOB.Tests
 {
@@ -81,19 +84,37 @@ namespace MILEZO.MOB.Tests
         }
     }
 
-    /// <summary>The farm server stand-in on a free port of 127.0.0.1 with its seeded account.</summary>
+    /// <summary>
+    /// The farm server stand-in on a free port of 127.0.0.1 with its seeded account, started with
+    /// the options given; the lines it prints (the mails it sends) are kept.
+    /// </summary>
     sealed class RunningServer : IDisposable
     {
         readonly Process mProcess;
+        readonly List<string> mLines = new List<string>();
 
         public string Url { get; }
         public string Email => "farmer@example.test";
         public string Password => "farmer";
 
-        public RunningServer()
+        public RunningServer(string options = "")
         {
-            mProcess = RunningApp.Start(Path.Combine(Repository.Root, "stubs/Server/bin/Debug/net10.0/Server.Stub.dll"), "--port 0");
+            mProcess = RunningApp.Start(Path.Combine(Repository.Root, "stubs/Server/bin/Debug/net10.0/Server.Stub.dll"), "--port 0 " + options);
             Url = mProcess.StandardOutput.ReadLine();
+            Task.Run(() =>
+            {
+                for (string line; (line = mProcess.StandardOutput.ReadLine()) != null; )
+                {
+                    lock (mLines) mLines.Add(line);
+                }
+            });
+        }
+
+        /// <summary>The lines printed so far that start with the text.</summary>
+        public List<string> Lines(string start)
+        {
+            Thread.Sleep(500);
+            lock (mLines) return mLines.Where(l => l.StartsWith(start)).ToList();
         }
 
         public void Dispose()

@@ -25,6 +25,7 @@ using MILEZO.MOB.Plugins.Productions.Core.Logs;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.Shared.Core.Enums;
 using Xunit;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -45,13 +46,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public ProductionJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         /// <summary>
         /// Enters the values into the form's fields as its screen does (numbers in the shown unit,

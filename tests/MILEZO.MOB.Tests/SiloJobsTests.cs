@@ -24,6 +24,7 @@ using SimpleInjector;
 using Xunit;
 using static MILEZO.MOB.Tests.ProductionJobsTests;
 using static MILEZO.MOB.Tests.ServerRequests;
+using static MILEZO.MOB.Tests.ControllerResults;
 
 namespace MILEZO.MOB.Tests
 {
@@ -38,13 +39,6 @@ namespace MILEZO.MOB.Tests
         readonly DemoApp mApp;
 
         public SiloJobsTests(DemoApp app) => mApp = app;
-
-        static T Ok<T>(Task<T> task) where T : MilezoEventArgs
-        {
-            T result = task.GetAwaiter().GetResult();
-            Assert.False(result.HasError, result.ErrData?.ToString());
-            return result;
-        }
 
         Silo SecondSilo() => Ok(mApp.Get<SiloOverviewController>().GetData()).Data.SiloObjectDatas.Select(s => s.SiloObj).OrderBy(s => s.Priority).ElementAt(1);
 
