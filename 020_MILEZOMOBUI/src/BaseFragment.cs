@@ -375,7 +375,7 @@ namespace MILEZO.MOB.UI
         {
             if (!base.IsDetached && ParentActivity != null)
             {
-                return ParentActivity.CreateAndShowAlert(title, message, positiveText, positiveEventHandler, negativeText, negativeEventHandler, neutralText, neutralEventHandler, dismissEventHandler);
+                return ParentActivity.CreateAndShowAlert(title, message, positiveText ?? Strings.App_OK, positiveEventHandler, negativeText, negativeEventHandler, neutralText, neutralEventHandler, dismissEventHandler);
             }
             return null;
         }

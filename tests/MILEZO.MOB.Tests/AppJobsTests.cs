@@ -62,7 +62,10 @@ namespace MILEZO.MOB.Tests
             using (var server = new RunningServer())
             using (var app = new RunningApp())
             {
-                app.WaitFor("== WelcomeActivity");
+                // The settings icon shows once the logo is tapped ten times.
+                Assert.DoesNotContain("welcome_img_settings", app.WaitFor("== WelcomeActivity"));
+                for (int i = 0; i < 10; i++) app.Do("click welcome_invi_view");
+                app.WaitFor("welcome_img_settings");
                 app.Do("click welcome_img_settings");
                 app.WaitFor("== InitialSettingsActivity");
                 app.Do("type desc=serverurl.input " + server.Url);

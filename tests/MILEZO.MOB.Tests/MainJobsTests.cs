@@ -117,34 +117,91 @@ namespace MILEZO.MOB.Tests
             Assert.DoesNotContain(Ok(list.GetData()).Data.Models, h => h.Id == form.Model.Id);
         }
 
-        [Fact]
-        public void SiloAddedWithItsHousesIsListedWithItsConnections()
+        /// <summary>A silo of 12000 kg connected to the named demo houses, added as the silo add screen does it.</summary>
+        Silo AddedSilo(params string[] houses)
         {
             var add = mApp.Get<SiloAddController>();
-            var list = mApp.Get<SiloListController>();
-
             SiloEditData form = Ok(add.GetData()).Data;
             Silo silo = form.SiloModelData.Model;
             form.SiloModelData.GetProperty("capacity").Value = "12000";
-            foreach (Location house in form.Locations.Where(l => l.Name == "House 1 (Broiler)" || l.Name == "House 3 (Duck)"))
+            foreach (Location house in form.Locations.Where(l => houses.Contains(l.Name)))
             {
                 form.SiloLocations.Add(new SiloLocation { SiloId = silo.Id, LocationId = house.Id });
             }
             Ok(add.SetData(form));
+            return silo;
+        }
 
+        /// <summary>Deletes the silo from the list, as the list screen does it.</summary>
+        void RemoveSilo(string id)
+        {
+            var list = mApp.Get<SiloListController>();
             SiloListData silos = Ok(list.GetData()).Data;
-            Assert.Equal(silo.Id, silos.Models.Last().Id);
+            silos.CrudObjDatas.Delete(id);
+            Ok(list.SetData(silos.CrudObjDatas));
+        }
+
+        [Fact]
+        public void SiloAddedWithItsHousesIsListedWithItsConnections()
+        {
+            Silo silo = AddedSilo("House 1 (Broiler)", "House 3 (Duck)");
+
+            Assert.Equal(silo.Id, Ok(mApp.Get<SiloListController>().GetData()).Data.Models.Last().Id);
             using (DatabaseUnitOfWork uow = mApp.Get<IDatabaseService>().CreateReadable())
             {
                 Assert.Equal(12000m, mApp.Get<SiloManager>().GetData(uow, silo.Id).Capacity);
                 Assert.Equal(2, mApp.Get<SiloLocationManager>().GetDataQueryBySelectedFarm(uow).ToList().Count(l => l.SiloId == silo.Id));
             }
 
-            silos.CrudObjDatas.Delete(silo.Id);
-            Ok(list.SetData(silos.CrudObjDatas));
+            RemoveSilo(silo.Id);
             using (DatabaseUnitOfWork uow = mApp.Get<IDatabaseService>().CreateReadable())
             {
                 Assert.DoesNotContain(mApp.Get<SiloLocationManager>().GetDataQueryBySelectedFarm(uow).ToList(), l => l.SiloId == silo.Id);
+            }
+        }
+
+        [Fact]
+        public void SilosReorderedInTheEditListKeepTheirNewOrderWhenReloaded()
+        {
+            var list = mApp.Get<SiloListController>();
+            Silo added = AddedSilo();
+            List<string> before = Ok(list.GetData()).Data.Models.Select(m => m.Id).ToList();
+            try
+            {
+                // The second silo dragged to the top moves the first one to a midpoint priority,
+                // which is saved too; dragged back, the list is as it was.
+                foreach (var order in new[] { new[] { before[1], before[0], added.Id }, before.ToArray() })
+                {
+                    SiloListData silos = Ok(list.GetData()).Data;
+                    list.ReorderData(silos.CrudObjDatas, 1, 0);
+                    Ok(list.SetData(silos.CrudObjDatas));
+                    Assert.Equal(order, Ok(list.GetData()).Data.Models.Select(m => m.Id));
+                }
+            }
+            finally
+            {
+                RemoveSilo(added.Id);
+            }
+        }
+
+        [Fact]
+        public void HouseUntickedInTheSilosConnectionsIsNoLongerConnected()
+        {
+            var edit = mApp.Get<SiloEditController>();
+            Silo silo = AddedSilo("House 1 (Broiler)", "House 3 (Duck)");
+            try
+            {
+                SiloEditData form = Ok(edit.GetData(silo.Id)).Data;
+                SiloLocation unticked = form.SiloLocations.Objects[0];
+                form.SiloLocations.Delete(unticked.Id);
+                Ok(edit.SetData(form));
+
+                List<SiloLocation> links = Ok(edit.GetData(silo.Id)).Data.SiloLocations.Objects;
+                Assert.Equal(new[] { form.SiloLocations.Objects[0].LocationId }, links.Select(l => l.LocationId));
+            }
+            finally
+            {
+                RemoveSilo(silo.Id);
             }
         }
 

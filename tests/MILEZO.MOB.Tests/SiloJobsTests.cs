@@ -18,6 +18,8 @@ using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.Activity.Maintenances.Contr
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FeedDeliveries.Controllers.Add;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs.Controllers;
+using MILEZO.MOB.Plugins.SiloMngt.UI;
+using MILEZO.MOB.UI.Property;
 using MILEZO.Shared.Plugins.FeedMgmt.Web.V1;
 using Newtonsoft.Json.Linq;
 using SimpleInjector;
@@ -40,7 +42,9 @@ namespace MILEZO.MOB.Tests
 
         public SiloJobsTests(DemoApp app) => mApp = app;
 
-        Silo SecondSilo() => Ok(mApp.Get<SiloOverviewController>().GetData()).Data.SiloObjectDatas.Select(s => s.SiloObj).OrderBy(s => s.Priority).ElementAt(1);
+        IEnumerable<Silo> SilosInOrder() => Ok(mApp.Get<SiloOverviewController>().GetData()).Data.SiloObjectDatas.Select(s => s.SiloObj).OrderBy(s => s.Priority);
+
+        Silo SecondSilo() => SilosInOrder().ElementAt(1);
 
         decimal? FillLevel(string siloId) => Ok(mApp.Get<SiloOverviewController>().GetData()).Data.SiloObjectDatas.Single(s => s.SiloObj.Id == siloId).SiloObj.FillLevel;
 
@@ -53,15 +57,24 @@ namespace MILEZO.MOB.Tests
             Silo silo = SecondSilo();
             var controller = mApp.Get<SiloFeedDeliveryController>();
 
-            // The silo's last fill level is months old: a delivery must bring the level measured
-            // after it, which becomes the silo's level.
-            var delivery = Ok(controller.GetData(silo.Id)).Data;
+            // The form opens on the first silo and the second is picked in its silo row. The
+            // silo's last fill level is months old: a delivery must bring the level measured
+            // after it, which becomes that silo's level.
+            Silo first = SilosInOrder().First();
+            decimal? firstLevel = FillLevel(first.Id);
+            var delivery = Ok(controller.GetData(first.Id)).Data;
+            mApp.OnUiThread(() =>
+            {
+                var form = (PropertyListAddAdapter)Activator.CreateInstance(
+                    typeof(SiloMngtUIPlugin).Assembly.GetType("MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery.FeedDeliveryNewAdapter", true), delivery);
+                form.UpdateObjectProperty(delivery.FeedDeliveryProperties.Where(p => p.Metadata.Visible).ToList().FindIndex(p => p.Metadata.Id == "siloid"), silo.Id);
+            });
             Enter(delivery.FeedDeliveryProperties, id => delivery.DirtyIdList.Add(id), ("amount", 5000m));
             Assert.False(controller.CheckFillLevelRequirement(delivery));
             Enter(delivery.FeedDeliveryProperties, id => delivery.DirtyIdList.Add(id), ("setfilllevel", true), ("newfilllevel", 8000m));
             Assert.True(controller.CheckFillLevelRequirement(delivery));
             Ok(controller.SetData(delivery));
-            Assert.Equal(8000m, FillLevel(silo.Id));
+            Assert.Equal((8000m, firstLevel), (FillLevel(silo.Id), FillLevel(first.Id)));
 
             // With a fresh fill level (dated a second after its delivery), the next delivery alone
             // raises the level by its amount.

@@ -298,7 +298,8 @@ namespace MILEZO.MOB.Data.Property
 
                     vInfo = vDataErrorHelper.GetMobErrorInfo(DataErrorCode.PropertyOutOfRange, MobErrorType.Error);
 
-                    vInfo.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName, Min, Max);
+                    string format = Metadata.ValueType == DataType.Date ? "d" : Metadata.ValueType == DataType.Time ? "t" : "g";
+                    vInfo.Message = string.Format(DataStrings.Error_MessagePropertyOutOfRange, Metadata.DisplayName, DateTimeHelper.GetDateTimeString(Min, TzInfo, format), DateTimeHelper.GetDateTimeString(Max, TzInfo, format));
 
                     return vInfo;
                 }

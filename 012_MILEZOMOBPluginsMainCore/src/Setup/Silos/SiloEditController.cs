@@ -168,19 +168,19 @@ namespace MILEZO.MOB.Plugins.Main.Core.Setup.Silos
                         var dirtyProperties = data.SiloModelData.GetDirtyProperties().Where(i => i.Metadata.Id != SiloConnectionsProperty.METADATA_ID).ToList();
                         mSiloManager.UpdateBySelectedFarm(unitOfWork, data.SiloModelData.Model.Id, dirtyProperties);
 
-                        // Only entries with a tracked status are written; rows not found in
+                        // Only entries with a tracked status are written; a deleted row is no
+                        // longer in Objects and is deleted by its key, other rows not found in
                         // Objects are skipped, and statuses other than Create and Delete cause no
                         // write.
                         foreach (var siloLocationStatus in data.SiloLocations.ObjStatus)
                         {
                             var siloLocation = data.SiloLocations.Objects.Find(p => p.Id == siloLocationStatus.Key);
-                            if (siloLocation != null)
+                            if (siloLocation != null || siloLocationStatus.Value.Status == ObjStatus.CrudStatus.Delete)
                             {
-                                mSiloLocationManager.GetPropertyListAndInit(siloLocation);
-
                                 switch (siloLocationStatus.Value.Status)
                                 {
                                     case ObjStatus.CrudStatus.Create:
+                                        mSiloLocationManager.GetPropertyListAndInit(siloLocation);
                                         // The id is rebuilt from silo and location ids before
                                         // insert, so a given silo and location pair always maps to
                                         // the same id.

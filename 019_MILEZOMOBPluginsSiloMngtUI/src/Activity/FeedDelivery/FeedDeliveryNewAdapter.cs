@@ -146,9 +146,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                 UpdateBooleanProperty(GetAdaptorIndexFromData(setFillLevelProp), false);
             }
 
-            //SetFillLevelProperty should receive the silo id to pass it to the File Level Fragment
-            Datas.FillLevel.Id = siloIdProp.Value;
-            // The switch row is redrawn so its view picks up the new FillLevel id.
+            // The fill level is recorded on the chosen silo.
+            Datas.FillLevel.SiloId = siloIdProp.Value;
+            // The switch row is redrawn for the new silo.
             NotifyItemChanged(GetAdaptorIndexFromData(setFillLevelProp));
 
             //Update currentFillLevelProp

@@ -137,6 +137,7 @@ namespace MILEZO.MOB.Common.Priority
             int listCount = priorityList.Count;
             for (int i = position + 1; i < listCount; i++)
             {
+                changedList.Add(priorityList[i]);
                 int newPriority = 0;
                 if (i + 1 == listCount)
                 {
@@ -157,7 +158,6 @@ namespace MILEZO.MOB.Common.Priority
                         break;
                     }
                 }
-                changedList.Add(priorityList[i]);
             }
         }
 
@@ -169,6 +169,7 @@ namespace MILEZO.MOB.Common.Priority
         {
             for (int i = position - 1; i >= 0; i--)
             {
+                changedList.Add(priorityList[i]);
                 int newPriority = 0;
 
                 if (i - 1 < 0)
@@ -190,7 +191,6 @@ namespace MILEZO.MOB.Common.Priority
                         break;
                     }
                 }
-                changedList.Add(priorityList[i]);
             }
         }
     }
