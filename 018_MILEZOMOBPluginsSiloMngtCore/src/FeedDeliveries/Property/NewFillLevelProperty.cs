@@ -50,7 +50,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
 
                 Precision = 1,
 
-                ValueType = DataType.Numeric,
+                ValueType = DataType.NumericV2,
 
                 // read-only
                 ReadOnly = true

@@ -73,7 +73,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
 
                 Unit = new Percent(),
 
-                ValueType = DataType.Numeric,
+                ValueType = DataType.NumericV2,
 
                 // read-only
                 ReadOnly = true
