@@ -157,7 +157,11 @@ namespace MILEZO.MOB.Api
 			StatusCode = HttpStatusCode.NotImplemented;
 			State = ResultState.Error;
             ErrCode = code;
-			ErrData = ErrData;
+			ErrData = new ApiErrorData();
+			if (errorInfo != null)
+			{
+				ErrData.Errors.Add(errorInfo);
+			}
         }
 
         public void SetExceptionResult(ApiErrorCode code, List<ErrorInfo> errorInfos)
@@ -165,7 +169,11 @@ namespace MILEZO.MOB.Api
 			StatusCode = HttpStatusCode.NotImplemented;
 			State = ResultState.Error;
             ErrCode = code;
-			ErrData = ErrData;
+			ErrData = new ApiErrorData();
+			if (errorInfos != null)
+			{
+				ErrData.Errors.AddRange(errorInfos);
+			}
         }
 
         #endregion
