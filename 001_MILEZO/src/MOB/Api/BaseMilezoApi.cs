@@ -91,8 +91,10 @@ namespace MILEZO.MOB.Api
                     result = await this.ProcessResponse<TApiResponse>(config, apiResult.Data, parseFunc, ct);
                     // The only retry path. It needs a 401 whose body parsed to invalid_grant, an
                     // auth service, a refresh not yet used in this call, and a non-null refresh
-                    // result. Any other failure returns the first result as it is.
-                    if (result.StatusCode == HttpStatusCode.Unauthorized && result.ErrCode == ApiErrorCode.ApiOAuthInvalidGrantError && mAuthService != null && refreshTokenIfNeeded)
+                    // result. Any other failure returns the first result as it is. A request sent
+                    // without an Authorization header is not retried.
+                    if (result.StatusCode == HttpStatusCode.Unauthorized && result.ErrCode == ApiErrorCode.ApiOAuthInvalidGrantError && mAuthService != null && refreshTokenIfNeeded
+                        && apiResult.Data.RequestMessage?.Headers.Authorization != null)
                     {
                         // Reads the token that was actually sent on this request, so the auth
                         // service knows which token the server rejected. This assumes an
