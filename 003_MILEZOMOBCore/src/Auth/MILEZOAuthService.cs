@@ -169,6 +169,10 @@ namespace MILEZO.MOB.Core.Auth
           return await tcs.Task;
         }
       }
+      catch (OperationCanceledException) when (ct.IsCancellationRequested)
+      {
+        throw;
+      }
       catch (Exception e)
       {
         // Breaks only when a debugger is attached; afterwards the failure is reported as an
