@@ -41,6 +41,7 @@ namespace MILEZO.MOB.Core.Connection
                 {
                     mIsRunning = true;
                     mCts = new CancellationTokenSource();
+                    var cts = mCts;
 
                     var key = $"ConnectionDetector.Start";
                     // Clears any earlier loop still registered under the same key.
@@ -49,11 +50,11 @@ namespace MILEZO.MOB.Core.Connection
                         async (ct) =>
                         {
                             MilezoEventArgs<string> result = null;
-                            while (mIsRunning)
+                            while (!cts.IsCancellationRequested)
                             {
-                                // Reads mCts at each pass; after Stop sets it to null, a loop
-                                // still running would fail here.
-                                result = await mTypeApiManger.Get(mCts.Token);
+                                // Uses the source this loop was started with, so a later Stop or
+                                // Start does not affect it beyond cancelling that source.
+                                result = await mTypeApiManger.Get(cts.Token);
 
                                 HandlePingResult(result);
 
@@ -92,8 +93,8 @@ namespace MILEZO.MOB.Core.Connection
                 if (mIsRunning)
                 {
                     mIsRunning = false;
-                    // mIsRunning is cleared first so the loop exits at its next check even if the
-                    // pending call ignores cancellation.
+                    // Cancelling the source ends its loop at the next check, even if the pending
+                    // call ignores cancellation.
                     mCts.Cancel();
                     mCts = null;
                 }
