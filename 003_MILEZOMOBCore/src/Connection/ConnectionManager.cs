@@ -179,7 +179,7 @@ namespace MILEZO.MOB.Core.Connection
                 {
                     // If fail to load local sync data. 
                     // Then start disconnect.
-                    SetState(new DisconnectingState(mState), null, cts).Forget();
+                    SetState(new DisconnectingState(mState), new SignOutTransitionReason(), cts).Forget();
 
                     D.LogW("{0}", e);
                     return Task.FromResult(new MilezoEventArgs(mErrorHelper.GetMobErrorInfo(
