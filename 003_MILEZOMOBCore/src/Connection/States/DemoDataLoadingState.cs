@@ -103,12 +103,13 @@ namespace MILEZO.MOB.Core.Connection.States
         }
 
         /// <summary>
-        /// Unlike DataLoadingState, the plugin tasks are not awaited here, so results that finish
-        /// later are not counted in this check.
+        /// All executing tasks, including the plugin tasks, are awaited here so that every result
+        /// is counted in this check.
         /// </summary>
         internal override async Task<MilezoEventArgs> Idle(CancellationTokenSource cts)
         {
             Task<MilezoEventArgs> transitToState = null;
+            await Task.WhenAll(mExecutingTasks.Values);
             // Any Fail or NotReady result, including the Not Continue marker, ends the demo
             // attempt with one critical error.
             if (mExecutingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) <= 0)
