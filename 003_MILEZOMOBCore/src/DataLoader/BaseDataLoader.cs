@@ -33,9 +33,12 @@ namespace MILEZO.MOB.Core.DataLoader
             // of selection does not redirect a running task.
             Task oLoadDataTask = apiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    results.Add(sTaskKey, task.Result);
+                    lock (results)
+                    {
+                        results.Add(sTaskKey, task.Result);
+                    }
                 }
             });
             // The stored task is the continuation, so awaiting it waits until the result has been
