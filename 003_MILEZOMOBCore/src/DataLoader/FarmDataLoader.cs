@@ -131,8 +131,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var locationTask = mLocationApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(locationKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(locationKey, task.Result);
                     });
                 mExecutingTasks.Add(locationKey, locationTask);
 
@@ -141,8 +142,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveProfileTask = mCurveProfileApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveProfileKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveProfileKey, task.Result);
                     });
                 mExecutingTasks.Add(curveProfileKey, curveProfileTask);
 
@@ -151,8 +153,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveFeedTask = mCurveFeedApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveFeedKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveFeedKey, task.Result);
                     });
                 mExecutingTasks.Add(curveFeedKey, curveFeedTask);
 
@@ -161,8 +164,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveFeedValueTask = mCurveFeedValueApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveFeedValueKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveFeedValueKey, task.Result);
                     });
                 mExecutingTasks.Add(curveFeedValueKey, curveFeedValueTask);
 
@@ -171,8 +175,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveWaterValueTask = mCurveWaterValueApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveWaterValueKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveWaterValueKey, task.Result);
                     });
                 mExecutingTasks.Add(curveWaterValueKey, curveWaterValueTask);
 
@@ -181,8 +186,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveClimateValueTask = mCurveClimateValueApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveClimateValueKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveClimateValueKey, task.Result);
                     });
                 mExecutingTasks.Add(curveClimateValueKey, curveClimateValueTask);
 
@@ -191,8 +197,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveEggValueTask = mCurveEggValueApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveEggValueKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveEggValueKey, task.Result);
                     });
                 mExecutingTasks.Add(curveEggValueKey, curveEggValueTask);
 
@@ -201,8 +208,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveLiveabilityTask = mCurveLiveabilityApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveLiveabilityKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveLiveabilityKey, task.Result);
                     });
                 mExecutingTasks.Add(curveLiveabilityKey, curveLiveabilityTask);
 
@@ -211,8 +219,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var curveLightValueTask = mCurveLightValueApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(curveLightValueKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(curveLightValueKey, task.Result);
                     });
                 mExecutingTasks.Add(curveLightValueKey, curveLightValueTask);
 
@@ -221,8 +230,9 @@ namespace MILEZO.MOB.Core.DataLoader
                 var attachmentTask = mAttachmentApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token)
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
-                            results.Add(attachmentKey, task.Result);
+                        if (task.Status == TaskStatus.RanToCompletion)
+                            lock (results)
+                                results.Add(attachmentKey, task.Result);
                     });
                 mExecutingTasks.Add(attachmentKey, attachmentTask);
             }
