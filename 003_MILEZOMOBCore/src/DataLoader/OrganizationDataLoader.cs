@@ -100,7 +100,7 @@ namespace MILEZO.MOB.Core.DataLoader
                                     // result is not added.
                                     if (task.IsCompleted)
                                     {
-                                        results.Add(accessRightKey, task.Result);
+                                        lock (results) { results.Add(accessRightKey, task.Result); }
                                     }
                                 });
             mExecutingTasks.Add(accessRightKey, accessRightTask);
@@ -110,7 +110,7 @@ namespace MILEZO.MOB.Core.DataLoader
             {
                 if (task.IsCompleted)
                 {
-                    results.Add(orgUserMeKey, task.Result);
+                    lock (results) { results.Add(orgUserMeKey, task.Result); }
                 }
             });
             mExecutingTasks.Add(orgUserMeKey, orgUserMeTask);
@@ -121,7 +121,7 @@ namespace MILEZO.MOB.Core.DataLoader
             {
                 if (task.IsCompleted)
                 {
-                    results.Add(orgKey, task.Result);
+                    lock (results) { results.Add(orgKey, task.Result); }
                 }
             });
             mExecutingTasks.Add(orgKey, orgDataTask);
@@ -132,7 +132,7 @@ namespace MILEZO.MOB.Core.DataLoader
             {
                 if (task.IsCompleted)
                 {
-                    results.Add(farmKey, task.Result);
+                    lock (results) { results.Add(farmKey, task.Result); }
                 }
             });
             mExecutingTasks.Add(farmKey, farmDataTask);
@@ -164,7 +164,7 @@ namespace MILEZO.MOB.Core.DataLoader
                     {
                         if (task.IsCompleted)
                         {
-                            results.Add(permissionMeKey, task.Result);
+                            lock (results) { results.Add(permissionMeKey, task.Result); }
                         }
                     });
                     mExecutingTasks.Add(permissionMeKey, permissionMeTask);
@@ -174,7 +174,7 @@ namespace MILEZO.MOB.Core.DataLoader
                     {
                         if (task.IsCompleted)
                         {
-                            results.Add(orgUserKey, task.Result);
+                            lock (results) { results.Add(orgUserKey, task.Result); }
                         }
                     });
                     mExecutingTasks.Add(orgUserKey, orgUserTask);
@@ -184,7 +184,7 @@ namespace MILEZO.MOB.Core.DataLoader
                     {
                         if (task.IsCompleted)
                         {
-                            results.Add(farmMemberKey, task.Result);
+                            lock (results) { results.Add(farmMemberKey, task.Result); }
                         }
                     });
                     mExecutingTasks.Add(farmMemberKey, farmMemberTask);
@@ -197,7 +197,7 @@ namespace MILEZO.MOB.Core.DataLoader
             {
                 if (task.IsCompleted)
                 {
-                    results.Add(fmSupplierKey, task.Result);
+                    lock (results) { results.Add(fmSupplierKey, task.Result); }
                 }
             });
             mExecutingTasks.Add(fmSupplierKey, fmSupplierTask);
