@@ -280,7 +280,7 @@ namespace MILEZO.MOB.Core.ResourcesData.Sectioned
         /// </summary>
         protected virtual void ReverseUpdateInternalDatas()
         {
-            var data = Config.CountEmptySection ? mSectionData : mFilteredSectionData;
+            var data = mSectionData;
             Datas = data.SelectMany(x => x.Rows).ToImmutableList();
 
             UpdateInternalDatas();
