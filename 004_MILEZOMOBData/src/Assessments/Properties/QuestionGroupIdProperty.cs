@@ -32,7 +32,7 @@ namespace MILEZO.MOB.Data.Assessments.Properties
                 Name = METADATA_ID,
                 ValueType = DataType.Object,
                 DisplayName = PropertyStrings.AssessmentPropertyName_QuestionGroupId,
-                Visible = metaData.QuestionGroupId.Required,
+                Required = metaData.QuestionGroupId.Required,
             };
         }
 
