@@ -199,6 +199,11 @@ namespace MILEZO.MOB.Data
 
                     dataResultList.Add(index, dataResult);                    
                     
+                    if (!dataResult.IsSuccess) {
+                        throw new InvalidOperationException(
+                            string.Format("Storing page {0} of {1} failed.", index, resourceId));
+                    }
+
                     writableDb.Commit();
                 }
             }
