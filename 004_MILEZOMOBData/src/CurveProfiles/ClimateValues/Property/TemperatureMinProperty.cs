@@ -60,9 +60,14 @@ namespace MILEZO.MOB.Data.CurveProfiles.ClimateValues.Property
                     break;
             }
 
-            // Limits apply to the converted value as shown, from 0 to 40.
+            // Limits apply to the converted value as shown, from 0 to 40 degrees Celsius.
             ConvertedMin = 0;
             ConvertedMax = max;
+            if (Metadata.Unit is Fahrenheit)
+            {
+                ConvertedMin = 32;
+                ConvertedMax = max * 9 / 5 + 32;
+            }
         }
 
         public override string GetDisplay()
