@@ -204,6 +204,28 @@ namespace MILEZO.MOB.Data.CurveProfiles.FeedValues
                         
                         if (i == 0)
                         {
+                            for (var day = fromDay ?? 0; day < iCurve.Day; day++)
+                            {
+                                var firstFillData = new CurveFeedValue
+                                {
+                                    FarmId = iCurve.FarmId,
+                                    CurveProfileId = iCurve.CurveProfileId,
+                                    FeedCurveId = iCurve.FeedCurveId,
+                                    CreatedTime = iCurve.CreatedTime,
+                                    IsAuto = true,
+                                    Day = day,
+                                    WeightPerAnimal = iCurve.WeightPerAnimal,
+                                    FeedPerAnimalMin = iCurve.FeedPerAnimalMin,
+                                    FeedPerAnimalMax = iCurve.FeedPerAnimalMax,
+                                    Component01Percentage = iCurve.Component01Percentage,
+                                    Component02Percentage = iCurve.Component02Percentage,
+                                    Component03Percentage = iCurve.Component03Percentage,
+                                    Component04Percentage = iCurve.Component04Percentage
+                                };
+                                
+                                groupInterpolatedData.Add(firstFillData);
+                            }
+                            
                             groupInterpolatedData.Add(iCurve);
                         }
 
