@@ -115,14 +115,18 @@ namespace MILEZO.MOB.Data.Model
                 switch ((ChangesSubType)changeInfo.SubType)
                 {
                     case ChangesSubType.Create:
-                        TModel modelCreated = PopulateModelFromChanges(changeInfo, changePropertyList);
-                        // Id comes from the change record, not from the new TModel, whose
-                        // constructor gives it a fresh random Guid.
-                        modelCreated.Id = changeInfo.ObjectId;
+                        string[] createdIds = changeInfo.ObjectId?.Split(';') ?? new string[] { null };
+                        foreach (string createdId in createdIds)
+                        {
+                            TModel modelCreated = PopulateModelFromChanges(changeInfo, changePropertyList.Where(p => p.ObjId == createdId).ToList());
+                            // Id comes from the change record, not from the new TModel, whose
+                            // constructor gives it a fresh random Guid.
+                            modelCreated.Id = createdId;
 
-                        // Delete old data and add this model to the list.
-                        models.RemoveAll(m => m.Id == modelCreated.Id);
-                        models.Add(modelCreated);
+                            // Delete old data and add this model to the list.
+                            models.RemoveAll(m => m.Id == modelCreated.Id);
+                            models.Add(modelCreated);
+                        }
                         break;
                     case ChangesSubType.Update:
                         TModel existingModel = models.Find(o => o.Id == changeInfo.ObjectId);
