@@ -76,9 +76,8 @@ namespace MILEZO.MOB.Data.Notifications
 
                 return new MilezoEventArgs(GetErrorInfo(apiResponse));
             }
-            // Even a successful unregister returns Cancelled, so callers cannot tell it apart from
-            // a skipped or cancelled call by the result state alone.
-            return new MilezoEventArgs(global::MOB.Common.Data.ResultState.Cancelled);
+            // A successful unregister returns the default result, as Register does.
+            return new MilezoEventArgs();
         }
     }
 }
