@@ -155,7 +155,7 @@ namespace MILEZO.MOB.Data.Productions
                     }
                     int FROM_BATCHDAY = ProductionCalculator.GetBatchDayFromTick(prodData.MoveInStartOfDayTick, prodData.MoveInAge, act.ActivityTick.Value);
                     result.MoveActivities.Add(act.Id, act);
-                    result.MoveInfos.Insert(0, new MoveInfo(){ LocationId = currentLocationId, Type = ProductionMoveInfos.ActivityType.MOVE, ActivityId = act.Id, NextActivityId = NEXT_ACTIVITY_ID, NextActivityTick = NEXT_ACTIVITY_TICK, FromBatchDay = FROM_BATCHDAY, ToBatchDay = TO_BATCHDAY});
+                    result.MoveInfos.Insert(0, new MoveInfo(){ LocationId = currentLocationId, Type = ProductionMoveInfos.ActivityType.MOVE, ActivityId = act.Id, ActivityTick = act.ActivityTick.Value, NextActivityId = NEXT_ACTIVITY_ID, NextActivityTick = NEXT_ACTIVITY_TICK, FromBatchDay = FROM_BATCHDAY, ToBatchDay = TO_BATCHDAY});
                     NEXT_ACTIVITY_ID = act.Id;
                     NEXT_ACTIVITY_TICK = act.ActivityTick.Value;
                     currentLocationId = act.LocationId;
