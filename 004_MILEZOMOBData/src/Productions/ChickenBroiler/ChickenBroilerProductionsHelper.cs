@@ -233,10 +233,11 @@ namespace MILEZO.MOB.Data.Productions.ChickenBroiler
 
             if (emptyHouseActivity != null)
             {
-                // This query has no upper bound of lastTick, so a move-in that happens after
-                // lastTick but after the last empty can still be chosen as the root.
+                // This query is bounded by lastTick, so only a move-in between the last empty and
+                // lastTick can be chosen as the root.
                 var moveInActivity = readableDb.MergedDb.Connection.Table<ChickenBroilerMoveIn>()
-                    .Where(i => i.LocationId == prodData.LocationId && i.MoveInTick >= emptyHouseActivity.ActivityTick)
+                    .Where(i => i.LocationId == prodData.LocationId && i.MoveInTick >= emptyHouseActivity.ActivityTick
+                        && i.MoveInTick <= lastTick)
                     .OrderBy(i => i.MoveInTick)
                     .FirstOrDefault();
                 HandleProductionProcess_SelectRootActivity(readableDb, moveInActivity, prodData);
