@@ -30,12 +30,12 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveIns.Properties
                 {
                     Obj.PlanBatchDays = value;
 
-                    // The target move-out date is only recomputed when a move-in time exists.
+                    // The target move-out date is only recomputed when a move-in time and a day count exist.
                     // Example: move-in at midnight with 35 days gives a target 35 days of ticks
                     // later.
-                    if (Obj.MoveInTick.HasValue)
+                    if (Obj.MoveInTick.HasValue && value.HasValue)
                     {
-                        // value.Value assumes a non-null value whenever a move-in time is set.
+                        // value.Value is non-null here because of the check above.
                         Obj.TargetMoveOutTick = Obj.MoveInTick.Value + TimeSpan.FromDays((double)value.Value).Ticks;
                     }
                 }
