@@ -254,13 +254,15 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler
             {
                 var moveInEmpty = readableDb.MergedDb.Connection.Table<DuckBroilerMoveIn>()
                     .Where(i => i.LocationId == prodData.LocationId
-                        && i.MoveInTick >= emptyHouseActivity.ActivityTick)
+                        && i.MoveInTick >= emptyHouseActivity.ActivityTick
+                        && i.MoveInTick <= lastTick)
                     .OrderBy(i => i.MoveInTick)
                     .FirstOrDefault();
 
                 var moveToEmpty = readableDb.MergedDb.Connection.Table<DuckBroilerMove>()
                     .Where(i => i.TargetLocationId == prodData.LocationId
-                        && i.ActivityTick >= emptyHouseActivity.ActivityTick)
+                        && i.ActivityTick >= emptyHouseActivity.ActivityTick
+                        && i.ActivityTick <= lastTick)
                     .OrderBy(i => i.ActivityTick)
                     .FirstOrDefault();
 
