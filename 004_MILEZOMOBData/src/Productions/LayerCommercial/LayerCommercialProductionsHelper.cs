@@ -260,9 +260,8 @@ namespace MILEZO.MOB.Data.Productions.LayerCommercial
 
             if (emptyHouseActivity != null)
             {
-                // The earliest move-in on or after that house-empty. This query has no upper bound
-                // at lastTick, so a move-in later than lastTick can be chosen.
-                var mileIn = readableDb.MergedDb.Connection.Table<LayerCommercialMoveIn>().Where(i => i.LocationId == prodData.LocationId && i.MoveInTick >= emptyHouseActivity.ActivityTick)
+                // The earliest move-in on or after that house-empty and at or before lastTick.
+                var mileIn = readableDb.MergedDb.Connection.Table<LayerCommercialMoveIn>().Where(i => i.LocationId == prodData.LocationId && i.MoveInTick >= emptyHouseActivity.ActivityTick && i.MoveInTick <= lastTick)
                     .OrderBy(i => i.MoveInTick).FirstOrDefault();
 
                 HandleProductionProcess_SelectRootActivity(readableDb, mileIn, prodData);
