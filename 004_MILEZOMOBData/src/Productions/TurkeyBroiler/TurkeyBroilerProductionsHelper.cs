@@ -632,10 +632,10 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
             data.Total -= movedBirdCounts.Total;
             data.Total -= moveOutBirdCounts.Total;
 
-            // Female is rebuilt from SplitFemale on every call rather than carried forward, so
-            // each call subtracts only the female deaths and moves inside its own range. Example:
+            // Female is carried forward from the previous call, starting at SplitFemale, and each
+            // call subtracts the female deaths and moves inside its own range. Example:
             // SplitFemale 500, 3 female deaths and 10 female birds moved away in range gives 487.
-            data.Female = prodData.SplitFemale.Value - deadBirdCounts.Female - movedBirdCounts.Female;
+            data.Female = data.Female - deadBirdCounts.Female - movedBirdCounts.Female;
             // Male is whatever remains after Female, so birds with no gender on a dead-bird or
             // move record are taken from the males here.
             data.Male = data.Total - data.Female;
