@@ -84,8 +84,6 @@ namespace MILEZO.MOB.Data.Property
                     else
                         InternalValue = null;
                 }
-                else
-                    InternalValue = null;
             }
         }
 
