@@ -88,11 +88,16 @@ namespace MILEZO.MOB.Data.Property
         }
 
         /// <summary>
-        /// Unlike the other parts, this reads Data directly and so needs Data to be non-null; empty
+        /// Shows "-" when there is no farm; empty
         /// postcode or city leave blanks in "{postcode} {city}, {country}".
         /// </summary>
         public override string GetAddress2Display()
         {
+            if (Data == null)
+            {
+                return "-";
+            }
+
             Farms.Property.CountryProperty vCountryProperty = new Farms.Property.CountryProperty(mCountryManager);
             vCountryProperty.Obj = Data;
             vCountryProperty.Initialize();
