@@ -26,10 +26,10 @@ namespace MILEZO.MOB.Data.Settings.Property
                 DisplayName = Resources.MainPropertyStrings.UiSettingPropertyName_DataValue,
                 ValueType = DataType.String,
 
-                Required = settingObjInfo.DataKey.Required,
+                Required = settingObjInfo.DataValue.Required,
             };
 
-            // The length limit does come from the DataValue entry.
+            // The length limit also comes from the DataValue entry.
             Max = settingObjInfo.DataValue.MaxLength;
         }
     }
