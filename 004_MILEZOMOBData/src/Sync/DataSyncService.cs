@@ -330,7 +330,7 @@ namespace MILEZO.MOB.Data.Sync
                 MilezoEventArgs result = null;
                 // A resource with no registered plugin does not throw. It returns a result
                 // carrying a SyncControllerNotFound error.
-                if (mResourceIdPluginMap.ContainsKey(resourceId))
+                if (mResourceIdPluginMap != null && mResourceIdPluginMap.ContainsKey(resourceId))
                 {
                     D.LogV("[SYNC-GET] Get started: {0}", resourceId);
 
@@ -668,6 +668,7 @@ namespace MILEZO.MOB.Data.Sync
         private Dictionary<string, ISyncChangesProvider> mResourceIdPluginMap;
         private volatile bool mIsPause;
         private volatile bool mNeedToStartAfterResume;
+        private Task mPauseWaitTask;
 
         public DataSyncService(ITaskSchedulerProvider schedulerProvider, IDatabaseService dbService
             , ApplicationSettings appSettings, SimpleInjector.Container container)
@@ -828,6 +829,7 @@ namespace MILEZO.MOB.Data.Sync
         /// </summary>
         public async Task Pause()
         {
+            Task waitTask = null;
             lock (mInitializedLock)
             {
                 if (mIsInitialized)
@@ -837,6 +839,7 @@ namespace MILEZO.MOB.Data.Sync
                         if (!mIsPause)
                         {
                             mIsPause = true;
+                            waitTask = mPauseWaitTask = WaitForPauseHandle();
                         }
                         else
                         {
@@ -851,19 +854,21 @@ namespace MILEZO.MOB.Data.Sync
             }
             // The wait runs outside the locks, so Resume and Stop can still proceed while it
             // waits.
-            await mGetSetWaitHandle.WaitAsync();
+            await waitTask;
         }
 
         public void Resume()
         {
+            lock (mInitializedLock)
             lock (mStartStopLock)
             {
                 if (mIsPause)
                 {
-                    // The handle taken by Pause is released before any deferred Start. Start takes
-                    // mStartStopLock again, which works because C# locks are reentrant on the same
-                    // thread.
-                    mGetSetWaitHandle.Set();
+                    // The handle taken by Pause is released once Pause holds it, before any deferred
+                    // Start when it is already held. Start takes both locks again, which works
+                    // because C# locks are reentrant on the same thread.
+                    mPauseWaitTask.ContinueWith(t => mGetSetWaitHandle.Set(),
+                        TaskContinuationOptions.OnlyOnRanToCompletion | TaskContinuationOptions.ExecuteSynchronously);
                     mIsPause = false;
                     if (mNeedToStartAfterResume)
                     {
@@ -872,6 +877,11 @@ namespace MILEZO.MOB.Data.Sync
                     }
                 }
             }
+        }
+
+        private async Task WaitForPauseHandle()
+        {
+            await mGetSetWaitHandle.WaitAsync();
         }
     }
 }
