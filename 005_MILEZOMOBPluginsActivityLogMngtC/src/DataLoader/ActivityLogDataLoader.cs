@@ -79,9 +79,9 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.Core.DataLoader
                             // Result then rethrows inside the continuation.
                             if (task.IsCompleted)
                             {
-                                // Continuations may run concurrently on a plain Dictionary that is
-                                // written from several threads.
-                                results.Add(visitKey, task.Result);
+                                // Continuations may run concurrently, so writes to the shared
+                                // Dictionary are serialised with a lock.
+                                lock (results) { results.Add(visitKey, task.Result); }
                             }
                         });
                     dataLoadTasks.Add(visitKey, visitTask);
@@ -93,7 +93,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.Core.DataLoader
                         {
                             if (task.IsCompleted)
                             {
-                                results.Add(alarmKey, task.Result);
+                                lock (results) { results.Add(alarmKey, task.Result); }
                             }
                         });
                     dataLoadTasks.Add(alarmKey, alarmTask);
@@ -105,7 +105,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.Core.DataLoader
                         {
                             if (task.IsCompleted)
                             {
-                                results.Add(hardwareIssueKey, task.Result);
+                                lock (results) { results.Add(hardwareIssueKey, task.Result); }
                             }
                         });
                     dataLoadTasks.Add(hardwareIssueKey, hardwareIssueTask);
@@ -117,7 +117,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.Core.DataLoader
                         {
                             if (task.IsCompleted)
                             {
-                                results.Add(powerFailureKey, task.Result);
+                                lock (results) { results.Add(powerFailureKey, task.Result); }
                             }
                         });
                     dataLoadTasks.Add(powerFailureKey, powerFailureTask);
