@@ -312,8 +312,8 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 				HandleGetData(args);
 
 				// Cleared even if the fetch failed, so a failed load is not retried on the next
-				// resume.
-				mIsFirstLoad = false;
+				// resume; kept when a pause cancelled the request, so the next resume loads again.
+				mIsFirstLoad = args.IsCancelled;
 
 				// Loading
 				IsLoading = false;
