@@ -299,6 +299,10 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             MilezoEventArgs<MasterChangeInfo> result = await mController.SetData(this.Data);
             HandleSetData(result);
