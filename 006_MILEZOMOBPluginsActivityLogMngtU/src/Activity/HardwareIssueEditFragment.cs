@@ -267,7 +267,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 IsLoading = true;
                 var e = await mController.GetData( mId );
                 HandleGetData( e );
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
