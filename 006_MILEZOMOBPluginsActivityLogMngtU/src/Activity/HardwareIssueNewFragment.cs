@@ -269,7 +269,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 var result = await mController.GetData(mFarmId);
                 HandleGetData(result);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
