@@ -269,7 +269,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 				// once the screen is paused.
 				var result = await mController.GetData(mId);
 				HandleGetData(result);
-				mIsFirstLoad = false; //make sure api call only once per screen lifetime
+				mIsFirstLoad = result.IsCancelled; //make sure api call only once per screen lifetime
 				IsLoading = false;
 			}
 
