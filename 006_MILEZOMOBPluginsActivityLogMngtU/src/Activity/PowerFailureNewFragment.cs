@@ -239,7 +239,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity {
                 IsLoading = true;
                 var result = await mController.GetData(mFarmId);
                 HandleGetData(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
             
