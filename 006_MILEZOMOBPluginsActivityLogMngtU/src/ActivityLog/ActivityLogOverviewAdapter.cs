@@ -167,8 +167,8 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
         }
 
         /// <summary>
-        /// Unknown ids and BROILER_FEEDCONSUMPTIONS leave the previous text in place, which on a
-        /// recycled holder is another row's name.
+        /// Unknown ids leave the previous text in place, which on a recycled holder is another
+        /// row's name. BROILER_FEEDCONSUMPTIONS clears the text.
         /// </summary>
         private void SetActivityName(TextView textView, string resourceId)
         {
@@ -202,6 +202,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
                     textView.Text = ActivityLogMngtStrings.ActivityName_LocationPestControl;
                     break;
                 case ActivityLogResourceIds.BROILER_FEEDCONSUMPTIONS:
+                    textView.Text = string.Empty;
                     break;
                 case ActivityLogResourceIds.SILO_FEEDDELIVERIES:
                     textView.Text = ActivityLogMngtStrings.ActivityName_SiloFeedDelivery;
@@ -292,6 +293,11 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
         /// </summary>
         private void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             ItemRowClicked?.Invoke(mFilterData[position]);
         }
     }
