@@ -219,7 +219,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
 		{
 			base.OnCreate(savedInstanceState);
 			// The cast throws if a target fragment is set that does not implement the listener.
-			// HandleOnItemRowClicked calls the listener without a null check, unlike the button
+			// HandleOnItemRowClicked checks the listener for null, like the button
 			// handlers.
 			mListener = (IFilterSelectionDialogListener)TargetFragment;
 
@@ -319,7 +319,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
 			// The clicked position is cast straight to the filter enum, relying on row order
 			// matching the enum values.
 			SelectedCategory = (Core.ResourcesData.ActivityLogs.CategoryTypeFilter)position;
-			mListener.FilterSelectionDialogPositiveClick(this);
+			if (mListener != null) mListener.FilterSelectionDialogPositiveClick(this);
 			Dismiss();
 		}
 
