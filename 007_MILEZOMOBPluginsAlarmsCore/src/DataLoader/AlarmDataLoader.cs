@@ -52,9 +52,9 @@ namespace MILEZO.MOB.Plugins.Alarms.Core.DataLoader
 		        var loadAlarmInfoTask = mAlarmInfoApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).
 			        ContinueWith(task =>
 			        {
-				        // IsCompleted is also true for faulted and cancelled tasks, in which case
-				        // reading Result throws inside the continuation.
-				        if (task.IsCompleted)
+				        // Only a task that ran to completion has a Result; faulted and cancelled
+				        // tasks add no entry.
+				        if (task.Status == TaskStatus.RanToCompletion)
 				        {
 					        results.Add(alarmInfoKey, task.Result);
 				        }
