@@ -49,7 +49,10 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.DataLoader
                         {
                             // The results dictionary is shared by both continuations, which may
                             // run concurrently.
-                            results.Add(assessmentKey, task.Result);
+                            lock (results)
+                            {
+                                results.Add(assessmentKey, task.Result);
+                            }
                         }
                     });
                 // Keys are the full type names of the API managers, so the two loads get distinct
@@ -63,7 +66,10 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.DataLoader
                     {
                         if (task.IsCompleted)
                         {
-                            results.Add(answerKey, task.Result);
+                            lock (results)
+                            {
+                                results.Add(answerKey, task.Result);
+                            }
                         }
                     });
                 tasks.Add(answerKey, loadAnswerTask);
