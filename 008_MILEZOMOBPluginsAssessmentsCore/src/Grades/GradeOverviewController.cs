@@ -174,9 +174,9 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Grades
                             {
                                 var selectedItemCount = mAnswerManager.GetAllQuery(db)
                                     .Count(x => x.AssessmentId == assessmentId && x.QuestionId == question.Id && x.QuestionSelectionIndex == selection.Value);
-                                // SampleCount.Value throws if the sample count is unset, so the
-                                // HasValue check below is only reached when it has a value.
-                                var gradeResult = grader.CalculateDetail(question.Order, selection.Value, assessment.SampleCount.Value, selectedItemCount);
+                                // An unset sample count is graded as zero; the HasValue check below
+                                // then marks every item of the question as None.
+                                var gradeResult = grader.CalculateDetail(question.Order, selection.Value, assessment.SampleCount.GetValueOrDefault(), selectedItemCount);
                                 questionResult.ResultItems.Add(new GradeResultItem()
                                 {
                                     Name = string.Format(AssessmentStrings.GradeFormat, selection.Value),
