@@ -358,6 +358,11 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.AnimalDetail
 
         private void HandleSave()
         {
+            if (Data == null)
+            {
+                return;
+            }
+
             // Only the first property with an error is reported, and any error blocks saving.
             var error = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();
             if (error != null)
