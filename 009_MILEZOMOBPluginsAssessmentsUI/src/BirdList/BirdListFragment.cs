@@ -211,6 +211,11 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.BirdList
 
         private void BtnAdd_Click(object sender, EventArgs e)
         {
+            if (mDatas == null)
+            {
+                return;
+            }
+
             Intent intent = new Intent(this.Context, typeof(MILEZO.MOB.Plugins.Assessments.UI.Questions.AssessmentQuestionActivity));
             intent.PutExtra(AssessmentQuestionActivity.BUNDLE_ASSESSMENT_ID, mAssessmentId);
             // The new sample's answer index is the current sample count, e.g. 3 existing samples
