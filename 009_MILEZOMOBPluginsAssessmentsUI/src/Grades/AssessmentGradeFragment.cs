@@ -367,7 +367,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
             mOnResumedPermissionCheck = true;
 
             RequestPermissionAndExecute(permissions, Strings.Assessment_Permission_Storage_ContinueDescription,
-                Strings.Assessment_Permission_Storage_SettingDescription, onGranted, null);
+                Strings.Assessment_Permission_Storage_SettingDescription, onGranted, onDenied);
         }
 
         /// <summary>
@@ -375,8 +375,8 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
         /// </summary>
         private async void ExportPdf()
         {
-            // Check loading status
-            if (IsLoading)
+            // Check loading status and that grade data is available
+            if (IsLoading || mDatas == null)
             {
                 return;
             }
