@@ -100,7 +100,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
                     SetStatusIcon(tableRowHolder.StatusView, Datas.Answers[position].QuestionState);
 
                     // Only the first three result items are shown; with fewer than three the cells
-                    // keep whatever a recycled row held before.
+                    // are cleared so a recycled row shows nothing from before.
                     if (Datas.Answers[position].ResultItems.Count >= 3)
                     {
                         tableRowHolder.Name1View.Text = Datas.Answers[position].ResultItems[0].Name;
@@ -114,6 +114,20 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
                         tableRowHolder.Name3View.Text = Datas.Answers[position].ResultItems[2].Name;
                         tableRowHolder.Value3View.Text = Datas.Answers[position].ResultItems[2].GradePercentage.ToString();
                         tableRowHolder.Value3Status.SetBackgroundColor(new Color(ContextCompat.GetColor(tableRowHolder.Value2Status.Context, Datas.Answers[position].ResultItems[2].GradeState.GetStatusColor())));
+                    }
+                    else
+                    {
+                        tableRowHolder.Name1View.Text = string.Empty;
+                        tableRowHolder.Value1View.Text = string.Empty;
+                        tableRowHolder.Value1Status.SetBackgroundColor(Color.Transparent);
+
+                        tableRowHolder.Name2View.Text = string.Empty;
+                        tableRowHolder.Value2View.Text = string.Empty;
+                        tableRowHolder.Value2Status.SetBackgroundColor(Color.Transparent);
+
+                        tableRowHolder.Name3View.Text = string.Empty;
+                        tableRowHolder.Value3View.Text = string.Empty;
+                        tableRowHolder.Value3Status.SetBackgroundColor(Color.Transparent);
                     }
                     break;
 
