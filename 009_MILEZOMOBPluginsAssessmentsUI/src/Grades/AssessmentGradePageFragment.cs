@@ -104,6 +104,10 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Grades
             // Only resumed pages listen, so pages kept alive off screen pick up the current data
             // when they resume.
             mController.ViewTypeChanged += Controller_ViewTypeChanged;
+            if (mAdapter != null)
+            {
+                mAdapter.ResultViewType = mController.ViewType;
+            }
             UpdateUiDatas();
         }
 
