@@ -227,10 +227,11 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Infos
             if (mIsFirstLoad)
             {
                 IsLoading = true;
-                // mIsFirstLoad is cleared only after the fetch returns. If the screen pauses
+                // mIsFirstLoad stays set only if the fetch was cancelled: if the screen pauses
                 // first, CancelAllRequests runs, and the next resume fetches again.
-                HandleGetData(await mController.GetData(mId));
-                mIsFirstLoad = false;
+                var result = await mController.GetData(mId);
+                HandleGetData(result);
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
             // Reapplies data and loading state that changed while the fragment was not resumed.
