@@ -52,7 +52,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Onboarding
                         // index past the end.
                         if(mDatas.Count > 0)
                         {
-                            UpdatePageSelected(0);
+                            UpdatePageSelected(System.Math.Min(mViewPager.CurrentItem, mDatas.Count - 1));
                         }
                         mPageIndicator.SetTotalPageCount(mDatas.Count);
 
@@ -109,7 +109,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Onboarding
             mBtnStart.Click += BtnStart_Click;
             mViewPager.PageSelected += ViewPager_PageSelected;
 
-            // Data is loaded again on every resume, which resets the pager to the first page.
+            // Data is loaded again on every resume.
             var data = await mController.GetData();
 
             HandleOnData(data);
