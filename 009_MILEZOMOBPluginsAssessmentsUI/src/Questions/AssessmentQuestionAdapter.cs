@@ -216,11 +216,15 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions
                     // second bind during the load sees the new path.
                     if (vh.ImageViews[i].Tag?.ToString() != filePath)
                     {
-                        vh.ImageViews[i].Tag = filePath;
+                        var imageView = vh.ImageViews[i];
+                        imageView.Tag = filePath;
                         // This method is async void, so OnBindViewHolder returns before the bitmap
-                        // arrives. A recycled holder may meanwhile be bound to another row, and
-                        // this bitmap can still land on it afterwards.
-                        vh.ImageViews[i].SetImageBitmap(await ImageHelper.GetDisplayBitmap(filePath, mImageWidth, mImageHeight));
+                        // arrives. A recycled holder may meanwhile be bound to another row, so the
+                        // bitmap is only set while the tag still holds this path.
+                        var bitmap = await ImageHelper.GetDisplayBitmap(filePath, mImageWidth, mImageHeight);
+                        if (imageView.Tag?.ToString() != filePath)
+                            return;
+                        imageView.SetImageBitmap(bitmap);
                     }
                 }
                 else
@@ -348,9 +352,8 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions
 
         private void RowView_Clicked(int position)
         {
-            // The handler returns early only when the position is greater than Count. A position
-            // equal to Count still reaches ElementAt.
-            if (mDatas == null || (mDatas.Selections.Count) < position)
+            // The handler returns early when the position is negative or not below Count.
+            if (mDatas == null || position < 0 || (mDatas.Selections.Count) <= position)
                 return;
 
             var info = this.mDatas.Selections.ElementAt(position);
@@ -360,7 +363,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions
 
         private void DescriptionInfo_Clicked(int position)
         {
-            if (mDatas == null || (mDatas.Selections.Count) < position)
+            if (mDatas == null || position < 0 || (mDatas.Selections.Count) <= position)
                 return;
 
             var info = this.mDatas.Selections.ElementAt(position);
