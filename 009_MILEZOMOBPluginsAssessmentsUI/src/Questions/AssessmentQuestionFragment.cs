@@ -221,6 +221,8 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions
 			outState.PutInt("current_page", mCurrentPage);
 			outState.PutBoolean("is_only_one_sample", mIsOnlyOneSample);
 			outState.PutBoolean("mIsFirstLoad", mIsFirstLoad);
+			outState.PutBoolean("mSaveWeight", mSaveWeight);
+			outState.PutString("mAnswerGroup", mAnswerGroup?.Serialize());
 
 			// The loaded questions and the note data are stored as serialized strings so they
 			// survive the fragment being recreated without a new fetch.
@@ -243,6 +245,8 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions
 				mIsOnlyOneSample = savedInstanceState.GetBoolean("is_only_one_sample", false);
 
 				mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
+				mSaveWeight = savedInstanceState.GetBoolean("mSaveWeight", false);
+				mAnswerGroup = savedInstanceState.GetString("mAnswerGroup")?.Deserialize<AnswerGroup>();
 
 				mDatas = savedInstanceState.GetString("mDatas").Deserialize<AssessmentQuestionData>();
 				mAssessmentNoteData = savedInstanceState.GetString("mAssessmentNoteData").Deserialize<AssessmentNoteData>();
