@@ -422,10 +422,10 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Questions.Notes
 				// dialog may cause.
 				mOnResumedPermissionCheck = true;
 				mOnResumeShowAttachmentPosition = position;
-				// The cancel action above is not passed, so a denied request leaves the pending
-				// flag set and it is asked again on the next resume.
+				// The cancel action above is passed, so a denied request clears the pending
+				// flag and it is not asked again on the next resume.
 				RequestPermissionAndExecute(permissions, Strings.Attachment_Permission_Storage_ContinueDescription,
-					Strings.Attachment_Permission_Storage_SettingDescription, action, null);
+					Strings.Attachment_Permission_Storage_SettingDescription, action, actionCancel);
 			}
 		}
 
