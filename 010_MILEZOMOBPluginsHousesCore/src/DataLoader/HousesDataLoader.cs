@@ -94,7 +94,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.DataLoader
                     {
                         // The five continuations may run at the same time and all add to the same
                         // results dictionary.
-                        results.Add(cleaningKey, task.Result);
+                        lock (results) { results.Add(cleaningKey, task.Result); }
                     }
                 });
                 eventTasks.Add(cleaningKey, cleaningTasks);
@@ -105,7 +105,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.DataLoader
                 {
                     if (task.IsCompleted)
                     {
-                        results.Add(cleanDrinkingSystemKey, task.Result);
+                        lock (results) { results.Add(cleanDrinkingSystemKey, task.Result); }
                     }
                 });
                 eventTasks.Add(cleanDrinkingSystemKey, cleanDrinkingSystemTasks);
@@ -116,7 +116,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.DataLoader
                 {
                     if (task.IsCompleted)
                     {
-                        results.Add(disinfectionKey, task.Result);
+                        lock (results) { results.Add(disinfectionKey, task.Result); }
                     }
                 });
                 eventTasks.Add(disinfectionKey, disinfectionTasks);
@@ -126,7 +126,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.DataLoader
                 {
                     if (task.IsCompleted)
                     {
-                        results.Add(emergencyPowerSupplyTestKey, task.Result);
+                        lock (results) { results.Add(emergencyPowerSupplyTestKey, task.Result); }
                     }
                 });
                 eventTasks.Add(emergencyPowerSupplyTestKey, emergencyPowerSupplyTestTasks);
@@ -137,7 +137,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.DataLoader
                 {
                     if (task.IsCompleted)
                     {
-                        results.Add(pestControlKey, task.Result);
+                        lock (results) { results.Add(pestControlKey, task.Result); }
                     }
                 });
                 eventTasks.Add(pestControlKey, pestControlTasks);
