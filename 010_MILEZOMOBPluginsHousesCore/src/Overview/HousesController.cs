@@ -311,6 +311,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview
                         propList.Add(new EggWeightProperty(mAppSettings));
                     }
 
+                    foreach (var p in propList)
+                    {
+                        p.Initialize();
+                    }
+
                     var farmTimeZone = mTimezoneHelper.FarmTimeZoneInfo;
                     var today = mTimezoneHelper.ConvertTimeToUtc(DateTimeHelper.StartOfToday(farmTimeZone), farmTimeZone);
 
