@@ -290,10 +290,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
             var right = targetBatchDay;
 
 			// The outer loop and the inner loop share batchDay, so days consumed by the inner loop
-			// are skipped by the outer one; the outer increment then adds one more, so a day after
-			// each inner run can be passed over.
+			// are skipped by the outer one; after an inner run batchDay steps back one so the
+			// outer increment lands on the first day not yet processed.
 			for (var batchDay = prodData.MoveInAge; batchDay <= targetBatchDay; batchDay++)
 			{
+				var startBatchDay = batchDay;
 				var moveInfos = productionDailyDatas.MoveInfos.FindMoveInfo(batchDay).OrderBy(x => x.FromBatchDay).ThenBy(x => x.ToBatchDay);
 				foreach (var moveInfo in moveInfos)
 				{
@@ -321,6 +322,10 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
 							secondPartFcr.Add(arg);
 						}
 					}
+				}
+				if (batchDay > startBatchDay)
+				{
+					batchDay--;
 				}
 			}
 
