@@ -218,7 +218,9 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
 
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Requests are cancelled in OnPause and do not survive recreation, so loading
+                // starts cleared; OnResume sets it again when the first load runs.
+                IsLoading = false;
 
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<LocationCleaningDrinkingSystem>>();
                 // Properties are rebuilt from the model by the controller rather than restored
@@ -290,10 +292,11 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
             if (mIsFirstLoad)
             {
                 IsLoading = true;
-                // OnResume is async void; the flag is cleared only after the await, so a pause
-                // during the load leaves the next resume unable to fetch again.
-                HandleGetData(await mController.GetData(mId));
-                mIsFirstLoad = false;
+                // OnResume is async void; the flag stays set when a pause cancelled the load, so
+                // the next resume fetches again.
+                var result = await mController.GetData(mId);
+                HandleGetData(result);
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
