@@ -160,14 +160,14 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
             // Subscribed here and removed in OnPause so each resume adds the handler only once.
             mAdapter.RowClicked += HandleRowClick;
 
-            // The flag is cleared only after the awaited load returns, so a pause during loading
-            // leads to another fetch on the next resume.
+            // The flag stays set when a pause cancelled the load, so the next resume fetches
+            // again.
             if (mIsFirstLoad)
             {
                 IsLoading = true;
                 var d = await mController.GetData(mLocationId);
                 HandleGetData(d);
-                mIsFirstLoad = false;
+                mIsFirstLoad = d.IsCancelled;
                 IsLoading = false;
             }
 
