@@ -239,11 +239,11 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
             if (mIsFirstLoad)
             {
                 IsLoading = true;
-                // The load flag is cleared only after the result is handled; if the screen is
-                // paused during the await, the pending request is cancelled in OnPause.
+                // The load flag stays set when OnPause cancelled the pending request, so the next
+                // resume loads again.
                 var ev = await mController.GetData(mLocationId);
                 HandleGetData(ev);
-                mIsFirstLoad = false;
+                mIsFirstLoad = ev.IsCancelled;
                 IsLoading = false;
             }
 
