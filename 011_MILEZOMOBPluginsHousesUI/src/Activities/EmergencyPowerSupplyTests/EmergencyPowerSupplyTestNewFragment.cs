@@ -161,7 +161,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
         mScrollY = savedInstanceState.GetInt("mScrollY");
         mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
         mLocationId = savedInstanceState.GetString("mLocationId");
-        IsLoading = savedInstanceState.GetBoolean("IsLoading");
+        IsLoading = false;
         // The model comes back from text, but Properties are rebuilt from the controller rather
         // than restored.
         ModelData<LocationEmergencyPowerSupplyTest> data = savedInstanceState.GetString("Data").Deserialize<ModelData<LocationEmergencyPowerSupplyTest>>();
@@ -223,9 +223,8 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
         IsLoading = true;
         MilezoEventArgs<ModelData<LocationEmergencyPowerSupplyTest>> getResponse = await mController.GetData(mLocationId);
         HandleGetData(getResponse);
-        // Cleared only after the load returns, so a rotation during the request fetches again on
-        // the next resume.
-        mIsFirstLoad = false;
+        // Stays set when a pause cancelled the request, so the next resume fetches again.
+        mIsFirstLoad = getResponse.IsCancelled;
         IsLoading = false;
       }
       // Pushes any data or loading state that changed while the fragment was not resumed.
