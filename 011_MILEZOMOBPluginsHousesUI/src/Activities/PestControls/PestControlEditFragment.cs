@@ -268,7 +268,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
                 var response = await mController.GetData(mId);
 
                 HandleGetData(response);
-                mIsFirstLoad = false;
+                mIsFirstLoad = response.IsCancelled;
 
                 IsLoading = false;
             }
