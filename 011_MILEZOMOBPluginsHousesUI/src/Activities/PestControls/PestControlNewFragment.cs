@@ -434,6 +434,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
 
             // The loading indicator stays visible until the controller reports success, warning or
