@@ -363,6 +363,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Landscape
         void HandleOnViewPageSelected(object sender, int position)
         {
             // The host is notified before the adapter and page handle the selection.
+            mSelectedPage = position;
             mListener?.PageSelected(position);
             if (mAdaptor != null)
             {
