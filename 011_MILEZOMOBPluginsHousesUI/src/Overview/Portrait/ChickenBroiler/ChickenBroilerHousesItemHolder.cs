@@ -179,9 +179,9 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait.ChickenBroiler
             // visible for a given PefAvailable value.
             BottomPage1BottomWarningLayout.Visibility = !oc.PefAvailable ? ViewStates.Visible : ViewStates.Invisible;
             BottomPage1BottomWarning1Text.Text = HousesStrings.Houses_PefWarning;
-            // This text is only filled when PEF is available, yet the warning layout is only
-            // visible when it is not, so the second line stays empty whenever it can be seen.
-            BottomPage1BottomWarning2Text.Text = oc.PefAvailable ? oc.PefAvailableDateText : string.Empty;
+            // This text is only filled when PEF is not available, which is exactly when the
+            // warning layout is visible.
+            BottomPage1BottomWarning2Text.Text = !oc.PefAvailable ? oc.PefAvailableDateText : string.Empty;
             BottomPage1TopText.Text = HousesStrings.Houses_ProductionEfficiency;
             BottomPage1Chart1Text.Text = oc.TotalPefGraph.Title;
             // Only chart 2 (FCR) can show a warning icon; chart 1 always hides it.
