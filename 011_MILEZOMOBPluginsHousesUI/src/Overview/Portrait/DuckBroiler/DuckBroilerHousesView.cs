@@ -166,7 +166,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Overview.Portrait.DuckBroiler
             BottomPage1BottomWarningLayout.Visibility = !realObj.PefAvailable ? ViewStates.Visible : ViewStates.Invisible;
 
             BottomPage1BottomWarning1Text.Text = HousesStrings.Houses_PefWarning;
-            BottomPage1BottomWarning2Text.Text = realObj.PefAvailable ? realObj.PefAvailableDateText : string.Empty;
+            BottomPage1BottomWarning2Text.Text = !realObj.PefAvailable ? realObj.PefAvailableDateText : string.Empty;
 
             BottomPage1TopText.Text = HousesStrings.Houses_ProductionEfficiency;
             BottomPage1Chart1Text.Text = realObj.TotalPefGraph.Title;
