@@ -106,10 +106,12 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Selection
             return PerformTask<MilezoEventArgs>("FarmSelectionController.SetSelectedFarm", async ct =>
             {
                 // Sync is paused before the selected farm changes and only resumed once every
-                // loader has finished. This keeps a sync pass from mixing data from the old and
-                // the new farm.
+                // loader has finished or the switch has failed. This keeps a sync pass from mixing
+                // data from the old and the new farm.
                 await mDataSyncService.Pause();
                 MilezoEventArgs results;
+                try
+                {
                 using (var w = mDbService.CreateWritable(true))
                 {
                     mAppService.SetSelectedFarm(w, farmId);
@@ -174,7 +176,11 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Selection
                 {
                     results = new MilezoEventArgs(ResultState.Success);
                 }
-                mDataSyncService.Resume();
+                }
+                finally
+                {
+                    mDataSyncService.Resume();
+                }
 
                 return results;
             }, cts, TaskCreationOptions.DenyChildAttach);
