@@ -11,11 +11,14 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Settings
     [DataContract]
     public class SettingData : IModel
     {
+        [DataMember]
         public String Id { get; set; }
         /// <summary>
         /// Enum choices, not milliseconds; conversion happens only in SettingController.
         /// </summary>
+        [DataMember]
         public SyncIntervalType RefreshInterval { get; set; }
+        [DataMember]
         public PingIntervalType PingInterval { get; set; }
     }
 }
