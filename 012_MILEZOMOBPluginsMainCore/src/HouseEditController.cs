@@ -59,7 +59,8 @@ namespace MILEZO.MOB.Plugins.Main.Core
                 if (IsWizardMode)
                 {
                     // In wizard mode the house is looked up by id in the wizard's list.
-                    obj = new Location(WizardData.Locations.FirstOrDefault((i) => { return i.Id == id; }));
+                    var found = WizardData.Locations.FirstOrDefault((i) => { return i.Id == id; });
+                    obj = found != null ? new Location(found) : null;
                 }
                 else
                 {
