@@ -14,9 +14,11 @@ using MILEZO.MOB.Data.Permissions;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
+using MILEZO.MOB.Plugins.Main.Core.Error;
 using MILEZO.MOB.Plugins.Main.Core.Resources;
 using MOB.Common.Data;
 using MOB.Common.DB;
+using MOB.Common.Error;
 using MOB.Common.TaskAction;
 
 namespace MILEZO.MOB.Plugins.Main.Core.Organizations.Selection
@@ -92,6 +94,8 @@ namespace MILEZO.MOB.Plugins.Main.Core.Organizations.Selection
                     // Sync is paused so it does not run alongside the loaders; it is resumed after
                     // they all finish.
                     await mDataSyncService.Pause();
+                    try
+                    {
 
                     // Bundles from every registered plugin are gathered; only those that implement
                     // IDataLoader are used below.
@@ -138,23 +142,27 @@ namespace MILEZO.MOB.Plugins.Main.Core.Organizations.Selection
                     // wait for them all to finish
                     await Task.WhenAll(executingTasks.Values);
 
-                    ResultState state;
+                    MilezoEventArgs result;
 
                     // A loader result counts as a failure when its state is Error or Fail.
                     var hasFailures = executingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.Fail) > 0;
                     if (!hasFailures)
                     {
-                        state = ResultState.Success;
+                        result = new MilezoEventArgs(ResultState.Success);
                     }
                     else
                     {
-                        state = ResultState.Success;
+                        // The callers show this error and then still open the selected farm.
+                        result = new MilezoEventArgs(new MainErrorHelper().GetMobErrorInfo(MainErrorCode.FarmSelectionSwitchingConnectionError, MobErrorType.Error));
                     }
 
-                    // Sync resumes only after every loader task has finished.
-                    mDataSyncService.Resume();
-
-                    return await Task.FromResult(new MilezoEventArgs(state));
+                    return await Task.FromResult(result);
+                    }
+                    finally
+                    {
+                        // Sync resumes once loading ends, whether it completed or threw.
+                        mDataSyncService.Resume();
+                    }
                 }
                 else
                 {
