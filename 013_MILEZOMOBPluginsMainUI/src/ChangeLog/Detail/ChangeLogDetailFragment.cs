@@ -247,7 +247,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
                 MilezoEventArgs<ModelData<ChangeLogRecordData>> args = await mController.GetData(mChangeId);
                 HandleGetData(args);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = args.IsCancelled;
                 IsLoading = false;
             }
 
