@@ -243,8 +243,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 				// Restore first load
 				mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
-				// Restore IsLoading
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				// Pending requests do not survive recreation, so loading starts cleared
+				IsLoading = false;
 
 				// Restore data
 				Data = savedInstanceState.GetString("Data").Deserialize<FarmReselectData>();
