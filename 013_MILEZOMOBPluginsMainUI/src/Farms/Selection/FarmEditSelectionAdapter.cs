@@ -66,7 +66,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
             if (holder is ItemHolder item)
             {
                 // Each FarmData entry is a group of properties for one farm; the name may be
-                // absent, in which case the row keeps whatever text the recycled view already had.
+                // absent, in which case the row text is cleared.
                 var nameProp = Datas.FarmData[position].FirstOrDefault(p => p.Metadata.Id == NameProperty.METADATA_ID);
                 var idProp = Datas.FarmData[position].FirstOrDefault(p => p.Metadata.Id == IdProperty.METADATA_ID);
 
@@ -92,6 +92,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
                 if(nameProp != null)
                 {
                     item.TextView.Text = nameProp.Value;
+                }
+                else
+                {
+                    item.TextView.Text = string.Empty;
                 }
             }
         }
