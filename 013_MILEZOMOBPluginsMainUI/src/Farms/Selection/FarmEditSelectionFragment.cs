@@ -156,6 +156,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
             outState.PutString("AllFarms", farmLists.Serialize());
             outState.PutString("AllDirtyFarms", dirtyList.Serialize());
             outState.PutString("ConnectedBFNFarms", FarmListItems.FarmHasConnectedBFN.Serialize());
+            outState.PutString("DeletedFarms", mDeletedFarmList.Serialize());
         }
 
         public override void OnCreate(Bundle savedInstanceState)
@@ -177,6 +178,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
                 var farmLists = savedInstanceState.GetString("AllFarms").Deserialize<List<Farm>>();
                 var dirtyList = savedInstanceState.GetString("AllDirtyFarms").Deserialize<List<string>>();
                 var connectedBFNList = savedInstanceState.GetString("ConnectedBFNFarms").Deserialize<List<string>>();
+                mDeletedFarmList = savedInstanceState.GetString("DeletedFarms").Deserialize<List<string>>();
 
                 FarmListItems = mController.PopulatePropertiesData(farmLists, connectedBFNList, dirtyList);
             }
@@ -324,8 +326,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
 
             var result = await mController.GetFarm();
             HandleOnGetFarm(result);
-            // Set even when the load fails, so a failed load is not retried on the next resume.
-            mIsFirstLoad = false;
+            // Cleared even when the load fails, so a failed load is not retried on the next resume;
+            // kept when the load was cancelled at pause, so the next resume fetches again.
+            mIsFirstLoad = result.IsCancelled;
 
             IsLoading = false;
         }
