@@ -154,7 +154,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
             // mIsFirstLoad from the state decides whether OnResume reloads.
             if (savedInstanceState != null)
             {
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Requests were cancelled at pause, so loading starts cleared.
+                IsLoading = false;
                 mIsFirstLoad = savedInstanceState.GetBoolean("IsFirstLoad");
                 var farms = savedInstanceState.GetString("AllFarms").Deserialize<List<Farm>>();
                 var connectedBFNFarms = savedInstanceState.GetString("ConnectedBFNFarms").Deserialize<List<string>>();
