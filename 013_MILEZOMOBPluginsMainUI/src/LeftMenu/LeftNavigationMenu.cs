@@ -349,6 +349,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.LeftMenu
             {
                 this.ExpandedListItems.AddRange(expView);
             }
+            UpdateExpandedListItems();
             NotifyDataSetChanged();
         }
 
