@@ -45,7 +45,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
                 view.Click += (object sender, EventArgs e) => {
                     // AdapterPosition is read at click time, not bind time, so the reported row
                     // stays right after items move.
-                    rowViewClicked(base.AdapterPosition);
+                    int position = base.AdapterPosition;
+                    if (position != RecyclerView.NoPosition)
+                    {
+                        rowViewClicked(position);
+                    }
                 };
             }
         }
