@@ -168,7 +168,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
             if (savedInstanceState != null)
             {
                 // State variables
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Requests of the previous instance were cancelled in OnDestroy, so loading starts cleared.
+                IsLoading = false;
                 mIsFirstLoad = savedInstanceState.GetBoolean("IsFirstLoad");
 
                 // String variables
