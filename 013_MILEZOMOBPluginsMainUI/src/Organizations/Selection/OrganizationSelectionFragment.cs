@@ -314,6 +314,13 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
 
             var result = await mFarmSelectionController.GetFarmInfo(mSelectedOrganizationId);
 
+            if (result.State == ResultState.Error)
+            {
+                CreateAndShowAlert(Strings.App_Error_Title, result.ErrData.Message, Strings.App_OK);
+                IsLoading = false;
+                return;
+            }
+
             // With zero or several farms the farm list is opened; with exactly one it is selected
             // without asking.
             if (result.Data.Objs.Count > 1 || result.Data.Objs.Count == 0)
