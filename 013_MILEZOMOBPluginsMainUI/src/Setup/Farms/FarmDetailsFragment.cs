@@ -222,7 +222,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Farms
         IsLoading = true;
         MilezoEventArgs<ModelData<Farm>> resp = await mController.GetData();
         HandleGetData(resp);
-        mIsFirstLoad = false;
+        mIsFirstLoad = resp.IsCancelled;
         IsLoading = false;
       }
 
