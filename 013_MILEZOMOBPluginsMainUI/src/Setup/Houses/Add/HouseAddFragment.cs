@@ -260,7 +260,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Add
                 var e = await mController.GetData();
                 HandleGetData(e);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
             
