@@ -276,11 +276,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Edit
             if (this.mIsFirstLoad)
             {
                 this.IsLoading = true;
-                // The await lets OnResume return at once; the flag is cleared only after the
-                // result is handled.
+                // The await lets OnResume return at once; the flag is cleared only after a
+                // result that was not cancelled is handled.
                 MilezoEventArgs<ModelData<Location>> evt = await this.mController.GetData(this.mLocationId);
                 this.HandleGetData(evt);
-                this.mIsFirstLoad = false;
+                this.mIsFirstLoad = evt.IsCancelled;
                 this.IsLoading = false;
             }
 
