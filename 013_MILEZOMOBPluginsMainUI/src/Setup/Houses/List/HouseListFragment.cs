@@ -374,8 +374,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
                 }
                 else if (mMenuDone.ItemId == item.ItemId)
                 {
-                    // Edit mode is left before the save finishes; on error the list keeps showing
-                    // the old mData.
+                    // Edit mode is left before the save finishes; on error it is entered again with
+                    // the working copy kept.
                     mIsEditing = false;
                     SetData();
 
@@ -590,6 +590,17 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
 
                 case ResultState.Error:
                     D.LogW("Update house error");
+                    mIsEditing = true;
+                    RunOnUiThread(() =>
+                    {
+                        CreateAndShowAlert(
+                            Strings.App_Error_Title,
+                            result.ErrData.Message,
+                            Strings.App_OK, null,
+                            null, null,
+                            null, null, null);
+                    });
+                    UpdateUiState();
                     break;
 
                 case ResultState.Ok:
@@ -704,7 +715,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
                 {
                     // Undo relies on position still being valid. It assumes no other remove or
                     // move happened between the delete and the tap.
-                    if (IsResumed)
+                    if (IsResumed && mIsEditing)
                     {
                         mDataCopy.Models.Insert(position, houseModel);
                         mDataCopy.CrudObjDatas.UndoDelete(position, house, houseStatus);
