@@ -118,7 +118,14 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.List
 
                 // AdapterPosition is read at click time, not at bind time, so recycled holders
                 // report the correct row.
-                view.Click += (sender, e) => rowViewClicked(AdapterPosition);
+                view.Click += (sender, e) =>
+                {
+                    int position = AdapterPosition;
+                    if (position != RecyclerView.NoPosition)
+                    {
+                        rowViewClicked(position);
+                    }
+                };
             }
         }
     }
