@@ -257,7 +257,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Add
                 MilezoEventArgs<SiloEditData> result = await this.mController.GetData();
 
                 this.HandleGetData(result);
-                this.mIsFirstLoad = false;
+                this.mIsFirstLoad = result.IsCancelled;
                 this.IsLoading = false;
             }
 
