@@ -290,7 +290,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Edit
                 IsLoading = true;
                 var e = await mController.GetData(mSiloId);
                 HandleGetData(e);
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
