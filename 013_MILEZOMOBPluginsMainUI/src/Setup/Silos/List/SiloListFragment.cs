@@ -336,12 +336,20 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
 
             UpdateUiMenuEdit();
             UpdateUiState();
-            // Rebinding the edit adapter takes a new copy, so after a pause, rotation or return
-            // from another screen, earlier reorders and removals are lost while the restored
-            // IsDirty value can still leave Done enabled.
+            // The edit adapter is rebound to the existing copy when there is one, so earlier
+            // reorders and removals survive a pause; a recreated fragment takes a new copy.
             if (mIsEditing)
             {
-                UpdateUiEditData();
+                if (mDataCopy != null)
+                {
+                    mEditAdapter.Datas = mDataCopy.Models;
+                    mEditAdapter.NotifyDataSetChanged();
+                }
+                else
+                {
+                    IsDirty = false;
+                    UpdateUiEditData();
+                }
             }
             else
             {
@@ -523,7 +531,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
 
         void BtnAdd_Click(object sender, EventArgs e)
         {
-            if (!IsLoading)
+            if (!IsLoading && mData != null)
             {
                 // The controller decides from the current silo count whether another silo may be
                 // added; mData must already be loaded.
