@@ -623,7 +623,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
 			// single position indexes both lists.
 			Location house = mLocationCopies[position];
 			// Find silo location id(s) with the location id value.
-			IEnumerable<SiloLocation> siloLocations = mSiloLocationCopies.Where(c => c.LocationId == house.Id);
+			IEnumerable<SiloLocation> siloLocations = mSiloLocationCopies.Where(c => c.LocationId == house.Id).ToList();
 
 			mLocationCopies.RemoveAt(position);
 			// Remove the silo location associated with the location id.
@@ -633,6 +633,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
 			// Undo puts back the dirty state from before this delete. Undoing the only change
 			// therefore also turns Done off again.
 			bool previousDirtyFlag = mIsDirty;
+			List<Location> locationCopies = mLocationCopies;
 			// Provide the undo functionality
 			if (UIHelper.FindSuitableParent(View) != null)
 			{
@@ -641,7 +642,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
 				{
 					// OnPause dismisses the snackbar, so undo only applies while this fragment is
 					// still showing.
-					if (IsResumed)
+					if (IsResumed && mLocationCopies == locationCopies)
 					{
 						// Add the location
 						mLocationCopies.Insert(position, house);
