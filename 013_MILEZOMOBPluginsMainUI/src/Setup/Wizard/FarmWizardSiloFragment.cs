@@ -585,6 +585,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
             // Undo restores the dirty flag to its value before this delete. Example: clean,
             // delete, undo leaves it clean again.
             bool previousDirtyFlag = mIsDirty;
+            List<Data.Silos.Silo> siloCopies = mSiloCopies;
             // Without a suitable parent no snackbar is shown, so the delete cannot be undone.
             if (UIHelper.FindSuitableParent(View) != null)
             {
@@ -593,7 +594,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
                 {
                     // Undo is ignored when the fragment is no longer resumed. Position is reused
                     // as captured, so other edits made since can shift where it lands.
-                    if (IsResumed)
+                    if (IsResumed && mSiloCopies == siloCopies)
                     {
                         mSiloCopies.Insert(position, removedSilo);
                         mSiloLocationCopies.AddRange(removedLocations);
