@@ -183,9 +183,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
             {
                 mNewEmail = savedInstanceState.GetString("mNewEmail");
                 mOldEmail = savedInstanceState.GetString("mOldEmail");
-                // Only the local flag is restored. The listener is notified too, because OnAttach
-                // ran before OnCreate.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // A check that was running did not survive recreation, so loading starts cleared.
+                IsLoading = false;
             }
             else
             {
