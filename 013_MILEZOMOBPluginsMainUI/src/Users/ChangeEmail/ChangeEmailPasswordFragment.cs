@@ -168,13 +168,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
             base.OnCreate(savedInstanceState);
 
             // After recreation the saved state takes precedence over the original arguments, which
-            // still hold only the email. Restoring IsLoading here happens before the views exist,
-            // so its UI refresh is skipped until OnResume.
+            // still hold only the email. IsLoading is not restored, because any request was
+            // cancelled in OnStop before recreation.
             if (savedInstanceState != null)
             {
                 mNewEmail = savedInstanceState.GetString("mNewEmail");
                 mPassword = savedInstanceState.GetString("mPassword");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
             }
             else
             {
@@ -236,6 +235,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
 
             // Pending requests are cancelled once the fragment is no longer visible.
             mController.CancelAllRequests();
+            IsLoading = false;
         }
 
         public override void OnResume()
