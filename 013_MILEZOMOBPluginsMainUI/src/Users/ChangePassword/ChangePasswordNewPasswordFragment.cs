@@ -138,10 +138,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword
 				{
 					if (IsResumed)
 					{
-						// This rule overrides the Enabled value set by UpdateUiIsLoading when both
-						// are queued, so during loading the button can be re-enabled if the text
-						// is valid.
-						mBtnNext.Enabled = mTxtNewPassword.IsValid;
+						// The button stays disabled during loading and otherwise follows the
+						// validity of the text.
+						mBtnNext.Enabled = !IsLoading && mTxtNewPassword.IsValid;
 					}
 				});
 		}
@@ -178,7 +177,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword
 			{
 				mOldPassword = savedInstanceState.GetString("mOldPassword");
 				mNewPassword = savedInstanceState.GetString("mNewPassword");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				// A request does not survive recreation, so loading starts cleared.
+				IsLoading = false;
 			}
 			else
 			{
