@@ -216,7 +216,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 				mOrgName = savedInstanceState.GetString("orgname");
 				mUsername = savedInstanceState.GetString("username");
 				mError = savedInstanceState.GetString("error");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				// Requests are cancelled in OnStop, so none is still in flight for a recreated instance.
+				IsLoading = false;
 			}
 		}
 
@@ -340,6 +341,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 			mTxtUsername.FocusChanged -= HandleOnUsernameFocusChanged;
 			mBtnNext.Click -= HandleOnNextButtonClicked;
 
+			mOrgName = mTxtOrgName.Text;
+
 			HideSoftKeyboard(View);
 		}
 
@@ -351,8 +354,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.CreateAccount
 		{
 			IsLoading = true;
 
-			// The organization name is read only here, when Next is pressed, so earlier edits are
-			// not captured by the save state until then.
+			// The organization name is read here, when Next is pressed, and also when the
+			// fragment pauses, so edits are kept across a resume.
 			mOrgName = mTxtOrgName.Text;
 
 			// mUsername is updated by the TextChanged handler on every edit, so it matches the
