@@ -167,7 +167,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ForgotPassword
             if (savedInstanceState != null)
             {
                 mEmail = savedInstanceState.GetString("mEmail");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // A request started by the previous instance never completes here, so loading starts cleared.
+                IsLoading = false;
             }
             else
             {
