@@ -517,9 +517,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.Profile
                     CreateAndShowAlert(Strings.App_Error_Title, result.ErrData.Message, Strings.App_OK, null, null, null, null, null, null);
                 IsLoading = false;
 
-                Activity.Intent.AddFlags(ActivityFlags.NoAnimation);
-                Activity.Finish();
-                Activity.StartActivity(Activity.Intent);
+                if (Activity != null)
+                {
+                    Activity.Intent.AddFlags(ActivityFlags.NoAnimation);
+                    Activity.Finish();
+                    Activity.StartActivity(Activity.Intent);
+                }
             }
         }
 
