@@ -321,6 +321,12 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
 
             // Cancel all pending requests.
             mController.CancelAllRequests();
+            // A sign in that ends while unsubscribed is never reported, so loading is cleared,
+            // except on a rotation, where the new fragment gets the rest of the sign in.
+            if (!this.Activity.IsChangingConfigurations)
+            {
+                this.IsLoading = false;
+            }
         }
 
         /// <summary>
@@ -659,10 +665,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.SignIn
                 {
                     if (this.IsResumed)
                     {
-                        // The button is enabled only when both fields are valid; this also runs
-                        // after each validation and can enable the button again after loading
-                        // ends.
-                        if (!mTxtUsername.IsValid || !mTxtPassword.IsValid)
+                        // The button is enabled only when both fields are valid and nothing is
+                        // loading; this also runs after each validation and can enable the button
+                        // again after loading ends.
+                        if (!mTxtUsername.IsValid || !mTxtPassword.IsValid || this.IsLoading)
                         {
                             mBtnSignIn.Enabled = false;
                         }
