@@ -304,9 +304,6 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
             if (mIsFirstLoad)
             {
                 await GetOwnUserProfile();
-
-                // Set first load to false
-                mIsFirstLoad = false;
             }
 
             // Pushes any data or loading state that changed while the fragment was not resumed.
@@ -407,14 +404,21 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
         }
 
         /// <summary>
-        /// The profile save starts without being awaited, so farm setup opens before its result is
-        /// known.
+        /// The profile save is awaited before farm setup opens, so leaving the screen does not
+        /// cancel it.
         /// </summary>
-        private void BtnSkip_Click(object sender, System.EventArgs e)
+        private async void BtnSkip_Click(object sender, System.EventArgs e)
         {
-            SetData();
-            var intent = new Intent(Activity, typeof(FarmSetupActivity));
-            StartActivity(intent);
+            IsLoading = true;
+            var result = await mController.SetData(mUserData);
+            HandleSetData(result);
+            IsLoading = false;
+
+            if (result.State != global::MOB.Common.Data.ResultState.Cancelled)
+            {
+                var intent = new Intent(Activity, typeof(FarmSetupActivity));
+                StartActivity(intent);
+            }
         }
 
         #endregion
@@ -427,6 +431,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
 
             var result = await mController.GetData();
             HandleOnGetOwnUserProfile(result);
+
+            // Set first load to false unless the request was cancelled
+            mIsFirstLoad = result.IsCancelled;
 
             // Loading ends whatever the result, including a cancelled or failed request.
             IsLoading = false;
