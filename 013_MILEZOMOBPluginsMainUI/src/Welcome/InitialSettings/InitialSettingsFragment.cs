@@ -49,8 +49,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome.InitialSettings
         private int mScrollY = -1;
 
         /// <summary>
-        /// True until the first GetData call finishes, so OnResume fetches from the controller only
-        /// once and later resumes reuse the loaded or restored Data.
+        /// True until a GetData call finishes without being cancelled, so OnResume fetches from the
+        /// controller only once and later resumes reuse the loaded or restored Data.
         /// </summary>
         private bool mIsFirstLoad;
         /// <summary>
@@ -281,7 +281,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome.InitialSettings
                 MilezoEventArgs<ModelData<InitialSettingsData>> e = await mController.GetData();
                 HandleGetData(e);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
