@@ -148,13 +148,15 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome {
 
             mLeftMenuInvoker = AppState.Instance.Container.GetInstance<LeftMenuInvoker>();
 
-            // The version-check flags come back from the bundle, so a check that ended before
-            // recreation is not run again and the buttons keep their state.
+            // The button flags come back from the bundle, so a check that unlocked them before
+            // recreation is not run again.
             if(savedInstanceState != null) {
                 this.mIsFirstTime = savedInstanceState.GetBoolean("mIsFirstTime");
                 this.mIsAllowSignIn = savedInstanceState.GetBoolean("mIsAllowSignIn");
                 this.mIsAllowCreateAccount = savedInstanceState.GetBoolean("mIsAllowCreateAccount");
-                this.mIsCheckingAppVersion = savedInstanceState.GetBoolean("mIsCheckingAppVersion");
+                // A check still running at recreation reports to the old instance, so this one
+                // runs it again in OnResume.
+                this.mIsCheckingAppVersion = false;
             }
         }
 
@@ -224,6 +226,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome {
             if(this.mIsFirstTime) {
                 this.mIsFirstTime = false;
                 LayoutFadeInAnimation();
+                this.CheckAppVersion();
+            } else if(!this.mIsCheckingAppVersion && !this.mIsAllowSignIn) {
                 this.CheckAppVersion();
             }
         }
