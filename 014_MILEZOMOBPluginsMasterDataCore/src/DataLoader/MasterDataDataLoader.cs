@@ -147,7 +147,7 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.DataLoader
                 var componentTask = mComponentApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(componentKey, task.Result);
+                        lock (results) results.Add(componentKey, task.Result);
                 });
                 // The task stored here is the continuation, not the fetch itself. Awaiting it
                 // means the result has already been recorded.
@@ -156,119 +156,119 @@ namespace MILEZO.MOB.Plugins.MasterData.Core.DataLoader
                 var animalCatcherTask = mAnimalCatcherApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(animalCatcherKey, task.Result);
+                        lock (results) results.Add(animalCatcherKey, task.Result);
                 });
                 tasks.Add(animalCatcherKey, animalCatcherTask);
                 var animalSupplierKey = mAnimalSupplierApiManager.GetType().FullName;
                 var animalSupplierTask = mAnimalSupplierApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(animalSupplierKey, task.Result);
+                        lock (results) results.Add(animalSupplierKey, task.Result);
                 });
                 tasks.Add(animalSupplierKey, animalSupplierTask);
                 var feedSupplierKey = mFeedSupplierApiManager.GetType().FullName;
                 var feedSupplierTask = mFeedSupplierApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(feedSupplierKey, task.Result);
+                        lock (results) results.Add(feedSupplierKey, task.Result);
                 });
                 tasks.Add(feedSupplierKey, feedSupplierTask);
                 var vaccineKey = mVaccineApiManager.GetType().FullName;
                 var vaccineTask = mVaccineApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(vaccineKey, task.Result);
+                        lock (results) results.Add(vaccineKey, task.Result);
                 });
                 tasks.Add(vaccineKey, vaccineTask);
                 var medicamentKey = mMedicamentApiManager.GetType().FullName;
                 var medicamentTask = mMedicamentApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(medicamentKey, task.Result);
+                        lock (results) results.Add(medicamentKey, task.Result);
                 });
                 tasks.Add(medicamentKey, medicamentTask);
                 var cleaningSubstanceKey = mCleaningSubstanceApiManager.GetType().FullName;
                 var cleaningSubstanceTask = mCleaningSubstanceApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(cleaningSubstanceKey, task.Result);
+                        lock (results) results.Add(cleaningSubstanceKey, task.Result);
                 });
                 tasks.Add(cleaningSubstanceKey, cleaningSubstanceTask);
                 var veterinarianKey = mVeterinarianApiManager.GetType().FullName;
                 var veterinarianTask = mVeterinarianApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(veterinarianKey, task.Result);
+                        lock (results) results.Add(veterinarianKey, task.Result);
                 });
                 tasks.Add(veterinarianKey, veterinarianTask);
                 var serviceProviderKey = mServiceProviderApiManager.GetType().FullName;
                 var serviceProviderTask = mServiceProviderApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(serviceProviderKey, task.Result);
+                        lock (results) results.Add(serviceProviderKey, task.Result);
                 });
                 tasks.Add(serviceProviderKey, serviceProviderTask);
                 var oilKey = mOilApiManager.GetType().FullName;
                 var oilTask = mOilApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(oilKey, task.Result);
+                        lock (results) results.Add(oilKey, task.Result);
                 });
                 tasks.Add(oilKey, oilTask);
                 var oilSupplierKey = mOilSupplierApiManager.GetType().FullName;
                 var oilSupplierTask = mOilSupplierApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(oilSupplierKey, task.Result);
+                        lock (results) results.Add(oilSupplierKey, task.Result);
                 });
                 tasks.Add(oilSupplierKey, oilSupplierTask);
                 var pesticideKey = mPesticideApiManager.GetType().FullName;
                 var pesticideTask = mPesticideApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(pesticideKey, task.Result);
+                        lock (results) results.Add(pesticideKey, task.Result);
                 });
                 tasks.Add(pesticideKey, pesticideTask);
                 var gasServiceKey = mGasServiceApiManager.GetType().FullName;
                 var gasServiceTask = mGasServiceApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(gasServiceKey, task.Result);
+                        lock (results) results.Add(gasServiceKey, task.Result);
                 });
                 tasks.Add(gasServiceKey, gasServiceTask);
                 var powerServiceKey = mPowerServiceApiManager.GetType().FullName;
                 var powerServiceTask = mPowerServiceApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(powerServiceKey, task.Result);
+                        lock (results) results.Add(powerServiceKey, task.Result);
                 });
                 tasks.Add(powerServiceKey, powerServiceTask);
                 var waterServiceKey = mWaterServiceApiManager.GetType().FullName;
                 var waterServiceTask = mWaterServiceApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(waterServiceKey, task.Result);
+                        lock (results) results.Add(waterServiceKey, task.Result);
                 });
                 tasks.Add(waterServiceKey, waterServiceTask);
                 var disinfectantKey = mDisinfectantApiManager.GetType().FullName;
                 var disinfectantTask = mDisinfectantApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(disinfectantKey, task.Result);
+                        lock (results) results.Add(disinfectantKey, task.Result);
                 });
                 tasks.Add(disinfectantKey, disinfectantTask);
                 var internetServiceKey = mInternetServiceApiManager.GetType().FullName;
                 var internetServiceTask = mInternetServiceApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(internetServiceKey, task.Result);
+                        lock (results) results.Add(internetServiceKey, task.Result);
                 });
                 tasks.Add(internetServiceKey, internetServiceTask);
                 var supplierKey = mSupplierApiManager.GetType().FullName;
                 var supplierTask = mSupplierApiManager.GetUpdatedData(mAppSettings.SelectedFarm, cts.Token).ContinueWith(task => 
                 {
                     if (task.IsCompleted)
-                        results.Add(supplierKey, task.Result);
+                        lock (results) results.Add(supplierKey, task.Result);
                 });
                 tasks.Add(supplierKey, supplierTask);
             }
