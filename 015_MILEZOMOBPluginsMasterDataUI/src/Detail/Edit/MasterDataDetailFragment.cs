@@ -199,7 +199,8 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.Detail.Edit
                 mId = savedInstanceState.GetString("id");
 
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Requests are cancelled in OnPause, so none is still running after recreation.
+                IsLoading = false;
                 mMode = (Mode)savedInstanceState.GetInt("mMode");
                 var helper = AppState.Instance.Container.GetInstance<MasterDataControllerHelper>();
                 // The controller is looked up again from the container and not serialized. It must
@@ -311,7 +312,8 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.Detail.Edit
                 // requests, and the code after the await still runs once the task finishes.
                 var ret = await mController.GetDetailData(mId);
                 HandleGetData(ret);
-                mIsFirstLoad = false;
+                // A load cancelled by OnPause leaves the flag set, so the record is fetched again.
+                mIsFirstLoad = ret.IsCancelled;
                 IsLoading = false;
             }
 
