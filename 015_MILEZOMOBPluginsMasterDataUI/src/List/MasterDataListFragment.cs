@@ -192,10 +192,15 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.List
             if (mIsFirstLoad)
             {
                 await GetData();
+                if (!IsResumed)
+                {
+                    return;
+                }
             }
 
             // Subscribed here and removed in OnPause so clicks are handled only while resumed and
             // the handler is not added twice.
+            mAdapter.ItemRowClicked -= RecyclerView_ItemRowClicked;
             mAdapter.ItemRowClicked += RecyclerView_ItemRowClicked;
             UpdateUiDatas();
             UpdateUiLoading();
@@ -215,9 +220,9 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.List
             var rs = await mController.GetData();
             HandleOnGetData(rs);
 
-            // Cleared after any result, including failure, so a failed load is not retried on the
-            // next resume.
-            mIsFirstLoad = false;
+            // Kept only when OnPause cancelled the load. Any other result, including failure,
+            // clears it, so a failed load is not retried on the next resume.
+            mIsFirstLoad = rs.IsCancelled;
             IsLoading = false;
         }
 
