@@ -159,8 +159,12 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.Overview
         #region Events
         protected virtual void Row_Clicked(ItemHolder viewHolder, int position, EventArgs e)
         {
-            // If the position is out of range, indexing Datas here throws before the fragment can
-            // run its own check.
+            // A click at NO_POSITION (-1) is ignored; any other out-of-range position makes indexing
+            // Datas here throw before the fragment can run its own check.
+            if (position < 0)
+            {
+                return;
+            }
             RowClicked?.Invoke(position, Datas[position]);
         }
         #endregion Events
