@@ -113,7 +113,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.Campylobacters
                         ModelData = new ModelData<TData>
                         {
                             Model = campylobacter,
-                            Properties = GetPropertiesWithData(campylobacter, 0)
+                            Properties = GetPropertiesWithData(campylobacter, data.RootActivityTick + 1)
                         }
                     };
                     return PackageTaskResult<CampylobacterData<TData>>(retData);
