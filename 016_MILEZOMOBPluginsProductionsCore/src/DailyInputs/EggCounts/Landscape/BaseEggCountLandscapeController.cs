@@ -195,9 +195,8 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggCounts.Landscape
 
                             dataList1.Add(new GraphSeriesPoint(j, 0));
                             dataList2.Add(new GraphSeriesPoint(j, 0));
-                            // Sum is read through .Value, so an aggregate row with a null Sum
-                            // throws here.
-                            dataList3.Add(this.CreateActualAggrGraphDayData(aggregatedData.Sum, j));
+                            // A null Sum is plotted as 0.
+                            dataList3.Add(this.CreateActualAggrGraphDayData(aggregatedData.Sum ?? 0, j));
                         }
                         else
                         {
