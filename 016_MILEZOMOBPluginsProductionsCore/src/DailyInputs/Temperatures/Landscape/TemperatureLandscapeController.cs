@@ -122,7 +122,9 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Landscape
                             // Only the room sensor aggregate whose range covers the start of the
                             // day is charted; if several match, the first one is used.
                             var dailyAggr = mAggregateManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
-                            actualData.Add(CreateActualAggrGraphDayData(dailyAggr, prodData, day, startOfDayTick, endOfDayTick));
+                            actualData.Add(dailyAggr != null
+                                ? CreateActualAggrGraphDayData(dailyAggr, prodData, day, startOfDayTick, endOfDayTick)
+                                : new GraphSeriesPoint(day, double.NaN));
                         }
                         else
                         {
