@@ -208,11 +208,11 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Overview
             data.LightInfo = GetLightInfo(readableDb, data);
 
             // Load j-1, j0 and j1
-            var maxJ1Day = Math.Min(data.CurrentBatchDay + 1, data.BatchDayCount);
+            var maxJ1Day = Math.Min(data.CurrentBatchDay + 1, data.BatchDayCount - 1);
             // The lower bound is clamped so the window never starts below day 0 and never starts
             // past the last day. Example: CurrentBatchDay 0 with 36 days loads days 0 and 1.
             // CurrentBatchDay 50 with 36 days loads only day 35, and the upper bound is clamped to
-            // 36.
+            // 35.
             var minJ1Day = Math.Max(Math.Min(data.CurrentBatchDay - 1, data.BatchDayCount - 1), 0);
             // The bounds are inclusive, so up to three cards are built: yesterday, today and
             // tomorrow. Each is keyed by its batch day, so a day already present is overwritten,
