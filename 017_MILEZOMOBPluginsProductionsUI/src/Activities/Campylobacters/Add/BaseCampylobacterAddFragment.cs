@@ -142,6 +142,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
 
             outState.PutString(nameof(mLocationId), mLocationId);
             outState.PutBoolean(nameof(IsLoading), IsLoading);
+            outState.PutBoolean(nameof(mIsFirstLoad), mIsFirstLoad);
             // The record is stored as a string produced by the controller, and OnCreate restores
             // it with RestoreInstance.
             outState.PutString(nameof(Data), mController.SaveInstanceState(Data));
@@ -172,8 +173,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
                 mScrollX = savedInstanceState.GetInt(nameof(mScrollX));
                 mScrollY = savedInstanceState.GetInt(nameof(mScrollY));
                 mLocationId = savedInstanceState.GetString(nameof(mLocationId));
-                // No value is ever written under this key, so after recreation the flag reads
-                // false and the entry data is not fetched again.
+                // The flag is written in OnSaveInstanceState, so a first load that had not
+                // finished runs again after recreation.
                 mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
                 IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
                 this.Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
@@ -230,7 +231,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
                 var ret = await mController.GetAddData(mLocationId);
 
                 HandleGetData(ret);
-                mIsFirstLoad = false;
+                mIsFirstLoad = ret.IsCancelled;
                 IsLoading = false;
             }
 
