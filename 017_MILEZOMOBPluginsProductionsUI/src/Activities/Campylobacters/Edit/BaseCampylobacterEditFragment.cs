@@ -245,7 +245,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
                 // Assigned through the properties rather than the fields. Their UI updates are
                 // harmless here because the fragment is not resumed yet.
                 IsDirty = savedInstanceState.GetBoolean(nameof(IsDirty));
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                // A request running at save time was cancelled and is not repeated, so loading
+                // starts cleared; OnResume sets it again while the first load is pending.
+                IsLoading = false;
 
                 // Settle Data
                 Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
@@ -312,7 +314,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Edit
 
                 HandleGetData(lResult);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = lResult.IsCancelled;
                 IsLoading = false;
             }
 
