@@ -227,9 +227,9 @@ using MILEZO.MOB.Data.Property;
                 IsLoading = true;
                 var result = await mController.GetAddData(mLocationId);
                 HandleGetData(result);
-                // The flag is cleared only after a result has been handled, including error or
-                // cancel, so the load is not tried again on a later resume.
-                mIsFirstLoad = false;
+                // The flag is cleared only after a result has been handled, including error, so
+                // the load is not tried again on a later resume; a cancelled load is tried again.
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
