@@ -259,14 +259,14 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
             if (mIsFirstLoad)
             {
                 // The fetch runs only on the first load. If the fragment pauses during the await,
-                // CancelAllRequests in OnPause stops the request.
+                // CancelAllRequests in OnPause stops the request, and the next resume fetches again.
                 IsLoading = true;
 
                 MilezoEventArgs<GritFeedingData<TData>> e = await mController.GetEditData(mId);
 
                 HandleGetData(e);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
