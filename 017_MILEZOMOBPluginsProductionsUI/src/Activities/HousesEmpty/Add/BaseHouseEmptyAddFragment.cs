@@ -217,7 +217,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
                 // The form starts with the defaults that the controller gives for this location.
                 var result = await mController.GetAddData(mLocationId);
                 HandleGetData(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
