@@ -301,7 +301,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Edit
                 // Setting these through the properties queues UI updates, but they are dropped
                 // because the fragment is not resumed yet.
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // A request in progress does not outlive the old instance, so loading starts
+                // cleared and the user can run the action again.
+                IsLoading = false;
 
                 Data =
                     mController.RestoreInstance(
