@@ -226,10 +226,11 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Add
             if (this.mIsFirstLoad)
             {
                 this.IsLoading = true;
-                // mIsFirstLoad is cleared only after the await, so a pause during the load lets
+                // mIsFirstLoad stays set when the load is cancelled, so a pause during the load lets
                 // the next resume start it again.
-                HandleGetData(await mController.GetAddData(this.mLocationId));
-                mIsFirstLoad = false;
+                var result = await mController.GetAddData(this.mLocationId);
+                HandleGetData(result);
+                mIsFirstLoad = result.IsCancelled;
                 this.IsLoading = false;
             }
             // Runs on every resume to push in data or loading state set while the views were not
