@@ -247,9 +247,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Edit
 				var ret = await mController.GetEditData(mId);
 				HandleGetData(ret);
 
-				// Cleared only after the fetch finishes, so a pause during loading leads to a new
+				// Stays set when the fetch is cancelled, so a pause during loading leads to a new
 				// fetch on the next resume.
-				mIsFirstLoad = false;
+				mIsFirstLoad = ret.IsCancelled;
 				IsLoading = false;
 			}
 
