@@ -173,9 +173,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
 
                 mLocationId = savedInstanceState.GetString(nameof(mLocationId));
                 mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
-                // A load that was interrupted brings back the flag, but the request itself is not
-                // resumed; mIsFirstLoad stays true, so OnResume fetches again.
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                // A request running at save time was cancelled and is not repeated, so loading
+                // starts cleared; OnResume sets it again while the first load is pending.
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
                 mViewStates = savedInstanceState.GetString("ViewStates")
                     .Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -228,8 +228,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
                 var response = await mController.GetAddData(mLocationId);
                 HandleGetData(response);
                 // Cleared only after the result is handled. If the fragment pauses mid-request,
-                // the cancelled call still returns here.
-                mIsFirstLoad = false;
+                // the cancelled call still returns here but leaves the flag set.
+                mIsFirstLoad = response.IsCancelled;
                 IsLoading = false;
             }
 
@@ -258,6 +258,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Add
         {
             if (mMenuSave.ItemId == item.ItemId)
             {
+                if (IsLoading)
+                    return true;
                 // Saving is blocked while any field has an error, and only the first error found
                 // is shown. Dictionary order is not guaranteed, so which error appears first can
                 // vary.
