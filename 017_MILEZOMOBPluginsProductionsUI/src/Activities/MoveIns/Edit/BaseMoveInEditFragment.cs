@@ -272,10 +272,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit
 			{
 				IsLoading = true;
 				// If the fragment pauses during this await, CancelAllRequests runs in OnPause. The
-				// continuation still clears mIsFirstLoad and IsLoading.
+				// continuation leaves mIsFirstLoad set for a cancelled load, so the next resume loads again.
 				var dataResult = await mController.GetEditData(mId);
 				HandleGetData(dataResult);
-				mIsFirstLoad = false;
+				mIsFirstLoad = dataResult.IsCancelled;
 				IsLoading = false;
 			}
 
