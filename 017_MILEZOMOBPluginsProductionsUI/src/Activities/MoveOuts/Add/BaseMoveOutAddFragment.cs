@@ -172,6 +172,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Add {
             outState.PutInt("mScrollX", mScrollX);
             outState.PutInt("mScrollY", mScrollY);
             outState.PutString("mLocationId", mLocationId);
+            outState.PutBoolean("mIsFirstLoad", mIsFirstLoad);
             outState.PutBoolean("IsLoading", IsLoading);
             outState.PutString("Data", mController.SaveInstanceState(Data));
 
@@ -195,8 +196,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Add {
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mLocationId = savedInstanceState.GetString("mLocationId");
-                // "mIsFirstLoad" is never written to outState, so this reads the default false and
-                // a restored fragment does not reload data.
+                // "mIsFirstLoad" is written to outState, so a fragment saved before its first load
+                // finished reloads data.
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 IsLoading = savedInstanceState.GetBoolean("IsLoading");
                 // Data is set before the adapter exists; UpdateUiData skips while mAdapter is
@@ -263,9 +264,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Add {
                 var e = await mController.GetAddData(mLocationId);
                 HandleGetData(e);
 
-                // Cleared after the await, so if the request is cancelled by OnPause the next
-                // resume fetches again.
-                mIsFirstLoad = false;
+                // Stays set when the request was cancelled by OnPause, so the next resume fetches
+                // again.
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
