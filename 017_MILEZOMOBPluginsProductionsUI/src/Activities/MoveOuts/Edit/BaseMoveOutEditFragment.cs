@@ -236,9 +236,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit
             if (mIsFirstLoad)
             {
                 IsLoading = true;
-                HandleGetData(await mController.GetEditData(mId));
-                // The flag is cleared only after the load completes.
-                mIsFirstLoad = false;
+                var result = await mController.GetEditData(mId);
+                HandleGetData(result);
+                // The flag is cleared only after the load completes; a cancelled load leaves it set.
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
             // Setters called in OnCreate ran before IsResumed was true, so their UI updates were
