@@ -151,6 +151,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add
             outState.PutInt("mScrollY", mScrollY);
             outState.PutString("mLocationId", this.mLocationId);
             outState.PutBoolean("IsLoading", this.IsLoading);
+            outState.PutBoolean("mIsFirstLoad", this.mIsFirstLoad);
             // The controller turns Data into a string, and RestoreInstance in OnCreate must be
             // able to read it back.
             outState.PutString("Data", this.mController.SaveInstanceState(this.Data));
@@ -175,11 +176,12 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add
                 this.mScrollX = savedInstanceState.GetInt("mScrollX");
                 this.mScrollY = savedInstanceState.GetInt("mScrollY");
                 this.mLocationId = savedInstanceState.GetString("mLocationId");
-                // "mIsFirstLoad" is never written in OnSaveInstanceState, so this reads the bundle
-                // default of false. After a restore the data is not fetched again, and the
-                // restored Data is used.
+                // "mIsFirstLoad" is written in OnSaveInstanceState, so a first load that had not
+                // finished runs again after a restore. Otherwise the restored Data is used.
                 this.mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Pending requests were cancelled in OnPause, so loading starts as false and
+                // OnResume sets it again when it loads.
+                this.IsLoading = false;
                 this.Data = this.mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 this.mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -231,8 +233,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add
                 MilezoEventArgs<MoveData<TData>> task = await this.mController.GetAddData(this.mLocationId);
                 this.HandleGetData(task);
                 // This is cleared only after the data is handled. If the fragment pauses during
-                // the await, the request is cancelled but the flag is still cleared.
-                this.mIsFirstLoad = false;
+                // the await, the request is cancelled and the flag stays set for the next resume.
+                this.mIsFirstLoad = task.IsCancelled;
                 this.IsLoading = false;
             }
             this.UpdateUiData();
