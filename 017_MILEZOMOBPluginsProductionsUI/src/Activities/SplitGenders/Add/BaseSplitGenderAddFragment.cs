@@ -232,8 +232,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
             if (mIsFirstLoad)
             {
                 IsLoading = true;
-                HandleGetData(await mController.GetAddData(mLocationId));
-                mIsFirstLoad = false;
+                var result = await mController.GetAddData(mLocationId);
+                HandleGetData(result);
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -271,7 +272,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
                 {
                     CreateAndShowAlert(Strings.App_Error_Title, error.Message, Strings.App_OK);
                 }
-                else
+                else if (!IsLoading)
                 {
                     SetData();
                 }
