@@ -224,7 +224,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Edit
                 // IsDirty and IsLoading are set through their properties, whose UI updates are
                 // dropped because the fragment is not resumed yet.
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // A request running at save time was cancelled and is not repeated, so loading
+                // starts cleared; OnResume sets it again when the first load is still pending.
+                IsLoading = false;
                 this.Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
