@@ -102,6 +102,8 @@ namespace MILEZO.MOB.Tests
                     }.ToString());
                 case "GET /farms/400":
                     return (400, "{\"errors\":[{\"code\":1048580,\"message\":\"A resource with this id exists already.\",\"errtype\":1,\"strcode\":\"E100004\"}]}");
+                case "GET /farms/401":
+                    return (401, "{\"error\":\"invalid_grant\"}");
                 case "GET /farms/403":
                     return (403, "{\"errors\":[{\"code\":1048577,\"message\":\"ignored\",\"errtype\":1}]}");
                 case "POST /oauth2/token":
@@ -171,6 +173,32 @@ namespace MILEZO.MOB.Tests
                 mServer.Requests.Select(r => r.Method + " " + r.Path + " " + r.Authorization));
             Assert.Contains("grant_type=refresh_token&refresh_token=refresh-1", mServer.Requests[1].Body);
             Assert.Equal("access-2", mContainer.GetInstance<ApplicationSettings>().AccessToken);
+        }
+
+        [Fact]
+        public async Task CallWithoutATokenRefusedAsAnExpiredGrantGivesTheErrorWithoutARefresh()
+        {
+            HttpConfig config = Config;
+            config.NeedAuthentication = false;
+
+            var result = await Api.GetById("401", config, CancellationToken.None);
+
+            Assert.True(result.HasError, result.ToString());
+            Assert.Equal((HttpStatusCode.Unauthorized, ApiErrorCode.ApiOAuthInvalidGrantError), (result.StatusCode, result.ErrCode));
+            Assert.Equal(new[] { "GET /farms/401" }, mServer.Requests.Select(r => r.Method + " " + r.Path));
+        }
+
+        [Fact]
+        public async Task RefreshCancelledByTheCallerKeepsTheSession()
+        {
+            var auth = (MILEZO.MOB.Core.Auth.MILEZOAuthService)mContainer.GetInstance<global::MOB.Common.Api.IApiAuthService>();
+            bool expired = false;
+            auth.RefreshTokenExpired += (s, e) => expired = true;
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => auth.RefreshAccessToken("access-1", new CancellationToken(true)));
+
+            Assert.False(expired);
+            Assert.Empty(mServer.Requests);
         }
 
         sealed class TestDevice : IDeviceManager

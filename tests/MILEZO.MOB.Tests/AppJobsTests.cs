@@ -81,5 +81,58 @@ namespace MILEZO.MOB.Tests
                 Assert.Contains("\"Tell me more\"", app.WaitFor("== TellMeMoreActivity"));
             }
         }
+
+        [Fact]
+        public void UndoOfAHouseDeleteAfterDoneInTheFarmWizardIsIgnored()
+        {
+            using (var server = new RunningServer())
+            using (var app = new RunningApp())
+            {
+                app.WaitFor("== WelcomeActivity");
+                for (int i = 0; i < 10; i++) app.Do("click welcome_invi_view");
+                app.WaitFor("welcome_img_settings");
+                app.Do("click welcome_img_settings");
+                app.WaitFor("== InitialSettingsActivity");
+                app.Do("type desc=serverurl.input " + server.Url);
+                app.Do("menu welcome_initialsettings_menu_save");
+                app.WaitFor("== WelcomeActivity");
+                app.Do("click welcome_btn_signin");
+                app.WaitFor("== SignInActivity");
+                app.Do("type desc=signin_txt_username.input " + server.Email);
+                app.Do("type desc=signin_txt_password.input " + server.Password);
+                app.Do("click signin_btn_signin");
+                app.WaitFor("== TellMeMoreActivity");
+                app.Do("click userdetail_btn_skip");
+                app.WaitFor("farm_setup_btn_setup");
+                app.Do("click farm_setup_btn_setup");
+                app.WaitFor("name.input");
+                app.Do("type desc=name.input FarmOne");
+                app.Do("click farm_wizard_btn_next");
+                foreach (string house in new[] { "1-Räumlichkeit", "2-Räumlichkeit" })
+                {
+                    app.WaitFor("house_list_btnadd");
+                    app.Do("click house_list_btnadd");
+                    app.WaitFor("productiontype");
+                    app.Do("click desc=productiontype");
+                    app.Do("click desc=EnumSelectionScreen_Chk_Enum1");
+                    app.Do("menu house_details_menu_save");
+                    app.WaitFor("house_list_view_row_text1 TextView \"" + house + "\"");
+                }
+                app.Do("menu house_list_menu_edit");
+                app.WaitFor("house_list_edit_row_text1");
+                app.Do("click desc=house_list_edit_remove_0");
+                app.WaitFor("snackbar_action");
+                app.Do("menu house_list_menu_save");
+                app.WaitFor("house_list_view_row_text1");
+                app.Do("click snackbar_action");
+
+                // Done already dropped the edit copies, so the undo is ignored instead of crashing:
+                // the snackbar is gone and only the second house is listed.
+                string screen = app.Screen();
+                Assert.DoesNotContain("snackbar_action", screen);
+                Assert.DoesNotContain("1-Räumlichkeit", screen);
+                Assert.Contains("\"2-Räumlichkeit\"", screen);
+            }
+        }
     }
 }

@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MILEZO.MOB.Data.BatchReminders;
+using MILEZO.MOB.Data.CurveProfiles.ClimateValues;
+using MILEZO.MOB.Data.CurveProfiles.ClimateValues.Property;
 using MILEZO.MOB.Data.Locations.Activities.Cleanings;
 using MILEZO.MOB.Data.Masterdata.Medicaments;
 using MILEZO.MOB.Data.Masterdata.Suppliers;
@@ -24,6 +29,7 @@ using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLevels.Controllers.Add;
 using MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloLogs.Controllers;
 using MILEZO.Shared.Core.Enums;
+using MILEZO.Shared.Core.Units;
 using MOB.Common.DB;
 using Xunit;
 using CleaningProperties = MILEZO.MOB.Data.Locations.Activities.Cleanings.Properties;
@@ -206,6 +212,62 @@ namespace MILEZO.MOB.Tests
             var logged = Ok(mApp.Get<ActivityLogOverviewController>().GetData()).Data
                 .Where(r => r.ActivityLog.CategoryType == (int)FarmLogType.Farm).Single(r => r.ActivityLog.Id == form.Model.Id);
             Assert.Equal(("farms/powerfailures", "Demo Farm"), (logged.ActivityLog.ResourceId, logged.ActivityLog.Name));
+        }
+
+        [Fact]
+        public void RemindersCreatedTogetherStayTwoRecordsWhenTheirTableIsMergedAgain()
+        {
+            var reminders = mApp.Get<BatchReminderManager>();
+            var dbService = mApp.Get<IDatabaseService>();
+            string house = Guid.NewGuid().ToString();
+            var first = new BatchReminder { Id = Guid.NewGuid().ToString(), LocationId = house, BatchDay = 3, Description = "Check water" };
+            var second = new BatchReminder { Id = Guid.NewGuid().ToString(), LocationId = house, BatchDay = 7, Description = "Weigh birds" };
+            using (DatabaseUnitOfWork uow = dbService.CreateWritable(true))
+            {
+                reminders.CreateBySelectedFarm(uow, new List<BatchReminder> { first, second });
+                uow.Commit();
+            }
+
+            // A download of the resource merges the still pending changes into the merged table.
+            using (DatabaseUnitOfWork uow = dbService.CreateWritable(true))
+            {
+                reminders.UpdateLocalData(uow, new List<BatchReminder>());
+                uow.Commit();
+            }
+
+            using (DatabaseUnitOfWork uow = dbService.CreateReadable())
+            {
+                var stored = reminders.GetBatchRemindersByLocation(uow, house).ToList().OrderBy(r => r.BatchDay)
+                    .Select(r => (r.Id, r.BatchDay, r.Description));
+                Assert.Equal(new[] { (first.Id, 3, "Check water"), (second.Id, 7, "Weigh birds") }, stored);
+            }
+        }
+
+        [Fact]
+        public void ClimateCurveTemperaturesInFahrenheitAcceptTheirCelsiusRange()
+        {
+            var settings = mApp.Get<ApplicationSettings>();
+            int unitSystem = settings.UserUnitSystem;
+            try
+            {
+                settings.UserUnitSystem = (int)UnitSystem.Us;
+                var max = new TemperatureMaxProperty(settings) { Obj = new CurveClimateValue() };
+                var min = new TemperatureMinProperty(settings) { Obj = new CurveClimateValue() };
+                max.Initialize();
+                min.Initialize();
+
+                max.ConvertedNumericValue = 77m; // 25 °C
+                min.ConvertedNumericValue = 68m; // 20 °C
+
+                Assert.Null(max.Validate());
+                Assert.Null(min.Validate());
+                Assert.Equal((32m, 104m), (Math.Round(max.ConvertedMin.Value), Math.Round(max.ConvertedMax.Value)));
+                Assert.Equal((32m, 104m), (Math.Round(min.ConvertedMin.Value), Math.Round(min.ConvertedMax.Value)));
+            }
+            finally
+            {
+                settings.UserUnitSystem = unitSystem;
+            }
         }
     }
 }

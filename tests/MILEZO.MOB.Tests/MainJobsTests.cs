@@ -53,6 +53,22 @@ namespace MILEZO.MOB.Tests
         public MainJobsTests(DemoApp app) => mApp = app;
 
         [Fact]
+        public void SettingsFormKeptInTheInstanceStateComesBackWithItsIdAndIntervals()
+        {
+            var controller = mApp.Get<SettingController>();
+            ModelData<SettingData> form = Ok(controller.GetData()).Data;
+            form.Model.Id = "settings-form";
+            form.Model.RefreshInterval = SyncIntervalType.Minutes60;
+            form.Model.PingInterval = PingIntervalType.Seconds120;
+
+            ModelData<SettingData> restored = controller.RestoreInstanceState(controller.SaveInstanceState(form));
+
+            Assert.Equal("settings-form", restored.Model.Id);
+            Assert.Equal(SyncIntervalType.Minutes60, restored.Model.RefreshInterval);
+            Assert.Equal(PingIntervalType.Seconds120, restored.Model.PingInterval);
+        }
+
+        [Fact]
         public void SyncIntervalChosenInTheAppSettingsIsStoredAndShownAgain()
         {
             var controller = mApp.Get<SettingController>();

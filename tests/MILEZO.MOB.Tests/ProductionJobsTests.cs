@@ -4,9 +4,13 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using MILEZO.MOB.Data;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions;
+using MILEZO.MOB.Data.Productions.TurkeyBroiler;
+using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Plugins.Productions.Core.Activities.Campylobacters;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.MoveIns;
@@ -24,6 +28,7 @@ using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait;
 using MILEZO.MOB.Plugins.Productions.Core.Logs;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.Shared.Core.Enums;
+using MOB.Common.DB;
 using Xunit;
 using static MILEZO.MOB.Tests.ControllerResults;
 
@@ -145,6 +150,54 @@ namespace MILEZO.MOB.Tests
             ProductionsOverviewDayCardModel today = Today(ProductionType.Turkey);
             Assert.Equal(("Male", "Female", birds - 3800, 3800), (today.BirdIcon1, today.BirdIcon2,
                          int.Parse(today.NumberOfBirds1, NumberStyles.AllowThousands), int.Parse(today.NumberOfBirds2, NumberStyles.AllowThousands)));
+        }
+
+        [Fact]
+        public void FemaleDeathsAfterAGenderSplitStayCountedOnTheFollowingDays()
+        {
+            string house = Guid.NewGuid().ToString();
+            long day0 = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc).Ticks;
+            long oneDay = TimeSpan.FromDays(1).Ticks;
+            var batch = new ProductionData
+            {
+                LocationId = house, State = ProductionState.Occupied, RootGender = Gender.AsHatched,
+                RootActivityTick = day0, RootBirdCount = 1000, MoveInTick = day0, MoveInStartOfDayTick = day0,
+                SplitTick = day0 + oneDay / 2, SplitFemale = 400
+            };
+            var dbService = mApp.Get<IDatabaseService>();
+            using (var uow = dbService.CreateWritable())
+            {
+                // 10 female deaths on day 1, after the split on day 0.
+                uow.MergedDb.Connection.Insert(new TurkeyBroilerDeadBird
+                {
+                    Id = Guid.NewGuid().ToString(), LocationId = house, ActivityTick = day0 + oneDay + 1,
+                    Gender = (int)Gender.Female, DeathReason_GeneralDeath = 10
+                });
+                uow.Commit();
+            }
+            Dictionary<int, ProductionBirdCountData> days;
+            using (var uow = dbService.CreateReadable())
+                days = mApp.Get<TurkeyBroilerProductionsHelper>().GetDailyBirdsCount(uow, batch, 0, 3);
+
+            Assert.Equal((990, 390, 600), (days[1].Total, days[1].Female, days[1].Male));
+            Assert.Equal((990, 390, 600), (days[3].Total, days[3].Female, days[3].Male));
+        }
+
+        [Fact]
+        public void CampylobacterTestOpenedForCorrectionCannotBeDatedBeforeTheBatchStarted()
+        {
+            ProductionData batch = Batch(ProductionType.ChickenBroiler);
+            var campylobacters = mApp.Get<ChickenBroilerCampylobacterController>();
+            var added = Ok(campylobacters.GetAddData(batch.LocationId)).Data;
+            Ok(campylobacters.CreateData(added.ModelData));
+
+            var opened = Ok(campylobacters.GetEditData(added.ModelData.Model.Id)).Data;
+            var date = (ITypeDateTimeObjProperty)opened.ModelData.Properties.Single(p => p.Metadata.Id == "activitytick");
+            // The same floor as when the test was recorded: one tick after the batch's move-in.
+            Assert.Equal((added.MinDateTick, added.MinDateTick), (opened.MinDateTick, date.Min));
+            Assert.True(date.Min > 1);
+
+            Ok(campylobacters.DeleteData(added.ModelData.Model.Id));
         }
 
         /// <summary>
