@@ -69,7 +69,7 @@ namespace MILEZO.MOB.Core.DataLoader
                                                  {
                                                      if (task.IsCompleted)
                                                      {
-                                                         results.Add(globalCurveValueKey, task.Result);
+                                                         lock (results) { results.Add(globalCurveValueKey, task.Result); }
                                                      }
                                                  });
                 mExecutingTasks.Add(globalCurveValueKey, globalCurveProfileTask);

@@ -40,7 +40,7 @@ namespace MILEZO.MOB.Core.DataLoader
             {
                 if (task.IsCompleted)
                 {
-                    results.Add(userMeKey, task.Result);
+                    lock (results) { results.Add(userMeKey, task.Result); }
                     // The current user is set only on success, in its own write that commits at
                     // once, inside the continuation.
                     if (task.Result.IsSuccess)

@@ -56,7 +56,7 @@ namespace MILEZO.MOB.Plugins.Alarms.Core.DataLoader
 				        // tasks add no entry.
 				        if (task.Status == TaskStatus.RanToCompletion)
 				        {
-					        results.Add(alarmInfoKey, task.Result);
+					        lock (results) { results.Add(alarmInfoKey, task.Result); }
 				        }
 			        });
 

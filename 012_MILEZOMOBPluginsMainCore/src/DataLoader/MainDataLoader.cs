@@ -33,7 +33,7 @@ namespace MILEZO.MOB.Plugins.Main.Core.DataLoader
                 // then throws inside this continuation.
                 if (task.IsCompleted)
                 {
-                    results.Add(serverVersionKey, task.Result);
+                    lock (results) { results.Add(serverVersionKey, task.Result); }
                 }
             });
             dictionary.Add(serverVersionKey, serverVersionTask);

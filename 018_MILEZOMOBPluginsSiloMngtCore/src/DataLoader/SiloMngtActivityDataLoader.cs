@@ -64,7 +64,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                     // A faulted or cancelled task also counts as completed, and reading Result on
                     // it throws inside the continuation.
                     if (task.IsCompleted)
-                        results.Add(silofeedDeliveryKey, task.Result);
+                        lock (results) { results.Add(silofeedDeliveryKey, task.Result); }
                 });
                 res.Add(silofeedDeliveryKey, feedDeliveryTask);
 
@@ -73,7 +73,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                 .ContinueWith(task =>
                 {
                     if (task.IsCompleted)
-                        results.Add(fillLevelKey, task.Result);
+                        lock (results) { results.Add(fillLevelKey, task.Result); }
                 });
                 res.Add(fillLevelKey, fillLevelTask);
 
@@ -82,7 +82,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                 .ContinueWith(task =>
                 {
                     if (task.IsCompleted)
-                        results.Add(cleaningKey, task.Result);
+                        lock (results) { results.Add(cleaningKey, task.Result); }
                 });
                 res.Add(cleaningKey, cleaningTask);
 
@@ -91,7 +91,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                 .ContinueWith(task =>
                 {
                     if (task.IsCompleted)
-                        results.Add(disinfectionKey, task.Result);
+                        lock (results) { results.Add(disinfectionKey, task.Result); }
                 });
                 res.Add(disinfectionKey, disinfectionTask);
 
@@ -100,7 +100,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                 .ContinueWith(task =>
                 {
                     if (task.IsCompleted)
-                        results.Add(maintenanceKey, task.Result);
+                        lock (results) { results.Add(maintenanceKey, task.Result); }
                 });
                 res.Add(maintenanceKey, maintenanceTask);
 

@@ -54,7 +54,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                     // IsCompleted is also true for faulted or cancelled tasks, whose Result throws
                     // here.
                     if (task.IsCompleted)
-                        results.Add(siloKey, task.Result);
+                        lock (results) { results.Add(siloKey, task.Result); }
                 });
                 res.Add(siloKey, siloTask);
 
@@ -63,7 +63,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.DataLoader
                 .ContinueWith(task =>
                 {
                     if (task.IsCompleted)
-                        results.Add(siloLocationKey, task.Result);
+                        lock (results) { results.Add(siloLocationKey, task.Result); }
                 });
                 res.Add(siloLocationKey, siloLocationTask);
             }

@@ -124,14 +124,14 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
 
             if (emptyHouseActivity != null)
             {
-                // Unlike the else branch, these queries have no upper bound of lastTick, so a
-                // placement after lastTick can still be chosen as root.
+                // Like the else branch, these queries are bounded by lastTick, so only a placement
+                // between the last empty and lastTick can be chosen as root.
                 var moveIn = readableDb.MergedDb.Connection.Table<TurkeyBroilerMoveIn>()
-                    .Where(i => i.LocationId == prodData.LocationId && i.MoveInTick >= emptyHouseActivity.ActivityTick)
+                    .Where(i => i.LocationId == prodData.LocationId && i.MoveInTick >= emptyHouseActivity.ActivityTick && i.MoveInTick <= lastTick)
                     .OrderBy(i => i.MoveInTick).FirstOrDefault();
 
                 var moveTo = readableDb.MergedDb.Connection.Table<TurkeyBroilerMove>()
-                    .Where(i => i.TargetLocationId == prodData.LocationId && i.ActivityTick >= emptyHouseActivity.ActivityTick)
+                    .Where(i => i.TargetLocationId == prodData.LocationId && i.ActivityTick >= emptyHouseActivity.ActivityTick && i.ActivityTick <= lastTick)
                     .OrderBy(i => i.ActivityTick).FirstOrDefault();
 
                 HandleProductionProcess_SelectRootActivity(readableDb, moveIn, moveTo, prodData);

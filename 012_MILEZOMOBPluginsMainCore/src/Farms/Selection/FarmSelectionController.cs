@@ -15,8 +15,10 @@ using MILEZO.MOB.Data.Organizations;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
+using MILEZO.MOB.Plugins.Main.Core.Error;
 using MOB.Common.DB;
 using MOB.Common.Data;
+using MOB.Common.Error;
 using MOB.Common.TaskAction;
 
 namespace MILEZO.MOB.Plugins.Main.Core.Farms.Selection
@@ -165,7 +167,8 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Selection
                             r => ( r.State == ResultState.Success ) || ( r.State == ResultState.Warning ));
                     if (successCount == 0)
                     {
-                        results = new MilezoEventArgs(ResultState.Success);
+                        // The callers show this error and then still open the selected farm.
+                        results = new MilezoEventArgs(new MainErrorHelper().GetMobErrorInfo(MainErrorCode.FarmSelectionSwitchingConnectionError, MobErrorType.Error));
                     }
                     else
                     {

@@ -319,7 +319,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggCounts.Landscape
             {
                 Title = title,
                 LineType = lineType,
-                LineStyle = (LineStyle)12,
+                LineStyle = LineStyle.Dash,
                 StrokeThickness = 2,
                 Precision = precision,
                 SeriesData = graphDatas

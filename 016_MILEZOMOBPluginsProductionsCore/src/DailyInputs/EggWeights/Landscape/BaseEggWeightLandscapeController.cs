@@ -236,7 +236,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.EggWeights.Landscape
             {
                 Title = title,
                 LineType = lineType,
-                LineStyle = (OxyPlot.LineStyle)12,
+                LineStyle = OxyPlot.LineStyle.Dash,
                 StrokeThickness = 2,
                 Precision = precision,
                 SeriesData = graphDatas

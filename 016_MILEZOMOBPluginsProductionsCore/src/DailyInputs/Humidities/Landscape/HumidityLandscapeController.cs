@@ -109,8 +109,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Landscape
                         if (mAggregateManager.GetDataQueryByTick(readableDb, prodData.LocationId, startOfDayTick).Any())
                         {
                             // Only the top-of-pen aggregate that covers the start of the day is
-                            // used; if none matches, FirstOrDefault hands null to
-                            // CreateActualAggrGraphDayData.
+                            // used; if none matches, the day is left as a gap.
                             var humidityAggr = mAggregateManager.GetAllQuery(readableDb).Where(x =>
                                     x.LocationId == prodData.LocationId &&
                                     x.FromTick <= startOfDayTick &&
@@ -118,7 +117,9 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Landscape
                                     x.SensorPlacement == (int)SensorPlacement.Inside
                                 ).FirstOrDefault();
 
-                            actualGraph.Add(CreateActualAggrGraphDayData(humidityAggr, prodData, day, startOfBatchDay, endOfBatchDay));
+                            actualGraph.Add(humidityAggr != null
+                                ? CreateActualAggrGraphDayData(humidityAggr, prodData, day, startOfBatchDay, endOfBatchDay)
+                                : new GraphSeriesPoint(day, double.NaN));
                         }
                         else
                         {

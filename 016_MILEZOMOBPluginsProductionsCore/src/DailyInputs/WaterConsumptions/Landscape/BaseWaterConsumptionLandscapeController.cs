@@ -280,7 +280,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Land
         }
 
         /// <summary>
-        /// Aim series differ from the actual series only by the cast line style and by having no
+        /// Aim series differ from the actual series only by the dashed line style and by having no
         /// broken-line setting.
         /// </summary>
         protected GraphSeries InitAimGraphSeries(string title, GraphData.LineType lineType, int precision, List<IGraphSeriesData> graphDatas)
@@ -289,7 +289,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.WaterConsumptions.Land
             {
                 Title = title,
                 LineType = lineType,
-                LineStyle = (LineStyle)12,
+                LineStyle = LineStyle.Dash,
                 StrokeThickness = 2,
                 Precision = precision,
                 SeriesData = graphDatas

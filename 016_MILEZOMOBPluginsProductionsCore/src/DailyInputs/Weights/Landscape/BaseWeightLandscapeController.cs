@@ -285,7 +285,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Landscape {
             return new GraphSeries {
                 Title = title,
                 LineType = lineType,
-                LineStyle = (LineStyle)12,
+                LineStyle = LineStyle.Dash,
                 StrokeThickness = 2,
                 Precision = precision,
                 SeriesData = graphDatas
