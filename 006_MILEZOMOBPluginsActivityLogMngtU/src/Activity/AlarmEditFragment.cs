@@ -216,7 +216,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 				// OnResume re-applies it.
 				IsDirty = savedInstanceState.GetBoolean(nameof(IsDirty));
 				mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-				IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+				IsLoading = false;
 
 				var data = savedInstanceState.GetString(nameof(Data)).Deserialize<ModelData<FarmAlarm>>();
 				// Properties are rebuilt from the restored model so each field is bound to current

@@ -179,7 +179,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mFarmId = savedInstanceState.GetString("mFarmId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<FarmAlarm>>();
                 // Properties are rebuilt from the model rather than deserialized, so the field
                 // list is regenerated from the restored model.
@@ -236,7 +236,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
                 // Cleared only after the fetch finishes, so a recreation during loading with the
                 // flag saved true fetches again.
-                mIsFirstLoad = false;
+                mIsFirstLoad = eventArgs.IsCancelled;
                 IsLoading = false;
             }
 

@@ -196,7 +196,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
                 IsDirty = savedInstanceState.GetBoolean( "IsDirty" );
                 mIsFirstLoad = savedInstanceState.GetBoolean( "isFirstLoad" );
-                IsLoading = savedInstanceState.GetBoolean( "IsLoading" );
+                IsLoading = false;
 
                 // Properties are rebuilt from the controller rather than taken from the bundle, so
                 // only the model needs to survive serialization.

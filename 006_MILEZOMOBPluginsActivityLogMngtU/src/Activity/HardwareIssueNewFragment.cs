@@ -190,7 +190,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 mFarmId = savedInstanceState.GetString("mFarmId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<FarmHardwareIssue>>();
                 // Property metadata is rebuilt from the restored model, because only the model
@@ -367,6 +367,10 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             // The loading indicator stays visible across the whole awaited save, including showing
             // the error alert.

@@ -198,7 +198,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 				mId = savedInstanceState.GetString("mId");
 				IsDirty = savedInstanceState.GetBoolean("IsDirty");
 				mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				IsLoading = false;
 				// Properties are recomputed from the restored model so rows get current metadata.
 				var data = savedInstanceState.GetString("Data").Deserialize<ModelData<FarmPowerFailure>>();
 				data.Properties = mController.GetPropertiesWithData(data.Model);

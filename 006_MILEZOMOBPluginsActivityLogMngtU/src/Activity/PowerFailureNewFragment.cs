@@ -170,7 +170,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity {
                 mFarmId = savedInstanceState.GetString("mFarmId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 // Properties are rebuilt from the controller rather than taken from the serialized
                 // data, so only the model has to round-trip through the bundle.
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<FarmPowerFailure>>();
@@ -323,6 +323,10 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity {
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var result = await mController.SetData(Data);
             HandleSetData(result);

@@ -222,7 +222,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 mId = savedInstanceState.GetString("mId");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<FarmVisit>>();
                 // Properties are regenerated from the restored model instead of taken from the
                 // bundle.
@@ -290,7 +290,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 var result = await mController.GetData(mId);
                 HandleGetData(result);
                 
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 

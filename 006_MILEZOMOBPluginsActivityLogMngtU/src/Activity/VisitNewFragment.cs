@@ -171,7 +171,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
                 // state
 
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                IsLoading = false;
                 // Properties are rebuilt from the controller instead of being restored from the
                 // bundle, and only the model is taken from the saved data.
                 var data = savedInstanceState.GetString(nameof(Data)).Deserialize<ModelData<FarmVisit>>();
@@ -239,7 +239,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
                 // mIsFirstLoad is still cleared, so there is no automatic retry.
                 MilezoEventArgs<ModelData<FarmVisit>> response = await mController.GetData(mFarmId);
                 HandleGetData(response);
-                mIsFirstLoad = false;
+                mIsFirstLoad = response.IsCancelled;
                 IsLoading = false;
             }
             // These calls reapply data and loading state that were set while the fragment was not
@@ -312,6 +312,10 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.Activity
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // The progress bar stays visible while the save request is pending and is hidden after
             // the result is handled, whether it succeeded or failed.
             IsLoading = true;
