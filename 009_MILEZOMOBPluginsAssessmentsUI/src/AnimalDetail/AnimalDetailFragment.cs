@@ -181,7 +181,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.AnimalDetail
                 mSaveWeight = savedInstanceState.GetBoolean("save_weight");
 
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 mAnimalIndex = savedInstanceState.GetInt("animal_index");
                 mId = savedInstanceState.GetString("answer_group_id");
@@ -261,7 +261,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.AnimalDetail
                 var result = await mController.GetData(mAnimalIndex, mId, mAssessmentId, mAnswerGroup);
                 HandleGetData(result);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
 
                 IsLoading = false;
             }
@@ -348,6 +348,10 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.AnimalDetail
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             // An empty id is passed as true to the controller. The result is posted back only on
             // success; on failure an alert is shown and the screen stays open.

@@ -157,7 +157,7 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Infos
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mId = savedInstanceState.GetString("id");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 // The second argument tells the controller whether this is a new assessment, based
                 // on the restored id.
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"),
@@ -323,6 +323,10 @@ namespace MILEZO.MOB.Plugins.Assessments.UI.Infos
 
         async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             HandleSetData(await mController.SetData(Data, string.IsNullOrEmpty(mId)));
             IsLoading = false;
