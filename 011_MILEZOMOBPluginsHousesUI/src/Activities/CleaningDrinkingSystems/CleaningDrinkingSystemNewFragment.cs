@@ -108,7 +108,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mLocationId = savedInstanceState.GetString("mLocationId");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 var data = savedInstanceState.GetString("Data").Deserialize<Data.Model.ModelData<Data.Locations.Activities.CleaningDrinkingSystems.LocationCleaningDrinkingSystem>>();
                 // Properties are rebuilt from the model through the controller rather than
                 // restored from the serialized string.
@@ -251,6 +251,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.CleaningDrinkingSystems
         /// </summary>
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var r = await mController.SetData(Data);
             HandleSetData(r);

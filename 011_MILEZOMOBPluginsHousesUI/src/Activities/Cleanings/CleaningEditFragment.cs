@@ -202,7 +202,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
 
 				IsDirty = savedInstanceState.GetBoolean("IsDirty");
 				mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				IsLoading = false;
 
 				var data = savedInstanceState.GetString("Data").Deserialize<ModelData<LocationCleaning>>();
 				// Properties are rebuilt from the model through the controller rather than taken
@@ -271,9 +271,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
 
 				// The loading flag stays set while awaiting; mIsFirstLoad is cleared only after
 				// the result has been handled.
-				HandleGetData(await mController.GetData(mId));
+				var result = await mController.GetData(mId);
+				HandleGetData(result);
 
-				mIsFirstLoad = false;
+				mIsFirstLoad = result.IsCancelled;
 				IsLoading = false;
 			}
 

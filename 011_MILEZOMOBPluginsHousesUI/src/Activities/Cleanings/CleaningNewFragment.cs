@@ -159,7 +159,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mLocationId = savedInstanceState.GetString("mLocationId");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 // Properties are not restored from the bundle; they are rebuilt from the
                 // controller for the deserialized model.
@@ -219,14 +219,14 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
             // clicks.
             mAdapter.RowClicked += HandleRowClick;
 
-            // Only the first resume loads from the server; later resumes reuse restored or already
-            // loaded data.
+            // Only the first resume loads from the server, or the next one when a pause cancelled
+            // that load; later resumes reuse restored or already loaded data.
             if (mIsFirstLoad)
             {
                 IsLoading = true;
                 var result = await mController.GetData(mLocationId);
                 HandleGetData(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -313,6 +313,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Cleanings
         /// </summary>
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var result = await mController.SetData(Data);
             HandleSetData(result);

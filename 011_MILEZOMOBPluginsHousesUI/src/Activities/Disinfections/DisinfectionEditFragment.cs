@@ -175,7 +175,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections {
                 mId = savedInstanceState.GetString("mId");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 // Property definitions are rebuilt from the controller instead of being restored,
                 // so only the model values come from the bundle.
@@ -231,12 +231,13 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections {
             mAdapter.PropertyIsDirty += HandlePropertyIsDirty;
             mAdapter.RowClicked += HandleRowClicked;
 
-            // The record is fetched only once; after recreation mIsFirstLoad is restored as false
-            // and the saved data is used instead.
+            // The record is fetched once, or again if a pause cancelled that load; after recreation
+            // mIsFirstLoad is restored as false and the saved data is used instead.
             if ( mIsFirstLoad ) {
                 IsLoading = true;
-                HandleGetData( await mController.GetData(mId) );
-                mIsFirstLoad = false;
+                var result = await mController.GetData(mId);
+                HandleGetData( result );
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
             UpdateUiData();

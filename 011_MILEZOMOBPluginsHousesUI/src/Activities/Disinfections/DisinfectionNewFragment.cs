@@ -177,7 +177,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mLocationId = savedInstanceState.GetString("mLocationId");
 
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                this.IsLoading = false;
 
                 var d = savedInstanceState.GetString("Data").Deserialize<ModelData<LocationDisinfection>>();
                 // Properties are rebuilt from the restored model rather than taken from the
@@ -339,6 +339,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.Disinfections
         /// </summary>
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             this.IsLoading = true;
             
             var result = await mController.SetData(this.Data);

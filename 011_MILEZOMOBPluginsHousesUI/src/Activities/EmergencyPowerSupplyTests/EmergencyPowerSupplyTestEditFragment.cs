@@ -209,7 +209,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
 
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
 
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 var datas = ObjectToJsonExtensions.Deserialize<ModelData<LocationEmergencyPowerSupplyTest>>(savedInstanceState.GetString("Data"));
                 // Property metadata is recomputed by the controller from the restored model, which
                 // the save in OnSaveInstanceState relies on.
@@ -276,8 +276,9 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
                 var result = await mController.GetData(mId);
                 HandleGetData(result);
                 // Cleared after handling even on failure or network error, so a failed load is not
-                // retried on the next resume.
-                mIsFirstLoad = false;
+                // retried on the next resume; kept when a pause cancelled the request, so the next
+                // resume loads again.
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 

@@ -312,6 +312,10 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.EmergencyPowerSupplyTests
     }
     private async void SetData()
     {
+      if (IsLoading)
+      {
+        return;
+      }
       IsLoading = true;
       var response = await mController.SetData(Data);
       HandleSetData(response);

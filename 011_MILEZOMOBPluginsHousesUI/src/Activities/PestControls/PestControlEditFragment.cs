@@ -196,7 +196,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
                 // which would overwrite unsaved edits.
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
 
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<LocationPestControl>>();
                 // Properties are rebuilt from the model by the controller rather than taken from

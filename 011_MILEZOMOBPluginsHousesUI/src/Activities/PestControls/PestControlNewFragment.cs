@@ -211,7 +211,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mLocationId = savedInstanceState.GetString("mLocationId");
 
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 var data = savedInstanceState.GetString("Data")
                     .Deserialize<ModelData<LocationPestControl>>();
@@ -313,7 +313,7 @@ namespace MILEZO.MOB.Plugins.Houses.UI.Activities.PestControls
 
                 HandleGetData(fbEventArgs);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = fbEventArgs.IsCancelled;
 
                 IsLoading = false;
             }
