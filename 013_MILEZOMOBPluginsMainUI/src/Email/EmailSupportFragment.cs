@@ -161,9 +161,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Email
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
-                // Restored before Data so the loading flag is in place; the UI refresh itself is
-                // deferred to OnResume while the fragment is not resumed.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Requests were cancelled in OnPause, so loading starts cleared; the UI refresh
+                // itself is deferred to OnResume while the fragment is not resumed.
+                IsLoading = false;
                 // Properties are rebuilt from the controller and the restored model rather than
                 // read back from the serialized string.
                 var d = savedInstanceState.GetString("Data").Deserialize<ModelData<EmailData>>();
@@ -229,7 +229,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Email
                 var res = await mController.GetData();
                 HandleGetData(res);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = res.IsCancelled;
                 IsLoading = false;
             }
 
@@ -322,6 +322,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Email
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // IsLoading is cleared whatever the result, but after a success the activity has
             // already been asked to finish.
             IsLoading = true;

@@ -172,7 +172,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Detail
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mChangeId = savedInstanceState.GetString("mChangeId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 var res = savedInstanceState.GetString("Data").Deserialize<ModelData<ChangeLogRecordData>>();
                 res.Properties = mController.GetPropertiesWithData(res.Model);
                 Data = res;

@@ -171,6 +171,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.ChangeLog.Overview {
         }
 
         private void RowView_Clicked(int position) {
+            if(position == RecyclerView.NoPosition) {
+                return;
+            }
+
             this.ItemRowClicked?.Invoke(position);
         }
 

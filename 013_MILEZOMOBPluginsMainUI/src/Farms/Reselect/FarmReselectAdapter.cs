@@ -86,6 +86,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 
         private void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             var data = mDatas[position];
             ItemRowClicked?.Invoke(position, data.Obj);
         }

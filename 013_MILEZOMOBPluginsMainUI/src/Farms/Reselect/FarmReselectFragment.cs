@@ -320,7 +320,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 				IsLoading = true;
 				var eventArgs = await mController.GetData();
 				HandleGetData(eventArgs);
-				mIsFirstLoad = false;
+				mIsFirstLoad = eventArgs.IsCancelled;
 				IsLoading = false;
 			}
 

@@ -171,7 +171,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
             // fetched again in OnResume.
             if (savedInstanceState != null)
             {
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 mIsFirstLoad = savedInstanceState.GetBoolean("IsFirstLoad");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
 

@@ -125,6 +125,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
 
         private void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             var properties = Datas.FarmData[position];
 
             if (ItemRowClicked != null) {

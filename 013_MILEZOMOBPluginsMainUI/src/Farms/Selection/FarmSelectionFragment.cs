@@ -272,9 +272,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
 
             var response = await mController.GetFarm();
             HandleOnGetFarm(response);
-            // Set even when the load fails or is cancelled, so a failed first load is not retried
-            // on the next resume.
-            mIsFirstLoad = false;
+            // Set even when the load fails, so a failed first load is not retried on the next
+            // resume; kept when the load was cancelled at pause, so the next resume fetches again.
+            mIsFirstLoad = response.IsCancelled;
 
             IsLoading = false;
         }

@@ -209,7 +209,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Details
 				// shows them later.
 				IsDirty = savedInstanceState.GetBoolean(nameof(IsDirty));
 				mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
-				IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+				IsLoading = false;
 				Data = mController.RestoreInstance(
 					savedInstanceState.GetString(nameof(Data)));
 				mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -267,9 +267,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Details
 			{
 				IsLoading = true;
 
-				HandleGetData(await mController.GetData());
+				var result = await mController.GetData();
+				HandleGetData(result);
 
-				mIsFirstLoad = false;
+				mIsFirstLoad = result.IsCancelled;
 				IsLoading = false;
 			}
 

@@ -114,6 +114,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
 
         private void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             var organization = Datas.OrganizationList.Objs[position];
             if (ItemRowClicked != null)
             {

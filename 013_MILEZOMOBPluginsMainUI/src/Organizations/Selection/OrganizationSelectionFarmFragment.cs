@@ -247,7 +247,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
                 var args = await mController.GetFarmInfo(mSelectedOrganizationId);
                 HandleOnGetFarmInfo(args);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = args.IsCancelled;
 
                 IsLoading = false;
             }

@@ -183,7 +183,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
 
             if (savedInstanceState != null)
             {
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 mIsFirstLoad = savedInstanceState.GetBoolean("IsFirstLoad");
                 IsChanged = savedInstanceState.GetBoolean("IsChanged");
                 mSelectedOrganizationId = savedInstanceState.GetString("mSelectedOrganizationId");
@@ -251,7 +251,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Organizations.Selection
                 IsLoading = true;
                 var result = await mController.GetOrganizationInfo();
                 HandleOnGetOrganizationInfo(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 

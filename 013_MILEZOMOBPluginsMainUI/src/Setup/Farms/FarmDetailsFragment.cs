@@ -168,7 +168,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Farms
         // because the fragment is not resumed yet.
         IsDirty = savedInstanceState.GetBoolean("IsDirty");
         mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-        IsLoading = savedInstanceState.GetBoolean("IsLoading");
+        IsLoading = false;
         Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
         mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
       }

@@ -543,6 +543,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Wizard
 
 		private async void BtnNext_Click(object sender, EventArgs e)
 		{
+			if (IsLoading)
+			{
+				return;
+			}
 			if (mSetupStep == FarmWizardStep.Farm)
 			{
 				mViewPager.SetCurrentItem((int) FarmWizardStep.House, true);

@@ -68,7 +68,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
                 if (savedInstanceState != null)
                 {
                     mNewEmail = savedInstanceState.GetString("mNewEmail");
-                    mIsLoading = savedInstanceState.GetBoolean("mIsLoading");
+                    mIsLoading = false;
                 }
                 else
                 {

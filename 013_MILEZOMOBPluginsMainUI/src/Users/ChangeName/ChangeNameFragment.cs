@@ -299,10 +299,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeName
 			if (mIsFirstLoad)
 			{
 				IsLoading = true;
-				HandleGetData(await mController.GetData());
+				var result = await mController.GetData();
+				HandleGetData(result);
 				// Cleared even when the load failed, so a failed load is not retried on the next
-				// resume.
-				mIsFirstLoad = false;
+				// resume; kept when a pause cancelled the request, so the next resume loads again.
+				mIsFirstLoad = result.IsCancelled;
 				IsLoading = false;
 			}
 

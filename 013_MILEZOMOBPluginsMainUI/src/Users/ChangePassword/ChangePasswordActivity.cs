@@ -76,7 +76,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword
 				{
 					// We need restore any important data
 					mEmail = savedInstanceState.GetString("mEmail");
-					mIsLoading = savedInstanceState.GetBoolean("mIsLoading");
+					mIsLoading = false;
 					// On restore the fragment manager recreates the fragments itself. Adding the
 					// first fragment again would stack a duplicate over them.
 					return;

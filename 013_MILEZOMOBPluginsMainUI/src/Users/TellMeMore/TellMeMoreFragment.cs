@@ -221,7 +221,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
                 // Update loading state
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 // User data
                 mUserData = mController.RestoreInstance(savedInstanceState.GetString("User"));

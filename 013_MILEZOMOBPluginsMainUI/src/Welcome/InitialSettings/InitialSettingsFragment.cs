@@ -208,7 +208,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Welcome.InitialSettings
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 // Setting IsLoading here runs UpdateUiLoading, but the fragment is not resumed
                 // yet, so nothing changes until OnResume.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 ModelData<InitialSettingsData> data = savedInstanceState.GetString("Data").Deserialize<ModelData<InitialSettingsData>>();
                 // Properties are not taken from the saved string; they are rebuilt from the

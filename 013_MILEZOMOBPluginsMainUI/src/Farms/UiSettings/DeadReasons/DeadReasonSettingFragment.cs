@@ -170,7 +170,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.DeadReasons
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 var count = savedInstanceState.GetString("Data").Deserialize<ModelData<DeadReasonSettingData>>();
                 // The restored Properties are rebuilt from the model before being assigned, so the
@@ -237,7 +237,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.DeadReasons
                 HandleGetData(data);
                 // The flag is cleared only after the await completes. If the fragment pauses
                 // first, the next resume fetches again.
-                mIsFirstLoad = false;
+                mIsFirstLoad = data.IsCancelled;
                 IsLoading = false;
             }
 

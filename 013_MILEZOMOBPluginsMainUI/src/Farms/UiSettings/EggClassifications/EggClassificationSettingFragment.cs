@@ -176,8 +176,8 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // The view does not exist yet, so this only records the flag until OnResume.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Requests were cancelled in OnPause, so loading starts cleared.
+                IsLoading = false;
                 // Only the model is used from the saved data; its properties are rebuilt from it
                 // by the controller.
                 ModelData<EggClassificationSettingData> deserializedData =
@@ -259,7 +259,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
                 HandleGetData(data);
                 // Cleared only after the await, so a recreation before the load finishes saves the
                 // flag as set and loads again.
-                mIsFirstLoad = false;
+                mIsFirstLoad = data.IsCancelled;
                 IsLoading = false;
             }
 

@@ -188,7 +188,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Add
 
                 // This setter runs before any view exists; the update it posts is ignored because
                 // the fragment is not resumed yet.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
 
                 WizardData = savedInstanceState.GetString("WizardData").Deserialize<FarmWizardData>();
@@ -332,6 +332,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Add
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var e = await mController.SetData(Data);
             HandleSetData(e);

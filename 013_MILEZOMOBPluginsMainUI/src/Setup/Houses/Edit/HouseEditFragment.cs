@@ -208,7 +208,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Houses.Edit
                 // fragment is not resumed.
                 this.IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 this.mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                this.IsLoading = false;
                 this.Data = this.mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 this.WizardData = savedInstanceState.GetString("WizardData").Deserialize<FarmWizardData>();
                 this.mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();

@@ -187,7 +187,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Add
                 this.mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 // Setting IsLoading before views exist only posts a no-op refresh, because
                 // IsResumed is false. OnResume reapplies the state.
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                this.IsLoading = false;
                 this.Data = this.mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 this.WizardData = savedInstanceState.GetString("WizardData").Deserialize<FarmWizardData>();
 
@@ -339,6 +339,10 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Add
 
         private async void SetData()
         {
+            if (this.IsLoading)
+            {
+                return;
+            }
             this.IsLoading = true;
             MilezoEventArgs result = await this.mController.SetData(this.mData);
 

@@ -221,7 +221,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.Edit
                 // while not resumed. OnResume applies them later.
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 WizardData = savedInstanceState.GetString("WizardData").Deserialize<FarmWizardData>();
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();

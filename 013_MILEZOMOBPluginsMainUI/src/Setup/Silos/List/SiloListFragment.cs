@@ -742,6 +742,11 @@ namespace MILEZO.MOB.Plugins.Main.UI.Setup.Silos.List
 
         void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             // Hands the silo Id, not the position, to the listener so the edit screen can find the
             // silo.
             ItemRowClicked?.Invoke(Datas[position].Id);
