@@ -469,6 +469,10 @@ namespace MILEZO.MOB.Plugins.MasterData.UI.Detail.Edit
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
 
             // Stays null only if mMode is neither value. Both modes set it before HandleSetData
