@@ -795,7 +795,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         {
             // Example: root 0 and count 30. For batch day 10 the range is 9..11. For batch day 29
             // it is 28..29. For batch day 0 the lower bound is clamped to 0.
-            var indexMax = Math.Min(batchDay + 1, mData.BatchDayCount + mData.ProdData.RootBatchDay);
+            var indexMax = Math.Min(batchDay + 1, mData.BatchDayCount + mData.ProdData.RootBatchDay - 1);
             var indexMin = Math.Max(Math.Min(batchDay - 1, mData.BatchDayCount + mData.ProdData.RootBatchDay - 1), 0);
 
             IsLoading = true;

@@ -247,7 +247,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
                 // the views do not exist yet. OnResume refreshes them afterwards.
                 Position = savedInstanceState.GetInt("Position");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
                 mViewStates = ObjectToJsonExtensions.Deserialize<Dictionary<string, PropertyEditingState>>(savedInstanceState.GetString("ViewStates"));
                 mOnResumedPermissionCheck = savedInstanceState.GetBoolean("mOnResumedPermissionCheck");

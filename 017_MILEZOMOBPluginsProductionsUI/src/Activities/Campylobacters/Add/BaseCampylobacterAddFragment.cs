@@ -176,7 +176,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
                 // The flag is written in OnSaveInstanceState, so a first load that had not
                 // finished runs again after recreation.
                 mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                IsLoading = false;
                 this.Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
                 
@@ -317,6 +317,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Campylobacters.Add
 
         async void SetData()
         {
+            if (this.IsLoading)
+            {
+                return;
+            }
             
             this.IsLoading = true;
             // ModelData is sent as edited; errors were checked before this was called.

@@ -176,9 +176,9 @@ using MILEZO.MOB.Data.Property;
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mLocationId = savedInstanceState.GetString("mLocationId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // IsLoading is restored before any view exists, so its UI update is skipped and
+                // IsLoading is cleared before any view exists, so its UI update is skipped and
                 // applied later in OnResume.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -304,6 +304,10 @@ using MILEZO.MOB.Data.Property;
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var result = await mController.CreateData(Data.ModelData);
             HandleSetData(result);

@@ -207,7 +207,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.GritFeedings.Edit
                 mId = savedInstanceState.GetString("mId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }

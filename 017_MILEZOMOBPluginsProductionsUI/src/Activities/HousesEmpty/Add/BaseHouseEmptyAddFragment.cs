@@ -140,6 +140,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
             outState.PutInt("mScrollY", mScrollY);
 
             outState.PutString("mLocationId", mLocationId);
+            outState.PutBoolean("mIsFirstLoad", mIsFirstLoad);
             outState.PutBoolean("IsLoading", IsLoading);
             // The controller turns the data into a string, and RestoreInstance in OnCreate must
             // read back the same format.
@@ -163,10 +164,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
                 mScrollY = savedInstanceState.GetInt("mScrollY");
 
                 mLocationId = savedInstanceState.GetString("mLocationId");
-                // This key is never written in OnSaveInstanceState, so the read gives false and a
-                // restored form is not loaded again.
+                // This key is written in OnSaveInstanceState, so a form whose first load had not
+                // finished is loaded again.
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -297,6 +298,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Add
         /// </summary>
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
 
             MilezoEventArgs r = await mController.CreateData(Data.ModelData);

@@ -409,8 +409,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.HousesEmpty.Edit
                 HandleGetData(getData);
 
                 // This flag is cleared even when the load returns an error, so a failed load is
-                // not retried on the next resume.
-                mIsFirstLoad = false;
+                // not retried on the next resume; a cancelled load is.
+                mIsFirstLoad = getData.IsCancelled;
 
                 IsLoading = false;
             }

@@ -148,6 +148,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Add
             outState.PutInt("mScrollX", this.mScrollX);
             outState.PutInt("mScrollY", this.mScrollY);
             outState.PutString("mLocationId", this.mLocationId);
+            outState.PutBoolean("mIsFirstLoad", this.mIsFirstLoad);
             outState.PutBoolean("IsLoading", this.IsLoading);
             // The controller turns the data into a string, so values already entered survive the
             // fragment being recreated.
@@ -175,10 +176,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Add
                 this.mScrollX = savedInstanceState.GetInt("mScrollX");
                 this.mScrollY = savedInstanceState.GetInt("mScrollY");
                 this.mLocationId = savedInstanceState.GetString("mLocationId");
-                // This key is never written in OnSaveInstanceState, so it reads false and a
-                // restored fragment does not load again.
+                // This key is written in OnSaveInstanceState, so a restored fragment whose first
+                // load had not finished loads again.
                 this.mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                this.IsLoading = false;
                 this.Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 this.mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -307,6 +308,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Add
         /// </summary>
         private async void SetData()
         {
+            if (this.IsLoading)
+            {
+                return;
+            }
             this.IsLoading = true;
             HandleSetData(await mController.CreateData(this.Data.ModelData));
             this.IsLoading = false;

@@ -191,7 +191,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.LitterQualities.Edit
 				mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
 				IsDirty = savedInstanceState.GetBoolean("IsDirty");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				IsLoading = false;
 				Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
 				mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
 			}

@@ -220,7 +220,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveIns.Edit
 				// Setting these through the properties triggers UI refreshes. Those refreshes do
 				// nothing here because the fragment is not yet resumed.
 				IsDirty = savedInstanceState.GetBoolean("IsDirty");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				IsLoading = false;
 				this.Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
 				mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
 			}

@@ -199,7 +199,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Add {
                 // "mIsFirstLoad" is written to outState, so a fragment saved before its first load
                 // finished reloads data.
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 // Data is set before the adapter exists; UpdateUiData skips while mAdapter is
                 // null, and OnResume rebinds later.
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
@@ -384,6 +384,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Add {
         /// isSetHouseEmpty is true only when the user confirmed the house-empty dialog.
         /// </summary>
         protected async void SetData(bool isSetHouseEmpty) {
+            if (IsLoading) {
+                return;
+            }
 
             // Records integrated with BFN need a confirmation before saving; "No" cancels the
             // save.

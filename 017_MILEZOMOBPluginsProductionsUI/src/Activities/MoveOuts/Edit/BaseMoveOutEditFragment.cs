@@ -189,7 +189,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.MoveOuts.Edit
                 mId = savedInstanceState.GetString("mId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 // Data round-trips through the controller's own string form rather than being
                 // stored directly in the bundle.
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));

@@ -348,6 +348,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Add
         /// </summary>
         protected async void SetData(bool isSetHouseEmpty)
         {
+            if (this.IsLoading)
+            {
+                return;
+            }
             if (this.mController.IsBFNIntegrated(this.Data.ModelData.Model))
             {
                 EventHandler<Android.Content.DialogClickEventArgs> yesHandler = async (object s, Android.Content.DialogClickEventArgs e) =>

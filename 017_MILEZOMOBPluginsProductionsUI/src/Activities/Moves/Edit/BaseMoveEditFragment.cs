@@ -239,10 +239,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Edit
 				mScrollY = savedInstanceState.GetInt("mScrollY");
 				mId = savedInstanceState.GetString("mId");
 				mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-				// IsDirty and IsLoading are restored through their setters. Their UI updates are
+				// IsDirty is restored and IsLoading cleared through their setters. Their UI updates are
 				// skipped here because the fragment is not resumed yet, and OnResume applies them.
 				IsDirty = savedInstanceState.GetBoolean("IsDirty");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				IsLoading = false;
 				Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
 				// The dictionary is restored here and given to the new adapter in OnCreateView, so
 				// fields that had errors still show them and still block saving.
@@ -308,8 +308,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Moves.Edit
 				HandleGetData(result);
 
 				// If the load fails, the flag is still cleared, so the error alert is not shown
-				// again on each resume.
-				mIsFirstLoad = false;
+				// again on each resume; a cancelled load leaves it set.
+				mIsFirstLoad = result.IsCancelled;
 				IsLoading = false;
 			}
 

@@ -144,6 +144,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
             outState.PutInt("mScrollX", mScrollX);
             outState.PutInt("mScrollY", mScrollY);
             outState.PutString("mLocationId", mLocationId);
+            outState.PutBoolean("mIsFirstLoad", mIsFirstLoad);
             outState.PutBoolean("IsLoading", IsLoading);
             outState.PutString("Data", mController.SaveInstanceState(Data));
 
@@ -174,10 +175,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mLocationId = savedInstanceState.GetString("mLocationId");
-                // mIsFirstLoad is never written to the bundle, so this reads false and a restored
-                // screen does not reload.
+                // mIsFirstLoad is written to the bundle, so a restored screen whose first load had
+                // not finished reloads.
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }

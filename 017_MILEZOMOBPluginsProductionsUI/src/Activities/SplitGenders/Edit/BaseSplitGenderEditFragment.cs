@@ -289,7 +289,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Edit
 
                 // This is set after the await, so if the fragment is paused and its requests
                 // cancelled first, a later resume loads again.
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
 
                 IsLoading = false;
             }

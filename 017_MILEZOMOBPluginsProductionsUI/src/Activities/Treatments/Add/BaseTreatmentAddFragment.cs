@@ -153,8 +153,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add {
                 mLocationId = savedInstanceState.GetString("mLocationId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
-                // Restored before the views exist; UpdateUiLoading skips it until resume.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Cleared, as OnPause cancelled any request; UpdateUiLoading skips it until resume.
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             } else {
@@ -207,8 +207,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add {
                 var evt = await mController.GetAddData(mLocationId);
 
                 HandleGetData(evt);
-                // The flag is cleared only after the load returns, whether it succeeded or failed.
-                mIsFirstLoad = false;
+                // The flag is cleared only after the load returns, unless it was cancelled.
+                mIsFirstLoad = evt.IsCancelled;
                 IsLoading = false;
             }
 
@@ -287,6 +287,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Add {
         /// async void: the spinner stays on until the controller's create call returns.
         /// </summary>
         private async void SetData() {
+            if(IsLoading) {
+                return;
+            }
             IsLoading = true;
             var evt = await mController.CreateData(Data.ModelData);
 

@@ -219,7 +219,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
 
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
 
@@ -280,7 +280,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Treatments.Edit
                 HandleGetData(activityData);
                 // Set only after the await. If the fragment pauses while loading, the pending
                 // requests are cancelled and the next resume loads again.
-                mIsFirstLoad = false;
+                mIsFirstLoad = activityData.IsCancelled;
                 IsLoading = false;
             }
 

@@ -153,6 +153,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 			outState.PutInt("mScrollX", mScrollX);
 			outState.PutInt("mScrollY", mScrollY);
 			outState.PutString("mLocationId", mLocationId);
+			outState.PutBoolean("mIsFirstLoad", mIsFirstLoad);
 			outState.PutBoolean("IsLoading", IsLoading);
 
 			// The controller turns the form data into a string so it can be kept in the bundle.
@@ -185,7 +186,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 				mScrollY = savedInstanceState.GetInt("mScrollY");
 				mLocationId = savedInstanceState.GetString("mLocationId");
 				mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				IsLoading = false;
 				// The setter pushes the restored data to the adapter only once it exists and the
 				// fragment is resumed.
 				Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
@@ -247,8 +248,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 				HandleGetData(vResult);
 
 				// The flag is cleared only after the result is handled, so a failed fetch still
-				// counts as the first load.
-				mIsFirstLoad = false;
+				// counts as the first load; a cancelled fetch leaves it set.
+				mIsFirstLoad = vResult.IsCancelled;
 				IsLoading = false;
 			}
 
@@ -336,6 +337,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Add
 		/// </summary>
 		private async void SetData()
 		{
+			if (IsLoading)
+			{
+				return;
+			}
 			// The progress bar stays visible until the create call returns, whatever its outcome.
 			IsLoading = true;
 

@@ -222,7 +222,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Edit
                 mId = savedInstanceState.GetString("mId");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -267,7 +267,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.Vaccinations.Edit
                 IsLoading = true;
                 var result = await mController.GetEditData(mId);
                 HandleGetData(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
             // These calls re-apply any state that changed while the fragment was not resumed,

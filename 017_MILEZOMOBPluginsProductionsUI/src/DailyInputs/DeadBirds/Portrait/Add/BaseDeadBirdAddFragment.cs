@@ -192,9 +192,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // IsLoading is restored before any view exists; UpdateUiLoading then does nothing
+                // IsLoading is cleared before any view exists; UpdateUiLoading then does nothing
                 // until resumed.
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                this.IsLoading = false;
                 this.mBatchDay = savedInstanceState.GetInt("mBatchDay");
                 // Assigning Data here, before the adapter is built, is what lets GetAdapter
                 // receive the restored data.
@@ -275,8 +275,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
                 HandleGetData(result);
 
                 // The flag is cleared even when the fetch fails, so a failed load is not retried
-                // on the next resume.
-                mIsFirstLoad = false;
+                // on the next resume; a cancelled load is.
+                mIsFirstLoad = result.IsCancelled;
 
                 IsLoading = false;
             }
@@ -315,6 +315,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
         /// </summary>
         public virtual async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             var vs = mViewStates.Where(i => i.Value.HasError).Select(i => i.Value.ErrorInfo).FirstOrDefault();
             if (vs != null)
             {

@@ -40,6 +40,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Add
         /// </summary>
         public override void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // Only the first field with an error is shown; fixing it can reveal the next on the
             // following save.
             var modelState = mViewStates.Where((vs) => vs.Value.HasError)

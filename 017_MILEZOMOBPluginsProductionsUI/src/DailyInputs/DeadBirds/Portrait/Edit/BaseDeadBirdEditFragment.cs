@@ -222,7 +222,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
                 mBatchDay = savedInstanceState.GetInt("mBatchday");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
 
@@ -283,8 +283,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Edit
                 HandleGetData(result);
 
                 // The flag is cleared even when the load failed, so an error is shown once and the
-                // load is not retried on the next resume.
-                mIsFirstLoad = false;
+                // load is not retried on the next resume; a cancelled load is.
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 

@@ -179,7 +179,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 mBatchDay = savedInstanceState.GetInt("mBatchDay");
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
@@ -245,8 +245,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
                 HandleGetData(resultState);
 
                 // Marked done after handling either result, so an error is not retried on the next
-                // resume.
-                mIsFirstLoad = false;
+                // resume; a cancelled load is.
+                mIsFirstLoad = resultState.IsCancelled;
                 IsLoading = false;
             }
 
@@ -282,6 +282,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
         /// </summary>
         public virtual async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             var firstError = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();
             if (firstError != null)
             {

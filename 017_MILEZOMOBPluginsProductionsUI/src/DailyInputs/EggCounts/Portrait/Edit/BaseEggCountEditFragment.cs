@@ -251,7 +251,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Edit
                 // Keeping the first-load flag stops a rebuilt screen from reloading the entry and
                 // overwriting unsaved edits.
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
                 mViewStates = savedInstanceState.GetString("ViewStates").
@@ -316,7 +316,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Edit
                 // Requests still running when the fragment pauses are cancelled in OnPause.
                 var evt = await mController.GetEditData(mId, mProdData, mBatchDay);
                 HandleGetData(evt);
-                mIsFirstLoad = false;
+                mIsFirstLoad = evt.IsCancelled;
                 IsLoading = false;
             }
 

@@ -168,12 +168,12 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add 
             mController = this.GetController();
 
             if(savedInstanceState != null) {
-                // Restoring IsLoading goes through the setter; UpdateUiLoading then does nothing
+                // Clearing IsLoading goes through the setter; UpdateUiLoading then does nothing
                 // because the fragment is not resumed yet.
                 mScrollX = savedInstanceState.GetInt(nameof(mScrollX));
                 mScrollY = savedInstanceState.GetInt(nameof(mScrollY));
                 mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                IsLoading = false;
                 mBatchDay = savedInstanceState.GetInt(nameof(mBatchDay));
                 Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
                 mProdData = savedInstanceState.GetString(nameof(mProdData)).Deserialize<ProductionData>();
@@ -244,8 +244,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add 
                 this.HandleGetData(result);
 
                 // Cleared even when the fetch fails, so a failed load is not retried on the next
-                // resume.
-                mIsFirstLoad = false;
+                // resume; a cancelled load is.
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -281,6 +281,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Add 
         }
 
         public virtual async void SetData() {
+            if(IsLoading) {
+                return;
+            }
             // No More Error
             var errMsg = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();
 

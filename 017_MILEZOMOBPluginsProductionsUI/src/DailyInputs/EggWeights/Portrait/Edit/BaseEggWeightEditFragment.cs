@@ -236,7 +236,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
                 IsDirty = savedInstanceState.GetBoolean(nameof(IsDirty));
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
 
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
                 mProdData = savedInstanceState.GetString(nameof(mProdData)).Deserialize<ProductionData>();
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -297,7 +297,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Edit
                 var getDataResult = await mController.GetEditData(mId, mProdData, mBatchDay);
                 HandleGetData(getDataResult);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = getDataResult.IsCancelled;
                 IsLoading = false;
             }
 

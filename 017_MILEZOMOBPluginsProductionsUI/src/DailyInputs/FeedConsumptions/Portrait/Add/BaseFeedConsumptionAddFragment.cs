@@ -180,7 +180,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 				mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
 				// This only sets the field. UpdateUiLoading skips the view because the fragment is
 				// not resumed yet.
-				IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+				IsLoading = false;
 				mBatchDay = savedInstanceState.GetInt(nameof(mBatchDay));
 				Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
 				mProdData = savedInstanceState.GetString(nameof(mProdData)).Deserialize<ProductionData>();
@@ -251,7 +251,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 
 				HandleGetData(result);
 
-				mIsFirstLoad = false;
+				mIsFirstLoad = result.IsCancelled;
 				IsLoading = false;
 			}
 
@@ -288,6 +288,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 		/// </summary>
 		public virtual async void SetData()
 		{
+			if (IsLoading)
+			{
+				return;
+			}
 			var errInfo = mViewStates
 				.Where(vs => vs.Value.HasError)
 				.Select(vs => vs.Value.ErrorInfo)

@@ -238,7 +238,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
                 // because the fragment is not resumed yet.
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -302,7 +302,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
                 HandleGetData(eArg);
 
                 // Cleared even when loading failed, so an error is not retried on the next resume.
-                mIsFirstLoad = false;
+                mIsFirstLoad = output.IsCancelled;
                 this.IsLoading = false;
             }
 

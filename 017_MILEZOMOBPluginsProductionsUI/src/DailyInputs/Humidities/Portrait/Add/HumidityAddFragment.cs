@@ -258,9 +258,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
                 this.mScrollX = savedInstanceState.GetInt("mScrollX");
                 this.mScrollY = savedInstanceState.GetInt("mScrollY");
                 this.mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // Restoring the loading flag goes through the property, but the UI update it
+                // Clearing the loading flag goes through the property, but the UI update it
                 // triggers is skipped because the fragment is not resumed yet.
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                this.IsLoading = false;
                 this.mBatchDay = savedInstanceState.GetInt("mBatchDay");
                 this.mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
                 // A fragment recreated from saved state keeps mIsFirstLoad as saved, so a
@@ -336,10 +336,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
             {
                 this.IsLoading = true;
                 // While this await is pending, OnPause may cancel the request. The first-load flag
-                // is cleared once the result has been handled, whether it succeeded or failed.
+                // is cleared once the result has been handled, unless the request was cancelled.
                 var t = await this.mController.GetAddData(this.mProdData, this.mBatchDay);
                 this.HandleGetData(t);
-                this.mIsFirstLoad = false;
+                this.mIsFirstLoad = t.IsCancelled;
                 this.IsLoading = false;
             }
             // This is applied on every resume, so restored data and the max-reach snackbar
@@ -386,6 +386,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Add
         /// </summary>
         public async void SetData()
         {
+            if (this.IsLoading)
+            {
+                return;
+            }
             // Validate items
             var error = this.mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();
             if (error != null)

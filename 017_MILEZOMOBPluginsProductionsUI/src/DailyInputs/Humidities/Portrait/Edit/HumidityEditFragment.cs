@@ -233,7 +233,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Edit
                 // the check runs again in OnResume.
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -291,7 +291,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Edit
                 // mIsFirstLoad stays true and the next resume fetches again.
                 var response = await mController.GetEditData(mId, mProdData, mBatchDay);
                 HandleGetData(response);
-                mIsFirstLoad = false;
+                mIsFirstLoad = response.IsCancelled;
                 IsLoading = false;
             }
 

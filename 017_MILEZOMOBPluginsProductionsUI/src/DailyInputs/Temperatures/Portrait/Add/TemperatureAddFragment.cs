@@ -177,9 +177,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ad
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // Restored before Data, and both setters post UI work that is skipped until the
-                // fragment is resumed.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Cleared before Data is restored, and both setters post UI work that is skipped
+                // until the fragment is resumed.
+                IsLoading = false;
                 mBatchDay = savedInstanceState.GetInt("mBatchDay");
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mProdData = ObjectToJsonExtensions.Deserialize<ProductionData>(savedInstanceState.GetString("mProdData"));
@@ -262,7 +262,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ad
                 var e = await mController.GetAddData(mProdData, mBatchDay);
                 HandleGetData(e);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
@@ -303,6 +303,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ad
         /// </summary>
         public async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             var error = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();
 
             if (error != null)

@@ -227,7 +227,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ed
         // Restoring this flag keeps OnResume from reloading from the controller and overwriting
         // restored edits.
         mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-        IsLoading = savedInstanceState.GetBoolean("IsLoading");
+        IsLoading = false;
         // The reading is rebuilt through the controller rather than deserialized directly.
         Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
         mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
@@ -299,7 +299,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Ed
         IsLoading = true;
         var result = await mController.GetEditData(mId, mProdData, mBatchDay);
         HandleGetData(result);
-        mIsFirstLoad = false;
+        mIsFirstLoad = result.IsCancelled;
         IsLoading = false;
       }
 

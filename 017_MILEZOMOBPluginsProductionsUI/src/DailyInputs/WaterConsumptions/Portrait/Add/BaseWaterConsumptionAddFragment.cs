@@ -209,9 +209,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
                 mScrollX = savedInstanceState.GetInt(nameof(mScrollX));
                 mScrollY = savedInstanceState.GetInt(nameof(mScrollY));
                 mIsFirstLoad = savedInstanceState.GetBoolean(nameof(mIsFirstLoad));
-                // Restored before Data so the progress state is known first. While not yet
+                // Cleared, as OnPause cancelled any request in progress. While not yet
                 // resumed, both setters only record their values.
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                IsLoading = false;
                 mBatchDay = savedInstanceState.GetInt(nameof(mBatchDay));
 
                 Data = mController.RestoreInstance(savedInstanceState.GetString(nameof(Data)));
@@ -295,7 +295,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
                 IsLoading = true;
                 var result = await mController.GetAddData(mProdData, mBatchDay);
                 HandleGetData(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -339,6 +339,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 
         public async virtual void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // Only the first field in error is reported, and saving stops before any request is
             // sent, so nothing is created while an entry is invalid.
             var isErr = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo)

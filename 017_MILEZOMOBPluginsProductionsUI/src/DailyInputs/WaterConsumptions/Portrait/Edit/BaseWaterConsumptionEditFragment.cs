@@ -202,10 +202,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
             mBatchDay = savedInstanceState.GetInt("mBatchDay");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
             mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-            // A load that was running when the state was saved is not restarted, because
-            // mIsFirstLoad is already false; OnResume only refreshes the progress bar from this
-            // restored value.
-            IsLoading = savedInstanceState.GetBoolean("IsLoading");
+            // A request that was running when the state was saved was cancelled in OnPause, so
+            // loading starts cleared; a first load still pending runs again in OnResume, which
+            // also refreshes the progress bar.
+            IsLoading = false;
                 // Assigning through the Data setter skips UpdateUiData when the restored object is
                 // the same reference; OnResume calls UpdateUiData anyway.
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
@@ -267,7 +267,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
                 // reach the controller before the fetched data replaces Data.
                 var result = await mController.GetEditData(mId, mProdData, mBatchDay);
             HandleGetData(result);
-            mIsFirstLoad = false;
+            mIsFirstLoad = result.IsCancelled;
             IsLoading = false;
         }
         // These refreshes are needed because every UpdateUi method ignores changes made while the

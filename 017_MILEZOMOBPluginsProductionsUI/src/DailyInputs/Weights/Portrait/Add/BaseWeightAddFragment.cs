@@ -212,9 +212,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Add
                 mScrollX = savedInstanceState.GetInt("mScrollX");
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // Restoring IsLoading here only stores the value; the progress bar is updated by
+                // Clearing IsLoading here only stores the value; the progress bar is updated by
                 // OnResume, because the fragment is not resumed yet.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 mBatchDay = savedInstanceState.GetInt("mBatchDay");
 
                 // The restored data keeps edits in progress, and mIsFirstLoad restored as false
@@ -301,8 +301,8 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Add
                 var result = await mController.GetAddData(mProdData, mBatchDay);
                 HandleGetData(result);
                 // If the fragment pauses during the await, CancelAllRequests runs, but these lines
-                // still run after the await returns.
-                mIsFirstLoad = false;
+                // still run after the await returns, and a cancelled load keeps the flag set.
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -344,6 +344,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Add
 
         public virtual async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // Only the first field in error is shown; nothing is sent to the controller while any
             // field has an error.
             var firstError = mViewStates.Where(vs => vs.Value.HasError).Select(vs => vs.Value.ErrorInfo).FirstOrDefault();

@@ -230,9 +230,9 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Edit
                 mBatchDay = savedInstanceState.GetInt("mBatchDay");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                // Restoring IsLoading as true keeps the progress bar visible, but the interrupted
-                // request is not resumed here.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // The interrupted request is not resumed here, so loading starts cleared and the
+                // progress bar does not stay visible.
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mProdData = savedInstanceState.GetString("mProdData").Deserialize<ProductionData>();
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -292,7 +292,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Edit
                 IsLoading = true;
                 var result = await mController.GetEditData(mId, mProdData, mBatchDay);
                 HandleGetData(result);
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
