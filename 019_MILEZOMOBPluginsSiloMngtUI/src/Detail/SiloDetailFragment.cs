@@ -213,7 +213,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
                 mResourceId = savedInstanceState.GetString("mResourceId");
                 mId = savedInstanceState.GetString("id");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 mMode = (Mode)savedInstanceState.GetInt("mMode");
                 
                 ModelData d;
@@ -301,7 +301,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
                 // resume.
                 var d = await mController.GetData(mId);
                 HandleGetData(d);
-                mIsFirstLoad = false;
+                mIsFirstLoad = d.IsCancelled;
                 IsLoading = false;
             }
             
@@ -429,6 +429,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Detail
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             
             // Missing required fields are reported first; field errors only if all required fields

@@ -145,7 +145,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Cleaning
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mSiloId = savedInstanceState.GetString("mSiloId");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
 
@@ -190,7 +190,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Cleaning
                 IsLoading = true;
                 var e = await mController.GetData(mSiloId);
                 HandleGetData(e);
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
@@ -269,6 +269,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Cleaning
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var e = await mController.SetData(Data);
             HandleSetData(e);

@@ -163,7 +163,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
                 mId = savedInstanceState.GetString("mId");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<SiloDisinfection>>();
                 data.Properties = mController.GetPropertiesWithData(data.Model);
@@ -213,7 +213,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
                 IsLoading = true;
                 var res = await mController.GetData(mId);
                 HandleGetData(res);
-                mIsFirstLoad = false;
+                mIsFirstLoad = res.IsCancelled;
                 IsLoading = false;
             }
 

@@ -146,7 +146,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
                 mScrollY = savedInstanceState.GetInt("mScrollY");
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mSiloId = savedInstanceState.GetString("mSiloId");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 var data = savedInstanceState.GetString("Data").Deserialize<ModelData<SiloDisinfection>>();
                 data.Properties = mController.GetPropertiesWithData(data.Model);
@@ -193,7 +193,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
                 IsLoading = true;
                 var e = await mController.GetData(mSiloId);
                 HandleGetData(e);
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
 
@@ -272,6 +272,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var e = await mController.SetData(Data);
             HandleSetData(e);

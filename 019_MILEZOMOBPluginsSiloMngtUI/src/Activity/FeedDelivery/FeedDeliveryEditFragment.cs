@@ -185,7 +185,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                 mId = savedInstanceState.GetString("mId");
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 // Restoring Data goes through the controller rather than plain deserialization.
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
                 mPosition = savedInstanceState.GetInt("mPosition");
@@ -259,7 +259,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                 IsLoading = true;
                 var e = await mController.GetData(mId);
                 HandleGetData(e);
-                mIsFirstLoad = false;
+                mIsFirstLoad = e.IsCancelled;
                 IsLoading = false;
             }
             UpdateUiData();

@@ -157,7 +157,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                 mSiloId = savedInstanceState.GetString("mSiloId");
                 // Restoring through the properties triggers their UI updates, which do nothing
                 // here because the fragment is not yet resumed.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 var temp = savedInstanceState.GetString("Data");
                 Data = mController.RestoreInstanceState(temp);
                 mPosition = savedInstanceState.GetInt("mPosition");
@@ -233,7 +233,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
                 HandleGetData(getData);
                 // mIsFirstLoad is cleared only after the await finishes; if the fragment is paused
                 // first, requests are cancelled and the next resume loads again.
-                mIsFirstLoad = false;
+                mIsFirstLoad = getData.IsCancelled;
                 IsLoading = false;
             }
             // Both pushes run on every resume because the property setters only touch the views
@@ -383,6 +383,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery
 
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // The progress bar stays visible while the save request runs and is hidden again
             // whatever the result.
             IsLoading = true;

@@ -223,7 +223,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
                 // exists and the fragment is resumed.
                 IsDirty = savedInstanceState.GetBoolean(nameof(IsDirty));
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+                IsLoading = false;
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString(nameof(Data)));
                 mViewStates = savedInstanceState.GetString(nameof(mAdapter.ViewStates)).Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -288,8 +288,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
                 // restored from the saved state.
                 MilezoEventArgs<FillLevelData> eventArgs = await mController.GetData(mId);
                 HandleGetData(eventArgs);
-                // Cleared even when loading failed, so an error is not retried on the next resume.
-                mIsFirstLoad = false;
+                // Cleared even when loading failed, so an error is not retried on the next resume;
+                // kept when a pause cancelled the request, so the next resume loads again.
+                mIsFirstLoad = eventArgs.IsCancelled;
                 IsLoading = false;
             }
 

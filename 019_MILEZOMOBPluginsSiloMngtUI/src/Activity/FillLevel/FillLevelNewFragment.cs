@@ -170,9 +170,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
                 this.mScrollY = savedInstanceState.GetInt("mScrollY");
                 this.mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 this.mSiloId = savedInstanceState.GetString("mSiloId");
-                // Restoring a true IsLoading shows the progress bar again if the load or save had
-                // not finished.
-                this.IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Pending requests were cancelled in OnPause, so loading starts as false and
+                // OnResume sets it again when it loads.
+                this.IsLoading = false;
                 var jsonDescription = savedInstanceState.GetString("Data");
                 this.Data = this.mController.RestoreInstanceState(jsonDescription);
                 this.mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -236,7 +236,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
 
                 HandleGetData(result);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -330,6 +330,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FillLevel
 
         async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             // The progress bar stays visible from the request until its result has been handled.
             IsLoading = true;
             var result = await mController.SetData(this.Data);

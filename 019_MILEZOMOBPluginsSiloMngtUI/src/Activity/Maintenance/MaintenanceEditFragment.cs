@@ -184,7 +184,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                 // IsResumed checks and redone in OnResume.
                 IsDirty = savedInstanceState.GetBoolean("IsDirty");
                 mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
 
                 Data = mController.RestoreInstance(savedInstanceState.GetString("Data"));
 
@@ -251,7 +251,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                 // while the load is still pending.
                 var res = await mController.GetData(mId);
                 HandleGetData(res);
-                mIsFirstLoad = false;
+                mIsFirstLoad = res.IsCancelled;
                 IsLoading = false;
             }
 

@@ -177,7 +177,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                 mSiloId = savedInstanceState.GetString(BUNDLE_SILO_ID);
                 // Setting these through the properties only queues UI updates; they have no effect
                 // until the view exists and the fragment is resumed.
-                IsLoading = savedInstanceState.GetBoolean(BUNDLE_LOADING);
+                IsLoading = false;
                 Data = mController.RestoreInstance(savedInstanceState.GetString(BUNDLE_DATA));
                 mPosition = savedInstanceState.GetInt(BUNDLE_POSITION);
                 mViewStates =
@@ -238,9 +238,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
                 // pending requests. HandleGetData still runs with whatever result comes back.
                 var evtData = await mController.GetData(mSiloId);
                 HandleGetData(evtData);
-                // The flag is cleared only after the result has been handled, so a fetch that
-                // never completes is tried again on the next resume.
-                mIsFirstLoad = false;
+                // The flag is cleared only after the result has been handled, and stays set when
+                // a pause cancelled the fetch, so the next resume tries again.
+                mIsFirstLoad = evtData.IsCancelled;
                 IsLoading = false;
             }
 
@@ -360,6 +360,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Maintenance
         /// </summary>
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             var e = await mController.SetData(Data);
             HandleSetData(e);

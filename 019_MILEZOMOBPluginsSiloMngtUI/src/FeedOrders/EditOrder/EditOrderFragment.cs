@@ -245,10 +245,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
             IsLoading = true;
 
             // mIsFirstLoad tells the controller whether this is the first fetch or a return with
-            // data already held. It becomes false after the first resume.
+            // data already held. It becomes false after the first fetch that was not cancelled.
             MilezoEventArgs<FeedOrderObjectData> e = await mController.GetOrderData(mOrderId, this.Data, mIsFirstLoad);
             this.HandleGetData(e);
-            mIsFirstLoad = false;
+            mIsFirstLoad = e.IsCancelled;
 
             IsLoading = false;
             // Refresh again explicitly, because the property setters skip the UI update when the

@@ -180,9 +180,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
 				mScrollX = savedInstanceState.GetInt("mScrollX");
 				mScrollY = savedInstanceState.GetInt("mScrollY");
 				mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-				// Assigned through the property so the progress bar state follows the restored
-				// value.
-				IsLoading = savedInstanceState.GetBoolean("IsLoading");
+				// Pending requests were cancelled in OnPause, so loading starts as false and
+				// OnResume sets it again when it loads.
+				IsLoading = false;
 				Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
 				mViewStates = savedInstanceState.GetString("ViewStates")
 					.Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -257,7 +257,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
 				HandleGetData(returnInfo);
 				// Cleared only after the load finishes, so a pause during the await leads to a
 				// reload on the next resume.
-				mIsFirstLoad = false;
+				mIsFirstLoad = returnInfo.IsCancelled;
 				IsLoading = false;
 			}
 

@@ -323,6 +323,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
 		/// </summary>
 		private async void HandleOnConfirmOrderButtonClicked(object sender, EventArgs e)
 		{
+			if (IsLoading)
+			{
+				return;
+			}
 			this.IsLoading = true;
 			var data = await mController.PlaceOrder(this.Data);
 			HandlePlaceOrderResult(data);

@@ -167,9 +167,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
                 mScrollY = savedInstanceState.GetInt("mScrollY");
 
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
-                // Restoring the loading flag does not restart the load. mIsFirstLoad decides in
-                // OnResume whether data is fetched again.
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                // Loading starts as false, because OnPause cancelled any pending load. mIsFirstLoad
+                // decides in OnResume whether data is fetched again.
+                IsLoading = false;
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
 
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
@@ -248,7 +248,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
                 var result = await mController.GetOrderItemData(Data, EditOrderItemObj);
                 HandleGetData(result);
 
-                mIsFirstLoad = false;
+                mIsFirstLoad = result.IsCancelled;
                 IsLoading = false;
             }
 
@@ -260,8 +260,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
         {
             base.OnPause();
 
-            // Pending controller requests are cancelled while paused. A load cancelled here is not
-            // retried, because mIsFirstLoad is only cleared after the await returns.
+            // Pending controller requests are cancelled while paused. A load cancelled here is
+            // retried, because mIsFirstLoad stays set when the request was cancelled.
             mController.CancelAllRequests();
             mAdapter.RowClicked -= HandleRowClick;
         }

@@ -157,7 +157,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
                 mIsFirstLoad = savedInstanceState.GetBoolean("mIsFirstLoad");
                 mOrderId = savedInstanceState.GetString("mOrderId");
                 mOrderDate = savedInstanceState.GetLong("mOrderDate");
-                IsLoading = savedInstanceState.GetBoolean("IsLoading");
+                IsLoading = false;
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
                 mViewStates = savedInstanceState.GetString("ViewStates").Deserialize<Dictionary<string, PropertyEditingState>>();
             }
@@ -222,7 +222,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
                 // run there. They post their UI work through RunOnUiThread anyway.
                 MilezoEventArgs<ConfirmDeliveryObjectData> eventArg = await mController.GetConfirmDeliveryData(mOrderId, mOrderDate);
                 HandleGetData(eventArg);
-                mIsFirstLoad = false;
+                mIsFirstLoad = eventArg.IsCancelled;
                 IsLoading = false;
             }
             // These apply state that was restored or set while the fragment was not resumed,
@@ -316,6 +316,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderSummary
         /// </summary>
         private async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             MilezoEventArgs<FeedOrderObjectData> eventArg = await mController.ConfirmDelivery(Data);
             HandleSetData(eventArg);
