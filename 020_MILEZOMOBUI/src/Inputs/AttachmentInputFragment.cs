@@ -249,7 +249,7 @@ namespace MILEZO.MOB.UI.Inputs
 				// recreated when obtain from the onsaveinstance state
 				mScrollX = savedInstanceState.GetInt(nameof(mScrollX));
 				mScrollY = savedInstanceState.GetInt(nameof(mScrollY));
-				IsLoading = savedInstanceState.GetBoolean(nameof(IsLoading));
+				IsLoading = false;
 				mActionBarTitle = (string)savedInstanceState.GetString(nameof(mActionBarTitle));
 				// Both branches wrap the stored list in a new List, so the fragment never shares
 				// the list instance with the bundle.

@@ -358,6 +358,11 @@ namespace MILEZO.MOB.UI.Common.Controls.MultipleList
 
         void HandleRowViewClicked(int position, BaseRecyclerViewHolder holder)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
+
             int section;
             int row;
 
