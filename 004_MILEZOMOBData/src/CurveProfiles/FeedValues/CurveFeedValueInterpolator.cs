@@ -166,9 +166,9 @@ namespace MILEZO.MOB.Data.CurveProfiles.FeedValues
                 
                 var groupInterpolatedData = new List<CurveFeedValue>();
 
-                // With a single point, days from fromDay (or 0) up to that point take its values,
-                // and nothing is produced after it. An empty group produces no rows.
-                if (list.Count == 1)
+                // Days from fromDay (or 0) up to the first point take its values. With a single
+                // point nothing is produced after it. An empty group produces no rows.
+                if (list.Count > 0)
                 {
                     for (var day = fromDay ?? 0; day < list[0].Day; day++)
                     {
@@ -191,7 +191,10 @@ namespace MILEZO.MOB.Data.CurveProfiles.FeedValues
                                 
                         groupInterpolatedData.Add(autoCalcData);
                     }
-                    
+                }
+
+                if (list.Count == 1)
+                {
                     groupInterpolatedData.Add(list[0]);
                 }
                 else
@@ -204,28 +207,6 @@ namespace MILEZO.MOB.Data.CurveProfiles.FeedValues
                         
                         if (i == 0)
                         {
-                            for (var day = fromDay ?? 0; day < iCurve.Day; day++)
-                            {
-                                var firstFillData = new CurveFeedValue
-                                {
-                                    FarmId = iCurve.FarmId,
-                                    CurveProfileId = iCurve.CurveProfileId,
-                                    FeedCurveId = iCurve.FeedCurveId,
-                                    CreatedTime = iCurve.CreatedTime,
-                                    IsAuto = true,
-                                    Day = day,
-                                    WeightPerAnimal = iCurve.WeightPerAnimal,
-                                    FeedPerAnimalMin = iCurve.FeedPerAnimalMin,
-                                    FeedPerAnimalMax = iCurve.FeedPerAnimalMax,
-                                    Component01Percentage = iCurve.Component01Percentage,
-                                    Component02Percentage = iCurve.Component02Percentage,
-                                    Component03Percentage = iCurve.Component03Percentage,
-                                    Component04Percentage = iCurve.Component04Percentage
-                                };
-                                
-                                groupInterpolatedData.Add(firstFillData);
-                            }
-                            
                             groupInterpolatedData.Add(iCurve);
                         }
 
