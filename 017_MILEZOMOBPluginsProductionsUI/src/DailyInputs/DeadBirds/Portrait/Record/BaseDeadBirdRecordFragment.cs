@@ -263,6 +263,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Recor
         {
             // The position indexes Data directly. This relies on the adapter showing the same list
             // in the same order.
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             string recordId = Data[position].DailyInputID;
             var intent = GetEditRecordIntent();
             intent.PutExtra(BaseDeadBirdEditActivity.BUNDLE_ID, recordId);
