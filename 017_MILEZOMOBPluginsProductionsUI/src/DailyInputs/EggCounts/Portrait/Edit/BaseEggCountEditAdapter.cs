@@ -179,7 +179,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Edit
             // The property id is set as ContentDescription, so the row can be identified by id.
             headerHolder.ItemView.ContentDescription = property.Metadata.Id;
 
-            headerHolder.HeaderText.Text = property.Metadata.DisplayName;
+            headerHolder.HeaderText.Text = property.Metadata.DisplayCategory;
         }
 
         protected Int32 GetAdaptorIndexFromData(IObjProperty property)
