@@ -99,6 +99,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 						// example "Water" looks for the drawable ico_common_water.
 						var iconID = mContext.Resources.GetIdentifier("ico_common_" + Datas[position].LeftIcon.ToLower(), "drawable", mContext.PackageName);
 						viewHolder.LeftIcon.SetImageResource(iconID);
+						viewHolder.LeftIcon.Visibility = ViewStates.Visible;
 					}
 					else
 					{
