@@ -203,11 +203,14 @@ using System.Collections.Generic;
             if (mLocations != null && mLocations.Count > 0)
             {
                 // FirstOrDefault returns null when no location matches mSelectedLocationId, for
-                // example when the id is empty. Reading loc.ProdData would then throw.
+                // example when the id is empty, so data is loaded only when a location is found.
                 var loc = mLocations.FirstOrDefault(l => l.ProdData.LocationId == mSelectedLocationId);
 
-                var e = await mController.GetGridViewData(loc.ProdData);
-                HandleGetData(e);
+                if (loc != null)
+                {
+                    var e = await mController.GetGridViewData(loc.ProdData);
+                    HandleGetData(e);
+                }
             }
 
             IsLoading = false;
