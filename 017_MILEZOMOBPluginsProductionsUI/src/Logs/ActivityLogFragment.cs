@@ -219,6 +219,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs
         private void HandleOnRowClicked(int position)
         {
             // The position comes from the adapter, which shows the same list as Data.
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             var rowData = Data[position];
 
             var uiHelper = ProductionsLogUIFactory.Get(mProductionType);
