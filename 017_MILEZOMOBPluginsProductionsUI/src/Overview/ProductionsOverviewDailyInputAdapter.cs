@@ -153,6 +153,11 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         #region Private Methods
         void ItemClicked(int position)
         {
+            if (position < 0)
+            {
+                return;
+            }
+
             var e = new RowClickedEvent();
             e.RowPosition = position;
             // The position comes from the holder at click time, so it must still be within the
