@@ -67,8 +67,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries
             string tempSiloCompId = null;
             bool isChanged = false;
 
-            // ContainsKey throws if FeedDelivery.SiloId is null.
-            if (Silos.ContainsKey(FeedDelivery.SiloId))
+            // ContainsKey throws if FeedDelivery.SiloId is null, so a missing id is checked first.
+            if (FeedDelivery.SiloId != null && Silos.ContainsKey(FeedDelivery.SiloId))
             {
                 tempSiloCompId = Silos[FeedDelivery.SiloId].ComponentId;
             }
