@@ -120,7 +120,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
             if (item != null)
             {
                 // Modify Item
-                item = data.NewOrderItemObj;
+                data.OrderItemObjs[data.OrderItemObjs.FindIndex(o => o.Id == data.NewOrderItemObj.Id)] = data.NewOrderItemObj;
             }
             else
             {
