@@ -84,17 +84,13 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLeve
 			};
 		}
 		/// <summary>
-		/// Must run before InitializeProperties; the property list is still empty at this point, so
-		/// the SiloId read-only flag takes effect only if properties were added earlier.
+		/// Must run before InitializeProperties, which makes the SiloId field read-only once the
+		/// properties exist.
 		/// </summary>
 		private void UpdateGetObject(DatabaseUnitOfWork readableDb, FillLevelData obj) {
 			var silo = mSiloManager.GetData(readableDb, obj.FillLevelActivity.SiloId);
 			if (silo != null) {
 				obj.SiloCapacity = silo.Capacity;
-			}
-			var siloIdProperty = obj.FillLevelProperties.FirstOrDefault(p => p.Metadata.Id == MILEZO.MOB.Data.Silos.Activities.FillLevels.Property.SiloIdProperty.METADATA_ID);
-			if (siloIdProperty != null) {
-				siloIdProperty.Metadata.ReadOnly = true;
 			}
 		}
 
@@ -160,6 +156,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FillLeve
 		/// </summary>
 		private void InitializeProperties(FillLevelData obj) {
 			obj.FillLevelProperties.AddRange(mFillLevelManager.GetConcretePropertyListAndInit(obj.FillLevelActivity));
+			var siloIdProperty = obj.FillLevelProperties.FirstOrDefault(p => p.Metadata.Id == MILEZO.MOB.Data.Silos.Activities.FillLevels.Property.SiloIdProperty.METADATA_ID);
+			if (siloIdProperty != null) {
+				siloIdProperty.Metadata.ReadOnly = true;
+			}
 
 			// Fill percentage is bound to the whole FillLevelData rather than to the reading,
 			// because it needs the silo capacity as well.
