@@ -281,6 +281,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
             outState.PutBoolean("mIsEditing", mIsEditing);
             outState.PutBoolean("IsLoading", IsLoading);
             outState.PutString("Data", mController.SaveInstanceState(this.Data));
+            if (mIsEditing && mDataCopy != null)
+                outState.PutString("DataCopy", mController.SaveInstanceState(mDataCopy));
         }
 
 
@@ -302,6 +304,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
                 mIsEditing = savedInstanceState.GetBoolean("mIsEditing");
                 IsLoading = savedInstanceState.GetBoolean("IsLoading");
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
+                string dataCopy = savedInstanceState.GetString("DataCopy");
+                if (mIsEditing && dataCopy != null)
+                    mDataCopy = mController.RestoreInstanceState(dataCopy);
             }
             else
             {
@@ -392,7 +397,12 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
             UpdateUiMenuEdit();
             UpdateUiState();
 
-            if (mIsEditing)
+            if (mIsEditing && mDataCopy != null)
+            {
+                mEditAdapter.Datas = mDataCopy;
+                mEditAdapter.NotifyDataSetChanged();
+            }
+            else if (mIsEditing)
                 UpdateUiEditData();
             else
                 UpdateUiListData();
