@@ -316,7 +316,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Overview
         /// </summary>
         private void BottomProgressImage_Clicked(int position)
         {
-            if (ConfigureSiloClicked != null)
+            if (ConfigureSiloClicked != null && position >= 0 && position < mDatas.SiloObjectDatas.Count)
             {
                 SiloObjectData select = mDatas.SiloObjectDatas[position];
                 ConfigureSiloClicked(position, select.SiloObj);
@@ -325,7 +325,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Overview
 
         private void BottomEditImage_Clicked(int position)
         {
-            if (ConfigureSiloClicked != null)
+            if (ConfigureSiloClicked != null && position >= 0 && position < mDatas.SiloObjectDatas.Count)
             {
                 SiloObjectData select = mDatas.SiloObjectDatas[position];
                 ConfigureSiloClicked(position, select.SiloObj);
