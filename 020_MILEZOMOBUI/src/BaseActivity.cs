@@ -272,7 +272,7 @@ namespace MILEZO.MOB.UI {
 		/// </summary>
 		protected virtual void UpdateUiNotification() {
 			RunOnUiThread(() => {
-				if (IsResumed && NotificationEvent != null && SupportNotification) {
+				if (IsResumed && NotificationEvent != null && SupportNotification && mAlertDialog == null) {
 					CreateAndShowAlert(Strings.App_Info, NotificationEvent.Message, Strings.App_OK);
 					mNotificationManager.AcknowledgeNotification();
 				}
@@ -715,15 +715,15 @@ namespace MILEZO.MOB.UI {
 			if (!mDrawerLayout.IsDrawerOpen(drawerView)) {
 				// Sliding drawer appears OnResume event wait for handler clear.
 				EventHandler<SlideOutType> waitHandler = null;
-				// OnSlideOutDrawerOpened passes the event's own delegate as sender. This removal
-				// therefore detaches every handler subscribed at that moment, not only this one.
+				// OnSlideOutDrawerOpened passes the event's own delegate as sender. Only this wait
+				// handler is removed.
 				waitHandler = (obj, type) => {
 					if (callback != null) {
 						callback();
 					}
 
 					EventHandler<SlideOutType> srcHandler = obj as EventHandler<SlideOutType>;
-					this.SlidingViewOpened -= srcHandler;
+					this.SlidingViewOpened -= waitHandler;
 				};
 				this.SlidingViewOpened += waitHandler;
 
@@ -750,15 +750,15 @@ namespace MILEZO.MOB.UI {
 			if (mDrawerLayout.IsDrawerOpen(drawerView)) {
 				// Sliding drawer close.
 				EventHandler<SlideOutType> waitHandler = null;
-				// The sender is the whole SlidingViewClosed delegate, so every handler subscribed
-				// then is removed.
+				// The sender is the whole SlidingViewClosed delegate. Only this wait handler is
+				// removed.
 				waitHandler = (obj, type) => {
 					if (callback != null) {
 						callback();
 					}
 
 					EventHandler<SlideOutType> srcHandler = obj as EventHandler<SlideOutType>;
-					this.SlidingViewClosed -= srcHandler;
+					this.SlidingViewClosed -= waitHandler;
 				};
 				this.SlidingViewClosed += waitHandler;
 
@@ -982,8 +982,7 @@ namespace MILEZO.MOB.UI {
 
 		protected void OnSlideOutDrawerOpened(SlideOutType type) {
 			if (SlidingViewOpened != null) {
-				// The delegate itself is passed as sender. The wait handlers in OpenDrawer rely on
-				// this to remove themselves.
+				// The delegate itself is passed as sender.
 				SlidingViewOpened(this.SlidingViewOpened, type);
 			}
 		}
