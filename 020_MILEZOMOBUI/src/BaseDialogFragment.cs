@@ -157,9 +157,10 @@ namespace MILEZO.MOB.UI
 
             base.OnSaveInstanceState(outState);
 
-            // The title image id is not written back, so after a restart it reads as -1.
+            // The title image id is written back with the texts so a restart restores it.
             outState.PutInt(PARAMS_TITLE_RES_ID, mTitleResId);
             outState.PutString(PARAMS_TITLE, mTitle);
+            outState.PutInt(PARAMS_TITLE_IMAGE_RES, mTitleImageResource);
             outState.PutString(PARAMS_POSITIVE_BUTTON_TEXT, mPositiveButtonText);
             outState.PutInt(PARAMS_POSITIVE_BUTTON_TEXT_RES_ID, mPositiveButtonTextResId);
             outState.PutString(PARAMS_NEGATIVE_BUTTON_TEXT, mNegativeButtonText);
