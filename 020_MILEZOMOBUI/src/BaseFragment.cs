@@ -34,6 +34,8 @@ namespace MILEZO.MOB.UI
 
         private static readonly int OS_PERMISSION_REQUEST_CODE = 10002;
 
+        private static readonly HashSet<string> sRequestedPermissions = new HashSet<string>();
+
         private Action mPermissionGrantedAction;
 
         private Action mPermissionFailAction;
@@ -441,9 +443,9 @@ namespace MILEZO.MOB.UI
             mPermissionGrantedAction = permissionGrantedAction;
             mPermissionFailAction = permissionFailedAction;
             // The rationale check looks only at the first permission. Android returns false both
-            // before the first request and after "don't ask again", so that case sends the user to
-            // app settings.
-            if (ActivityCompat.ShouldShowRequestPermissionRationale(base.Activity, requiredPermissions[0]))
+            // before the first request and after "don't ask again"; a permission not yet requested
+            // by this process is asked for, so only the latter sends the user to app settings.
+            if (ActivityCompat.ShouldShowRequestPermissionRationale(base.Activity, requiredPermissions[0]) || !sRequestedPermissions.Contains(requiredPermissions[0]))
             {
                 PermissionDialogFragment permissionDialogFragment = PermissionDialogFragment.NewInstance(PermissionDialogFragment.PermissionDialogType.Continue, requiredPermissions, continueDescription, Strings.Permission_Title, Strings.Permission_Continue, Strings.Permission_NotNow);
                 // Set as the target so the dialog's button callbacks come back to this fragment.
@@ -494,6 +496,7 @@ namespace MILEZO.MOB.UI
                         list.Add(requiredPermissions[i]);
                     }
                 }
+                sRequestedPermissions.UnionWith(list);
                 RequestPermissions(list.ToArray(), OS_PERMISSION_REQUEST_CODE);
             }
         }
