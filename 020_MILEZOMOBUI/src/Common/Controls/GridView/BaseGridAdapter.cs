@@ -137,7 +137,7 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView
 
 		/// <summary>
 		/// Maps a list position to a section and a row, with -1 meaning the section header. The
-		/// range test uses only the section's row count, not the extra header slot. With no match,
+		/// range test uses the section's row count plus its header slot when headers are shown. With no match,
 		/// both outputs stay -1.
 		/// </summary>
 		protected void GetActualPosition(int position, out int section, out int row)
@@ -147,9 +147,10 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView
 
 			var currentSection = 0;
 			var currentRow = 0;
+			var headerSlot = this.NeedDisplaySection() ? 1 : 0;
             for (int i = 0; i < this.mData.SectionsCount(); i++)
 			{
-                if (currentRow <= position && position < (currentRow + this.mData.RowsCount(i)))
+                if (currentRow <= position && position < (currentRow + this.mData.RowsCount(i) + headerSlot))
 				{
 					if (position == currentRow)
 					{
@@ -166,7 +167,7 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView
 						return;
 					}
 				}
-                currentRow += this.mData.RowsCount(i);
+                currentRow += this.mData.RowsCount(i) + headerSlot;
 				currentSection++;
 			}
 		}
