@@ -39,13 +39,13 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView.Column
 
             // Both lines are measured with the same padding and image allowance, and the wider
             // line wins.
-            int desiredMainTextWidth = (int)(this.mMainText.Paint.MeasureText(cellData.Label1) + 0.5f);
+            int desiredMainTextWidth = cellData.Label1 == null ? 0 : (int)(this.mMainText.Paint.MeasureText(cellData.Label1) + 0.5f);
             int mainTextTotalWidth = this.mLayout.PaddingLeft + this.mLayout.PaddingRight
                 + ((LinearLayout.LayoutParams)this.mMainText.LayoutParameters).LeftMargin + ((LinearLayout.LayoutParams)this.mMainText.LayoutParameters).RightMargin
                 + this.mMainText.PaddingLeft + this.mMainText.PaddingRight
                 + desiredMainTextWidth
                 + ((LinearLayout.LayoutParams)this.mMainImg.LayoutParameters).LeftMargin + ((LinearLayout.LayoutParams)this.mMainImg.LayoutParameters).RightMargin
-                + this.mMainImg.Width;
+                + this.GetIconWidth(cellData.HasIcon1 ? cellData.Icon1 : null);
 
             // A null Label2 counts as zero text width, but its padding and margins still count.
             int desiredSubTextWidth = cellData.Label2 == null ? 0 : (int)(this.mSubText.Paint.MeasureText(cellData.Label2) + 0.5f);
@@ -54,7 +54,7 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView.Column
                 + this.mSubText.PaddingLeft + this.mSubText.PaddingRight
                 + desiredSubTextWidth
                 + ((LinearLayout.LayoutParams)this.mMainImg.LayoutParameters).LeftMargin + ((LinearLayout.LayoutParams)this.mMainImg.LayoutParameters).RightMargin
-                + this.mMainImg.Width;
+                + this.GetIconWidth(cellData.HasIcon2 ? cellData.Icon2 : null);
 
             // The minimum width applies only when both lines are narrower than it.
             if (mainTextTotalWidth < this.mLayout.MinimumWidth && subTextTotalWidth < this.mLayout.MinimumWidth)
@@ -64,6 +64,18 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView.Column
                 return mainTextTotalWidth;
             else
                 return subTextTotalWidth;
+        }
+
+        /// <summary>
+        /// The measuring layout is never laid out, so a line's icon width is read from the icon
+        /// UpdateViewValue shows on that line; no icon counts as 0.
+        /// </summary>
+        private int GetIconWidth(string icon)
+        {
+            if (icon == null)
+                return 0;
+            this.mMainImg.SetImageResource(UIHelper.GetResourceId(string.Format("ico_common_{0}", icon.ToLower())));
+            return this.mMainImg.Drawable != null ? this.mMainImg.Drawable.IntrinsicWidth : 0;
         }
 
         public override BaseCellViewHolder CreateViewHolder(View view)
