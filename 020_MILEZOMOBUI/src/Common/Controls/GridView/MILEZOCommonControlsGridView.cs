@@ -450,6 +450,11 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView
         protected override void OnScrollChanged(int x, int y, int oldX, int oldY)
         {
             base.OnScrollChanged(x, y, oldX, oldY);
+            if (!mLayoutChanging)
+            {
+                mScrollX = x;
+                mScrollY = y;
+            }
             OnScrollTo?.Invoke(this, x, y);
         }
 
