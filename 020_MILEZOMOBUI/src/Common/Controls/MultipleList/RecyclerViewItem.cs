@@ -350,7 +350,7 @@ namespace MILEZO.MOB.UI.Common.Controls.MultipleList
 
             this.GetActualPosition(position, out section, out row);
 
-            if (IsEnabled(section, row))
+            if (section != -1 && IsEnabled(section, row))
             {
                 Datas[section].OnHeaderClick(holder);
             }
@@ -368,9 +368,16 @@ namespace MILEZO.MOB.UI.Common.Controls.MultipleList
 
             this.GetActualPosition(position, out section, out row);
 
-            if (IsEnabled(section, row))
+            if (section != -1 && IsEnabled(section, row))
             {
-                Datas[section].OnRowClick(holder, row);
+                if (row == -1)
+                {
+                    Datas[section].OnHeaderClick(holder);
+                }
+                else
+                {
+                    Datas[section].OnRowClick(holder, row);
+                }
             }
         }
 
@@ -415,7 +422,7 @@ namespace MILEZO.MOB.UI.Common.Controls.MultipleList
 		{
 			var headerHolder = holder as RecyclerViewHeaderRowHolder;
 			var headerInfo = Items [position] as RecyclerViewHeaderRowInfo;
-            headerHolder.Text1.Text = headerInfo.Text;
+            headerHolder.Text1.Text = headerInfo.GetText(holder.ViewContext);
         }
 	}
 
