@@ -52,5 +52,10 @@ namespace MILEZO.MOB.UI
                 WriteLine(msg);
             }
         }
+
+        public override void OnFragmentDestroyed(FragmentManager fm, Fragment f)
+        {
+            savedStates.Remove(f);
+        }
     }
 }
