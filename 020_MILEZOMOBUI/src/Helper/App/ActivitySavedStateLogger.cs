@@ -18,8 +18,8 @@ namespace MILEZO.MOB.UI.Helper.App
         private readonly FragmentSavedStateLogger fragmentLogger;
 
         /// <summary>
-        /// Holds each activity's outState only from save until stop. The entry is removed on stop,
-        /// so a later save of the same activity can be added again.
+        /// Holds each activity's outState only from save until stop or destroy. The entry is removed on
+        /// stop or destroy, and a later save of the same activity replaces it.
         /// </summary>
         private readonly IDictionary<Activity, Bundle> savedStates = new Dictionary<Activity, Bundle>();
 
@@ -49,6 +49,7 @@ namespace MILEZO.MOB.UI.Helper.App
 
         public override void OnActivityDestroyed(Activity activity)
         {
+            savedStates.Remove(activity);
             var fragmentActivity = activity as FragmentActivity;
             if (fragmentActivity != null && fragmentLogger != null)
             {
@@ -58,7 +59,7 @@ namespace MILEZO.MOB.UI.Helper.App
 
         public override void OnActivitySaveInstanceState(Activity activity, Bundle outState)
         {
-            savedStates.Add(activity, outState);
+            savedStates[activity] = outState;
         }
 
         public override void OnActivityStopped(Activity activity)
