@@ -110,7 +110,7 @@ namespace MILEZO.MOB.UI
                 {
                     image = RotateImage(image, orientation);
 
-                    using (System.IO.FileStream output = System.IO.File.OpenWrite(attachment.TemporaryFilePath))
+                    using (System.IO.FileStream output = System.IO.File.Create(attachment.TemporaryFilePath))
                     {
                         if (!await image.CompressAsync(Bitmap.CompressFormat.Jpeg, 90, output))
                         {
