@@ -29,6 +29,7 @@ namespace MILEZO.MOB.UI.Inputs
             public ImageView PhotoView { get; private set; }
             public ImageView SyncFailedView { get; private set; }
             public ImageView RemoveView { get; private set; }
+            public Data.Attachments.Attachment BoundData { get; set; }
 
             public ItemHolder(View view, Action<int> rowViewClicked, Action<int> removeViewClicked) : base(view)
             {
@@ -168,6 +169,7 @@ namespace MILEZO.MOB.UI.Inputs
 			{
 				case ViewType.Row:
                     var data = Data.Objects.ElementAt(position);
+                    vh.BoundData = data;
                     vh.Initialize();
                     ImageHelper.RecycleBitmap(vh.PhotoView);
                     // Both branches hide the remove button, so permission and type currently
@@ -203,6 +205,10 @@ namespace MILEZO.MOB.UI.Inputs
 							bitmap = await ImageHelper.GetThumbnailBitmap(data.LocalFilePath, 256, 256);
 						}
 
+						if (vh.BoundData != data)
+						{
+							return;
+						}
 						vh.PhotoView.SetImageBitmap(bitmap);
 					}
 					else
@@ -236,6 +242,7 @@ namespace MILEZO.MOB.UI.Inputs
 		public override void OnViewRecycled(Java.Lang.Object holder)
 		{
 			ItemHolder vh = holder as ItemHolder;
+            vh.BoundData = null;
             vh.UnInitialize();
 			base.OnViewRecycled(holder);
 		}
@@ -265,16 +272,25 @@ namespace MILEZO.MOB.UI.Inputs
 		}
 
 		/// <summary>
-		/// Replaces the list but only refreshes indexes in the new list. A shorter list than before
-		/// leaves stale rows, and a longer one is not reported as inserted.
+		/// Replaces the list, refreshes shared indexes and reports removed or inserted rows.
 		/// </summary>
 		public void UpdateData(Core.ResourcesData.CrudObjData<Data.Attachments.Attachment> data)
 		{
+			int oldCount = mData.Objects.Count;
 			mData = data;
 
-			for (int i = 0; i < mData.Objects.Count; i++)
+			int newCount = mData.Objects.Count;
+			for (int i = 0; i < Math.Min(oldCount, newCount); i++)
 			{
 				NotifyItemChanged(i);
+			}
+			if (oldCount > newCount)
+			{
+				NotifyItemRangeRemoved(newCount, oldCount - newCount);
+			}
+			else if (newCount > oldCount)
+			{
+				NotifyItemRangeInserted(oldCount, newCount - oldCount);
 			}
 		}
 	}
