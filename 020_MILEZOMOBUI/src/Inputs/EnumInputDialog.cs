@@ -370,7 +370,7 @@ namespace MILEZO.MOB.UI.Inputs
             return builder.Create();
         }
 
-        public override void OnResume()
+        public override async void OnResume()
         {
             base.OnResume();
             this.UpdateUiTitleText();
@@ -385,11 +385,11 @@ namespace MILEZO.MOB.UI.Inputs
             this.mAdapter.ItemCheckedChanged += Adapter_ItemCheckedChanged;
             this.mButton1.Click += Button1_Click;
             this.mButton2.Click += Button2_Click;
-            // Result blocks until the controller's task completes, so the loading flag is raised
-            // and cleared within this one call.
+            // The controller's task is awaited, so the loading flag stays raised until it
+            // completes.
             IsLoading = true;
             Task<MilezoEventArgs<EnumInputData>> task = this.mController.GetData(this.mEnumDisplays, mEnumValues);
-            HandleGetData(task.Result);
+            HandleGetData(await task);
             IsLoading = false;
         }
 
