@@ -429,22 +429,15 @@ namespace MILEZO.MOB.UI.Inputs
         }
 
         /// <summary>
-        /// If max and min are more than 1 apart, every fraction is allowed: 0..99 for precision 2.
-        /// Otherwise the bounds come from the fractions of min and max. For example, min 1.2 and
-        /// max 1.8 with precision 1 give 2..8.
+        /// Every fraction is allowed (0..99 for precision 2), except that the fraction of min is the
+        /// lower bound while the integer wheel is at the integer part of min, and the fraction of
+        /// max is the upper bound while it is at the integer part of max.
         /// </summary>
         private void FindMinAndMaxFractionPartView(out int min, out int max)
         {
-            if (mMax - mMin > 1)
-            {
-                min = 0;
-                max = (int)Math.Pow(10, mPrecision) - 1;
-            }
-            else
-            {
-                min = GetFractionValue(mMin, mPrecision);
-                max = GetFractionValue(mMax, mPrecision);
-            }
+            int integerValue = mIntegerPartView.First().Value;
+            min = integerValue == (int)mMin ? GetFractionValue(mMin, mPrecision) : 0;
+            max = integerValue == (int)mMax ? GetFractionValue(mMax, mPrecision) : (int)Math.Pow(10, mPrecision) - 1;
         }
 
         private void AddUnitView()
@@ -462,14 +455,13 @@ namespace MILEZO.MOB.UI.Inputs
 
         /// <summary>
         /// Returns the decimal digits scaled to an integer. For example, 3.46 with precision 1
-        /// rounds 0.46 to 0.5 and returns 5. Rounding goes through double.
+        /// rounds 0.46 to 0.5 and returns 5. Rounding is done in decimal.
         /// </summary>
         private int GetFractionValue(decimal value, int precision)
         {
             int intPart = (int)value;
-            double doublePart = (double)(value - intPart);
-            doublePart = Math.Round(doublePart, precision);
-            return (int)(doublePart * Math.Pow(10, precision));
+            decimal decimalPart = Math.Round(value - intPart, precision);
+            return (int)(decimalPart * (decimal)Math.Pow(10, precision));
         }
 
         /// <summary>
@@ -497,12 +489,14 @@ namespace MILEZO.MOB.UI.Inputs
                     // its digits are left out, so Value equals the integer max.
                     if (integerPicker.MaxValue <= value)
                     {
+                        mFractionPartView.MinValue = 0;
                         mFractionPartView.MaxValue = 0;
                     }
                     else
                     {
                         FindMinAndMaxFractionPartView(out minFractionValue, out maxFractionValue);
                         mFractionPartView.MaxValue = maxFractionValue;
+                        mFractionPartView.MinValue = minFractionValue;
                         // The fraction is scaled back down. For example, 37 with precision 2 adds
                         // 0.37.
                         value += (decimal)(mFractionPartView.Value / Math.Pow(10, mPrecision));
