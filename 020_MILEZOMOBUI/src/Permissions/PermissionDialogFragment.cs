@@ -167,7 +167,7 @@ namespace MILEZO.MOB.UI.Permissions
                 // On first creation the values come from the Arguments that NewInstance set.
                 Type = (PermissionDialogType)Arguments.GetInt(PARAMS_TYPE);
                 mRequiredPermissions = Arguments.GetStringArray(PARAMS_REQUIRED_PERMISSIONS);
-                mDescriptionTextId = Arguments.GetInt(PARAMS_DESCRIPTION_TEXT_RES_ID);
+                mDescriptionTextId = Arguments.GetInt(PARAMS_DESCRIPTION_TEXT_RES_ID, -1);
                 mDescriptionText = Arguments.GetString(PARAMS_DESCRIPTION_TEXT);
             }
         }
@@ -243,7 +243,6 @@ namespace MILEZO.MOB.UI.Permissions
 			{
 				return mDescriptionText;
 			}
-			// When the text and id come from a Bundle, a missing int reads as 0, not -1.
 			if (mDescriptionTextId == -1)
 			{
 				return null;
