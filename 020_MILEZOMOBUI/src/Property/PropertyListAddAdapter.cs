@@ -170,11 +170,11 @@ namespace MILEZO.MOB.UI.Property
 					case DataType.Custom:
 						type = ViewType.Custom;
 						break;
-					// A Header data type maps to ViewType.Divider, and Divider data maps to
-					// Custom. The names do not line up, so keep this pairing if either enum
+					// A Header data type maps to ViewType.Header, and Divider data maps to
+					// Custom. The Divider names do not line up, so keep this pairing if either enum
 					// changes.
 					case DataType.Header:
-						type = ViewType.Divider;
+						type = ViewType.Header;
 						break;
 				}
 			}
