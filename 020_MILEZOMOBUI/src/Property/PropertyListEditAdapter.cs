@@ -749,7 +749,9 @@ namespace MILEZO.MOB.UI.Property
                 // This refreshes the row through the helper only. It does not call
                 // NotifyItemChanged as HandleAfterPropertyChanged does, so the row being typed
                 // into is not rebound by the RecyclerView on every keystroke.
+                viewHolder.Uninitialize();
                 helper.Bind(viewHolder, prop, viewState);
+                viewHolder.Initialize();
             }
         }
 
