@@ -65,8 +65,8 @@ namespace MILEZO.MOB.UI.Widget
                     mRightIcon.ImageAlpha = 255;
                     break;
                 case MotionEventActions.Up:
-                    // The reveal ends only on Up; a Cancel leaves the text visible and
-                    // mIsIconClicking set.
+                case MotionEventActions.Cancel:
+                    // The reveal ends on Up or Cancel.
                     mEditText.TransformationMethod = PasswordTransformationMethod.Instance;
                     mRightIcon.ImageAlpha = 100;
                     mIsIconClicking = false;
