@@ -28,6 +28,7 @@ namespace MILEZO.MOB.UI.Widget
                 if (mBackgroundColor != value)
                 {
                     mBackgroundColor = value;
+                    mBackgroundPaint.Color = new Color(mBackgroundColor);
                     Invalidate();
                 }
             }
