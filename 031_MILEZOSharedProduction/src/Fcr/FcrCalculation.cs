@@ -252,11 +252,11 @@ namespace MILEZO.Shared.Production.Fcr {
             // Rows are stored from batch day 0 to the current day, so the week ends the day before
             // endBatchDay. Example: endBatchDay 21 gives days 14 to 20, seven days.
             int weekEndDay = endBatchDay - 1; // array FcrRequestArg.WeeklyFcr.FcrAsHatchedRequestArgs lưu từ batch day 0 đến hiện tại
-            // After more than a week in the house the whole week lies in one location, so one list
-            // is used. With a week or less the week crosses the move and both lists go into the
-            // result.
-            if (daysInHouse > numberOfDays) {
-                IEnumerable<FcrRequestArg> data = activityType == ActivityType.Move ? fcrAsHatchedRequestArgs : fcrFemaleMaleRequestArgs;
+            // After a week or more in the house the whole week lies in one location, so one list
+            // is used: the after-move list when the caller split the rows, else the only one. With
+            // less than a week the week crosses the move and both lists go into the result.
+            if (daysInHouse >= numberOfDays) {
+                IEnumerable<FcrRequestArg> data = fcrFemaleMaleRequestArgs.Any() ? fcrFemaleMaleRequestArgs : fcrAsHatchedRequestArgs;
                 var startWeekDay = endBatchDay - numberOfDays; // 14
                 var endWeekDay = weekEndDay; // 20
                 result = CalculateWeeklyFcrByArgs(data, startWeekDay, endWeekDay);
