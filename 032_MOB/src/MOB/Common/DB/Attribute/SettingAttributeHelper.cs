@@ -119,10 +119,10 @@ namespace MOB.Common.DB.Attribute
 
         public void Compare<T>(IEnumerable<T> tableItems, out IEnumerable<T> addedItems, out IEnumerable<T> deletedItems) where T : ISettings, IDbTable, new()
         {
-            var tmpItems = ParentType.GetRuntimeProperties().Where(i => i.GetCustomAttributes(true).Count() != 0).Select(i => new T
+            var tmpItems = ParentType.GetRuntimeProperties().Where(i => i.GetCustomAttributes<SettingAttribute>(true).Count() != 0).Select(i => new T
                                                                                               {
                                                                                                   KeyField = i.Name,
-                                                                                                  Value = ((SettingAttribute)i.GetCustomAttributes(true).First()).DefaultValue
+                                                                                                  Value = i.GetCustomAttributes<SettingAttribute>(true).First().DefaultValue
                                                                                               });
 
             addedItems = tmpItems.Except(tableItems, new SettingItemComparer<T>());
@@ -161,6 +161,14 @@ namespace MOB.Common.DB.Attribute
                     else if (propertyInfo.PropertyType == typeof(long))
                     {
                         actualValue = string.Format("{0}", (long)curValue);
+                    }
+                    else if (propertyInfo.PropertyType == typeof(ulong))
+                    {
+                        actualValue = string.Format("{0}", (ulong)curValue);
+                    }
+                    else if (propertyInfo.PropertyType == typeof(uint))
+                    {
+                        actualValue = string.Format("{0}", (uint)curValue);
                     }
                     else if (propertyInfo.PropertyType == typeof(int))
                     {
