@@ -17,11 +17,13 @@ namespace MOB.Common.DB
         public static int InitializeOrUpgrade<T>(this SQLiteConnection conn) where T : IUpgradableTable, new()
         {
             var numByteAffectedDuringTable = 0;
+            string transactionPoint = null;
+            var hadOuterTransaction = conn.IsInTransaction;
             try
             {
                 // The savepoint is released only after the version row is written, so the schema
                 // change and the version record succeed or fail together.
-                string transactionPoint = conn.SaveTransactionPoint();
+                transactionPoint = conn.SaveTransactionPoint();
                 var newTableInstance = new T();
 
                 var numNewTableVer = newTableInstance.GetTableVersion();
@@ -58,7 +60,10 @@ namespace MOB.Common.DB
             {
                 D.LogW(ex.ToString());
                 System.Diagnostics.Debugger.Break();
-                conn.Rollback();
+                if (!hadOuterTransaction)
+                    conn.Rollback();
+                else if (transactionPoint != null)
+                    conn.RollbackTo(transactionPoint);
             }
 
             return numByteAffectedDuringTable;
