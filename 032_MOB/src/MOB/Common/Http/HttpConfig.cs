@@ -139,6 +139,7 @@ namespace MOB.Common.Http
             if (obj != null && (obj is HttpConfig))
             {
                 HttpConfig otherConfig = obj as HttpConfig;
+                otherConfig.GenerateStringIfNeeded();
                 // Two null auth headers count as equal; a null on only one side makes the configs
                 // differ.
                 bool IsEqualAuth = AuthHeader != null ? AuthHeader.Equals(otherConfig.AuthHeader) : otherConfig.AuthHeader == null;
