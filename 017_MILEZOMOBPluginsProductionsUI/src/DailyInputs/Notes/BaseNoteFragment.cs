@@ -114,7 +114,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
                 if (IsResumed)
                 {
                     mBtnBack.Enabled = !IsLoading;
-                    mBtnNext.Enabled = !IsLoading;
+                    mBtnNext.Enabled = !IsLoading && ((Position == -1) || Position < AppConstants.MAX_NOTE_PER_DAY - 1);
 
                     mProgressBar.Visibility = IsLoading ? ViewStates.Visible : ViewStates.Gone;
 
