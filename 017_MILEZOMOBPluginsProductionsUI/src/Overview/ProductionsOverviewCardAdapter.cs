@@ -229,11 +229,19 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
 
         void NoteViewClick(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             NoteViewClicked?.Invoke (this, position);
         }
 
         void ReminderViewClick(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             ReminderViewClicked?.Invoke (this, position);
         }
 

@@ -100,6 +100,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Overview
         /// </summary>
         void HolderClicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             SetSelectedLocation(position);
             ItemRowClicked?.Invoke(position);
         }

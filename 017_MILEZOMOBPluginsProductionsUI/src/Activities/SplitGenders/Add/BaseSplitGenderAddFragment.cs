@@ -312,6 +312,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
 
         protected async void SetData()
         {
+            if (IsLoading)
+            {
+                return;
+            }
             IsLoading = true;
             HandleSetData(await mController.CreateData(Data.ModelData));
             IsLoading = false;

@@ -139,7 +139,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Add
         {
             var headerHolder = holder as HeaderHolder;
             headerHolder.ItemView.ContentDescription = property.Metadata.Id;
-            headerHolder.HeaderText.Text = property.Metadata.DisplayName;
+            headerHolder.HeaderText.Text = property.Metadata.DisplayCategory;
         }
 
         /// <summary>

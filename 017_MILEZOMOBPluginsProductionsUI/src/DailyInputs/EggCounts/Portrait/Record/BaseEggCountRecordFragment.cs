@@ -251,6 +251,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Recor
 
         void HandleOnRowClicked(Int32 position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             // The position indexes Data, which is the same list the adapter shows.
             var id = Data[position].DailyInputID;
             var editIntent = GetEditRecordIntent();

@@ -250,6 +250,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggWeights.Portrait.Reco
         #region Handle Events
         private void HandleOnRowClicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             // Positions match Data because the adapter is always given the same list.
             string id = this.Data[position].DailyInputID;
 

@@ -104,6 +104,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 					{
 						int iconResId = mContext.Resources.GetIdentifier("ico_common_" + Datas[position].LeftIcon.ToLower(), "drawable", mContext.PackageName);
 						rowHolder.LeftIcon.SetImageResource(iconResId);
+						rowHolder.LeftIcon.Visibility = ViewStates.Visible;
 					}
 					else
 					{

@@ -253,6 +253,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.FeedConsumptions.Portrai
 		
 		void HandleOnRowClicked(int position)
 		{
+			if (position == RecyclerView.NoPosition)
+			{
+				return;
+			}
 			// The position comes from the adapter and indexes this fragment's Data. Both refer to
 			// the same list once UpdateUiData has run.
 			string id = Data[position].DailyInputID;

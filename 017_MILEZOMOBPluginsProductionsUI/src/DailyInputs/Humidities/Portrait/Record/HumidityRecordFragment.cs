@@ -273,6 +273,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Reco
 		#region Overrides
 		private void HandleOnRowClicked(int position)
 		{
+			if (position == RecyclerView.NoPosition)
+			{
+				return;
+			}
 			// Only rows with an id open the edit screen. Rows without one ignore the tap.
 			string dailyInputId = Data[position].DailyInputID;
 			if (!string.IsNullOrEmpty(dailyInputId))

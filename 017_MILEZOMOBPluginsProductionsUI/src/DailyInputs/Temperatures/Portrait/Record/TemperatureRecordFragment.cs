@@ -211,6 +211,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Temperatures.Portrait.Re
 
 		void HandleOnRowClicked(int position)
 		{
+			if (position == RecyclerView.NoPosition)
+			{
+				return;
+			}
 			// Position comes from the adapter, whose list is the same instance as Data once
 			// UpdateUiData has run.
 			string id = Data[position].DailyInputID;

@@ -255,6 +255,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 		/// </summary>
 		private void HandleOnRowClicked(int position)
 		{
+			if (position == RecyclerView.NoPosition)
+			{
+				return;
+			}
 			var id = Data[position].DailyInputID;
 			var intents = GetEditRecordIntent();
 

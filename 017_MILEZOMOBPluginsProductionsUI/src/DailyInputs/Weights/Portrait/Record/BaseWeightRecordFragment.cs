@@ -282,6 +282,10 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Weights.Portrait.Record
         /// </summary>
         private void HandleOnRowClicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             var recordID = Data[position].DailyInputID;
 
             Intent i = this.GetEditRecordIntent();
