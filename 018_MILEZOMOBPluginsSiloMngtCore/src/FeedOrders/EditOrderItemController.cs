@@ -129,8 +129,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
             }, null, TaskCreationOptions.DenyChildAttach);
         }
         /// <summary>
-        /// Adds the pending line only if no line with the same Id is present; an edited line is
-        /// already in the list by reference, so nothing is added twice. The pending line is always
+        /// Adds the pending line if no line with the same Id is present, otherwise replaces that
+        /// line with it, so an edit made on a restored copy is kept. The pending line is always
         /// cleared afterwards.
         /// </summary>
         public FeedOrderObjectData ConfirmNewOrderItem(FeedOrderObjectData data)
@@ -139,6 +139,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
             if (orderItemExist==null)
             {
                 data.OrderItemObjs.Add(data.NewOrderItemObj);
+            }
+            else
+            {
+                data.OrderItemObjs[data.OrderItemObjs.IndexOf(orderItemExist)] = data.NewOrderItemObj;
             }
             data.NewOrderItemObj = null;
             return data;

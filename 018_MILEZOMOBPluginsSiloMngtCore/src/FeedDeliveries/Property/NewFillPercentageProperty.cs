@@ -44,9 +44,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedDeliveries.Property
             }
             set
             {
-                // Unlike the getter, a null SiloId throws here because nothing catches it.
+                // A null SiloId is checked first because ContainsKey throws on a null key.
                 var siloId = Obj.FeedDelivery.SiloId;
-                if(Obj.Silos.ContainsKey(siloId))
+                if(siloId != null && Obj.Silos.ContainsKey(siloId))
                 {
                     var siloCapacity = Obj.Silos[siloId].Capacity;
                     if (siloCapacity.HasValue)

@@ -370,12 +370,12 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FeedDeli
 
         /// <summary>
         /// Returns false only when a reading is due for the selected silo and the user has not
-        /// chosen to set one. The indexer throws if the selected silo is not in data.Silos.
+        /// chosen to set one. A missing or unknown silo needs no reading.
         /// </summary>
         public bool CheckFillLevelRequirement(FeedDeliveryData data)
         {
             String siloId = data.FeedDelivery.SiloId;
-            bool isFillLevelRequired = data.Silos[siloId].IsFillLevelRequired;
+            bool isFillLevelRequired = siloId != null && data.Silos.ContainsKey(siloId) && data.Silos[siloId].IsFillLevelRequired;
             if (!data.SetFillLevel & isFillLevelRequired)
             {
                 return false;

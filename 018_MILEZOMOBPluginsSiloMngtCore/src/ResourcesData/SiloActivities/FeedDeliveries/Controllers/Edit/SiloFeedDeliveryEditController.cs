@@ -315,6 +315,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.SiloActivities.FeedDeli
             // object can be restored after the form was torn down.
             var obj = value.Deserialize<FeedDeliveryData>();
             InitializeProperties(obj);
+            UpdateGetProperties(obj);
             return obj;
         }
         #endregion data communication
