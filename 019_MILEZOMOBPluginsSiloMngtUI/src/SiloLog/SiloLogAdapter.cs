@@ -149,6 +149,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.SiloLog
 
         private void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             if (ItemRowClicked != null)
             {
                 // Receives section then row index; for a header the row index is -1.

@@ -97,6 +97,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.Attachments
 
 		private void RowView_Clicked(int position)
 		{
+			if (position == RecyclerView.NoPosition)
+			{
+				return;
+			}
 			ItemRowClicked?.Invoke(position);
 		}
 
@@ -112,7 +116,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.Attachments
 				MainTextView = view.FindViewById<TextView>(Resource.Id.attachmentrow_lbl_maintitle);
 				DetailTextView = view.FindViewById<TextView>(Resource.Id.attachmentrow_lbl_detail);
 				// The position is read when tapped; after removal or during a layout change it can
-				// be negative, and it is passed on unchecked.
+				// be negative, and RowView_Clicked ignores that tap.
 				view.Click += (sender, e) => rowViewClicked(AdapterPosition);
 			}
 		}

@@ -65,6 +65,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.EditOrder
 
         void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             ComponentInfoProperty infoProp = Datas.PropertyList[position] as ComponentInfoProperty;
             ItemRowClicked?.Invoke(infoProp.Obj.Id);
         }

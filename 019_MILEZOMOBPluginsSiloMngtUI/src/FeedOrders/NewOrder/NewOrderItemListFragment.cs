@@ -225,9 +225,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
                 {
                     if (mEditAdapter != null)
                     {
-                        // Each refresh replaces the working copy with a fresh copy of mData, which
-                        // drops any removals not yet applied. A null copy leaves the adapter
-                        // showing its previous data.
+                        // Each call replaces the working copy with a fresh copy of mData; OnResume
+                        // keeps an existing copy, so removals not yet applied survive. A null copy
+                        // leaves the adapter showing its previous data.
                         mDataCopy = mController.GetDataCopy(mData);
                         if (mDataCopy != null)
                         {
@@ -307,6 +307,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
             // The order is serialized to a string by the controller, and OnCreate reads it back
             // with RestoreInstanceState.
             outState.PutString("Data", mController.SaveInstanceState(Data));
+            if (mIsEditing && mDataCopy != null)
+                outState.PutString("DataCopy", mController.SaveInstanceState(mDataCopy));
         }
 
         public override void OnCreate(Bundle savedInstanceState)
@@ -330,7 +332,9 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
                 // because the fragment is not yet resumed at this point.
                 IsLoading = savedInstanceState.GetBoolean("IsLoading");
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
-
+                string dataCopy = savedInstanceState.GetString("DataCopy");
+                if (mIsEditing && dataCopy != null)
+                    mDataCopy = mController.RestoreInstanceState(dataCopy);
             }
             else
             {
@@ -431,7 +435,12 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
             UpdateUiMenuEdit();
             UpdateUiState();
 
-            if (mIsEditing)
+            if (mIsEditing && mDataCopy != null)
+            {
+                mEditAdapter.Datas = mDataCopy;
+                mEditAdapter.NotifyDataSetChanged();
+            }
+            else if (mIsEditing)
             {
                 UpdateUiEditData();
             }

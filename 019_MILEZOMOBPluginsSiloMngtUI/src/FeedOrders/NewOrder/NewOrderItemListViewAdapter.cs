@@ -68,6 +68,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
         /// </summary>
         void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             var infoProp = Datas.PropertyList[position] as ComponentInfoProperty;
 
             if (ItemRowClicked != null)

@@ -146,6 +146,10 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderHistory
         /// </summary>
         private void RowView_Clicked(int position)
         {
+            if (position == RecyclerView.NoPosition)
+            {
+                return;
+            }
             ItemRowClicked?.Invoke(position);
         }
 
