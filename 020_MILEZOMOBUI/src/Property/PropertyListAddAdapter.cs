@@ -833,10 +833,12 @@ namespace MILEZO.MOB.UI.Property
 				Validate(position);
 				var propertyState = GetViewState(updateItem);
 				// The helper's Bind is called again on the same holder to refresh the error
-				// indicator. Its listeners are not detached first, so a helper that sets the text
-				// here could raise TextChanged again.
+				// indicator. Its listeners are detached first, so a helper that sets the text
+				// here does not raise TextChanged again.
 				var inputHelper = mInputHelper.ContainsKey(updateItem.Metadata.Id) ? mInputHelper[updateItem.Metadata.Id] : DefaultInputHelper[ViewType.String];
+				viewHolder.Uninitialize();
 				inputHelper.Bind(viewHolder, updateItem, propertyState);
+				viewHolder.Initialize();
 			}
 		}
 		/// <summary>
