@@ -41,6 +41,9 @@ namespace MILEZO.MOB.Tests
             // The total FCR runs to today, so other jobs on the batch move it.
             Assert.Matches(@"^1\.\d\d$", broiler.FcrText);
             Assert.IsType<HousesPortraitDataLayerCommercial>(houses.Single(h => h.ProductionType == (int)ProductionType.LayerCommercial));
+            // The turkeys, moved in weeks ago, have last week's FCR: that week's feed over its gain.
+            var turkeyWeekFcr = ((HousesPortraitDataTurkeyBroiler)houses.Single(h => h.ProductionType == (int)ProductionType.Turkey)).WeekFcrGraph.Series.Single(s => s.Type == BarType.Actual);
+            Assert.InRange(((GraphSeriesData)turkeyWeekFcr.Data.Single()).Value, 2.5, 4);
         }
 
         /// <summary>
