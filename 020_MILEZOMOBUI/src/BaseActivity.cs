@@ -715,14 +715,12 @@ namespace MILEZO.MOB.UI {
 			if (!mDrawerLayout.IsDrawerOpen(drawerView)) {
 				// Sliding drawer appears OnResume event wait for handler clear.
 				EventHandler<SlideOutType> waitHandler = null;
-				// OnSlideOutDrawerOpened passes the event's own delegate as sender. Only this wait
-				// handler is removed.
+				// Only this wait handler is removed.
 				waitHandler = (obj, type) => {
 					if (callback != null) {
 						callback();
 					}
 
-					EventHandler<SlideOutType> srcHandler = obj as EventHandler<SlideOutType>;
 					this.SlidingViewOpened -= waitHandler;
 				};
 				this.SlidingViewOpened += waitHandler;
@@ -750,14 +748,12 @@ namespace MILEZO.MOB.UI {
 			if (mDrawerLayout.IsDrawerOpen(drawerView)) {
 				// Sliding drawer close.
 				EventHandler<SlideOutType> waitHandler = null;
-				// The sender is the whole SlidingViewClosed delegate. Only this wait handler is
-				// removed.
+				// Only this wait handler is removed.
 				waitHandler = (obj, type) => {
 					if (callback != null) {
 						callback();
 					}
 
-					EventHandler<SlideOutType> srcHandler = obj as EventHandler<SlideOutType>;
 					this.SlidingViewClosed -= waitHandler;
 				};
 				this.SlidingViewClosed += waitHandler;

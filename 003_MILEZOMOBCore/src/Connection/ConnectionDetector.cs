@@ -41,7 +41,6 @@ namespace MILEZO.MOB.Core.Connection
                 {
                     mIsRunning = true;
                     mCts = new CancellationTokenSource();
-                    var cts = mCts;
 
                     var key = $"ConnectionDetector.Start";
                     // Clears any earlier loop still registered under the same key.
@@ -50,11 +49,11 @@ namespace MILEZO.MOB.Core.Connection
                         async (ct) =>
                         {
                             MilezoEventArgs<string> result = null;
-                            while (!cts.IsCancellationRequested)
+                            while (!ct.IsCancellationRequested)
                             {
-                                // Uses the source this loop was started with, so a later Stop or
-                                // Start does not affect it beyond cancelling that source.
-                                result = await mTypeApiManger.Get(cts.Token);
+                                // Uses the token of the source this loop was started with, so a
+                                // later Stop or Start does not affect it beyond cancelling that source.
+                                result = await mTypeApiManger.Get(ct);
 
                                 HandlePingResult(result);
 

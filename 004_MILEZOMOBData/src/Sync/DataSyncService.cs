@@ -839,7 +839,7 @@ namespace MILEZO.MOB.Data.Sync
                         if (!mIsPause)
                         {
                             mIsPause = true;
-                            waitTask = mPauseWaitTask = WaitForPauseHandle();
+                            waitTask = mPauseWaitTask = mGetSetWaitHandle.WaitAsync();
                         }
                         else
                         {
@@ -877,11 +877,6 @@ namespace MILEZO.MOB.Data.Sync
                     }
                 }
             }
-        }
-
-        private async Task WaitForPauseHandle()
-        {
-            await mGetSetWaitHandle.WaitAsync();
         }
     }
 }

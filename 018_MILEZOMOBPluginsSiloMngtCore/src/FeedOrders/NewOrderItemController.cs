@@ -116,11 +116,11 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
         {
             // Lines are matched by Id, so a new OrderItem whose Id equals an existing line's Id is
             // treated as an edit, not an add.
-            var item = data.OrderItemObjs.Find(o => o.Id == data.NewOrderItemObj.Id);
-            if (item != null)
+            int index = data.OrderItemObjs.FindIndex(o => o.Id == data.NewOrderItemObj.Id);
+            if (index >= 0)
             {
                 // Modify Item
-                data.OrderItemObjs[data.OrderItemObjs.FindIndex(o => o.Id == data.NewOrderItemObj.Id)] = data.NewOrderItemObj;
+                data.OrderItemObjs[index] = data.NewOrderItemObj;
             }
             else
             {

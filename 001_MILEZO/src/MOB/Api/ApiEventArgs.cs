@@ -154,14 +154,7 @@ namespace MILEZO.MOB.Api
 
         public void SetExceptionResult(ApiErrorCode code, ErrorInfo errorInfo = null)
         {
-			StatusCode = HttpStatusCode.NotImplemented;
-			State = ResultState.Error;
-            ErrCode = code;
-			ErrData = new ApiErrorData();
-			if (errorInfo != null)
-			{
-				ErrData.Errors.Add(errorInfo);
-			}
+			SetExceptionResult(code, errorInfo == null ? null : new List<ErrorInfo> { errorInfo });
         }
 
         public void SetExceptionResult(ApiErrorCode code, List<ErrorInfo> errorInfos)

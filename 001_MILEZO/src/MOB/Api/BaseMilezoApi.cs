@@ -97,8 +97,8 @@ namespace MILEZO.MOB.Api
                         && apiResult.Data.RequestMessage?.Headers.Authorization != null)
                     {
                         // Reads the token that was actually sent on this request, so the auth
-                        // service knows which token the server rejected. This assumes an
-                        // Authorization header was set, which holds when NeedAuthentication is on.
+                        // service knows which token the server rejected; the condition above makes
+                        // sure one was sent.
                         string accessToken = apiResult.Data.RequestMessage.Headers.Authorization.Parameter;
                         if (await mAuthService.RefreshAccessToken(accessToken, ct) != null)
                         {

@@ -221,8 +221,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeContact
 				mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
 
 				// UI Data
-				// A save cancelled on pause is not re-sent, so only a pending first load keeps the flag.
-				IsLoading = savedInstanceState.GetBoolean("IsLoading") && mIsFirstLoad;
+				IsLoading = false;
 
 				// Properties are rebuilt from the model by the controller after deserializing
 				// rather than taken from the bundle.

@@ -255,7 +255,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
             else
                 mVwPasswordStatus.SetBackgroundResource(Resource.Color.cell_status_error);
 
-            // Reapplies the loading state restored in OnCreate. The button-state call runs after
+            // Reapplies the loading state, which OnStop cleared. The button-state call runs after
             // it, so an invalid password keeps Next disabled even when not loading.
             UpdateUiIsLoading();
             UpdateUiButtonState();

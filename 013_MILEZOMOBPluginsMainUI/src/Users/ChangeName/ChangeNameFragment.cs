@@ -224,7 +224,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeName
 				mIsFirstLoad = savedInstanceState.GetBoolean("isFirstLoad");
 
 				// UI Data
-				IsLoading = savedInstanceState.GetBoolean("IsLoading") && mIsFirstLoad;
+				IsLoading = false;
 
 				// Properties are rebuilt from the model by the controller after deserializing
 				// rather than taken from the bundle.

@@ -409,10 +409,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
         /// </summary>
         private async void BtnSkip_Click(object sender, System.EventArgs e)
         {
-            IsLoading = true;
-            var result = await mController.SetData(mUserData);
-            HandleSetData(result);
-            IsLoading = false;
+            var result = await SetData();
 
             if (result.State != global::MOB.Common.Data.ResultState.Cancelled)
             {
@@ -477,9 +474,9 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
         }
 
         /// <summary>
-        /// Async void: callers cannot await it, and the result is handled here only.
+        /// The result is handled here and also returned, so Skip can wait for the save.
         /// </summary>
-        private async void SetData()
+        private async System.Threading.Tasks.Task<MilezoEventArgs> SetData()
         {
             IsLoading = true;
 
@@ -487,6 +484,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
             HandleSetData(e);
 
             IsLoading = false;
+            return e;
         }
 
         private void HandleSetData(MilezoEventArgs e)

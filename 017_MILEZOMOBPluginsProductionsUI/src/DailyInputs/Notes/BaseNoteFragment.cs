@@ -104,6 +104,13 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
         }
 
         /// <summary>
+        /// The last note that can be added sits at MAX_NOTE_PER_DAY - 1. With a limit of 3, Next is
+        /// disabled on the third page (Position 2), so a fourth note cannot be added through Next.
+        /// -1 means no notes yet, and Next must stay enabled to add the first.
+        /// </summary>
+        private bool CanGoNext => (Position == -1) || Position < AppConstants.MAX_NOTE_PER_DAY - 1;
+
+        /// <summary>
         /// Every UI refresh is posted to the UI thread and skipped unless the fragment is resumed,
         /// so views are never touched before OnCreateView or after pause.
         /// </summary>
@@ -114,7 +121,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
                 if (IsResumed)
                 {
                     mBtnBack.Enabled = !IsLoading;
-                    mBtnNext.Enabled = !IsLoading && ((Position == -1) || Position < AppConstants.MAX_NOTE_PER_DAY - 1);
+                    mBtnNext.Enabled = !IsLoading && CanGoNext;
 
                     mProgressBar.Visibility = IsLoading ? ViewStates.Visible : ViewStates.Gone;
 
@@ -143,11 +150,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
                     mViewPager.SetCurrentItem(Position, true);
 
                     mBtnBack.Enabled = Position > 0;
-                    // The last note that can be added sits at MAX_NOTE_PER_DAY - 1. With a limit
-                    // of 3, Next is disabled on the third page (Position 2), so a fourth note
-                    // cannot be added through Next. -1 means no notes yet, and Next must stay
-                    // enabled to add the first.
-                    mBtnNext.Enabled = (Position == -1) || Position < AppConstants.MAX_NOTE_PER_DAY - 1;
+                    mBtnNext.Enabled = CanGoNext;
 
                     //Set Next Button Image
                     mBtnNext.SetImageSrc(Position < Data.Count - 1 ? Resource.Drawable.ico_button_next : Resource.Drawable.ico_button_add);

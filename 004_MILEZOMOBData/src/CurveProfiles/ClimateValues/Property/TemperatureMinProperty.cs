@@ -41,6 +41,7 @@ namespace MILEZO.MOB.Data.CurveProfiles.ClimateValues.Property
         /// </summary>
         public override void Initialize()
         {
+            var min = 0;
             var max = 40;
 
             base.Initialize();
@@ -54,20 +55,17 @@ namespace MILEZO.MOB.Data.CurveProfiles.ClimateValues.Property
                 case UnitSystem.Us:
                 case UnitSystem.Imperial:
                     Metadata.Unit = new Fahrenheit();
+                    min = min * 9 / 5 + 32;
+                    max = max * 9 / 5 + 32;
                     break;
                 default:
                     Metadata.Unit = new Celsius();
                     break;
             }
 
-            // Limits apply to the converted value as shown, from 0 to 40 degrees Celsius.
-            ConvertedMin = 0;
+            // Limits apply to the converted value as shown, 0 to 40 degrees Celsius expressed in the shown unit.
+            ConvertedMin = min;
             ConvertedMax = max;
-            if (Metadata.Unit is Fahrenheit)
-            {
-                ConvertedMin = 32;
-                ConvertedMax = max * 9 / 5 + 32;
-            }
         }
 
         public override string GetDisplay()

@@ -273,7 +273,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Activities.SplitGenders.Add
                 {
                     CreateAndShowAlert(Strings.App_Error_Title, error.Message, Strings.App_OK);
                 }
-                else if (!IsLoading)
+                else
                 {
                     SetData();
                 }

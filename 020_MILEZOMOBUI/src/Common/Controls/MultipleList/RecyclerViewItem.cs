@@ -358,11 +358,6 @@ namespace MILEZO.MOB.UI.Common.Controls.MultipleList
 
         void HandleRowViewClicked(int position, BaseRecyclerViewHolder holder)
         {
-            if (position == RecyclerView.NoPosition)
-            {
-                return;
-            }
-
             int section;
             int row;
 

@@ -37,8 +37,8 @@ namespace MILEZO.MOB.UI.Common.Controls.GridView.Column
                 this.mMainImg = this.mLayout.FindViewById<ImageView>(Resource.Id.grid_cell_icon_main);
             }
 
-            // Both lines are measured with the same padding and image allowance, and the wider
-            // line wins.
+            // Both lines are measured with the same padding and image margins, each with its own
+            // icon, and the wider line wins.
             int desiredMainTextWidth = cellData.Label1 == null ? 0 : (int)(this.mMainText.Paint.MeasureText(cellData.Label1) + 0.5f);
             int mainTextTotalWidth = this.mLayout.PaddingLeft + this.mLayout.PaddingRight
                 + ((LinearLayout.LayoutParams)this.mMainText.LayoutParameters).LeftMargin + ((LinearLayout.LayoutParams)this.mMainText.LayoutParameters).RightMargin
