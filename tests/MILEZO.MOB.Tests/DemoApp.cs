@@ -91,7 +91,7 @@ namespace MILEZO.MOB.Tests
             OnUiThread(() =>
             {
                 AndroidHost.DataDirectory = dataFolder;
-                AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "033_MILEZOMOBDroid", "Assets");
+                AndroidHost.AssetsDirectory = Path.Combine(Repository.Root, "MILEZO.MOB.Droid", "Assets");
                 AndroidHost.Start(typeof(MainApplication));
                 if (launchMainActivity) AndroidHost.LaunchMainActivity();
             });
