@@ -1,131 +1,125 @@
+using System.Linq.Expressions;
 using System.Collections.Generic;
-using System.Linq;
-using MILEZO.MOB.Data.Farms;
-using MILEZO.MOB.Data.Helper;
-using MILEZO.MOB.Data.Masterdata.Components.Property;
-using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
+using SQLite;
+using MOB.Common.DB;
 using MILEZO.MOB.Data.Model;
+using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Sync;
-using MILEZO.MOB.Data.Sync.Model.Table;
-using MOB.Common.DB;
+using MILEZO.MOB.Data.Farms;
+using MILEZO.MOB.Data.Helper;
 
 namespace MILEZO.MOB.Data.Masterdata.Components
 {
     /// <summary>
-    /// Local store for components; calls scoped to the selected farm use the farm id from the app
-    /// settings.
+    /// Keeps the local feed component master data, scoped to a farm through FarmId, and describes
+    /// its editable fields for forms.
     /// </summary>
     public class ComponentManager : BaseLocalChangesModelManager<Component>, IFarmContextModelManager<Component>
     {
         private readonly ApplicationSettings mAppSettings;
-
         private readonly FarmManager mFarmManager;
-
         private readonly FarmTimeZoneHelper mFarmTimeZoneHelper;
-
         private readonly FeedSupplierManager mFeedSupplierManager;
 
-        /// <summary>
-        /// The supplier manager is needed so FeedSupplierIdProperty can resolve its selectable
-        /// suppliers.
-        /// </summary>
-        public ComponentManager(ISyncService dataSyncService,
-            IDatabaseService dbService,
-            FarmManager farmManager,
-            FarmTimeZoneHelper farmTimeZoneHelper,
-            ApplicationSettings appSettings,
-            FeedSupplierManager feedSupplierManager) : base(dataSyncService, dbService)
+        public ComponentManager(ISyncService dataSyncService, IDatabaseService dbService, FarmManager farmManager, FarmTimeZoneHelper farmTimeZoneHelper, FeedSupplierManager feedSupplierManager, ApplicationSettings appSettings)
+            : base(dataSyncService, dbService)
         {
             mAppSettings = appSettings;
-
             mFarmManager = farmManager;
             mFarmTimeZoneHelper = farmTimeZoneHelper;
-
             mFeedSupplierManager = feedSupplierManager;
 
+            // These identifiers tie this manager to the masterdata/components resource; the same
+            // strings appear in the component property classes and must stay in step.
             PluginType = "MasterDataCore";
             UiPluginType = "MasterDataCore";
-            ResourceType = ResourceTypes.Masterdata.Components;
+            ResourceType = "masterdata/components";
         }
 
         /// <summary>
-        /// This order is the field order of the edit form.
+        /// A new list with new property instances is built on every call, so callers can bind them
+        /// to an object without sharing state.
         /// </summary>
         public override List<IObjProperty> GetPropertyList()
         {
-            var list = new List<IObjProperty>
+            return new List<IObjProperty>
             {
-                new IdProperty(),
-                new NameProperty(),
-                new FarmIdProperty(mFarmManager),
-                new CategoryProperty(),
-                new PercentageOfWheatProperty(),
-                new CoccidiostatProperty(),
-                new FeedSupplierIdProperty(mFeedSupplierManager),
-                new ProductNumberProperty(),
-                new CreatedTimeProperty(mFarmTimeZoneHelper),
-                new ModifiedTimeProperty(mFarmTimeZoneHelper)
+                new Property.IdProperty(),
+                new Property.NameProperty(),
+                new Property.CategoryProperty(),
+                new Property.PercentageOfWheatProperty(),
+                new Property.CoccidiostatProperty(),
+                new Property.FeedSupplierIdProperty(mFeedSupplierManager),
+                new Property.ProductNumberProperty(),
+                new Property.FarmIdProperty(mFarmManager),
+                new Property.CreatedTimeProperty(mFarmTimeZoneHelper),
+                new Property.ModifiedTimeProperty(mFarmTimeZoneHelper)
             };
-
-            return list;
         }
 
+        /// <summary>
+        /// The selected farm is read when the query is built, so a query created before a farm
+        /// switch keeps filtering by the old farm.
+        /// </summary>
         public TableQuery<Component> GetDataQueryBySelectedFarm(DatabaseUnitOfWork readableDb)
         {
-            // SelectedFarm is read when the query is built; a farm switch needs a new query.
-            return GetAllQuery(readableDb).Where(x => x.FarmId == mAppSettings.SelectedFarm);
+            return GetAllQuery(readableDb)
+                .Where(x => x.FarmId == mAppSettings.SelectedFarm);
         }
 
-        public MasterChangeInfo CreateBySelectedFarm(DatabaseUnitOfWork writableDb, string objId, List<IObjProperty> propertyList)
+        /// <summary>
+        /// Filters by supplier only, not by farm, so it can return components of any farm that
+        /// reference this supplier.
+        /// </summary>
+        public TableQuery<Component> GetDataQueryByFeedSupplier(DatabaseUnitOfWork readableDb, string feedSupplierId)
         {
-            // The selected farm is passed as the context, so records cannot be created for another
-            // farm from here.
+            return GetAllQuery(readableDb)
+                .Where(x => x.FeedSupplierId == feedSupplierId);
+        }
+
+        /// <summary>
+        /// The CreateBySelectedFarm, UpdateBySelectedFarm and DeleteBySelectedFarm overloads only
+        /// pass the current SelectedFarm as the context to the base methods.
+        /// </summary>
+        public Sync.Model.Table.MasterChangeInfo CreateBySelectedFarm(DatabaseUnitOfWork writableDb, string objId, List<IObjProperty> propertyList)
+        {
             return Create(writableDb, mAppSettings.SelectedFarm, objId, propertyList);
         }
 
-        public MasterChangeInfo CreateBySelectedFarm(DatabaseUnitOfWork writableDb, Component model)
+        public Sync.Model.Table.MasterChangeInfo CreateBySelectedFarm(DatabaseUnitOfWork writableDb, Component model)
         {
             return Create(writableDb, mAppSettings.SelectedFarm, model);
         }
 
-        public MasterChangeInfo CreateBySelectedFarm(DatabaseUnitOfWork writableDb, List<Component> models)
+        public Sync.Model.Table.MasterChangeInfo CreateBySelectedFarm(DatabaseUnitOfWork writableDb, List<Component> models)
         {
             return Create(writableDb, mAppSettings.SelectedFarm, models);
         }
 
-        public MasterChangeInfo UpdateBySelectedFarm(DatabaseUnitOfWork writableDb, string objId, List<IObjProperty> propertyList)
+        public Sync.Model.Table.MasterChangeInfo UpdateBySelectedFarm(DatabaseUnitOfWork writableDb, string objId, List<IObjProperty> propertyList)
         {
             return Update(writableDb, mAppSettings.SelectedFarm, objId, propertyList);
         }
-        
-        public MasterChangeInfo DeleteBySelectedFarm(DatabaseUnitOfWork writableDb, string objId)
+
+        public Sync.Model.Table.MasterChangeInfo DeleteBySelectedFarm(DatabaseUnitOfWork writableDb, string objId)
         {
             return Delete(writableDb, mAppSettings.SelectedFarm, objId);
         }
 
-        public List<MasterChangeInfo> DeleteBySelectedFarm(DatabaseUnitOfWork writableDb, List<string> objIdList)
+        public List<Sync.Model.Table.MasterChangeInfo> DeleteBySelectedFarm(DatabaseUnitOfWork writableDb, List<string> objIdList)
         {
             return Delete(writableDb, mAppSettings.SelectedFarm, objIdList);
         }
 
         /// <summary>
-        /// Clears a farm's components from both the main and the merged database and returns the
-        /// combined count.
+        /// Removes every row of the farm from both the main and the merged database; the result is
+        /// the sum of both counts, e.g. 3 + 2 gives 5.
         /// </summary>
         public int DeleteAllByContext(DatabaseUnitOfWork writableDb, string contextId)
         {
-            var db = writableDb.Db.Connection;
-
-            var deletedCount = db.Table<Component>().Delete(x => x.FarmId == contextId);
-
-            var mergedDb = writableDb.MergedDb.Connection;
-
-            // The merged copy may hold rows the main one lacks, so it is cleared separately.
-            deletedCount += mergedDb.Table<Component>().Delete(x => x.FarmId == contextId);
-
-            return deletedCount;
+            return writableDb.Db.Connection.Table<Component>().Delete(x => x.FarmId == contextId) + writableDb.MergedDb.Connection.Table<Component>().Delete(x => x.FarmId == contextId);
         }
     }
 }

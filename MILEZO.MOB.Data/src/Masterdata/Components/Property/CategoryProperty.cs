@@ -1,68 +1,56 @@
-using System.Collections.Generic;
-using System.Linq;
-using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Metadata;
 using MILEZO.Shared.Plugins.Main.Component;
-using System.ComponentModel.DataAnnotations;
+using System.Collections.Generic;
 
 namespace MILEZO.MOB.Data.Masterdata.Components.Property
 {
-	/// <summary>
-	/// Component category stored as an int; options pair the value with its display label.
-	/// </summary>
-	public class CategoryProperty : BaseTypeIntObjProperty<Component>
-	{
-		public static readonly string METADATA_ID = "category";
+    /// <summary>
+    /// Edits Category as a nullable int; only Feed and Additive are offered for selection.
+    /// </summary>
+    public class CategoryProperty : BaseTypeEnumObjProperty<Component, Shared.Plugins.Main.Component.Category>
+    {
+        public static readonly string METADATA_ID = "category";
 
-		protected override int? InternalValue
-		{
-			get => Obj.Category;
-		    set => Obj.Category = value;
-		}
-
-		public CategoryProperty()
-		{
-			var objectInfo = new ComponentObjectInfo();
-
-            Metadata = new ObjMetadata
-			{
-				Id = METADATA_ID,
-				Name = METADATA_ID,
-				Required = objectInfo.Category.Required,
-				DisplayName = MasterDataPropertyStrings.ComponentPropertyName_Category,
-				ValueType = DataType.Int
-			};
-		}
-
-		public override string GetDataTypeValue()
-		{
-		    // With no value the type is None, so the form shows no option data.
-		    return Value != null ? DataTypeValue.Int : DataTypeValue.None;
-		}
-
-		/// <summary>
-		/// The label comes from the enum member's Display attribute; for example a value whose enum
-		/// name has no attribute shows the raw name.
-		/// </summary>
-		public override object GetOptionValues()
-		{
-            // GetField returns null when the value is not a defined member name, and the chained
-            // call then throws.
-            var attr = ComponentHelper.CategoryEnumType.GetField(ObjectValue.ToString()).GetCustomAttributes(false).FirstOrDefault(x => x is DisplayAttribute);
-
-            string str = "";
-
-            if(attr != null)
+        #region Properties
+        /// <summary>
+        /// Stored as a nullable int, so null stands for "no category".
+        /// </summary>
+        protected override int? InternalValue
+        {
+            get
             {
-                var d = attr as DisplayAttribute;
-                str = d.GetName();
-            }else
-            {
-                str = ObjectValue.ToString();
+                return Obj.Category;
             }
 
-			return new List<object>{Value, str};
-		}
-	}
+            set
+            {
+                Obj.Category = value;
+            }
+        }
+        #endregion
+
+        public CategoryProperty()
+        {
+            var objInfo = new ComponentObjectInfo();
+            this.Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                Required = objInfo.Category.Required,
+                DisplayName = MasterDataPropertyStrings.ComponentPropertyName_Category,
+                ValueType = DataType.Enum
+            };
+
+            // The keys are the enum's integer values; an enum member missing here has no display
+            // text.
+            this.Enums = new Dictionary<int, string>
+            {
+                { (int)Shared.Plugins.Main.Component.Category.Feed, MasterDataPropertyStrings.ComponentPropertyDisplay_Feed },
+                { (int)Shared.Plugins.Main.Component.Category.Additive, MasterDataPropertyStrings.ComponentPropertyDisplay_Additive }
+            };
+        }
+
+    }
 }

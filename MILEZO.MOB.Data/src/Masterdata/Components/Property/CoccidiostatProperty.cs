@@ -1,66 +1,71 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using MILEZO.MOB.Data.Helper;
 using MILEZO.MOB.Data.Property;
 using MILEZO.MOB.Data.Resources;
-using MILEZO.Shared.Core.Enums;
-using MILEZO.Shared.Core.Helper;
-using MILEZO.Shared.Core.Log;
-using System.ComponentModel.DataAnnotations;
+using MILEZO.Shared.Core.Metadata;
+using MILEZO.Shared.Plugins.Main.Component;
+using System.Collections.Generic;
 
 namespace MILEZO.MOB.Data.Masterdata.Components.Property
 {
-	/// <summary>
-	/// Coccidiostat stored as an int and exposed to the form as an enum.
-	/// </summary>
-	public class CoccidiostatProperty : BaseTypeIntObjProperty<Component>
-	{
-		public static readonly string METADATA_ID = "coccidiostat";
+    /// <summary>
+    /// Edits the coccidiostat as a nullable int enum; the field is hidden in forms but still part
+    /// of the property list.
+    /// </summary>
+    public class CoccidiostatProperty : BaseTypeEnumObjProperty<Component, Shared.Core.Enums.Coccidiostat>
+    {
+        public static readonly string METADATA_ID = "coccidiostat";
 
-		protected override int? InternalValue
-		{
-			get => Obj.Coccidiostat;
-		    set => Obj.Coccidiostat = value;
-		}
-
-		public CoccidiostatProperty()
-		{
-			Metadata = new ObjMetadata
-			{
-				Id = METADATA_ID,
-				Name = METADATA_ID,
-				DisplayName = MasterDataPropertyStrings.ComponentPropertyName_Coccidiostat,
-				ValueType = DataType.Int
-			};
-		}
-
-		public override string GetDataTypeValue()
-		{
-		    // Reported as Enum, unlike Category, which reports Int.
-		    return Value != null ? DataTypeValue.Enum : DataTypeValue.None;
-		}
-		
-		/// <summary>
-		/// Returns the value and the Display label of its Coccidiostat member, or the member name
-		/// when there is no attribute.
-		/// </summary>
-		public override object GetOptionValues()
-		{
-		    // An undefined value yields no field, and the chained call then throws.
-		    var attr = typeof(Coccidiostat).GetField(ObjectValue.ToString()).GetCustomAttributes(false).FirstOrDefault(x => x is DisplayAttribute);
-            string str = "";
-
-            if(attr != null)
+        #region Properties
+        /// <summary>
+        /// Null means no value chosen, which is not the same as the Without entry.
+        /// </summary>
+        protected override int? InternalValue
+        {
+            get
             {
-                var d = attr as DisplayAttribute;
-                str = d.GetName();
-            }else
-            {
-                str = ObjectValue.ToString();
+                return Obj.Coccidiostat;
             }
 
-		    return new List<object> {Value, str};
-		}
-	}
+            set
+            {
+                Obj.Coccidiostat = value;
+            }
+        }
+        #endregion
+
+        public CoccidiostatProperty()
+        {
+            var objInfo = new ComponentObjectInfo();
+            // Visible = false hides the field, yet Required still comes from the shared object
+            // info, so a required hidden field cannot be filled in through the form.
+            this.Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                Required = objInfo.Coccidiostat.Required,
+                DisplayName = MasterDataPropertyStrings.ComponentPropertyName_Coccidiostat,
+                ValueType = DataType.Enum,
+                Visible = false
+            };
+
+            // Every selectable value needs an entry here; a stored value without a key has no
+            // display text.
+            this.Enums = new Dictionary<int, string>
+            {
+                { (int)Shared.Core.Enums.Coccidiostat.Without, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Without },
+                { (int)Shared.Core.Enums.Coccidiostat.Clinacox, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Clinacox },
+                { (int)Shared.Core.Enums.Coccidiostat.Deccox, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Deccox },
+                { (int)Shared.Core.Enums.Coccidiostat.Maxiban, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Maxiban },
+                { (int)Shared.Core.Enums.Coccidiostat.Monensin, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Monensin },
+                { (int)Shared.Core.Enums.Coccidiostat.MonensinNatrium, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_MonensinNatrium },
+                { (int)Shared.Core.Enums.Coccidiostat.Monteban, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Monteban },
+                { (int)Shared.Core.Enums.Coccidiostat.Narasin, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Narasin },
+                { (int)Shared.Core.Enums.Coccidiostat.NarasinOrNicarbazin, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_NarasinOrNicarbazin },
+                { (int)Shared.Core.Enums.Coccidiostat.Nicarbazin, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Nicarbazin },
+                { (int)Shared.Core.Enums.Coccidiostat.Robenz, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Robenz },
+                { (int)Shared.Core.Enums.Coccidiostat.Saccox, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Saccox },
+                { (int)Shared.Core.Enums.Coccidiostat.Other, MasterDataPropertyStrings.ComponentPropertyValue_Coccidiostat_Other }
+            };
+        }
+
+    }
 }

@@ -1,37 +1,43 @@
 using MILEZO.MOB.Data.Masterdata.FeedSuppliers;
 using MILEZO.MOB.Data.Property;
-using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Metadata;
 using MILEZO.Shared.Plugins.Main.Component;
 
 namespace MILEZO.MOB.Data.Masterdata.Components.Property
 {
-	/// <summary>
-	/// Optional link from a component to a feed supplier, stored as the supplier's id string.
-	/// </summary>
-	public class FeedSupplierIdProperty : BaseMasterdataProperty<Component, FeedSupplier>
-	{
-		public static readonly string METADATA_ID = "feedsupplierid";
+    /// <summary>
+    /// Reference from a component to a feed supplier, picked from the supplier manager's records.
+    /// </summary>
+    public class FeedSupplierIdProperty : BaseFeedSupplierProperty<Component>
+    {
+        public static readonly string METADATA_ID = "feedsupplier";
 
-		protected override string InternalValue
-		{
-			get => Obj.FeedSupplierId;
-		    set => Obj.FeedSupplierId = value;
-		}
-		
-		public FeedSupplierIdProperty(ITypeObjectPropModelManager<FeedSupplier> manager) : base(manager)
-		{
-			var objectInfo = new ComponentObjectInfo();
+        #region Properties
+        protected override string InternalValue
+        {
+            get
+            {
+                return Obj.FeedSupplierId;
+            }
 
-			Metadata.Id = METADATA_ID;
-			Metadata.Name = METADATA_ID;
+            set
+            {
+                Obj.FeedSupplierId = value;
+            }
+        }
+        #endregion
 
-			Metadata.ValueType = DataType.Object;
+        /// <summary>
+        /// The base class sets display name and type; only identity and Required are set here.
+        /// </summary>
+        public FeedSupplierIdProperty(ITypeObjectPropModelManager<FeedSupplier> manager)
+            : base(manager)
+        {
+            var objInfo = new ComponentObjectInfo();
+            this.Metadata.Id = METADATA_ID;
+            this.Metadata.Name = METADATA_ID;
+            this.Metadata.Required = objInfo.FeedSupplierId.Required;
+        }
 
-			// Fixed to optional here instead of taken from the object info, so a component can
-			// exist without a supplier.
-			Metadata.Required = false;
-
-			Metadata.DisplayName = MasterDataPropertyStrings.ComponentPropertyName_FeedSupplierId;
-		}
-	}
+    }
 }

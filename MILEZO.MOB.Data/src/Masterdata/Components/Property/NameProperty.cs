@@ -1,38 +1,49 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.Shared.Plugins.Main.Component;
 using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Metadata;
+using MILEZO.Shared.Plugins.Main.Component;
 
 namespace MILEZO.MOB.Data.Masterdata.Components.Property
 {
-	/// <summary>
-	/// Component name; Required and MaxLength come from the shared object info.
-	/// </summary>
-	public class NameProperty : BaseTypeStringObjProperty<Component>
-	{
-		public static readonly string METADATA_ID = "name";
+    /// <summary>
+    /// Free-text component name, limited by the shared maximum length.
+    /// </summary>
+    public class NameProperty : BaseTypeStringObjProperty<Component>
+    {
+        public static readonly string METADATA_ID = "name";
 
-		protected override string InternalValue
-		{
-			get => Obj.Name;
-			set => Obj.Name = value;
-		}
-	    
-		public NameProperty()
-		{
-			var objectInfo = new ComponentObjectInfo();
+        #region Properties
+        protected override string InternalValue
+        {
+            get
+            {
+                return Obj.Name;
+            }
 
-			Metadata = new ObjMetadata
-			{
-				Id = METADATA_ID,
-				Name = METADATA_ID,
-				DisplayName = MasterDataPropertyStrings.ComponentPropertyName_Name,
-				ValueType = DataType.String,
-				Required = objectInfo.Name.Required
-			};
+            set
+            {
+                Obj.Name = value;
+            }
+        }
+        #endregion
 
-			// Min 0 lets an empty name through when the field is not required.
-			Min = 0;
-			Max = objectInfo.Name.MaxLength;
-		}
-	}
+        public NameProperty()
+        {
+            var objInfo = new ComponentObjectInfo();
+            this.Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                Required = objInfo.Name.Required,
+                DisplayName = MasterDataPropertyStrings.ComponentPropertyName_Name,
+                ValueType = DataType.String
+            };
+
+            // A minimum of 0 allows an empty string; whether the field may be left empty depends
+            // on Required.
+            this.Min = 0;
+            this.Max = objInfo.Name.MaxLength;
+        }
+
+    }
 }

@@ -1,38 +1,53 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.Shared.Plugins.Main.Component;
 using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Metadata;
+using MILEZO.Shared.Core.Units;
+using MILEZO.Shared.Plugins.Main.Component;
+using System;
 
 namespace MILEZO.MOB.Data.Masterdata.Components.Property
 {
-	/// <summary>
-	/// Share of wheat in the component, held as a decimal percentage.
-	/// </summary>
-	public class PercentageOfWheatProperty : BaseTypeDecimalObjProperty<Component>
-	{
-		public static readonly string METADATA_ID = "percentageofwheat";
+    /// <summary>
+    /// Wheat share of a component in percent, with one decimal place; hidden in forms.
+    /// </summary>
+    public class PercentageOfWheatProperty : BaseTypeNumericObjProperty<Component>
+    {
+        public static readonly string METADATA_ID = "percentageofwheat";
 
-		protected override decimal? InternalValue
-		{
-			get => Obj.PercentageOfWheat;
-		    set => Obj.PercentageOfWheat = value;
-		}
+        #region Properties
+        protected override decimal? InternalValue
+        {
+            get
+            {
+                return Obj.PercentageOfWheat;
+            }
 
-		public PercentageOfWheatProperty()
-		{
-			var objectInfo = new ComponentObjectInfo();
+            set
+            {
+                Obj.PercentageOfWheat = value;
+            }
+        }
+        #endregion
 
-			Metadata = new ObjMetadata
-			{
-				Id = METADATA_ID,
-				Name = METADATA_ID,
-				DisplayName = MasterDataPropertyStrings.ComponentPropertyName_PercentageOfWheat,
-				Required = objectInfo.PercentageOfWheat.Required,
-				ValueType = DataType.Decimal,
-			};
+        public PercentageOfWheatProperty()
+        {
+            var objInfo = new ComponentObjectInfo();            
+            this.Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                Required = objInfo.PercentageOfWheat.Required,
+                DisplayName = MasterDataPropertyStrings.ComponentPropertyName_PercentageOfWheat,
+                Precision = 1,                
+                ValueType = DataType.NumericV2,
+                Unit = new Percent(),
+                Visible = false
+            };
+            // The range comes from the shared object info so the app and the server check against
+            // the same limits.
+            this.Min = objInfo.PercentageOfWheat.Min;
+            this.Max = objInfo.PercentageOfWheat.Max;
+        }
 
-			// The range is 0 to 100 inclusive, so 12.5 means 12.5 percent, not a fraction.
-			Min = 0.00m;
-			Max = 100.00m;
-		}
-	}
+    }
 }

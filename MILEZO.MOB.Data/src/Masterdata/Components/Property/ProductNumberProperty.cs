@@ -1,38 +1,48 @@
 using MILEZO.MOB.Data.Property;
-using MILEZO.Shared.Plugins.Main.Component;
 using MILEZO.MOB.Data.Resources;
+using MILEZO.Shared.Core.Metadata;
+using MILEZO.Shared.Plugins.Main.Component;
 
 namespace MILEZO.MOB.Data.Masterdata.Components.Property
 {
-	/// <summary>
-	/// Supplier's product number as free text, limited by the shared MaxLength.
-	/// </summary>
-	public class ProductNumberProperty : BaseTypeStringObjProperty<Component>
-	{
-		public static readonly string METADATA_ID = "productnumber";
+    /// <summary>
+    /// Free-text product number, limited by the shared maximum length.
+    /// </summary>
+    public class ProductNumberProperty : BaseTypeStringObjProperty<Component>
+    {
+        public static readonly string METADATA_ID = "productnumber";
 
-		protected override string InternalValue
-		{
-			get => Obj.ProductNumber;
-			set => Obj.ProductNumber = value;
-		}
-	    
-		public ProductNumberProperty()
-		{
-			var objectInfo = new ComponentObjectInfo();
+        #region Properties
+        protected override string InternalValue
+        {
+            get
+            {
+                return Obj.ProductNumber;
+            }
 
-			Metadata = new ObjMetadata
-			{
-				Id = METADATA_ID,
-				Name = METADATA_ID,
-				DisplayName = MasterDataPropertyStrings.ComponentPropertyName_ProductNumber,
-				ValueType = DataType.String,
-				Required = objectInfo.ProductNumber.Required
-			};
+            set
+            {
+                Obj.ProductNumber = value;
+            }
+        }
+        #endregion
 
-			// Min 0 leaves only the upper length bound; Required comes from the object info.
-			Min = 0;
-			Max = objectInfo.ProductNumber.MaxLength;
-		}
-	}
+        public ProductNumberProperty()
+        {
+            var objInfo = new ComponentObjectInfo();
+            this.Metadata = new ObjMetadata
+            {
+                Id = METADATA_ID,
+                Name = METADATA_ID,
+                Required = objInfo.ProductNumber.Required,
+                DisplayName = MasterDataPropertyStrings.ComponentPropertyName_ProductNumber,
+                ValueType = DataType.String
+            };
+
+            // A minimum of 0 allows an empty product number.
+            this.Min = 0;
+            this.Max = objInfo.ProductNumber.MaxLength;
+        }
+
+    }
 }
