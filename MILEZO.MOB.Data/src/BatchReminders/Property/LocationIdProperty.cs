@@ -15,7 +15,7 @@ namespace MILEZO.MOB.Data.BatchReminders.Property
         protected override Guid? InternalValue
         {
             // Returns null when LocationId is null, empty or not a Guid.
-            get { Guid id; return Guid.TryParse(Obj.LocationId, out id) ? id : (Guid?)null; }
+            get { Guid id; return Guid.TryParse(Obj.LocationId, out id) ? id : null; }
             // Null is stored as the all-zero Guid string, never as null.
             set { Obj.LocationId = value == null ? Guid.Empty.ToString() : value.Value.ToString(); }
         }
