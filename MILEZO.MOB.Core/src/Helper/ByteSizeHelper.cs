@@ -26,8 +26,7 @@ namespace MILEZO.MOB.Core.Helper
                     break;
                 }
             }
-            var value = unit.GetConvertedValue(size);
-            return string.Format(CultureInfo.CurrentCulture, "{0:0.##} {1}", value, unit.Symbol);
+            return string.Format(CultureInfo.CurrentCulture, "{0:0.##} {1}", unit.GetConvertedValue(size), unit.Symbol);
         }
     }
 }
