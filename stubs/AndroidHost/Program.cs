@@ -17,8 +17,7 @@ namespace MILEZO.MOB.Host
 
         public static int Main(string[] args)
         {
-            string data = Option(args, "--data") ?? Path.Combine(Path.GetTempPath(), "milezo-mob");
-            AndroidHost.DataDirectory = data;
+            AndroidHost.DataDirectory = Option(args, "--data") ?? Path.Combine(Path.GetTempPath(), "milezo-mob");
             AndroidHost.AssetsDirectory = Option(args, "--assets") ?? Path.Combine(AppContext.BaseDirectory, "Assets");
 
             AndroidHost.Start(typeof(MainApplication));
