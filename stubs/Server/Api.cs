@@ -398,7 +398,7 @@ namespace Server.Stub
 
         private static long? ParseLong(Dictionary<string, string> query, string name)
         {
-            return query.TryGetValue(name, out string text) && long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out long value) ? value : (long?)null;
+            return query.TryGetValue(name, out string text) && long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out long value) ? value : null;
         }
 
         private static string BaseUrl(HttpContext ctx)
