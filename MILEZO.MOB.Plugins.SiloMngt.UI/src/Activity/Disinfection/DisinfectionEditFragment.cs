@@ -328,14 +328,14 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
         private void DeleteData()
         {
             // The delete runs only from the dialog's OK handler.
-            EventHandler<DialogClickEventArgs> d = async (s, e) =>
+            EventHandler<DialogClickEventArgs> okHandler = async (s, e) =>
             {
                 IsLoading = true;
                 var res = await mController.DeleteData(mData.Model.Id);
                 HandleChangeData(res);
                 IsLoading = false;
             };
-            CreateAndShowAlert(Strings.App_Confirmation, Strings.App_AreYouSure_Delete, Strings.App_OK, d, Strings.App_Cancel);
+            CreateAndShowAlert(Strings.App_Confirmation, Strings.App_AreYouSure_Delete, Strings.App_OK, okHandler, Strings.App_Cancel);
         }
     }
 }
