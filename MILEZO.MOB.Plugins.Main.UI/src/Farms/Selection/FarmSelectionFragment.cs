@@ -272,7 +272,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Selection
 
             var response = await mController.GetFarm();
             HandleOnGetFarm(response);
-            // Set even when the load fails, so a failed first load is not retried on the next
+            // Cleared even when the load fails, so a failed first load is not retried on the next
             // resume; kept when the load was cancelled at pause, so the next resume fetches again.
             mIsFirstLoad = response.IsCancelled;
 

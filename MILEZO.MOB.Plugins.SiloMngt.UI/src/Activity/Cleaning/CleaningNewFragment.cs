@@ -33,8 +33,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Cleaning
         private CleaningNewAdapter mAdapter;
         private string mSiloId;
         /// <summary>
-        /// True until the first load has been handled, so the entry is fetched once and not again
-        /// after recreation.
+        /// True until a load has been handled without being cancelled, so the entry is fetched once
+        /// and not again after recreation.
         /// </summary>
         private bool mIsFirstLoad;
         /// <summary>

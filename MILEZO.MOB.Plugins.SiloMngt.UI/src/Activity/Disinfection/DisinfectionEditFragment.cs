@@ -40,8 +40,8 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.Activity.Disinfection
         private ModelData<SiloDisinfection> mData;
         private bool mIsDirty;
         /// <summary>
-        /// True until the first load attempt finishes, so data is fetched once per record, not on
-        /// every resume.
+        /// True until a load finishes without being cancelled, so data is fetched once per record,
+        /// not on every resume.
         /// </summary>
         private bool mIsFirstLoad = true;
         private int mScrollX = -1, mScrollY = -1;
