@@ -366,12 +366,11 @@ namespace Android.App
                 field = Walk(view).OfType<EditText>().FirstOrDefault(IsVisible);
                 if (field == null) throw new InvalidOperationException(view + " takes no text");
             }
-            TextView input = field;
             Act(() =>
             {
-                input.RequestFocus();
-                input.Text = text ?? string.Empty;
-                var edit = input as EditText;
+                field.RequestFocus();
+                field.Text = text ?? string.Empty;
+                var edit = field as EditText;
                 if (edit != null) edit.SetSelection(edit.Text.Length);
             });
         }

@@ -321,8 +321,7 @@ namespace Android.Runtime
                     return entry.Value;
                 }
             }
-            string frameworkName = FrameworkResources.GetName(id, out kind);
-            return frameworkName;
+            return FrameworkResources.GetName(id, out kind);
         }
 
         internal static string GetName(int id)
