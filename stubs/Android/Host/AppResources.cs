@@ -285,7 +285,6 @@ namespace Android.Runtime
             return value;
         }
 
-        /// <summary>The id of a resource by kind and name; a name no part declares gets a new id (as "@+id/x" does).</summary>
         /// <summary>Reads the parts' resource files and values once (and again after a new part is loaded), giving each an id.</summary>
         private static void EnsureIndexed()
         {
@@ -293,6 +292,7 @@ namespace Android.Runtime
             Values();
         }
 
+        /// <summary>The id of a resource by kind and name; a name no part declares gets a new id (as "@+id/x" does).</summary>
         internal static int GetId(string kind, string name, bool create = true)
         {
             UpdateIdValues();

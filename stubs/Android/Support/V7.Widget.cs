@@ -113,7 +113,7 @@ namespace Android.Support.V7.Widget
 
         public void OffsetChildrenVertical(int dy) { }
 
-        /// <summary>Every row is laid out; the scroll listeners are told the list settled at the row.</summary>
+        /// <summary>Every row is laid out: the layout manager only notes the row scrolled to.</summary>
         public void ScrollToPosition(int position)
         {
             if (mLayout != null) mLayout.ScrollToPosition(position);
@@ -704,7 +704,7 @@ namespace Android.Support.V7.Widget
 
 namespace Android.Support.V7.Widget.Helper
 {
-    /// <summary>Drag and swipe of rows (the host drags nothing; a drag started by the app is kept).</summary>
+    /// <summary>Drag and swipe of rows, as the host's Swipe and Drag play them; a drag started by the app is kept.</summary>
     public class ItemTouchHelper : RecyclerView.ItemDecoration
     {
         public const int Up = 1;
