@@ -110,7 +110,7 @@ namespace MILEZO.MOB.Core.Connection.States
         {
             Task<MilezoEventArgs> transitToState = null;
             await Task.WhenAll(mExecutingTasks.Values);
-            // Any Fail or NotReady result, including the Not Continue marker, ends the demo
+            // Any Error or NotReady result, including the Not Continue marker, ends the demo
             // attempt with one critical error.
             if (mExecutingResults.Values.Count(r => r.State == ResultState.Error || r.State == ResultState.NotReady) <= 0)
             {

@@ -170,7 +170,7 @@ namespace MILEZO.MOB.Data.Productions.ChickenBroiler.Inputs.Raw.DeadBirds
                         DeathReason_Small = deadAnimalValue.DeathCount;
                         InputByReason = true;
                         break;
-                    // The Sundry reason is kept in DeathReason_Dead.
+                    // The Death_Dead reason is kept in DeathReason_Dead.
                     case DeathReason.Death_Dead:
                         DeathReason_Dead = deadAnimalValue.DeathCount;
                         InputByReason = true;

@@ -118,7 +118,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.ResourcesData.Activity.Maintenances.C
                         {
                             switch (att.Value.Status)
                             {
-                                // Statuses other than NEW and DELETED are ignored here.
+                                // Statuses other than Create and Delete are ignored here.
                                 case ObjStatus.CrudStatus.Create:
                                     HandleCreateAttachment(writableDb, obj, att.Key);
                                     break;
