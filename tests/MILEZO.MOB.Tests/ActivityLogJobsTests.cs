@@ -17,7 +17,7 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The activity log jobs (issue 18): farm activities recorded, corrected and deleted through
+    /// The activity log jobs: farm activities recorded, corrected and deleted through
     /// their controllers on the demo farm (the power failure is in ControllerJobsTests), and the
     /// log's category filters on the running app.
     /// </summary>

@@ -24,7 +24,7 @@ using Xunit;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The API client of part 001 (BaseMilezoApi through the farm API) over the framework's
+    /// The API client of MILEZO.MOB.Api (BaseMilezoApi through the farm API) over the framework's
     /// HttpService, built by a container of the core's own registrations, against a local listener
     /// that answers what each test needs.
     /// </summary>

@@ -30,7 +30,7 @@ namespace MILEZO.MOB.Tests
     /// <summary>
     /// The framework under the jobs, in the demo app as its container builds it: the stored
     /// settings, the plugin host, the shipped texts and error messages, and the base UI
-    /// library's lists and forms (part 020) on the Android stand-in.
+    /// library's lists and forms (MILEZO.MOB.UI) on the Android stand-in.
     /// </summary>
     [Collection("demo app")]
     public class AppFrameworkTests

@@ -18,10 +18,10 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The assessment jobs of issue 17 on the demo farm's breeder house, through the Assessments
-    /// controllers as the app's container builds them, and the grading rules of part 023's
-    /// LayerCommercialGrader that the grades screen applies. The demo catalogue asks five
-    /// questions a bird: feathers (order 0), dirt (1), keel (2), foot (3) and fear (4).
+    /// The assessment jobs on the demo farm's breeder house, through the Assessments controllers
+    /// as the app's container builds them, and the grading rules of the LayerCommercialGrader
+    /// (MILEZO.Shared.Plugins.Assessment.Web) that the grades screen applies. The demo catalogue
+    /// asks five questions a bird: feathers (order 0), dirt (1), keel (2), foot (3) and fear (4).
     /// </summary>
     [Collection("demo app")]
     public class AssessmentJobsTests

@@ -26,7 +26,7 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The landscape charts of the demo farm (issues 13 and 14) through the landscape controllers
+    /// The landscape charts of the demo farm through the landscape controllers
     /// that the landscape fragments take from the app's container. They check batch days and the
     /// figures of days before today, which no other job of the shared demo app changes (the duck
     /// batch is left out: ProductionJobsTests starts a new one).
@@ -84,7 +84,7 @@ namespace MILEZO.MOB.Tests
     }
 
     /// <summary>
-    /// Moves between houses and the house-empty record (issue 14), each on a demo app of its own
+    /// Moves between houses and the house-empty record, each on a demo app of its own
     /// (an IsolatedLoadContext, as in SyncJobTests), since they add a house or end a batch.
     /// </summary>
     public class MoveJobsTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The framework (parts 032 and 002) that every data job writes through.
+    /// The framework (MOB.Common and MILEZO.MOB.Common) that every data job writes through.
     /// </summary>
     public class FrameworkTests : IDisposable
     {

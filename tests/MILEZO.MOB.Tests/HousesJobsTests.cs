@@ -17,7 +17,7 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The Houses jobs (issue 13) on the demo farm through the Houses controllers as the app's
+    /// The Houses jobs on the demo farm through the Houses controllers as the app's
     /// container builds them: the houses overview and the house activities other than the
     /// cleaning (ControllerJobsTests), each on a record of its own.
     /// </summary>

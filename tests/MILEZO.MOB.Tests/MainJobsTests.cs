@@ -40,7 +40,7 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The Main plugin's jobs (issue 12) on the demo farm through the Main controllers as the
+    /// The Main plugin's jobs on the demo farm through the Main controllers as the
     /// app's container builds them: app settings, farm setup, profile and the farm's UI settings.
     /// A job that adds a house or a silo takes it away again, so the shared demo farm stays as
     /// loaded.

@@ -35,7 +35,7 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The Productions jobs of issue 14 on the demo farm, through the Productions controllers as
+    /// The Productions jobs on the demo farm, through the Productions controllers as
     /// the app's container builds them, the form's fields filled in as its screen fills them.
     /// Move-out and move-in work on the duck house, the activities on the turkey house, the daily
     /// inputs on the broiler and layer houses (their correction on the duck house), so that each

@@ -12,8 +12,8 @@ using Xunit;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The shared rules (parts 021 and 031) that the daily inputs, the forms and the error
-    /// messages rest on.
+    /// The shared rules (MILEZO.Shared.Core and MILEZO.Shared.Production) that the daily inputs,
+    /// the forms and the error messages rest on.
     /// </summary>
     public class SharedRulesTests
     {

@@ -31,7 +31,7 @@ using static MILEZO.MOB.Tests.ControllerResults;
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The silo jobs of issue 15 on the demo farm, through the SiloMngt controllers as the app's
+    /// The silo jobs on the demo farm, through the SiloMngt controllers as the app's
     /// container builds them. The offline jobs work on the demo farm's second silo, so that the
     /// first one (which other jobs feed from or measure) stays as it is.
     /// </summary>
@@ -142,7 +142,7 @@ namespace MILEZO.MOB.Tests
 namespace MILEZO.MOB.Tests
 {
     /// <summary>
-    /// The feed-order jobs of issue 15, online: orders placed through the app's feed-order
+    /// The feed-order jobs online: orders placed through the app's feed-order
     /// controllers after a sign-in to the server stand-in, and taken through their states there.
     /// </summary>
     public class FeedOrderJobTests
