@@ -71,9 +71,9 @@ namespace MILEZO.MOB.Tests
                 string folder = Directory.CreateTempSubdirectory("milezo-alarms").FullName;
                 try
                 {
-                    string[] app = (string[])IsolatedLoadContext.Run(typeof(AlarmJobsApp), nameof(AlarmJobsApp.Run), server.Url, server.Email, server.Password, folder);
+                    string[] answers = (string[])IsolatedLoadContext.Run(typeof(AlarmJobsApp), nameof(AlarmJobsApp.Run), server.Url, server.Email, server.Password, folder);
 
-                    Assert.Equal(new[] { "2", "Feed silo empty @ Hill farm", "Low water consumption @ Hill farm" }, app);
+                    Assert.Equal(new[] { "2", "Feed silo empty @ Hill farm", "Low water consumption @ Hill farm" }, answers);
                 }
                 finally
                 {

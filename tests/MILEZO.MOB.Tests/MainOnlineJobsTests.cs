@@ -53,14 +53,14 @@ namespace MILEZO.MOB.Tests
             using (var server = new RunningServer())
             using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
             {
-                var app = (string[])Run(nameof(MainOnlineApp.SetUpFarm), server.Url, server.Email, server.Password);
+                var answers = (string[])Run(nameof(MainOnlineApp.SetUpFarm), server.Url, server.Email, server.Password);
 
                 string token = AccessToken(http, server);
-                Assert.Equal(("", app[0]), (app[3], LiveFarms(http, token)["FarmOne"]));
-                Assert.Equal(app[1], (string)Send(http, HttpMethod.Get, "locations?farmId=" + app[0], token)["items"].Single()["id"]);
-                Assert.Equal(app[2], (string)Send(http, HttpMethod.Get, "silos?farmId=" + app[0], token)["items"].Single()["id"]);
-                JToken link = Send(http, HttpMethod.Get, "silolocations?farmId=" + app[0], token)["items"].Single();
-                Assert.Equal((app[2], app[1]), ((string)link["siloId"], (string)link["locationId"]));
+                Assert.Equal(("", answers[0]), (answers[3], LiveFarms(http, token)["FarmOne"]));
+                Assert.Equal(answers[1], (string)Send(http, HttpMethod.Get, "locations?farmId=" + answers[0], token)["items"].Single()["id"]);
+                Assert.Equal(answers[2], (string)Send(http, HttpMethod.Get, "silos?farmId=" + answers[0], token)["items"].Single()["id"]);
+                JToken link = Send(http, HttpMethod.Get, "silolocations?farmId=" + answers[0], token)["items"].Single();
+                Assert.Equal((answers[2], answers[1]), ((string)link["siloId"], (string)link["locationId"]));
             }
         }
 
@@ -84,9 +84,9 @@ namespace MILEZO.MOB.Tests
                     ["organizationId"] = organization, ["email"] = server.Email, ["userType"] = 1, ["status"] = 1
                 }));
 
-                var app = (string[])Run(nameof(MainOnlineApp.SwitchOrganisationAndFarm), server.Url, server.Email, server.Password, "Second Organisation", "FarmTwo", "FarmThree");
+                var answers = (string[])Run(nameof(MainOnlineApp.SwitchOrganisationAndFarm), server.Url, server.Email, server.Password, "Second Organisation", "FarmTwo", "FarmThree");
 
-                Assert.Equal(new[] { "Farm Organisation, Second Organisation", "FarmThree, FarmTwo", organization, farmTwo, "FarmThree, FarmTwo", farmThree }, app);
+                Assert.Equal(new[] { "Farm Organisation, Second Organisation", "FarmThree, FarmTwo", organization, farmTwo, "FarmThree, FarmTwo", farmThree }, answers);
             }
         }
 
@@ -100,9 +100,9 @@ namespace MILEZO.MOB.Tests
                 NewFarm(http, token, "FarmOne");
                 string farmTwo = NewFarm(http, token, "FarmTwo");
 
-                var app = (string[])Run(nameof(MainOnlineApp.RemoveFarm), server.Url, server.Email, server.Password, farmTwo);
+                var answers = (string[])Run(nameof(MainOnlineApp.RemoveFarm), server.Url, server.Email, server.Password, farmTwo);
 
-                Assert.Equal(new[] { "FarmOne", "" }, app);
+                Assert.Equal(new[] { "FarmOne", "" }, answers);
                 Assert.Equal(new[] { "FarmOne" }, LiveFarms(http, token).Keys);
             }
         }
@@ -117,9 +117,9 @@ namespace MILEZO.MOB.Tests
                 string farmOne = NewFarm(http, token, "FarmOne");
                 string farmTwo = NewFarm(http, token, "FarmTwo");
 
-                var app = (string[])Run(nameof(MainOnlineApp.ReselectFarm), server.Url, server.Email, server.Password, server.Url + "farms/" + farmOne);
+                var answers = (string[])Run(nameof(MainOnlineApp.ReselectFarm), server.Url, server.Email, server.Password, server.Url + "farms/" + farmOne);
 
-                Assert.Equal(new[] { farmOne, "SwitchFarm", "FarmTwo", farmTwo }, app);
+                Assert.Equal(new[] { farmOne, "SwitchFarm", "FarmTwo", farmTwo }, answers);
             }
         }
 
@@ -143,9 +143,9 @@ namespace MILEZO.MOB.Tests
             using (var server = new RunningServer())
             using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
             {
-                var app = (string[])Run(nameof(MainOnlineApp.ChangePasswordAndEmail), server.Url, server.Email, server.Password, "N3w!Secret#Pass2027", "renamed@example.test");
+                var answers = (string[])Run(nameof(MainOnlineApp.ChangePasswordAndEmail), server.Url, server.Email, server.Password, "N3w!Secret#Pass2027", "renamed@example.test");
 
-                Assert.Equal(new[] { "", "", "" }, app);
+                Assert.Equal(new[] { "", "", "" }, answers);
                 Assert.NotNull(Token(http, "renamed@example.test", "N3w!Secret#Pass2027"));
             }
         }

@@ -46,10 +46,10 @@ namespace MILEZO.MOB.Tests
         public void TotalFcrIsFlaggedWhenADayLacksFeedOrWeight()
         {
             var complete = Enumerable.Range(0, 3).Select(d => Day(d, 1, d + 1)).ToList();
-            var gap = new List<FcrRequestArg> { Day(0, 1, 1), Day(1, null, 2), Day(2, 1, 3) };
+            var incomplete = new List<FcrRequestArg> { Day(0, 1, 1), Day(1, null, 2), Day(2, 1, 3) };
 
             Assert.False(FcrCalculation.GetTotalFcrError(complete, null, Gender.AsHatched, 2, 2));
-            Assert.True(FcrCalculation.GetTotalFcrError(gap, null, Gender.AsHatched, 2, 2));
+            Assert.True(FcrCalculation.GetTotalFcrError(incomplete, null, Gender.AsHatched, 2, 2));
         }
 
         [Fact]

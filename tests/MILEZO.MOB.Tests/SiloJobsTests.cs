@@ -65,9 +65,9 @@ namespace MILEZO.MOB.Tests
             var delivery = Ok(controller.GetData(first.Id)).Data;
             mApp.OnUiThread(() =>
             {
-                var form = (PropertyListAddAdapter)Activator.CreateInstance(
+                var adapter = (PropertyListAddAdapter)Activator.CreateInstance(
                     typeof(SiloMngtUIPlugin).Assembly.GetType("MILEZO.MOB.Plugins.SiloMngt.UI.Activity.FeedDelivery.FeedDeliveryNewAdapter", true), delivery);
-                form.UpdateObjectProperty(delivery.FeedDeliveryProperties.Where(p => p.Metadata.Visible).ToList().FindIndex(p => p.Metadata.Id == "siloid"), silo.Id);
+                adapter.UpdateObjectProperty(delivery.FeedDeliveryProperties.Where(p => p.Metadata.Visible).ToList().FindIndex(p => p.Metadata.Id == "siloid"), silo.Id);
             });
             Enter(delivery.FeedDeliveryProperties, id => delivery.DirtyIdList.Add(id), ("amount", 5000m));
             Assert.False(controller.CheckFillLevelRequirement(delivery));

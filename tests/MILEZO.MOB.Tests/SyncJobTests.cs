@@ -38,11 +38,11 @@ namespace MILEZO.MOB.Tests
                 string folder = Directory.CreateTempSubdirectory("milezo-sync").FullName;
                 try
                 {
-                    string[] app = (string[])IsolatedLoadContext.Run(typeof(SyncJobApp), nameof(SyncJobApp.Run), server.Url, server.Email, server.Password, folder);
+                    string[] answers = (string[])IsolatedLoadContext.Run(typeof(SyncJobApp), nameof(SyncJobApp.Run), server.Url, server.Email, server.Password, folder);
 
-                    Assert.Equal(new[] { "signed in", farmId, "" }, app.Take(3));
+                    Assert.Equal(new[] { "signed in", farmId, "" }, answers.Take(3));
                     JToken house = Send(http, HttpMethod.Get, "locations?farmId=" + farmId, token)["items"].Single();
-                    Assert.Equal((app[3], app[4]), ((string)house["id"], (string)house["name"]));
+                    Assert.Equal((answers[3], answers[4]), ((string)house["id"], (string)house["name"]));
 
                     // A relaunch of the signed-in app reloads its data and goes online by itself.
                     Assert.Equal("ConnectedOnline", IsolatedLoadContext.Run(typeof(SyncJobApp), nameof(SyncJobApp.Relaunch), folder));
