@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MILEZO.MOB.Data.Assessments;
 using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Plugins.Assessments.Core;
 using MILEZO.MOB.Plugins.Assessments.Core.Cards;
 using MILEZO.MOB.Plugins.Assessments.Core.Grades;
 using MILEZO.MOB.Plugins.Assessments.Core.Infos;
 using MILEZO.MOB.Plugins.Assessments.Core.Questions;
+using MILEZO.Shared.Core.Enums;
 using MILEZO.Shared.Plugins.Assessment.Enums;
 using MILEZO.Shared.Plugins.Assessment.Grader;
 using MOB.Common.DB;
@@ -46,7 +48,7 @@ namespace MILEZO.MOB.Tests
             var info = mApp.Get<AssessmentInfoController>();
             var form = Ok(info.GetData()).Data;
             Enter(form.Properties, id => info.HandleOnPropertyChanged(id, form), ("name", name), ("location", house),
-                  ("samplecount", (decimal)sampleCount), ("hatchtick", new DateTime(DateTime.Today.AddDays(-200).Ticks)), ("assessmentoption", 1), ("gender", 2));
+                  ("samplecount", (decimal)sampleCount), ("hatchtick", new DateTime(DateTime.Today.AddDays(-200).Ticks)), ("assessmentoption", (int)AssessmentOption.BeakType_Intact), ("gender", (int)Gender.Female));
             Ok(info.SetData(form, true));
             return form.Model.Id;
         }

@@ -169,7 +169,7 @@ namespace MILEZO.MOB.Tests
             var form = Ok(controller.GetAddData(batch.LocationId)).Data.ModelData;
             form.Model.MedicamentId = DemoMedicamentId;
             form.Model.Dosage = 20;
-            form.Model.DosageUnit = 1;
+            form.Model.DosageUnit = (int)DosageUnit.MgkgLiveWeight;
             form.Model.TreatmentDays = 5 * Day;
             form.Model.WaitingTime = 1 * Day;
             form.Model.Description = "Respiratory infection";

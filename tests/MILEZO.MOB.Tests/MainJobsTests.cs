@@ -33,6 +33,7 @@ using MILEZO.MOB.Plugins.Main.Core.Users.Profile;
 using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.DeadBirds.Portrait;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.Shared.Core.Enums;
+using MILEZO.Shared.Plugins.Main.Email;
 using MOB.Common.DB;
 using Xunit;
 using static MILEZO.MOB.Tests.ControllerResults;
@@ -401,7 +402,7 @@ namespace MILEZO.MOB.Tests
 
                 var support = container.GetInstance<MILEZO.MOB.Plugins.Main.Core.Email.EmailController>();
                 var form = Wait(support.GetData()).Data;
-                form.Model.SupportType = 1;
+                form.Model.SupportType = (int)SupportType.Bug;
                 form.GetProperty("description").Value = "Feed line jams";
                 MilezoEventArgs sent = Wait(support.SetData(form));
 
