@@ -43,7 +43,7 @@ namespace MILEZO.MOB.Tests
             Assert.IsType<HousesPortraitDataLayerCommercial>(houses.Single(h => h.ProductionType == (int)ProductionType.LayerCommercial));
             // The turkeys, moved in weeks ago, have last week's FCR: that week's feed over its gain.
             var turkeyWeekFcr = ((HousesPortraitDataTurkeyBroiler)houses.Single(h => h.ProductionType == (int)ProductionType.Turkey)).WeekFcrGraph.Series.Single(s => s.Type == BarType.Actual);
-            Assert.InRange(((GraphSeriesData)turkeyWeekFcr.Data.Single()).Value, 2.5, 4);
+            Assert.InRange(turkeyWeekFcr.Data.Single().Value, 2.5, 4);
         }
 
         /// <summary>
