@@ -249,7 +249,7 @@ namespace Android.Content.Res
         private static object Unbox(Java.Lang.Object value)
         {
             var boxed = value as Java.Lang.IBoxed;
-            return boxed != null ? boxed.Value : (object)value;
+            return boxed != null ? boxed.Value : value;
         }
 
         public int GetColor(int id)

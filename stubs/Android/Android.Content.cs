@@ -24,7 +24,7 @@ namespace Android.Content
 
         private Resources.Theme mTheme;
 
-        public virtual Context ApplicationContext { get { return (Context)Android.App.AndroidHost.Application ?? this; } }
+        public virtual Context ApplicationContext { get { return Android.App.AndroidHost.Application ?? this; } }
 
         public virtual AssetManager Assets { get { return AssetManager.Instance; } }
 

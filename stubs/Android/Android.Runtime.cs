@@ -8,7 +8,7 @@ namespace Java.Interop
         /// <summary>Casts a Java object to another Java type (a plain cast here).</summary>
         public static TResult JavaCast<TResult>(this Android.Runtime.IJavaObject instance) where TResult : class, Android.Runtime.IJavaObject
         {
-            return (TResult)(object)instance;
+            return (TResult)instance;
         }
     }
 }
@@ -32,7 +32,7 @@ namespace Android.Runtime
         /// <summary>Casts a Java object to another Java type (a plain cast here).</summary>
         public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject
         {
-            return (TResult)(object)instance;
+            return (TResult)instance;
         }
     }
 
