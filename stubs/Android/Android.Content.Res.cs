@@ -367,7 +367,7 @@ namespace Android.Content.Res
                 {
                     // The theme may name a style for this kind of view (e.g. appTextViewStyle).
                     string attribute = AppResources.GetName(defStyleAttr);
-                    string fromTheme = attribute == null ? null : AppResources.GetStyleItem(StyleName, attribute.StartsWith("android:") ? attribute : attribute);
+                    string fromTheme = attribute == null ? null : AppResources.GetStyleItem(StyleName, attribute);
                     string kind, name;
                     bool framework;
                     if (fromTheme != null && AppResources.TryParseReference(fromTheme, out kind, out name, out framework) && !framework) defaultStyle = name;
@@ -387,8 +387,7 @@ namespace Android.Content.Res
             {
                 string name = AppResources.GetName(resid);
                 if (name == null) return false;
-                string attribute = name.StartsWith("android:") ? name : name;
-                string value = AppResources.GetStyleItem(StyleName, attribute);
+                string value = AppResources.GetStyleItem(StyleName, name);
                 if (value == null && name.StartsWith("android:")) value = AppResources.GetStyleItem(StyleName, name.Substring(8));
                 if (value == null) value = FrameworkThemeDefault(name);
                 if (value == null) return false;

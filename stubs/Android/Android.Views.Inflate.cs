@@ -596,7 +596,7 @@ namespace Android.Views
                     mDown = null;
                     if (Math.Abs(dx) > 8 * DisplayMetrics.DeviceDensity)
                     {
-                        return mListener.OnFling(mDown ?? ev, ev, dx * 10, 0);
+                        return mListener.OnFling(ev, ev, dx * 10, 0);
                     }
                     return mListener.OnSingleTapUp(ev);
                 default:
