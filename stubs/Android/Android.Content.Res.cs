@@ -263,7 +263,7 @@ namespace Android.Content.Res
             ColorStateList list = ColorStateList.FromResource(id);
             if (list != null) return list.DefaultColor;
             if (AppResources.GetName(id) == null) throw new NotFoundException("Color resource ID #0x" + id.ToString("x"));
-            return unchecked((int)0xFF000000);
+            return Android.Graphics.Color.Black;
         }
 
         public ColorStateList GetColorStateList(int id)
@@ -276,7 +276,7 @@ namespace Android.Content.Res
             ColorStateList list = ColorStateList.FromResource(id);
             if (list != null) return list;
             if (AppResources.GetName(id) == null) throw new NotFoundException("Color resource ID #0x" + id.ToString("x"));
-            return new ColorStateList(new[] { unchecked((int)0xFF000000) }, unchecked((int)0xFF000000));
+            return ColorStateList.ValueOf(Android.Graphics.Color.Black);
         }
 
         /// <summary>A dimension written in dimens.xml, in pixels; 0 where none is written.</summary>
@@ -544,8 +544,8 @@ namespace Android.Content.Res
         public int GetLayoutDimension(int index, int defValue)
         {
             string raw = RawValue(index);
-            if (raw == "match_parent" || raw == "fill_parent") return -1;
-            if (raw == "wrap_content") return -2;
+            if (raw == "match_parent" || raw == "fill_parent") return Android.Views.ViewGroup.LayoutParams.MatchParent;
+            if (raw == "wrap_content") return Android.Views.ViewGroup.LayoutParams.WrapContent;
             return GetDimensionPixelSize(index, defValue);
         }
 
@@ -599,13 +599,13 @@ namespace Android.Content.Res
                 switch (part)
                 {
                     case "normal": break;
-                    case "bold": value |= 1; break;
-                    case "italic": value |= 2; break;
+                    case "bold": value |= (int)Android.Graphics.TypefaceStyle.Bold; break;
+                    case "italic": value |= (int)Android.Graphics.TypefaceStyle.Italic; break;
                     case "visible": break;
-                    case "invisible": value |= 4; break;
-                    case "gone": value |= 8; break;
+                    case "invisible": value |= (int)Android.Views.ViewStates.Invisible; break;
+                    case "gone": value |= (int)Android.Views.ViewStates.Gone; break;
                     case "horizontal": break;
-                    case "vertical": value |= 1; break;
+                    case "vertical": value |= (int)Android.Widget.Orientation.Vertical; break;
                     default: return false;
                 }
             }

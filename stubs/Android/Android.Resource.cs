@@ -130,8 +130,8 @@ namespace Android.Runtime
             switch (name.ToLowerInvariant())
             {
                 case "transparent": color = 0; return true;
-                case "white": color = unchecked((int)0xFFFFFFFF); return true;
-                case "black": color = unchecked((int)0xFF000000); return true;
+                case "white": color = Android.Graphics.Color.White; return true;
+                case "black": color = Android.Graphics.Color.Black; return true;
                 default: color = 0; return false;
             }
         }
