@@ -47,8 +47,8 @@ namespace Android.Views
             { "android.webkit.WebView", typeof(Android.Webkit.WebView) },
         };
 
-        private static Dictionary<string, Type> sProjectViews;
-        private static int sProjectViewsAssemblyCount;
+        private static Dictionary<string, Type> sProjectTypes;
+        private static int sProjectTypesAssemblyCount;
 
         private readonly Context mContext;
 
@@ -265,7 +265,7 @@ namespace Android.Views
             List<Assembly> assemblies = AppResources.AppAssemblies().ToList();
             lock (sJavaNames)
             {
-                if (sProjectViews == null || sProjectViewsAssemblyCount != assemblies.Count)
+                if (sProjectTypes == null || sProjectTypesAssemblyCount != assemblies.Count)
                 {
                     var map = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
                     foreach (Assembly assembly in assemblies)
@@ -287,15 +287,15 @@ namespace Android.Views
                             if (register != null) map[register.Name.Replace('/', '.')] = candidate;
                         }
                     }
-                    sProjectViews = map;
-                    sProjectViewsAssemblyCount = assemblies.Count;
+                    sProjectTypes = map;
+                    sProjectTypesAssemblyCount = assemblies.Count;
                 }
                 Type type;
-                if (sProjectViews.TryGetValue(name, out type)) return type;
+                if (sProjectTypes.TryGetValue(name, out type)) return type;
                 // A short name: the only project class of that name.
                 if (name.IndexOf('.') < 0)
                 {
-                    var matches = sProjectViews.Values.Where(t => t.Name == name && typeof(View).IsAssignableFrom(t)).Distinct().ToList();
+                    var matches = sProjectTypes.Values.Where(t => t.Name == name && typeof(View).IsAssignableFrom(t)).Distinct().ToList();
                     if (matches.Count == 1) return matches[0];
                 }
                 return null;
