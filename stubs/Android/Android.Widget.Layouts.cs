@@ -564,7 +564,7 @@ namespace Android.Widget
 
     }
 
-    /// <summary>Picks a time; a change raises TimeChanged.</summary>
+    /// <summary>Picks a time: keeps the hour and minute set on it.</summary>
     public class TimePicker : FrameLayout
     {
         private int mHour;
