@@ -37,7 +37,7 @@ namespace MILEZO.MOB.Data
         /// <summary>
         /// Incremental download of one resource. The first page is fetched to learn the page count,
         /// the remaining pages are fetched together, each page is stored as it arrives, and the
-        /// last-sync time is recorded once all pages have succeeded. Returns Succeed, Cancelled or
+        /// last-sync time is recorded once all pages have succeeded. Returns Success, Cancelled or
         /// error info, and it never returns the downloaded models.
         /// </summary>
         protected async Task<MilezoEventArgs> GetUpdatedDataAction<TObjParams>(string resourceId,

@@ -553,7 +553,7 @@ namespace MILEZO.MOB.Core.ResourcesData
         
         /// <summary>
         /// A Farm access right that still exists overrides any pending deletion of that same farm,
-        /// so those deletions are removed from the list. If the same user also lost AllFarms in
+        /// so those deletions are removed from the list. If the same user also lost AllFarm in
         /// this batch, that broad deletion is replaced by single deletions of every other farm the
         /// local database knows for that organization. This keeps the retained farm while the rest
         /// still go.
@@ -563,7 +563,7 @@ namespace MILEZO.MOB.Core.ResourcesData
             ResetLastUpdatedTime(writableDb, string.Empty, "farms");
             deletingFarms.RemoveAll(d => d.AccessType == (int)AccessType.OneFarm && d.ContextId == accessRight.ContextId);
 
-            // need to check if in the process of delete farms, there's AllFarms of the same user
+            // need to check if in the process of delete farms, there's AllFarm of the same user
             if (deletingFarms.Exists(d => d.AccessType == (int)AccessType.AllFarm && d.OrgUserId == accessRight.OrgUserId))
             {
                 var allFarmsList = deletingFarms.Where(d => d.AccessType == (int)AccessType.AllFarm && d.OrgUserId == accessRight.OrgUserId).ToList();
@@ -617,7 +617,7 @@ namespace MILEZO.MOB.Core.ResourcesData
         /// <summary>
         /// This mirrors ProcessOneFarmAccessRight at house level. The timestamp for the house's
         /// ContextId is reset, any pending deletion of that same house is removed, and a pending
-        /// AllHouses deletion for the same user is expanded into per-house deletions that skip the
+        /// AllHouse deletion for the same user is expanded into per-house deletions that skip the
         /// retained house.
         /// </summary>
         private void ProcessOneHouseAccessRight(List<AccessRight> deletingLocations, DatabaseUnitOfWork writableDb, AccessRight accessRight)
@@ -639,8 +639,8 @@ namespace MILEZO.MOB.Core.ResourcesData
         }
 
         /// <summary>
-        /// Buckets deleted rights into organization, farm and house lists. AllFarms entries share
-        /// the farm list and AllHouses entries share the house list, which is why later filters
+        /// Buckets deleted rights into organization, farm and house lists. AllFarm entries share
+        /// the farm list and AllHouse entries share the house list, which is why later filters
         /// must also match on AccessType. Unknown access types are silently ignored.
         /// </summary>
         private void GetDeletedLocations(IEnumerable<DataChanged> deletedAccessRight, out List<AccessRight> deletingOrganizations, out List<AccessRight> deletingFarms, out List<AccessRight> deletingLocations)
@@ -680,7 +680,7 @@ namespace MILEZO.MOB.Core.ResourcesData
 
         /// <summary>
         /// Deletes each queued target by access type. Organization, farm and house removals delete
-        /// rows in both databases where the table exists. AllFarms and AllHouses delete only from
+        /// rows in both databases where the table exists. AllFarm and AllHouse delete only from
         /// the main database. The potentialFarmReselect flag passed in is only ever raised here,
         /// never cleared. A reselect check runs once after all deletions, so it sees the final
         /// state.

@@ -87,7 +87,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
         }
 
         /// <summary>
-        /// Starts with every record visible, which matches the ALL filter. Datas is never null
+        /// Starts with every record visible, which matches the All filter. Datas is never null
         /// after the setter runs, so the null check here always passes.
         /// </summary>
         public ActivityLogOverviewAdapter(List<ActivityLogRecordData> data)

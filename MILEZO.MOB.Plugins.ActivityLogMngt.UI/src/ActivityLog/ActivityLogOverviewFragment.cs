@@ -241,7 +241,7 @@ namespace MILEZO.MOB.Plugins.ActivityLogMngt.UI.ActivityLog
             {
                 mScrollX = savedInstanceState.GetInt(STATE_SCROLL_X);
                 mScrollY = savedInstanceState.GetInt(STATE_SCROLL_Y);
-                // The setter compares against the default filter value, so restoring ALL leaves
+                // The setter compares against the default filter value, so restoring All leaves
                 // the UI untouched. Any other value only posts an update that is skipped while the
                 // fragment is not resumed.
                 CategoryTypeFilter = (CategoryTypeFilter)savedInstanceState.GetInt(STATE_CATEGORYTYPE_FILTER);

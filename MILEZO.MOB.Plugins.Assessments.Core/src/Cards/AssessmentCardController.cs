@@ -234,7 +234,7 @@ namespace MILEZO.MOB.Plugins.Assessments.Core.Cards
 
         /// <summary>
         /// Deletes the assessment within the selected farm and commits. Any exception is turned
-        /// into an ERROR result rather than rethrown.
+        /// into an Error result rather than rethrown.
         /// </summary>
         public Task<MilezoEventArgs> PostDelete(AssessmentCard data)
         {

@@ -16,7 +16,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.GridView
                 string str = DisplayDataHelper.GetNumberDisplayValue(unit.GetConvertedValue(value.Value), precision);
                 if (!string.IsNullOrEmpty(unit.Symbol) && !hideSymbol)
                 {
-                    // FootToConstant units put the symbol before the number, for example "$ 12";
+                    // Left units put the symbol before the number, for example "$ 12";
                     // others put it after, for example "12 g".
                     if (unit.Direction == UnitDirection.Left)
                     {

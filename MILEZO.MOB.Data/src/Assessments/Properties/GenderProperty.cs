@@ -19,7 +19,7 @@ namespace MILEZO.MOB.Data.Assessments.Properties
         }
 
         /// <summary>
-        /// The constructor defaults to false, which includes AS_HATCHED.
+        /// The constructor defaults to false, which includes AsHatched.
         /// </summary>
         public GenderProperty(bool isLayerCommercial = false)
         {
@@ -33,13 +33,13 @@ namespace MILEZO.MOB.Data.Assessments.Properties
                 ValueType = DataType.Enum,
             };
 
-            // Insertion order sets the display order: AS_HATCHED (if present), then male, then
+            // Insertion order sets the display order: AsHatched (if present), then male, then
             // female.
             Enums = new Dictionary<int, string>();
 
             if (!isLayerCommercial)
             {
-                // At the moment we don't expect layer commercial to have AS_HATCHED option
+                // At the moment we don't expect layer commercial to have AsHatched option
                 Enums.Add((int)Gender.AsHatched, MasterDataPropertyStrings.GenderPropertyDisplay_AsHatched);
             }
 

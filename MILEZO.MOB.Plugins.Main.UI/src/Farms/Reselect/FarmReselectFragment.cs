@@ -373,7 +373,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.Reselect
 		}
 
 		/// <summary>
-		/// On ERROR the current Data is kept and an alert is shown; any other state is ignored.
+		/// On Error the current Data is kept and an alert is shown; any other state is ignored.
 		/// </summary>
 		private void HandleGetData(MilezoEventArgs<FarmReselectData> e)
 		{

@@ -302,7 +302,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangeEmail
         {
             IsLoading = true;
 
-            // Server check of the current text. Only SUCCESS moves on; an error shows an alert and
+            // Server check of the current text. Only Success moves on; an error shows an alert and
             // the user stays here.
             MilezoEventArgs eArgs = await mController.ValidateEmail(mNewEmail);
             HandleValidateEmail(eArgs);

@@ -310,7 +310,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.ChangePassword
 
 		private void HandleChangePassword(MilezoEventArgs e)
 		{
-			// Only SUCCESS and FAILED are acted on; any other state just ends loading with no
+			// Only Success and Error are acted on; any other state just ends loading with no
 			// message.
 			switch (e.State)
 			{

@@ -84,7 +84,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.MoveOuts
                     long now = DateTime.UtcNow.Ticks;
                     var productionData = mProductionHelper.GetLocationProductionData(uow, locationId, now);
 
-                    // A move-out can only be added while the production is in the OPENING state;
+                    // A move-out can only be added while the production is in the Occupied state;
                     // any other state returns an error instead of a form.
                     if (productionData.State != ProductionState.Occupied)
                     {

@@ -160,7 +160,7 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DataLoader.DuckBroiler
 
                 // All kinds are written through one unit of work. Commit is reached only if every
                 // insert succeeds. Any exception, including a UserId that is not a GUID, skips the
-                // commit and turns into the DemoDataInsertionFailed result.
+                // commit and turns into the CannotLoadDemoData result.
                 using (var writableDb = mDbService.CreateWritable(true))
                 {
                     // Move-ins come first, and house-empty, treatment and vaccination records

@@ -25,7 +25,7 @@ namespace MILEZO.MOB.UI.Plugins.Entries
             // Finds a selection entry by resource id. Plugins that are not IUIPlugin are skipped.
             var plugins = host.Plugins.Where(p => p.Value is IUIPlugin).Select(p => p.Value).Cast<IUIPlugin>();
             var entries = plugins.SelectMany(p => p.GetEntries()).Where(e => e.Type == PluginEntryType.ObjectSelection);
-            // Cast throws if an entry reports SelectionObject but is not a
+            // Cast throws if an entry reports ObjectSelection but is not a
             // BaseObjectSelectionEntry.
             var entry = entries.Cast<BaseObjectSelectionEntry>().FirstOrDefault(e => e != null && e.ResourceId == resourceId);
             return entry;

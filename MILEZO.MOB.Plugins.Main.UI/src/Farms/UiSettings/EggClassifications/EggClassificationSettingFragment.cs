@@ -322,7 +322,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Farms.UiSettings.EggClassifications
         #region Event Handler
 
         /// <summary>
-        /// Only Success and CommError are handled; any other state leaves Data unchanged and shows
+        /// Only Success and Error are handled; any other state leaves Data unchanged and shows
         /// no alert.
         /// </summary>
         private void HandleGetData(MilezoEventArgs<ModelData<EggClassificationSettingData>> e)

@@ -52,7 +52,7 @@ namespace MILEZO.MOB.Data.Silos.Activities.FillLevels.Property
             var unitSystem = (UnitSystem) mAppSettings.UserUnitSystem;
             switch (unitSystem)
             {
-                // Any unit system not listed below falls back to kilograms, the same as SystemA.
+                // Any unit system not listed below falls back to kilograms, the same as Metric.
                 case UnitSystem.Metric:
                     Metadata.Unit = new Kilogram();
                     break;

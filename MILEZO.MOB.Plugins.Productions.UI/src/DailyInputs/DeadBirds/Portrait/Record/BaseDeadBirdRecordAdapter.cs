@@ -112,7 +112,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.DeadBirds.Portrait.Recor
                         row.LeftIcon.Visibility = ViewStates.Gone;
                     }
 
-                    // Only RECORD rows accept clicks and show the "more" icon. Any other type
+                    // Only Record rows accept clicks and show the "more" icon. Any other type
                     // shows the controller icon and does not raise ItemRowClicked.
                     row.ItemView.Clickable = (data.Type == RecordType.Record);
                     if (data.Type == RecordType.Record)

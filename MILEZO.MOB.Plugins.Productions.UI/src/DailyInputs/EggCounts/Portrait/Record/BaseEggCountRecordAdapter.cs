@@ -106,7 +106,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.EggCounts.Portrait.Recor
                         rowHolder.LeftIcon.Visibility = ViewStates.Gone;
                     }
 
-                    // Only EDITABLE rows take clicks and show the "more" icon. Every other type
+                    // Only Record rows take clicks and show the "more" icon. Every other type
                     // shows the controller icon instead.
                     rowHolder.ItemView.Clickable = data.Type == RecordType.Record;
                     if (data.Type == RecordType.Record)

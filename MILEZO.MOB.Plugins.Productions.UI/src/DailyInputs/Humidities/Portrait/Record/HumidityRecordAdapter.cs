@@ -84,7 +84,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Humidities.Portrait.Reco
 			item.RightTextView.Text = record.RightLabel;
 
 			item.LeftIcon.Visibility = ViewStates.Gone;
-			// Only DAY rows react to taps and show the "more" icon. All other types show the
+			// Only Record rows react to taps and show the "more" icon. All other types show the
 			// controller icon.
 			item.ItemView.Clickable = record.Type == RecordType.Record ? true : false;
 

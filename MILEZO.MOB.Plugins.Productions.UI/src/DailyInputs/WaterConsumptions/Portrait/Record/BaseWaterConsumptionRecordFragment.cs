@@ -273,7 +273,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.WaterConsumptions.Portra
 		private void HandleGetData(
 			MilezoEventArgs<List<DailyInputRecordData>> e)
 		{
-			// States other than Succeed and Error leave the current rows unchanged.
+			// States other than Success and Error leave the current rows unchanged.
 			switch (e.State)
 			{
 				case global::MOB.Common.Data.ResultState.Success:
