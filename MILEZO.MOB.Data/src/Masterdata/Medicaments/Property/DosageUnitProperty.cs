@@ -37,8 +37,7 @@ namespace MILEZO.MOB.Data.Masterdata.Medicaments.Property
 
             // Maps each enum value to its label. Units absent from this map have no option to
             // pick, so a new enum member needs an entry here too. Keys are the enum's int values,
-            // so renumbering the enum changes what stored records mean. LitterAnimal uses the
-            // resource named LitterAnimal, matched by that name as it stands.
+            // so renumbering the enum changes what stored records mean.
             Enums = new Dictionary<int, string>
             {
                 [(int)DosageUnit.GkgLiveWeight] = MasterDataPropertyStrings.DosageUnitPropertyDisplay_GkgLiveWeight,
