@@ -591,12 +591,13 @@ namespace Android.Views
                     mDown = MotionEvent.Obtain(ev);
                     return mListener.OnDown(ev);
                 case MotionEventActions.Up:
-                    if (mDown == null) return false;
-                    float dx = ev.GetX() - mDown.GetX();
+                    MotionEvent down = mDown;
+                    if (down == null) return false;
+                    float dx = ev.GetX() - down.GetX();
                     mDown = null;
                     if (Math.Abs(dx) > 8 * DisplayMetrics.DeviceDensity)
                     {
-                        return mListener.OnFling(ev, ev, dx * 10, 0);
+                        return mListener.OnFling(down, ev, dx * 10, 0);
                     }
                     return mListener.OnSingleTapUp(ev);
                 default:
