@@ -64,18 +64,7 @@ namespace MILEZO.MOB.Tests
             {
                 // The settings icon shows once the logo is tapped ten times.
                 Assert.DoesNotContain("welcome_img_settings", app.WaitFor("== WelcomeActivity"));
-                for (int i = 0; i < 10; i++) app.Do("click welcome_invi_view");
-                app.WaitFor("welcome_img_settings");
-                app.Do("click welcome_img_settings");
-                app.WaitFor("== InitialSettingsActivity");
-                app.Do("type desc=serverurl.input " + server.Url);
-                app.Do("menu welcome_initialsettings_menu_save");
-                app.WaitFor("== WelcomeActivity");
-                app.Do("click welcome_btn_signin");
-                app.WaitFor("== SignInActivity");
-                app.Do("type desc=signin_txt_username.input " + server.Email);
-                app.Do("type desc=signin_txt_password.input " + server.Password);
-                app.Do("click signin_btn_signin");
+                SignIn(app, server);
 
                 // The first sign-in of an account asks for the profile ("tell me more").
                 Assert.Contains("\"Tell me more\"", app.WaitFor("== TellMeMoreActivity"));
@@ -89,18 +78,7 @@ namespace MILEZO.MOB.Tests
             using (var app = new RunningApp())
             {
                 app.WaitFor("== WelcomeActivity");
-                for (int i = 0; i < 10; i++) app.Do("click welcome_invi_view");
-                app.WaitFor("welcome_img_settings");
-                app.Do("click welcome_img_settings");
-                app.WaitFor("== InitialSettingsActivity");
-                app.Do("type desc=serverurl.input " + server.Url);
-                app.Do("menu welcome_initialsettings_menu_save");
-                app.WaitFor("== WelcomeActivity");
-                app.Do("click welcome_btn_signin");
-                app.WaitFor("== SignInActivity");
-                app.Do("type desc=signin_txt_username.input " + server.Email);
-                app.Do("type desc=signin_txt_password.input " + server.Password);
-                app.Do("click signin_btn_signin");
+                SignIn(app, server);
                 app.WaitFor("== TellMeMoreActivity");
                 app.Do("click userdetail_btn_skip");
                 app.WaitFor("farm_setup_btn_setup");
@@ -133,6 +111,23 @@ namespace MILEZO.MOB.Tests
                 Assert.DoesNotContain("1-Räumlichkeit", screen);
                 Assert.Contains("\"2-Räumlichkeit\"", screen);
             }
+        }
+
+        /// <summary>From the welcome screen: the server address set in the initial settings, then the sign-in.</summary>
+        private static void SignIn(RunningApp app, RunningServer server)
+        {
+            for (int i = 0; i < 10; i++) app.Do("click welcome_invi_view");
+            app.WaitFor("welcome_img_settings");
+            app.Do("click welcome_img_settings");
+            app.WaitFor("== InitialSettingsActivity");
+            app.Do("type desc=serverurl.input " + server.Url);
+            app.Do("menu welcome_initialsettings_menu_save");
+            app.WaitFor("== WelcomeActivity");
+            app.Do("click welcome_btn_signin");
+            app.WaitFor("== SignInActivity");
+            app.Do("type desc=signin_txt_username.input " + server.Email);
+            app.Do("type desc=signin_txt_password.input " + server.Password);
+            app.Do("click signin_btn_signin");
         }
     }
 }
