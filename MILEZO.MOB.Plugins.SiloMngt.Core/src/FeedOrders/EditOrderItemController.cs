@@ -135,14 +135,14 @@ namespace MILEZO.MOB.Plugins.SiloMngt.Core.FeedOrders
         /// </summary>
         public FeedOrderObjectData ConfirmNewOrderItem(FeedOrderObjectData data)
         {
-            OrderItem orderItemExist=data.OrderItemObjs.Find(o => o.Id== data.NewOrderItemObj.Id);
-            if (orderItemExist==null)
+            int index = data.OrderItemObjs.FindIndex(o => o.Id == data.NewOrderItemObj.Id);
+            if (index < 0)
             {
                 data.OrderItemObjs.Add(data.NewOrderItemObj);
             }
             else
             {
-                data.OrderItemObjs[data.OrderItemObjs.IndexOf(orderItemExist)] = data.NewOrderItemObj;
+                data.OrderItemObjs[index] = data.NewOrderItemObj;
             }
             data.NewOrderItemObj = null;
             return data;

@@ -280,8 +280,7 @@ namespace MILEZO.MOB.Core.ResourcesData.Sectioned
         /// </summary>
         protected virtual void ReverseUpdateInternalDatas()
         {
-            var data = mSectionData;
-            Datas = data.SelectMany(x => x.Rows).ToImmutableList();
+            Datas = mSectionData.SelectMany(x => x.Rows).ToImmutableList();
 
             UpdateInternalDatas();
         }

@@ -204,7 +204,7 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Overview.Productions
                 // ends on the same batch day the next begins, that day is taken from both
                 // locations. lastDay is never moved forward, so it only cuts off days before the
                 // move-in age.
-                for (var day = Math.Max(moveInfo.FromBatchDay, lastDay); moveInfo.FromBatchDay <= day && day <= moveInfo.ToBatchDay && day <= currentDay; day++)
+                for (var day = Math.Max(moveInfo.FromBatchDay, lastDay); day <= moveInfo.ToBatchDay && day <= currentDay; day++)
                 {
                     // Each move reads the daily figures of the location the birds were in for that
                     // span. A location with no entry in Datas throws here, before the try block,

@@ -411,7 +411,7 @@ namespace MILEZO.MOB.Plugins.Main.UI.Users.TellMeMore
         {
             var result = await SetData();
 
-            if (result.State != global::MOB.Common.Data.ResultState.Cancelled)
+            if (!result.IsCancelled)
             {
                 var intent = new Intent(Activity, typeof(FarmSetupActivity));
                 StartActivity(intent);

@@ -333,7 +333,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.NewOrder
                 IsLoading = savedInstanceState.GetBoolean("IsLoading");
                 Data = mController.RestoreInstanceState(savedInstanceState.GetString("Data"));
                 string dataCopy = savedInstanceState.GetString("DataCopy");
-                if (mIsEditing && dataCopy != null)
+                if (dataCopy != null)
                     mDataCopy = mController.RestoreInstanceState(dataCopy);
             }
             else

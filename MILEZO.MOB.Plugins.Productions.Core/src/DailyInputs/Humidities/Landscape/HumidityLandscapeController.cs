@@ -106,27 +106,20 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Humidities.Landscape
                     {
                         // if no raw data for the day, get the top of pen value from the daily aggregates
                         var startOfDayTick = mTimezoneHelper.GetUtcStartOfDayTick(fromTick);
-                        if (mAggregateManager.GetDataQueryByTick(readableDb, prodData.LocationId, startOfDayTick).Any())
-                        {
-                            // Only the top-of-pen aggregate that covers the start of the day is
-                            // used; if none matches, the day is left as a gap.
-                            var humidityAggr = mAggregateManager.GetAllQuery(readableDb).Where(x =>
-                                    x.LocationId == prodData.LocationId &&
-                                    x.FromTick <= startOfDayTick &&
-                                    x.ToTick >= startOfDayTick &&
-                                    x.SensorPlacement == (int)SensorPlacement.Inside
-                                ).FirstOrDefault();
+                        // Only the top-of-pen aggregate that covers the start of the day is
+                        // used; if none matches, the day is left as a gap.
+                        var humidityAggr = mAggregateManager.GetAllQuery(readableDb).Where(x =>
+                                x.LocationId == prodData.LocationId &&
+                                x.FromTick <= startOfDayTick &&
+                                x.ToTick >= startOfDayTick &&
+                                x.SensorPlacement == (int)SensorPlacement.Inside
+                            ).FirstOrDefault();
 
-                            actualGraph.Add(humidityAggr != null
-                                ? CreateActualAggrGraphDayData(humidityAggr, prodData, day, startOfBatchDay, endOfBatchDay)
-                                : new GraphSeriesPoint(day, double.NaN));
-                        }
-                        else
-                        {
-                            // A NaN point keeps the day on the x axis but leaves a gap in the
-                            // line, and the axis range calculation skips NaN values.
-                            actualGraph.Add(new GraphSeriesPoint(day, double.NaN));
-                        }
+                        // A NaN point keeps the day on the x axis but leaves a gap in the
+                        // line, and the axis range calculation skips NaN values.
+                        actualGraph.Add(humidityAggr != null
+                            ? CreateActualAggrGraphDayData(humidityAggr, prodData, day, startOfBatchDay, endOfBatchDay)
+                            : new GraphSeriesPoint(day, double.NaN));
                     }
                 }
 

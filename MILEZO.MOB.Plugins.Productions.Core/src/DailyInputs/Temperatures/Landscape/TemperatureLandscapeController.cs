@@ -116,22 +116,14 @@ namespace MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Temperatures.Landscape
                         // zone, not by the batch day start, so the lookup tick is normalised
                         // first.
                         var startOfBatchDay = mTimezoneHelper.GetUtcStartOfDayTick(fromTick);
-                        if (mAggregateManager.GetDataQueryByTick(readableDb, prodData.LocationId, startOfBatchDay)
-                            .Any())
-                        {
-                            // Only the room sensor aggregate whose range covers the start of the
-                            // day is charted; if several match, the first one is used.
-                            var dailyAggr = mAggregateManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
-                            actualData.Add(dailyAggr != null
-                                ? CreateActualAggrGraphDayData(dailyAggr, prodData, day, startOfDayTick, endOfDayTick)
-                                : new GraphSeriesPoint(day, double.NaN));
-                        }
-                        else
-                        {
-                            // NaN keeps a slot for the day with no data, so the line shows a gap
-                            // instead of joining its neighbours.
-                            actualData.Add(new GraphSeriesPoint(day, double.NaN));
-                        }
+                        // Only the room sensor aggregate whose range covers the start of the
+                        // day is charted; if several match, the first one is used.
+                        var dailyAggr = mAggregateManager.GetAllQuery(readableDb).Where(x => x.LocationId == prodData.LocationId && x.FromTick <= startOfBatchDay && x.ToTick >= startOfBatchDay && x.SensorPlacement == (int)SensorPlacement.Inside).FirstOrDefault();
+                        // NaN keeps a slot for the day with no data, so the line shows a gap
+                        // instead of joining its neighbours.
+                        actualData.Add(dailyAggr != null
+                            ? CreateActualAggrGraphDayData(dailyAggr, prodData, day, startOfDayTick, endOfDayTick)
+                            : new GraphSeriesPoint(day, double.NaN));
                     }
                 }
                 // A day missing from the curve simply has no target point; the minimum and maximum
