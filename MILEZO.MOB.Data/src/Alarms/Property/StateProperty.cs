@@ -8,7 +8,7 @@ namespace MILEZO.MOB.Data.Alarms.Property
 	/// <summary>
 	/// メタデータ(Id)
 	/// </summary>
-	public class StateProperty : BaseTypeEnumObjProperty<AlarmInfo, AlarmType>
+	public class StateProperty : BaseTypeEnumObjProperty<AlarmInfo, AlarmState>
 	{
 		/// <summary>
 		/// メタデータ(Id)
@@ -20,10 +20,9 @@ namespace MILEZO.MOB.Data.Alarms.Property
 		/// </summary>
 		protected override int? InternalValue
 		{
-			// This reads the same Type field as TypeProperty, so both properties change the same
-			// stored number.
-			get => Obj.Type;
-			set => Obj.Type = value;
+			// State is stored as the enum's numeric value; the Enums keys below must match it.
+			get => Obj.State;
+			set => Obj.State = value;
 		}
 
 		/// <summary>
@@ -38,8 +37,6 @@ namespace MILEZO.MOB.Data.Alarms.Property
 				DisplayName = AlarmPropertyStrings.AlarmPropertyName_State,
 				ValueType = DataType.Enum
 			};
-			// Keys come from AlarmState while the class is typed with AlarmType, so the numbers
-			// must agree between the two enums.
 			Enums = new Dictionary<int, string>
 			{
 				{ (int)AlarmState.Active, AlarmPropertyStrings.StatePropertyDisplay_AlarmState_Active },
