@@ -81,6 +81,9 @@ namespace MILEZO.MOB.Tests
             RecordCorrectAndDelete(mApp.Get<DisinfectionAddController>(), mApp.Get<DisinfectionEditController>(), house, "Disinfection", "locations/disinfections", "description");
             RecordCorrectAndDelete(mApp.Get<PestControlAddController>(), mApp.Get<PestControlEditController>(), house, "Pest Control", "locations/pestcontrols", "description");
             RecordCorrectAndDelete(mApp.Get<EmergencyPowerSupplyTestAddController>(), mApp.Get<EmergencyPowerSupplyTestEditController>(), house, "Emergency Power Supply Test", "locations/emergencypowersupplytest", "comment");
+
+            // The pest control form offers the pesticide, the farm's only one picked.
+            Assert.Equal("Rodent bait blocks", Ok(mApp.Get<PestControlAddController>().GetData(house)).Data.GetProperty("pesticideid")?.GetDisplay());
         }
     }
 }

@@ -49,8 +49,7 @@ namespace MILEZO.MOB.Data.Locations.Activities.PestControls
         }
 
         /// <summary>
-        /// The list order is the order the fields are handed out. The pesticide field is not in
-        /// this list, so forms built from it never show one.
+        /// The list order is the order the fields are handed out.
         /// </summary>
         public override List<IObjProperty> GetPropertyList()
         {
@@ -59,6 +58,7 @@ namespace MILEZO.MOB.Data.Locations.Activities.PestControls
                 new IdProperty<LocationPestControl>(),
                 new ActivityTickProperty(mFarmTimeZoneHelper),
                 new LocationIdProperty(mLocationmanager),
+                new PesticideIdProperty(mPesticideManager),
                 new ServiceProviderIdProperty(mServiceProviderManager),
                 new ServiceNoProperty(),
                 new DosageProperty(mAppSettings),

@@ -5,8 +5,7 @@ using MILEZO.Shared.Plugins.Main.Location;
 namespace MILEZO.MOB.Data.Locations.Activities.PestControls.Properties
 {
     /// <summary>
-    /// Pesticide picker for a pest control entry. The manager leaves it out of its property list,
-    /// so forms get it only if it is built elsewhere.
+    /// Pesticide picker for a pest control entry.
     /// </summary>
     public class PesticideIdProperty : BasePesticideProperty<LocationPestControl>
     {
