@@ -34,19 +34,19 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.FeedConsumptions.Pro
         public override void Initialize()
         {
             base.Initialize();
-            // Every branch sets a precision of 2. Default, and any value not listed, falls back to
+            // Every branch sets a precision of 2. Metric, and any value not listed, falls back to
             // kilograms.
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
-                case UnitSystem.Imperial:
+                case UnitSystem.Us:
                     Metadata.Unit = new ShortTon();
                     Metadata.Precision = 2;
                     break;
-                case UnitSystem.Metric:
+                case UnitSystem.Imperial:
                     Metadata.Unit = new LongTon();
                     Metadata.Precision = 2;
                     break;
-                case UnitSystem.Default:
+                case UnitSystem.Metric:
                     Metadata.Unit = new Kilogram();
                     Metadata.Precision = 2;
                     break;
