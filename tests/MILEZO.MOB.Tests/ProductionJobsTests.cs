@@ -5,11 +5,13 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using MILEZO.MOB.Data;
+using MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights;
 using MILEZO.MOB.Data.Model;
 using MILEZO.MOB.Data.Productions;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler;
 using MILEZO.MOB.Data.Productions.TurkeyBroiler.Inputs.Raw.DeadBirds;
 using MILEZO.MOB.Data.Property;
+using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.Campylobacters;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.GritFeedings;
 using MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities;
@@ -28,6 +30,7 @@ using MILEZO.MOB.Plugins.Productions.Core.DailyInputs.Weights.Portrait;
 using MILEZO.MOB.Plugins.Productions.Core.Logs;
 using MILEZO.MOB.Plugins.Productions.Core.Overview;
 using MILEZO.Shared.Core.Enums;
+using MILEZO.Shared.Core.Units;
 using MOB.Common.DB;
 using Xunit;
 using static MILEZO.MOB.Tests.ControllerResults;
@@ -259,6 +262,43 @@ namespace MILEZO.MOB.Tests
 
             Ok(controller.DeleteData(id));
             Assert.DoesNotContain(Ok(controller.GetListData(duck, day)).Data, r => r.DailyInputID == id);
+        }
+
+        [Fact]
+        public void DailyWeightAggregateIsListedInPoundsPerBirdForUsUnits()
+        {
+            ProductionData broiler = Batch(ProductionType.ChickenBroiler);
+            int day = Overview(ProductionType.ChickenBroiler).CurrentBatchDay - 1;
+            var helper = mApp.Get<ProductionsHelper>();
+            var settings = mApp.Get<ApplicationSettings>();
+            // A machine's daily average of 1.5 kg, as the server sends it.
+            var aggregate = new LocationWeightDailyAggr
+            {
+                Id = Guid.NewGuid().ToString(), FarmId = settings.SelectedFarm, LocationId = broiler.LocationId, Avg = 1.5m,
+                FromTick = helper.GetBatchDayStartTick(broiler, day), ToTick = helper.GetBatchDayEndTick(broiler, day)
+            };
+            var dbService = mApp.Get<IDatabaseService>();
+            using (DatabaseUnitOfWork uow = dbService.CreateWritable(true))
+            {
+                uow.Db.Connection.Insert(aggregate);
+                uow.Commit();
+            }
+            int unitSystem = settings.UserUnitSystem;
+            try
+            {
+                settings.UserUnitSystem = (int)UnitSystem.Us;
+                var rows = Ok(mApp.Get<ChickenBroilerWeightDetailController>().GetListData(broiler, day)).Data;
+                Assert.Equal("3.307 lb/bird", rows.Single(r => r.DailyInputID == aggregate.Id).MainLabel);
+            }
+            finally
+            {
+                settings.UserUnitSystem = unitSystem;
+                using (DatabaseUnitOfWork uow = dbService.CreateWritable(true))
+                {
+                    uow.Db.Connection.Delete(aggregate);
+                    uow.Commit();
+                }
+            }
         }
     }
 }

@@ -47,12 +47,12 @@ namespace MILEZO.MOB.Data.Locations.Inputs.Aggregated.Daily.Weights.Properties
             switch ((UnitSystem)mAppSettings.UserUnitSystem)
             {
                 case UnitSystem.Us:
-                    Metadata.Unit = new ShortTon();
-                    Metadata.Precision = 2;
+                    Metadata.Unit = new Pound();
+                    Metadata.Precision = 3;
                     break;
                 case UnitSystem.Imperial:
-                    Metadata.Unit = new LongTon();
-                    Metadata.Precision = 2;
+                    Metadata.Unit = new Pound();
+                    Metadata.Precision = 3;
                     break;
                 case UnitSystem.Metric:
                     Metadata.Unit = new Gram();
