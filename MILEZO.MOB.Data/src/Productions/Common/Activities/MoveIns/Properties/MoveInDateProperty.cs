@@ -25,8 +25,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveIns.Properties
             }
             set
             {
-                // value.Value throws on null, so this date can't be cleared through the property.
-                Obj.MoveInTick = value.Value;
+                Obj.MoveInTick = value;
             }
         }
         public MoveInDateProperty(FarmTimeZoneHelper farmTimeZoneHelper, TickPropMetadata propMeta)

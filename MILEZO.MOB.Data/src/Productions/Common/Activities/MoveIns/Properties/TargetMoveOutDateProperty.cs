@@ -28,9 +28,8 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveIns.Properties
             get { return Obj.TargetMoveOutTick; }
             set
             {
-                // value.Value assumes the date is never cleared. The day count is recalculated
-                // right after so both fields agree.
-                Obj.TargetMoveOutTick = value.Value;
+                // The day count is recalculated right after so both fields agree.
+                Obj.TargetMoveOutTick = value;
                 UpdatePlanBatchDay();
             }
         }

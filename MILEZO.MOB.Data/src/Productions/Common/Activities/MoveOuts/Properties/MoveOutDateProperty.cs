@@ -26,9 +26,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveOuts.Properties
             }
             set
             {
-                // value.Value throws on null, so this date can't be cleared once the property is
-                // written.
-                Obj.ActivityTick = value.Value;
+                Obj.ActivityTick = value;
             }
         }
 

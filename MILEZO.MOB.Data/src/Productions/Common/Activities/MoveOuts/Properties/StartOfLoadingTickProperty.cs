@@ -25,8 +25,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.MoveOuts.Properties
             }
             set
             {
-                // value.Value throws on null, so this field can't be cleared through the property.
-                Obj.StartOfLoadingTick = value.Value;
+                Obj.StartOfLoadingTick = value;
             }
         }
 
