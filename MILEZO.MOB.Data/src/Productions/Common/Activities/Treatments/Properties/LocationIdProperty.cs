@@ -7,7 +7,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Properties
 {
     public static class LocationIdProperty
     {
-        public static readonly string METADATA_ID = "weightperbird";
+        public static readonly string METADATA_ID = "locationid";
     }
 
     /// <summary>
@@ -24,8 +24,6 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Properties
 
         public LocationIdProperty(ObjectPropMetadata propMeta)
         {
-            // Its metadata id matches WeightProperty's in the Moves namespace; code that looks
-            // properties up by id cannot tell the two apart.
             Metadata = new ObjMetadata()
             {
                 Id = LocationIdProperty.METADATA_ID,
