@@ -153,6 +153,12 @@ namespace MILEZO.MOB.Tests
             ProductionsOverviewDayCardModel today = Today(ProductionType.Turkey);
             Assert.Equal(("Male", "Female", birds - 3800, 3800), (today.BirdIcon1, today.BirdIcon2,
                          int.Parse(today.NumberOfBirds1, NumberStyles.AllowThousands), int.Parse(today.NumberOfBirds2, NumberStyles.AllowThousands)));
+
+            // A half-millilitre dose is corrected in and shown with its fraction when reopened.
+            var correction = Ok(vaccinations.GetEditData(vaccination.Model.Id)).Data.ModelData;
+            Enter(correction.Properties, id => vaccinations.HandleOnPropertyChanged(id, correction), ("dosage", 0.5m));
+            Ok(vaccinations.UpdateData(correction));
+            Assert.Equal("0.50", Ok(vaccinations.GetEditData(vaccination.Model.Id)).Data.ModelData.Properties.Single(p => p.Metadata.Id == "dosage").GetDisplay());
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace MILEZO.MOB.Data.Masterdata.Medicaments.Property
                 Name = METADATA_ID,
                 DisplayName = PropertyStrings.MedicamentPropertyName_Dosage,
                 ValueType = DataType.NumericV2,
-                Precision = 0,
+                Precision = 2,
                 Required = info.Dosage.Required
             };
 

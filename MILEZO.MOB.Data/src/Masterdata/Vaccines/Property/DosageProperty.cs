@@ -7,7 +7,7 @@ using static MILEZO.MOB.Data.Resources.PropertyStrings;
 namespace MILEZO.MOB.Data.Masterdata.Vaccines.Property
 {
     /// <summary>
-    /// Dosage with precision 0. Min, max and required all come from the shared vaccine info.
+    /// Dosage with precision 2. Min, max and required all come from the shared vaccine info.
     /// </summary>
     public class DosageProperty : BaseTypeNumericObjProperty<Vaccine>
     {
@@ -29,7 +29,7 @@ namespace MILEZO.MOB.Data.Masterdata.Vaccines.Property
                 DisplayName = VaccinePropertyName_Dosage,
 
                 ValueType = DataType.NumericV2,
-                Precision = 0,
+                Precision = 2,
                 Required = objInfo.Dosage.Required
             };
             Min = objInfo.Dosage.Min;

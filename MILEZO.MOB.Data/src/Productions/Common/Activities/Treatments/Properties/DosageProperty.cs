@@ -24,8 +24,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Properties
 
         public DosageProperty(NumericPropMetadata propMeta)
         {
-            // Precision 0 shows the dose as a whole number, so 2.5 is shown without its fraction
-            // while the decimal value is stored as given.
+            // Precision 2 shows and takes a fractional dose such as 2.5.
             Metadata = new ObjMetadata()
             {
                 Id = DosageProperty.METADATA_ID,
@@ -33,7 +32,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Treatments.Properties
                 DisplayName = ProductionsPropertyStrings.TreatmentPropertyName_Dosage,
                 ValueType = DataType.NumericV2,
                 Required = propMeta.Required,
-                Precision = 0
+                Precision = 2
             };
 
             // Range limits come from the caller's metadata, not from this class.

@@ -28,8 +28,8 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations.Properties
         }
 
         /// <summary>
-        /// Precision 0 means the dose is shown as a whole number. The range limits come from
-        /// settings.
+        /// Precision 2 lets a fractional dose such as 0.5 be shown and entered. The range limits
+        /// come from settings.
         /// </summary>
         public DosageProperty(NumericPropMetadata propMeta)
         {
@@ -40,7 +40,7 @@ namespace MILEZO.MOB.Data.Productions.Common.Activities.Vaccinations.Properties
                 DisplayName = ProductionsPropertyStrings.VaccinationPropertyName_Dosage,
                 ValueType = DataType.NumericV2,
                 Required = propMeta.Required,
-                Precision = 0
+                Precision = 2
             };
 
             Min = propMeta.Min;
