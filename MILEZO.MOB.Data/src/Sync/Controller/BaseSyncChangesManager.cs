@@ -107,9 +107,9 @@ namespace MILEZO.MOB.Data.Sync.Controller
             foreach (var info in SyncResourceInfos.Where(i => i.ContextType == contextType))
             {
                 long ticks = 0;
-                // This reassigns the parameter itself, so once a null-context resource has been
-                // processed, every later item in the loop gets a null context id too.
-                contextId = info.IsNullContextId ? null : contextId;
+                // A null-context resource reports a null context id; the parameter stays as given
+                // for the items after it.
+                var itemContextId = info.IsNullContextId ? null : contextId;
 
                 var resourceId = info.Id;
                 var timestampKey = resourceId;
@@ -122,7 +122,7 @@ namespace MILEZO.MOB.Data.Sync.Controller
                 // A missing timestamp row gives 0 ticks.
                 ticks = lastUpdateTickInfo == null ? 0 : lastUpdateTickInfo.LastUpdateTicks;
 
-                var changedRes = new ChangedResourceItem(contextId, resourceId, ticks);
+                var changedRes = new ChangedResourceItem(itemContextId, resourceId, ticks);
 
                 items.Add(changedRes);
             }
