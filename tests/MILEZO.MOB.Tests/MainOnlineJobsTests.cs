@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using MILEZO.MOB.Data.Farms;
+using MILEZO.MOB.Data.Integrity;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Silos.SiloLocations;
 using MILEZO.MOB.Data.Sync.Model;
@@ -120,6 +122,22 @@ namespace MILEZO.MOB.Tests
                 var answers = (string[])Run(nameof(MainOnlineApp.ReselectFarm), server.Url, server.Email, server.Password, server.Url + "farms/" + farmOne);
 
                 Assert.Equal(new[] { farmOne, "SwitchFarm", "FarmTwo", farmTwo }, answers);
+            }
+        }
+
+        [Fact]
+        public void OrganisationDeletedOnTheServerTakesItsFarmsOffThePhone()
+        {
+            using (var server = new RunningServer())
+            using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
+            {
+                string token = AccessToken(http, server);
+                NewFarm(http, token, "FarmOne");
+                string organization = (string)Send(http, HttpMethod.Get, "organizations", token)["items"].Single()["id"];
+
+                var answers = (string[])Run(nameof(MainOnlineApp.DeleteOrganisation), server.Url, server.Email, server.Password, server.Url + "organizations/" + organization);
+
+                Assert.Equal(new[] { "FarmOne", "" }, answers);
             }
         }
 
@@ -308,6 +326,47 @@ namespace MILEZO.MOB.Tests
                 Ok(reselect.SetSelectedFarm(data.Datas.Single().Obj.Id));
                 return new[] { before, data.Type.ToString(), data.Datas.Single().Obj.Name, settings.SelectedFarm };
             });
+        }
+
+        /// <summary>
+        /// With the organisation deleted on the server (the DELETE request given), syncs from the left
+        /// menu; answers the farms stored before and those left once the phone has handled the deletion.
+        /// </summary>
+        public static string[] DeleteOrganisation(string folder, string serverUrl, string email, string password, string deleteRequest)
+        {
+            return OnApp(folder, serverUrl, app =>
+            {
+                SignIn(app, email, password);
+                var settings = app.Container.GetInstance<ApplicationSettings>();
+                var farms = app.Container.GetInstance<FarmManager>();
+                IDatabaseService db = app.Container.GetInstance<IDatabaseService>();
+                string Farms()
+                {
+                    using (DatabaseUnitOfWork uow = db.CreateReadable()) return string.Join(", ", farms.GetAllQuery(uow).Select(f => f.Name));
+                }
+                string before = Farms(), after = null;
+                // Registered after the app's own listeners, so it hears the deletion once they have handled it.
+                var deleted = new Listener(e => { if (e.Datas.Any(d => d.ChangeType == ChangesSubType.Delete)) after = Farms(); });
+                app.Container.GetInstance<IDataChangedNotifier>().RegisterDataUpdateListener("organizations", deleted);
+                using (var http = new HttpClient())
+                {
+                    var request = new HttpRequestMessage(HttpMethod.Delete, deleteRequest);
+                    request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("bearer", settings.AccessToken);
+                    http.Send(request).EnsureSuccessStatusCode();
+                }
+
+                app.Container.GetInstance<LeftMenuController>().StartSyncNow();
+                InProcessApp.WaitUntil(() => after != null, "the deletion to reach the phone");
+                GC.KeepAlive(deleted);
+                return new[] { before, after };
+            });
+        }
+
+        sealed class Listener : IDataChangedListener
+        {
+            readonly Action<DataChangedEventArgs> mOnChanged;
+            public Listener(Action<DataChangedEventArgs> onChanged) => mOnChanged = onChanged;
+            public void OnDataChanged(DataChangedEventArgs e) => mOnChanged(e);
         }
 
         /// <summary>Creates the account on the create account screens' controller; answers "created" or the error.</summary>

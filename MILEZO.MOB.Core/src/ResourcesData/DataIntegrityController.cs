@@ -208,14 +208,14 @@ namespace MILEZO.MOB.Core.ResourcesData
         }
 
         /// <summary>
-        /// Deletes rows of type T whose Id equals the given organization id, from both databases,
+        /// Deletes rows of type T whose OrgId equals the given organization id, from both databases,
         /// then announces them. The timestamp reset uses an empty context, which matches how
         /// organization-wide resources are keyed elsewhere in this class.
         /// </summary>
         private void DeleteOrganizationRelatedData<T>(DatabaseUnitOfWork writableDb, string organizationId, string resourceId)
             where T : class, IOrgModel, new()
         {
-            Expression<Func<T, bool>> filter = (x) => x.Id == organizationId;
+            Expression<Func<T, bool>> filter = (x) => x.OrgId == organizationId;
             var listToDelete = writableDb.Db.Connection.Table<T>().Where(filter).ToList();
             writableDb.Db.Connection.Table<T>().Delete(filter);
 
