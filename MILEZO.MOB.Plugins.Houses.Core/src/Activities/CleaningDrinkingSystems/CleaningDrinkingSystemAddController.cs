@@ -115,10 +115,11 @@ namespace MILEZO.MOB.Plugins.Houses.Core.Activities.CleaningDrinkingSystems
                     {
                         return PackageTaskError<MasterChangeInfo>(validateError);
                     }
-                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateReadable())
+                    using (DatabaseUnitOfWork unitOfWork = mDbService.CreateWritable(true))
                     {
                         MasterChangeInfo masterChange = 
                             mCleaningDrinkingSystemManager.CreateBySelectedFarm(unitOfWork, data.Model);
+                        unitOfWork.Commit();
 
                         return PackageTaskResult(masterChange);
                     }
