@@ -306,10 +306,7 @@ namespace MILEZO.Shared.Core.Data
         public const string DUCK_MAINTAIN_LITTER_QUALITY = "duck/maintainlitterqualities";
         public const string DUCK_HOUSE_EMPTY = "duck/houseempties";
         
-        /// <summary>
-        /// This constant holds the path string turkey/logs, the same value as TURKEY_LOG.
-        /// </summary>
-        public const string DUCK_LOG = "turkey/logs";
+        public const string DUCK_LOG = "duck/logs";
 
         // LAYER COMMERCIAL
         public const string LAYER_COMMERCIAL_DEADANIMAL = "layercommercial/deadbirds";
