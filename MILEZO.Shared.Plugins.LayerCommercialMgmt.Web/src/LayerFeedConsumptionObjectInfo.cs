@@ -4,7 +4,7 @@ using MILEZO.Shared.Production.FeedConsumption;
 namespace MILEZO.Shared.Plugins.LayerCommercialMgmt.Web
 {
     /// <summary>
-    /// Layer feed use inherits the shared feed rules but relaxes the silo.
+    /// Layer feed use inherits the shared feed rules, the silo optional as there.
     /// </summary>
     public class LayerFeedConsumptionObjectInfo : FeedConsumptionObjectInfo
     {

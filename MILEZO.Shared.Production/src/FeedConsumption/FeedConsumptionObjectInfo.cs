@@ -3,7 +3,7 @@ using MILEZO.Shared.Core.Metadata;
 namespace MILEZO.Shared.Production.FeedConsumption
 {
 	/// <summary>
-	/// Field rules for feed use, recorded per silo.
+	/// Field rules for feed use, recorded per silo when one is given.
 	/// </summary>
 	public class FeedConsumptionObjectInfo
 	{
@@ -27,7 +27,7 @@ namespace MILEZO.Shared.Production.FeedConsumption
 		{
 			get
 			{
-				return new ObjectPropMetadata(true);
+				return new ObjectPropMetadata(false);
 			}
 		}
 
