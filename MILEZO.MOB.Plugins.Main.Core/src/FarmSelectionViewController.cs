@@ -142,7 +142,7 @@ namespace MILEZO.MOB.Plugins.Main.Core
                             r.State == global::MOB.Common.Data.ResultState.MAJOR_ERROR) == 0)
                         result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Ok);
                     else
-                        result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Ok);
+                        result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Error);
                 }
                 else
                 {

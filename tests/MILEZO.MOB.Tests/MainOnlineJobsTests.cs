@@ -10,6 +10,7 @@ using MILEZO.MOB.Data.Silos.SiloLocations;
 using MILEZO.MOB.Data.Sync.Model;
 using MILEZO.MOB.Data.Sync.Model.Table;
 using MILEZO.MOB.Data.Users;
+using MILEZO.MOB.Plugins.Main.Core;
 using MILEZO.MOB.Plugins.Main.Core.Farms.Reselect;
 using MILEZO.MOB.Plugins.Main.Core.Farms.Selection;
 using MILEZO.MOB.Plugins.Main.Core.Menu;
@@ -89,6 +90,22 @@ namespace MILEZO.MOB.Tests
                 var answers = (string[])Run(nameof(MainOnlineApp.SwitchOrganisationAndFarm), server.Url, server.Email, server.Password, "Second Organisation", "FarmTwo", "FarmThree");
 
                 Assert.Equal(new[] { "Farm Organisation, Second Organisation", "FarmThree, FarmTwo", organization, farmTwo, "FarmThree, FarmTwo", farmThree }, answers);
+            }
+        }
+
+        [Fact]
+        public void FarmSwitchedInTheLeftMenuWithoutTheServerReportsTheFailedLoad()
+        {
+            using (var server = new RunningServer())
+            using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
+            {
+                string token = AccessToken(http, server);
+                string farmOne = NewFarm(http, token, "FarmOne");
+                string farmTwo = NewFarm(http, token, "FarmTwo");
+
+                var answers = (string[])Run(nameof(MainOnlineApp.SwitchFarmInTheLeftMenu), server.Url, server.Email, server.Password, farmTwo, farmOne);
+
+                Assert.Equal(new[] { "loaded", "failed" }, answers);
             }
         }
 
@@ -281,6 +298,23 @@ namespace MILEZO.MOB.Tests
                     string.Join(", ", organizations.Select(o => o.Name).OrderBy(n => n)), string.Join(", ", farms.Select(f => f.Name).OrderBy(n => n)),
                     selected[0], selected[1], string.Join(", ", offered.Select(f => f.Name).OrderBy(n => n)), settings.SelectedFarm
                 };
+            });
+        }
+
+        /// <summary>
+        /// Picks a farm in the left menu's farm list, then the other one with the server out of reach
+        /// (an address nothing listens on); answers for each switch "loaded" or "failed".
+        /// </summary>
+        public static string[] SwitchFarmInTheLeftMenu(string folder, string serverUrl, string email, string password, string farm, string otherFarm)
+        {
+            return OnApp(folder, serverUrl, app =>
+            {
+                SignIn(app, email, password);
+                var farmList = app.Container.GetInstance<FarmSelectionViewController>();
+                MilezoEventArgs reached = Wait(farmList.SetSelectedFarm(farm));
+                app.Container.GetInstance<ApplicationSettings>().ServerUrl = "http://127.0.0.1:1/";
+                MilezoEventArgs unreached = Wait(farmList.SetSelectedFarm(otherFarm));
+                return new[] { reached, unreached }.Select(r => r.HasError ? "failed" : "loaded").ToArray();
             });
         }
 
