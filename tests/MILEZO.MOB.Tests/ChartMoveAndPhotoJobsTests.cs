@@ -175,6 +175,9 @@ namespace MILEZO.MOB.Tests
 
                 Assert.Equal(yesterday, ((ITypeDateTimeObjProperty)Ok(controller.GetEditData(empty.ObjId)).Data.ModelData.GetProperty("activitytick")).TzDateTimeValue);
                 Assert.NotEqual(empty.Date, Ok(app.Get<ActivityLogController>().GetData(ProductionType.Ducks, house)).Data.Single(l => l.ObjId == empty.ObjId).Date);
+
+                // A record that is not there (an unknown id) gives an error, not an empty form.
+                Assert.True(controller.GetEditData(Guid.NewGuid().ToString()).GetAwaiter().GetResult().HasError);
             }
         }
     }

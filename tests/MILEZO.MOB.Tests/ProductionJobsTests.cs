@@ -143,6 +143,8 @@ namespace MILEZO.MOB.Tests
             var litterQuality = Ok(litterQualities.GetAddData(house)).Data.ModelData;
             Enter(litterQuality.Properties, id => litterQualities.HandleOnPropertyChanged(id, litterQuality), ("amount", 50m));
             Ok(litterQualities.CreateData(litterQuality));
+            // A record that is not there (an unknown id) gives an error, not an empty form.
+            Assert.True(litterQualities.GetEditData(Guid.NewGuid().ToString()).GetAwaiter().GetResult().HasError);
 
             var log = Ok(mApp.Get<ActivityLogController>().GetData(ProductionType.Turkey, house)).Data;
             string Logged(string id) => log.Single(l => l.ObjId == id).Name;

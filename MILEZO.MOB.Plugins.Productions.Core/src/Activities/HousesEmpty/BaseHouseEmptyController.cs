@@ -80,6 +80,11 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.HousesEmpty
                 using (var unitOfWork = mDbService.CreateReadable())
                 {
                     var obj = mManager.GetData(unitOfWork, houseEmptyId);
+                    // An unknown id gives a null-object error rather than an empty model.
+                    if (obj == null)
+                    {
+                        return PackageTaskNullObjError<HouseEmptyData<TData>>();
+                    }
                     var data = new HouseEmptyData<TData>
                     {
                         MinDateTick = 0,

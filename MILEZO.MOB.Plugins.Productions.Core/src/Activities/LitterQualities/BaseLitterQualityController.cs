@@ -79,6 +79,11 @@ namespace MILEZO.MOB.Plugins.Productions.Core.Activities.LitterQualities
                 using (var unitOfWork = mDbService.CreateReadable())
                 {
                     var obj = mManager.GetData(unitOfWork, litterQualityId);
+                    // An unknown id gives a null-object error rather than an empty model.
+                    if (obj == null)
+                    {
+                        return PackageTaskNullObjError<LitterQualityData<TData>>();
+                    }
                     var data = new LitterQualityData<TData>
                     {
                         MinDateTick = 0,
