@@ -100,6 +100,8 @@ namespace MILEZO.MOB.Plugins.Main.Core
                 // until Resume below.
                 await mDataSyncService.Pause();
                 MilezoEventArgs result;
+                try
+                {
                 using (var uow = mDbService.CreateWritable(true))
                 {
                     mAppService.SetSelectedFarm(uow, farmId);
@@ -148,9 +150,13 @@ namespace MILEZO.MOB.Plugins.Main.Core
                 {
                     result = new MilezoEventArgs(global::MOB.Common.Data.ResultState.Ok);
                 }
+                }
+                finally
+                {
+                    // Sync resumes whether the switch completed or threw.
+                    mDataSyncService.Resume();
+                }
 
-                // If anything above throws, this line is not reached and sync stays paused.
-                mDataSyncService.Resume();
                 return await Task.FromResult(result);
             }, cts, TaskCreationOptions.HideScheduler);
         }

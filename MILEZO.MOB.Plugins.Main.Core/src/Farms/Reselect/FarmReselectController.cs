@@ -148,6 +148,8 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Reselect
                 // against a half-switched farm.
                 await mDataSyncService.Pause();
                 MilezoEventArgs result;
+                try
+                {
                 using (DatabaseUnitOfWork writableDb = mDbService.CreateWritable())
                 {
                     // The selection is committed before the loaders run so that they read the new
@@ -185,8 +187,8 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Reselect
                         }
                     }
 
-                    // Waits for every loader task, so a single faulted task makes this await throw
-                    // and Resume below is skipped.
+                    // Waits for every loader task, so a single faulted task makes this await throw;
+                    // Resume below still runs.
                     await Task.WhenAll(executingTasks.Values);
 
                     // Counts loaders that finished with Success or NoContent; both branches below
@@ -200,8 +202,12 @@ namespace MILEZO.MOB.Plugins.Main.Core.Farms.Reselect
                         result = new MilezoEventArgs(ResultState.Success);
                 }
                 else result = new MilezoEventArgs(ResultState.Success);
+                }
+                finally
+                {
+                    mDataSyncService.Resume();
+                }
 
-                mDataSyncService.Resume();
                 return result;
             }, cts);
         }
