@@ -1,5 +1,9 @@
+using System;
 using System.IO;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using static MILEZO.MOB.Tests.ServerRequests;
 
 namespace MILEZO.MOB.Tests
 {
@@ -110,6 +114,37 @@ namespace MILEZO.MOB.Tests
                 Assert.DoesNotContain("snackbar_action", screen);
                 Assert.DoesNotContain("1-Räumlichkeit", screen);
                 Assert.Contains("\"2-Räumlichkeit\"", screen);
+            }
+        }
+
+        [Fact]
+        public void OrderHistoryOpenedInLandscapeShowsItsTabs()
+        {
+            using (var server = new RunningServer())
+            using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
+            using (var app = new RunningApp())
+            {
+                // The account's farm with a silo, which the silo screen's order rows need.
+                string token = AccessToken(http, server);
+                Send(http, HttpMethod.Post, "silos", token, Json(new JObject
+                {
+                    ["id"] = Guid.NewGuid().ToString(), ["farmId"] = NewFarm(http, token, "Hill farm"), ["name"] = "Silo A", ["capacity"] = 20000, ["priority"] = 0
+                }));
+                app.WaitFor("== WelcomeActivity");
+                SignIn(app, server);
+                app.WaitFor("== TellMeMoreActivity");
+                app.Do("click userdetail_btn_skip");
+                app.WaitFor("== FarmSetupActivity");
+                app.Do("home");
+                app.Do("click text=Silo Management");
+                app.WaitFor("== SiloOverviewActivity");
+                // The device is turned to landscape before the orders open from the right menu.
+                app.Do("rotate");
+                app.Do("menu mnu_rightmenu");
+                app.WaitFor("right_menu_row_text TextView \"Orders\"");
+                app.Do("pick RightMenu_RecyclerView 9");
+
+                Assert.Contains("TabLyt TabLayout tabs Recent Orders|Order History", app.WaitFor("== OrderHistoryActivity"));
             }
         }
 

@@ -96,8 +96,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderHistory
                 mTabPosition = savedInstanceState.GetInt("mTabPosition");
                 mOrderId = savedInstanceState.GetString("mOrderId");
                 mFragmentHolders = savedInstanceState.GetString("mFragmentHolders").Deserialize<List<FragmentHolder>>();
-                // An empty saved list, which happens when the activity first started in landscape,
-                // is rebuilt from scratch instead of being restored.
+                // An empty saved list is rebuilt from scratch instead of being restored.
                 if (mFragmentHolders.Count == 0)
                 {
                     mFragmentHolders.AddRange(GetTabFragments());
@@ -115,12 +114,7 @@ namespace MILEZO.MOB.Plugins.SiloMngt.UI.FeedOrders.OrderHistory
             {
                 mTabPosition = 0;
                 mOrderId = Intent.GetStringExtra(BUNDLE_ORDER_ID);
-                // Tabs are only created in portrait on a fresh start; in landscape the pager
-                // starts with no pages.
-                if (Resources.Configuration.Orientation == Android.Content.Res.Orientation.Portrait)
-                {
-                    mFragmentHolders.AddRange(GetTabFragments());
-                }
+                mFragmentHolders.AddRange(GetTabFragments());
             }
 
             // A new adapter is built on every creation, but restored fragments are reused, so the
