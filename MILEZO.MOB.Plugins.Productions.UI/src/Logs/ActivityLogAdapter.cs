@@ -70,8 +70,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs
                 itemHolder.LblTitle.Text =rowData.Name;
                 itemHolder.LblDetail.Text = rowData.Date;
                 itemHolder.LblInfo1.Text = rowData.Info1;
-                // Only the visibility of the second info line follows Info2; its label text is not
-                // set here.
+                // The second info line shows Info2 and is hidden when it is empty.
                 if (string.IsNullOrEmpty(rowData.Info2))
                 {
                     // Rows are recycled, so both branches must set visibility, or a reused row
@@ -80,6 +79,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.Logs
                 }
                 else
                 {
+                    itemHolder.LblInfo2.Text = rowData.Info2;
                     itemHolder.LytInfo2.Visibility = ViewStates.Visible;
                 }
             }
