@@ -119,17 +119,17 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs
             }
             var rect = OxyRect.Create(
                 newLeft - rectPaddingX,
-                diffy - rectPaddingX,
+                PlotArea.Top + diffy - rectPaddingX,
                 newLeft - rectPaddingX + textWidth + rectPaddingX + rectPaddingX,
-                diffy - rectPaddingX + textHeight + rectPaddingX + rectPaddingX
+                PlotArea.Top + diffy - rectPaddingX + textHeight + rectPaddingX + rectPaddingX
             );
             
             rc.DrawRectangleAsPolygon(rect, OxyColors.White, OxyColors.Black, 1);
             //OxyColor from oxyplot = not compatible with the DrawText function.
-            canvas.DrawText(seriesText, (float)ConvertToScreenPoint(newLeft), (float)(ConvertToScreenPoint(PlotArea.Top) + diffy + xBounds.Height()), paint);
+            canvas.DrawText(seriesText, (float)ConvertToScreenPoint(newLeft), (float)(ConvertToScreenPoint(PlotArea.Top + diffy) + seriesBounds.Height()), paint);
             // These two lines scale by Density directly, which matches ConvertToScreenPoint.
-            canvas.DrawText(xText, (float)newLeft * mDisplayMetrics.Density, (float)(ConvertToScreenPoint(PlotArea.Top) + diffy + seriesBounds.Height() + rectPaddingY + xBounds.Height()), paint);
-            canvas.DrawText(yText, (float)newLeft * mDisplayMetrics.Density, (float)(ConvertToScreenPoint(PlotArea.Top) + diffy + seriesBounds.Height() + rectPaddingY + xBounds.Height() + rectPaddingY + yBounds.Height()), paint);
+            canvas.DrawText(xText, (float)newLeft * mDisplayMetrics.Density, (float)(ConvertToScreenPoint(PlotArea.Top + diffy + rectPaddingY) + seriesBounds.Height() + xBounds.Height()), paint);
+            canvas.DrawText(yText, (float)newLeft * mDisplayMetrics.Density, (float)(ConvertToScreenPoint(PlotArea.Top + diffy + rectPaddingY + rectPaddingY) + seriesBounds.Height() + xBounds.Height() + yBounds.Height()), paint);
         }
 
         /// <summary>
