@@ -142,8 +142,8 @@ namespace MILEZO.MOB.UI.Common.Controls.GlistView
 
         protected virtual void PopulateGridRow(GlistRowViewHolder viewHolder, GridRowData row)
         {
-            // The background is set only for Normal and HasFailedChanges. HasPendingChanges leaves
-            // whatever background a recycled row already had.
+            // The background is set for every status, as a recycled row still has the one of its
+            // previous row.
             switch (row.Status)
             {
                 case RowStatus.Normal:
@@ -151,6 +151,7 @@ namespace MILEZO.MOB.UI.Common.Controls.GlistView
                     break;
 
                 case RowStatus.HasPendingChanges:
+                    viewHolder.RowLayout.SetBackgroundResource(Resource.Drawable.app_list_selector);
                     break;
 
                 case RowStatus.HasFailedChanges:
