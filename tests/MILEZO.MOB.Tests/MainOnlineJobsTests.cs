@@ -346,14 +346,7 @@ namespace MILEZO.MOB.Tests
                 SignIn(app, email, password);
                 var settings = app.Container.GetInstance<ApplicationSettings>();
                 string before = settings.SelectedFarm;
-                using (var http = new HttpClient())
-                {
-                    var request = new HttpRequestMessage(HttpMethod.Delete, deleteRequest);
-                    request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("bearer", settings.AccessToken);
-                    http.Send(request).EnsureSuccessStatusCode();
-                }
-
-                app.Container.GetInstance<LeftMenuController>().StartSyncNow();
+                DeleteOnServerAndSync(app, deleteRequest);
                 var reselect = app.Container.GetInstance<FarmReselectController>();
                 FarmReselectData data = null;
                 InProcessApp.WaitUntil(() => (data = Ok(reselect.GetData()).Data).Datas?.All(d => d.Obj.Id != before) == true, "the deletion to reach the phone");
@@ -371,7 +364,6 @@ namespace MILEZO.MOB.Tests
             return OnApp(folder, serverUrl, app =>
             {
                 SignIn(app, email, password);
-                var settings = app.Container.GetInstance<ApplicationSettings>();
                 var farms = app.Container.GetInstance<FarmManager>();
                 IDatabaseService db = app.Container.GetInstance<IDatabaseService>();
                 string Farms()
@@ -382,18 +374,24 @@ namespace MILEZO.MOB.Tests
                 // Registered after the app's own listeners, so it hears the deletion once they have handled it.
                 var deleted = new Listener(e => { if (e.Datas.Any(d => d.ChangeType == ChangesSubType.Delete)) after = Farms(); });
                 app.Container.GetInstance<IDataChangedNotifier>().RegisterDataUpdateListener("organizations", deleted);
-                using (var http = new HttpClient())
-                {
-                    var request = new HttpRequestMessage(HttpMethod.Delete, deleteRequest);
-                    request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("bearer", settings.AccessToken);
-                    http.Send(request).EnsureSuccessStatusCode();
-                }
-
-                app.Container.GetInstance<LeftMenuController>().StartSyncNow();
+                DeleteOnServerAndSync(app, deleteRequest);
                 InProcessApp.WaitUntil(() => after != null, "the deletion to reach the phone");
                 GC.KeepAlive(deleted);
                 return new[] { before, after };
             });
+        }
+
+        /// <summary>Sends the DELETE request as the signed-in user, then syncs from the left menu.</summary>
+        static void DeleteOnServerAndSync(InProcessApp app, string deleteRequest)
+        {
+            using (var http = new HttpClient())
+            {
+                var request = new HttpRequestMessage(HttpMethod.Delete, deleteRequest);
+                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("bearer", app.Container.GetInstance<ApplicationSettings>().AccessToken);
+                http.Send(request).EnsureSuccessStatusCode();
+            }
+
+            app.Container.GetInstance<LeftMenuController>().StartSyncNow();
         }
 
         sealed class Listener : IDataChangedListener
