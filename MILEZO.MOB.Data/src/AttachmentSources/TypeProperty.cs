@@ -35,9 +35,8 @@ namespace MILEZO.MOB.Data.AttachmentSources
                 { (int)AttachmentSourceType.GalleryDirectory, PropertyStrings.AttachmentSourcePropertyType_Gallery},
             };
 
-            // Min and Max both equal Gallery, so range checks accept only Gallery even though
-            // Camera is listed.
-            this.Min = (int)AttachmentSourceType.GalleryDirectory;
+            // The range covers both listed sources, Camera and Gallery.
+            this.Min = (int)AttachmentSourceType.Camera;
             this.Max = (int)AttachmentSourceType.GalleryDirectory;
         }
     }
