@@ -262,6 +262,18 @@ namespace MOB.Common.DB.Attribute
                 {
                     actualValue = bool.Parse(fromSetting.GetType().GetRuntimeProperty(propertyName).GetValue(fromSetting).ToString());
                 }
+                else if (pi.PropertyType == typeof(ulong))
+                {
+                    actualValue = ulong.Parse(fromSetting.GetType().GetRuntimeProperty(propertyName).GetValue(fromSetting).ToString());
+                }
+                else if (pi.PropertyType == typeof(long))
+                {
+                    actualValue = long.Parse(fromSetting.GetType().GetRuntimeProperty(propertyName).GetValue(fromSetting).ToString());
+                }
+                else if (pi.PropertyType == typeof(uint))
+                {
+                    actualValue = uint.Parse(fromSetting.GetType().GetRuntimeProperty(propertyName).GetValue(fromSetting).ToString());
+                }
                 else if (pi.PropertyType == typeof(int))
                 {
                     actualValue = int.Parse(fromSetting.GetType().GetRuntimeProperty(propertyName).GetValue(fromSetting).ToString());
