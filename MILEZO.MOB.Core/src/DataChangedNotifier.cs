@@ -28,6 +28,7 @@ namespace MILEZO.MOB.Core
         private object mStartStopLock = new object();
 
         private bool mThreadRunning;
+        private object mThreadLock = new object();
         private TaskHelper mTaskHelper;
         private CancellationTokenSource mCts;
 
@@ -91,9 +92,19 @@ namespace MILEZO.MOB.Core
                 mThreadRunning = true;
         
                 // The loop exits once the queue is empty; a later AddChange starts a new worker
-                // when mThreadRunning is false.
-                while(mDataUpdatedList.Count > 0)
+                // when mThreadRunning is false. Finding the queue empty and clearing the flag are
+                // one step under mThreadLock, as AddChange's check of the flag is, so a change
+                // queued in between still starts a worker.
+                while(true)
                 {
+                    lock (mThreadLock)
+                    {
+                        if (mDataUpdatedList.Count == 0)
+                        {
+                            mThreadRunning = false;
+                            break;
+                        }
+                    }
                     if (this.mIsStop) break;
 
                     DataChangedEventArgs args = null;
@@ -132,12 +143,15 @@ namespace MILEZO.MOB.Core
                         new DataChangedEventArgs() { ResourceId = resourceId, Datas = new List<DataChanged>() { change } }
                     );
 
-                // This check is not atomic with the worker setting or clearing the flag;
-                // CancelRequest makes sure at most one named worker stays active.
-                if (!mThreadRunning)
+                // This check is not atomic with the worker setting the flag; CancelRequest makes
+                // sure at most one named worker stays active.
+                lock (mThreadLock)
                 {
-                    mTaskHelper.CancelRequest(TaskId);
-                    mTaskHelper.PerformTask<MilezoEventArgs>(TaskId, Thread_DataNotifier).Forget();
+                    if (!mThreadRunning)
+                    {
+                        mTaskHelper.CancelRequest(TaskId);
+                        mTaskHelper.PerformTask<MilezoEventArgs>(TaskId, Thread_DataNotifier).Forget();
+                    }
                 }
             }
         }
@@ -151,10 +165,13 @@ namespace MILEZO.MOB.Core
                         new DataChangedEventArgs() { ResourceId = resourceId, Datas = new List<DataChanged>(changes) }
                     );
 
-                if (!mThreadRunning)
+                lock (mThreadLock)
                 {
-                    mTaskHelper.CancelRequest(TaskId);
-                    mTaskHelper.PerformTask<MilezoEventArgs>(TaskId, Thread_DataNotifier).Forget();
+                    if (!mThreadRunning)
+                    {
+                        mTaskHelper.CancelRequest(TaskId);
+                        mTaskHelper.PerformTask<MilezoEventArgs>(TaskId, Thread_DataNotifier).Forget();
+                    }
                 }
             }
         }
