@@ -185,32 +185,37 @@ namespace MILEZO.MOB.Core
 
         protected void OnDataUpdated(DataChangedEventArgs e)
         {
-            // Indexes of collected listeners are gathered during the loop and removed afterwards,
-            // so the loop's indexes stay valid.
-            List<int> removeList = new List<int>();
-            for (int i = 0; i < mListenerInfos.Count; ++i)
+            // Listeners register and unregister on other threads, so the list is read and changed
+            // under its own lock.
+            lock (mListenerInfos)
             {
-                ListenerInfo info = mListenerInfos[i];
-
-                IDataChangedListener listener;
-                if (info.Listener.TryGetTarget(out listener))
+                // Indexes of collected listeners are gathered during the loop and removed afterwards,
+                // so the loop's indexes stay valid.
+                List<int> removeList = new List<int>();
+                for (int i = 0; i < mListenerInfos.Count; ++i)
                 {
-                    if (info.ResourceId == e.ResourceId)
+                    ListenerInfo info = mListenerInfos[i];
+
+                    IDataChangedListener listener;
+                    if (info.Listener.TryGetTarget(out listener))
                     {
-                        listener.OnDataChanged(e);
+                        if (info.ResourceId == e.ResourceId)
+                        {
+                            listener.OnDataChanged(e);
+                        }
+                    }
+                    else
+                    {
+                        removeList.Add(i);
                     }
                 }
-                else
-                {
-                    removeList.Add(i);
-                }
-            }
 
-            // Removed from highest index down so earlier removals don't shift the indexes still to
-            // come.
-            for (int i = removeList.Count - 1; i >= 0; --i)
-            {
-                mListenerInfos.RemoveAt(removeList[i]);
+                // Removed from highest index down so earlier removals don't shift the indexes still to
+                // come.
+                for (int i = removeList.Count - 1; i >= 0; --i)
+                {
+                    mListenerInfos.RemoveAt(removeList[i]);
+                }
             }
         }
 
@@ -218,7 +223,7 @@ namespace MILEZO.MOB.Core
         {
             // A weak reference lets a listener be collected without unregistering; the same
             // listener may be added more than once.
-            mListenerInfos.Add(new ListenerInfo() { ResourceId = resourceId, Listener = new WeakReference<IDataChangedListener>(listener) });
+            lock (mListenerInfos) mListenerInfos.Add(new ListenerInfo() { ResourceId = resourceId, Listener = new WeakReference<IDataChangedListener>(listener) });
         }
 
         public void UnregisterDataUpdateListener(string resourceId, IDataChangedListener listener)
@@ -226,7 +231,7 @@ namespace MILEZO.MOB.Core
             IDataChangedListener tempListener;
             // Removes every entry matching both resource id and the same instance; entries whose
             // target was collected are left for OnDataUpdated.
-            mListenerInfos.RemoveAll(x => x.ResourceId == resourceId && 
+            lock (mListenerInfos) mListenerInfos.RemoveAll(x => x.ResourceId == resourceId && 
                                           x.Listener.TryGetTarget(out tempListener) && 
                                           tempListener == listener);
         }
