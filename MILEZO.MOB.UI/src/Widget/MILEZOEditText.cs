@@ -94,9 +94,9 @@ namespace MILEZO.MOB.UI.Widget
                 {
                     mPreviousEnabledEditTextState = EditTextState;
                 }
-                // Re-enabling returns to the state held before disabling; a widget never disabled
-                // gets the enum's default value back.
-                EditTextState = value ? mPreviousEnabledEditTextState : EditableState.Disabled;
+                // Re-enabling a disabled widget returns to the state held before disabling; an
+                // enabled widget keeps its own state.
+                EditTextState = value ? (EditTextState == EditableState.Disabled ? mPreviousEnabledEditTextState : EditTextState) : EditableState.Disabled;
                 UpdateUiBasedOnState();
             }
         }
