@@ -356,16 +356,16 @@ namespace MILEZO.MOB.UI.Widget
                 layoutParams.SetMargins(leftMargin, topMargin, rightMargin, bottomMargin);
             mLayout.LayoutParameters = layoutParams;
 
-            // Missing size attributes fall back to -1 and are passed through unchanged to the min
-            // and max size setters.
+            // Missing size attributes fall back to -1; a missing max size is not passed on, so the
+            // EditText keeps its uncapped default.
             var minHeight = (int)typeArray.GetDimension(Resource.Styleable.AppMILEZOEditTextStyle_editTextMinHeight, -1);
             var minWidth = (int)typeArray.GetDimension(Resource.Styleable.AppMILEZOEditTextStyle_editTextMinWidth, -1);
             var maxHeight = (int)typeArray.GetDimension(Resource.Styleable.AppMILEZOEditTextStyle_editTextMaxHeight, -1);
             var maxWidth = (int)typeArray.GetDimension(Resource.Styleable.AppMILEZOEditTextStyle_editTextMaxWidth, -1);
             mEditText.SetMinimumHeight(minHeight);
             mEditText.SetMinimumWidth(minWidth);
-            mEditText.SetMaxHeight(maxHeight);
-            mEditText.SetMaxWidth(maxWidth);
+            if (maxHeight != -1) mEditText.SetMaxHeight(maxHeight);
+            if (maxWidth != -1) mEditText.SetMaxWidth(maxWidth);
 
             // Colours were just loaded, so the current state is repainted with them.
             UpdateUiBasedOnState();
