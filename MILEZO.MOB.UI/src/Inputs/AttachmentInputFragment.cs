@@ -515,7 +515,7 @@ namespace MILEZO.MOB.UI.Inputs
 
 		/// <summary>
 		/// The permission request may pause the fragment, so flags are saved first to let OnResume
-		/// reopen the chooser. The granted action clears them.
+		/// reopen the chooser. The granted and the denied action clear them.
 		/// </summary>
 		void ShowAttachOrCameraScreen(int position)
 		{
@@ -528,11 +528,12 @@ namespace MILEZO.MOB.UI.Inputs
 			};
 			//
 			Action grantedAct = () => { InternalShowAttachOrCameraScreen(position); mOnResumedPermissionCheck = false; mOnResumeShowAttachmentPosition = -1; };
+			Action deniedAct = () => { mOnResumedPermissionCheck = false; mOnResumeShowAttachmentPosition = -1; };
 			//
 			mOnResumedPermissionCheck = true;
 			// The resume position is stored as 0, not as the position argument.
 			mOnResumeShowAttachmentPosition = 0;
-			RequestPermissionAndExecute(permissions, Core.Resources.Strings.Attachment_Permission_CameraStorage_ContinueDescription, Core.Resources.Strings.Attachment_Permission_CameraStorage_SettingDescription, grantedAct);
+			RequestPermissionAndExecute(permissions, Core.Resources.Strings.Attachment_Permission_CameraStorage_ContinueDescription, Core.Resources.Strings.Attachment_Permission_CameraStorage_SettingDescription, grantedAct, deniedAct);
 		}
 		void HandleAdapterItemRowClicked(int position)
 		{

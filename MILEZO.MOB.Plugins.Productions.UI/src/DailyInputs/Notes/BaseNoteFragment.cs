@@ -321,7 +321,7 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
             UpdateUiPosition();
 
             // The flag is still set when the storage permission flow left and resumed the fragment
-            // before the authorized callback ran, so the request is repeated for the same note.
+            // before the authorized or denied callback ran, so the request is repeated for the same note.
             if (mOnResumedPermissionCheck)
             {
                 ShowAttachmentScreen(mOnResumeShowAttachmentPosition);
@@ -483,15 +483,20 @@ namespace MILEZO.MOB.Plugins.Productions.UI.DailyInputs.Notes
                         mOnResumedPermissionCheck = false;
                         mOnResumeShowAttachmentPosition = -1;
                     };
+                    Action handleDenied = () =>
+                    {
+                        mOnResumedPermissionCheck = false;
+                        mOnResumeShowAttachmentPosition = -1;
+                    };
 
-                    // These are set before asking for permission and cleared only in the
-                    // authorized callback. They are saved in OnSaveInstanceState, so a recreation
+                    // These are set before asking for permission and cleared in the authorized or
+                    // denied callback. They are saved in OnSaveInstanceState, so a recreation
                     // during the permission dialog still reopens the attachment screen on resume.
                     mOnResumedPermissionCheck = true;
                     mOnResumeShowAttachmentPosition = position;
 
                     //Self Check Permission.
-                    RequestPermissionAndExecute(permissions, Strings.Attachment_Permission_Storage_ContinueDescription, Strings.Attachment_Permission_Storage_SettingDescription, handleAuthorized, null);                    
+                    RequestPermissionAndExecute(permissions, Strings.Attachment_Permission_Storage_ContinueDescription, Strings.Attachment_Permission_Storage_SettingDescription, handleAuthorized, handleDenied);                    
                 }
             }
         }
