@@ -473,10 +473,11 @@ namespace MILEZO.MOB.UI
         }
 
         /// <summary>
-        /// Declining clears the pending actions without running the fail action.
+        /// Declining runs the fail action, as a denial does, and clears the pending actions.
         /// </summary>
         public void PermissionDialogNegativeClick(PermissionDialogFragment dialog)
         {
+            mPermissionFailAction?.Invoke();
             mPermissionGrantedAction = null;
             mPermissionFailAction = null;
         }
