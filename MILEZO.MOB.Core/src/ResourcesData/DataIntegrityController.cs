@@ -581,7 +581,8 @@ namespace MILEZO.MOB.Core.ResourcesData
 
         /// <summary>
         /// Rewrites the pending deletions so that one retained access right is spared from a
-        /// broader removal. The broad entry whose ContextId matches contextId is dropped first.
+        /// broader removal. The broad entry of removeAllAccessRight's type (AllFarm or AllHouse) whose
+        /// ContextId matches contextId is dropped first.
         /// Each item in list other than the one accessRight points to is then added back as its own
         /// entry, with the identity, role, user and audit fields copied from removeAllAccessRight.
         /// Example: three farms A, B and C are pending removal through one broad entry, and the
@@ -592,7 +593,7 @@ namespace MILEZO.MOB.Core.ResourcesData
         private void RemoveAllExceptCurrentChange<T>(List<AccessRight> deletingLocations, List<T> list, string contextId, AccessRight accessRight, AccessRight removeAllAccessRight) where T : class, IModel
         {
             // remove the delete-all entry of this context, it gets replaced by single deletions below
-            deletingLocations.RemoveAll(d => d.AccessType == (int)AccessType.AllFarm && d.ContextId == contextId);
+            deletingLocations.RemoveAll(d => d.AccessType == removeAllAccessRight.AccessType && d.ContextId == contextId);
 
             // we want to keep the current deleted item, and delete the rest
             foreach (var item in list)
