@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Http;
 using MILEZO.MOB.Data.Farms;
 using MILEZO.MOB.Data.Integrity;
+using MILEZO.MOB.Data.Locations;
 using MILEZO.MOB.Data.Settings;
 using MILEZO.MOB.Data.Silos.SiloLocations;
 using MILEZO.MOB.Data.Sync.Model;
@@ -155,6 +156,28 @@ namespace MILEZO.MOB.Tests
                 var answers = (string[])Run(nameof(MainOnlineApp.DeleteOrganisation), server.Url, server.Email, server.Password, server.Url + "organizations/" + organization);
 
                 Assert.Equal(new[] { "FarmOne", "" }, answers);
+            }
+        }
+
+        [Fact]
+        public void AllHousesRightNarrowedToOneHouseOnTheServerKeepsThatHouseOnThePhone()
+        {
+            using (var server = new RunningServer())
+            using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
+            {
+                string token = AccessToken(http, server);
+                string farm = NewFarm(http, token, "FarmOne");
+                string[] houses = new[] { "House 1", "House 2" }.Select((name, i) => (string)Send(http, HttpMethod.Post, "locations", token, Json(new JObject
+                {
+                    ["id"] = Guid.NewGuid().ToString(), ["farmId"] = farm, ["name"] = name, ["parentId"] = farm, ["priority"] = i + 1, ["locationType"] = 0, ["productionType"] = 1
+                }))["id"]).ToArray();
+                string member = (string)Send(http, HttpMethod.Get, "organizations/users", token)["items"].Single()["id"];
+                string allHouses = (string)Send(http, HttpMethod.Post, "accessrights", token, Json(new JObject { ["accessType"] = 4, ["orgUserId"] = member, ["contextId"] = farm }))["id"];
+                string oneHouse = new JObject { ["accessType"] = 5, ["orgUserId"] = member, ["contextId"] = houses[0] }.ToString();
+
+                var answers = (string[])Run(nameof(MainOnlineApp.NarrowHouseAccess), server.Url, server.Email, server.Password, server.Url + "accessrights", oneHouse, server.Url + "accessrights/" + allHouses);
+
+                Assert.Equal(new[] { "House 1, House 2", "House 1" }, answers);
             }
         }
 
@@ -377,6 +400,36 @@ namespace MILEZO.MOB.Tests
                 DeleteOnServerAndSync(app, deleteRequest);
                 InProcessApp.WaitUntil(() => after != null, "the deletion to reach the phone");
                 GC.KeepAlive(deleted);
+                return new[] { before, after };
+            });
+        }
+
+        /// <summary>
+        /// With a house right created on the server (the POST request and its body) and the farm's
+        /// all-houses right deleted (the DELETE request), syncs from the left menu; answers the houses
+        /// stored before and those left once the phone has handled the changed rights.
+        /// </summary>
+        public static string[] NarrowHouseAccess(string folder, string serverUrl, string email, string password, string postRequest, string body, string deleteRequest)
+        {
+            return OnApp(folder, serverUrl, app =>
+            {
+                SignIn(app, email, password);
+                IDatabaseService db = app.Container.GetInstance<IDatabaseService>();
+                string Houses()
+                {
+                    using (DatabaseUnitOfWork uow = db.CreateReadable()) return string.Join(", ", uow.Db.Connection.Table<Location>().ToList().Select(l => l.Name).OrderBy(n => n));
+                }
+                string before = Houses(), after = null;
+                // Registered after the app's own listeners, so it hears the changed rights once they have handled them.
+                var changed = new Listener(e => { if (e.Datas.Any(d => d.ChangeType == ChangesSubType.Delete)) after = Houses(); });
+                app.Container.GetInstance<IDataChangedNotifier>().RegisterDataUpdateListener("accessrights", changed);
+                using (var http = new HttpClient())
+                {
+                    Send(http, HttpMethod.Post, postRequest, app.Container.GetInstance<ApplicationSettings>().AccessToken, Json(JObject.Parse(body)));
+                }
+                DeleteOnServerAndSync(app, deleteRequest);
+                InProcessApp.WaitUntil(() => after != null, "the changed rights to reach the phone");
+                GC.KeepAlive(changed);
                 return new[] { before, after };
             });
         }

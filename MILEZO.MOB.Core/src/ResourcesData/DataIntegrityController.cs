@@ -584,7 +584,8 @@ namespace MILEZO.MOB.Core.ResourcesData
         /// broader removal. The broad entry of removeAllAccessRight's type (AllFarm or AllHouse) whose
         /// ContextId matches contextId is dropped first.
         /// Each item in list other than the one accessRight points to is then added back as its own
-        /// entry, with the identity, role, user and audit fields copied from removeAllAccessRight.
+        /// single entry (OneFarm for AllFarm, OneHouse for AllHouse), with the identity, role, user
+        /// and audit fields copied from removeAllAccessRight.
         /// Example: three farms A, B and C are pending removal through one broad entry, and the
         /// current change keeps B. The result is two single entries, one for A and one for C. The
         /// items are added without checking for duplicates, so an item already queued individually
@@ -603,7 +604,7 @@ namespace MILEZO.MOB.Core.ResourcesData
                     deletingLocations.Add(new AccessRight {
                         Id = removeAllAccessRight.Id,
                         AccessRole = removeAllAccessRight.AccessRole,
-                        AccessType = 3,
+                        AccessType = removeAllAccessRight.AccessType == (int)AccessType.AllHouse ? (int)AccessType.OneHouse : (int)AccessType.OneFarm,
                         ContextId = item.Id,
                         OrgUserId = removeAllAccessRight.OrgUserId,
                         CreatedBy = removeAllAccessRight.CreatedBy,
