@@ -159,8 +159,10 @@ namespace MILEZO.MOB.Tests
             }
         }
 
-        [Fact]
-        public void AllHousesRightNarrowedToOneHouseOnTheServerKeepsThatHouseOnThePhone()
+        [Theory]
+        [InlineData(true, "House 1")]
+        [InlineData(false, "")]
+        public void AllHousesRightNarrowedOrDeletedOnTheServerLeavesTheGrantedHousesOnThePhone(bool keepHouseOne, string housesLeft)
         {
             using (var server = new RunningServer())
             using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
@@ -173,11 +175,11 @@ namespace MILEZO.MOB.Tests
                 }))["id"]).ToArray();
                 string member = (string)Send(http, HttpMethod.Get, "organizations/users", token)["items"].Single()["id"];
                 string allHouses = (string)Send(http, HttpMethod.Post, "accessrights", token, Json(new JObject { ["accessType"] = 4, ["orgUserId"] = member, ["contextId"] = farm }))["id"];
-                string oneHouse = new JObject { ["accessType"] = 5, ["orgUserId"] = member, ["contextId"] = houses[0] }.ToString();
+                string oneHouse = keepHouseOne ? new JObject { ["accessType"] = 5, ["orgUserId"] = member, ["contextId"] = houses[0] }.ToString() : "";
 
                 var answers = (string[])Run(nameof(MainOnlineApp.NarrowHouseAccess), server.Url, server.Email, server.Password, server.Url + "accessrights", oneHouse, server.Url + "accessrights/" + allHouses);
 
-                Assert.Equal(new[] { "House 1, House 2", "House 1" }, answers);
+                Assert.Equal(new[] { "House 1, House 2", housesLeft }, answers);
             }
         }
 
@@ -405,9 +407,9 @@ namespace MILEZO.MOB.Tests
         }
 
         /// <summary>
-        /// With a house right created on the server (the POST request and its body) and the farm's
-        /// all-houses right deleted (the DELETE request), syncs from the left menu; answers the houses
-        /// stored before and those left once the phone has handled the changed rights.
+        /// With a house right created on the server (the POST request and its body, none when empty) and
+        /// the farm's all-houses right deleted (the DELETE request), syncs from the left menu; answers the
+        /// houses the screens show before and those left once the phone has handled the changed rights.
         /// </summary>
         public static string[] NarrowHouseAccess(string folder, string serverUrl, string email, string password, string postRequest, string body, string deleteRequest)
         {
@@ -417,15 +419,15 @@ namespace MILEZO.MOB.Tests
                 IDatabaseService db = app.Container.GetInstance<IDatabaseService>();
                 string Houses()
                 {
-                    using (DatabaseUnitOfWork uow = db.CreateReadable()) return string.Join(", ", uow.Db.Connection.Table<Location>().ToList().Select(l => l.Name).OrderBy(n => n));
+                    using (DatabaseUnitOfWork uow = db.CreateReadable()) return string.Join(", ", uow.MergedDb.Connection.Table<Location>().ToList().Select(l => l.Name).OrderBy(n => n));
                 }
                 string before = Houses(), after = null;
                 // Registered after the app's own listeners, so it hears the changed rights once they have handled them.
                 var changed = new Listener(e => { if (e.Datas.Any(d => d.ChangeType == ChangesSubType.Delete)) after = Houses(); });
                 app.Container.GetInstance<IDataChangedNotifier>().RegisterDataUpdateListener("accessrights", changed);
-                using (var http = new HttpClient())
+                if (body != "")
                 {
-                    Send(http, HttpMethod.Post, postRequest, app.Container.GetInstance<ApplicationSettings>().AccessToken, Json(JObject.Parse(body)));
+                    using (var http = new HttpClient()) Send(http, HttpMethod.Post, postRequest, app.Container.GetInstance<ApplicationSettings>().AccessToken, Json(JObject.Parse(body)));
                 }
                 DeleteOnServerAndSync(app, deleteRequest);
                 InProcessApp.WaitUntil(() => after != null, "the changed rights to reach the phone");

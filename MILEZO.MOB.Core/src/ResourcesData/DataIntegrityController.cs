@@ -725,8 +725,8 @@ namespace MILEZO.MOB.Core.ResourcesData
         }
 
         /// <summary>
-        /// Removes every farm of the organization from the main database only and announces them
-        /// under farms. The filter expression is written to the debug log.
+        /// Removes every farm of the organization from both databases and announces them under
+        /// farms. The filter expression is written to the debug log.
         /// </summary>
         private void DeleteAllFarms(DatabaseUnitOfWork writableDb, string organizationId)
         {
@@ -734,6 +734,11 @@ namespace MILEZO.MOB.Core.ResourcesData
             var listToDelete = writableDb.Db.Connection.Table<Farm>().Where(filter).ToList();
             writableDb.Db.Connection.Table<Farm>().Delete(filter);
             global::MOB.Common.Util.D.LogD("ResourceDataDataIntegrity remove - {0}", filter);
+
+            if (writableDb.MergedDb.Connection.HasTable(typeof(Farm).Name))
+            {
+                writableDb.MergedDb.Connection.Table<Farm>().Delete(filter);
+            }
 
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
@@ -744,7 +749,7 @@ namespace MILEZO.MOB.Core.ResourcesData
         }
 
         /// <summary>
-        /// Removes every house of the farm from the main database only and announces them under
+        /// Removes every house of the farm from both databases and announces them under
         /// locations.
         /// </summary>
         private void DeleteAllHouses(DatabaseUnitOfWork writableDb, string farmId)
@@ -753,6 +758,11 @@ namespace MILEZO.MOB.Core.ResourcesData
             var listToDelete = writableDb.Db.Connection.Table<Location>().Where(filter).ToList();
             writableDb.Db.Connection.Table<Location>().Delete(filter);
             global::MOB.Common.Util.D.LogD("ResourceDataDataIntegrity remove - {0}", filter);
+
+            if (writableDb.MergedDb.Connection.HasTable(typeof(Location).Name))
+            {
+                writableDb.MergedDb.Connection.Table<Location>().Delete(filter);
+            }
 
             var dataChangeds = new List<DataChanged>();
             foreach (var toDelete in listToDelete)
