@@ -145,6 +145,23 @@ namespace MILEZO.MOB.Tests
                 Ok(edit.UpdateData(correction.ModelData));
                 Assert.Equal(("6,842", "800"), (BirdsToday(app, source), BirdsToday(app, target)));
 
+                // 300 more birds moved on to Turkey Two: the add screen takes only an empty house, so
+                // they go to a third house and the edit screen corrects the target to Turkey Two.
+                ModelData<Location> third = Ok(houses.GetData()).Data;
+                third.GetProperty(NameProperty.METADATA_ID).Value = "Turkey Three";
+                third.Model.ProductionType = (int)ProductionType.Turkey;
+                houses.HandleProductionTypeUpdated(third);
+                Ok(houses.SetData(third));
+                MoveData<TurkeyBroilerMove> more = Ok(moves.GetAddData(source)).Data;
+                Enter(more.ModelData.Properties, id => moves.HandleOnPropertyChanged(id, more),
+                      ("targetlocation", third.Model.Id), ("gender", (int)Gender.Male), ("numberofbirds", 300m));
+                Ok(moves.CreateData(more.ModelData, false));
+                MoveData<TurkeyBroilerMove> toTarget = Ok(edit.GetEditData(more.ModelData.Model.Id)).Data;
+                Enter(toTarget.ModelData.Properties, id => edit.HandleOnPropertyChanged(id, toTarget), ("targetlocation", target));
+                Ok(edit.UpdateData(toTarget.ModelData));
+                Assert.Equal(("6,542", "1,100", "empty"), (BirdsToday(app, source), BirdsToday(app, target), BirdsToday(app, third.Model.Id)));
+                Ok(edit.DeleteData(more.ModelData.Model.Id));
+
                 Ok(edit.DeleteData(moveId));
                 Assert.Equal(("7,642", "empty"), (BirdsToday(app, source), BirdsToday(app, target)));
             }

@@ -59,7 +59,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler
 
             //Gathering Dead, Moved, MovedOut Datas
             List<DuckBroilerDeadBird> deadBirdsDatas = GetDeadBirdsData(readableDb, prodData.LocationId, start, end);
-            List<DuckBroilerMove> moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, start, end);
+            List<DuckBroilerMove> moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, prodData.RootActivityId, start, end);
             List<DuckBroilerMoveOut> moveOutDatas = GetMoveOutBirdsData(readableDb, prodData.LocationId, start, end);
             CalculateBirdCount(count, prodData, deadBirdsDatas, moveDatas, moveOutDatas, start, end);
             return count;
@@ -81,7 +81,7 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler
 
             //Gathering Dead, Moved, MovedOut Datas
             List<DuckBroilerDeadBird> deadBirdsDatas = GetDeadBirdsData(readableDb, prodData.LocationId, start, end);
-            List<DuckBroilerMove> moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, start, end);
+            List<DuckBroilerMove> moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, prodData.RootActivityId, start, end);
             List<DuckBroilerMoveOut> moveOutDatas = GetMoveOutBirdsData(readableDb, prodData.LocationId, start, end);
             // Running total that each day's deaths and moves are subtracted from in turn; it
             // starts at the root activity's bird count.
@@ -118,9 +118,11 @@ namespace MILEZO.MOB.Data.Productions.DuckBroiler
             return readableDb.MergedDb.Connection.Table<DuckBroilerDeadBird>().Where(i => i.LocationId == locationId && i.ActivityTick >= start && i.ActivityTick <= end).ToList();
         }
 
-        private List<DuckBroilerMove> GetMovedBirdsData(DatabaseUnitOfWork readableDb, string locationId, long start, long end)
+        private List<DuckBroilerMove> GetMovedBirdsData(DatabaseUnitOfWork readableDb, string locationId, string rootActivityId, long start, long end)
         {
-            return readableDb.MergedDb.Connection.Table<DuckBroilerMove>().Where(i => i.LocationId == locationId && i.ActivityTick >= start && i.ActivityTick <= end).ToList();
+            // Moves out of this house and moves into it; a move that is the root activity is
+            // left out, as its birds are already the root bird count.
+            return readableDb.MergedDb.Connection.Table<DuckBroilerMove>().Where(i => (i.LocationId == locationId || (i.TargetLocationId == locationId && i.Id != rootActivityId)) && i.ActivityTick >= start && i.ActivityTick <= end).ToList();
         }
 
         private List<DuckBroilerMoveOut> GetMoveOutBirdsData(DatabaseUnitOfWork readableDb, string locationId, long start, long end)

@@ -482,7 +482,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
 
             // Read All Data
             var deadBirdsDatas = GetDeadBirdsData(readableDb, prodData.LocationId, start, end);
-            var moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, start, end);
+            var moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, prodData.RootActivityId, start, end);
             var moveOutDatas = GetMoveOutBirdsData(readableDb, prodData.LocationId, start, end);
 
             // Count Bird
@@ -506,7 +506,7 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
 
             // Read All Data
             var deadBirdsDatas = GetDeadBirdsData(readableDb, prodData.LocationId, start, end);
-            var moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, start, end);
+            var moveDatas = GetMovedBirdsData(readableDb, prodData.LocationId, prodData.RootActivityId, start, end);
             var moveOutDatas = GetMoveOutBirdsData(readableDb, prodData.LocationId, start, end);
 
             // Get & Update Root Bird Count, Baby / Start Bird Count
@@ -648,10 +648,12 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
                 .ToList();
         }
 
-        private List<TurkeyBroilerMove> GetMovedBirdsData(DatabaseUnitOfWork readableDb, string locationId, long start, long end)
+        private List<TurkeyBroilerMove> GetMovedBirdsData(DatabaseUnitOfWork readableDb, string locationId, string rootActivityId, long start, long end)
         {
+            // Moves out of this house and moves into it; a move that is the root activity is
+            // left out, as its birds are already the root bird count.
             return readableDb.MergedDb.Connection.Table<TurkeyBroilerMove>()
-                .Where(i => i.LocationId == locationId && i.ActivityTick >= start && i.ActivityTick <= end)
+                .Where(i => (i.LocationId == locationId || (i.TargetLocationId == locationId && i.Id != rootActivityId)) && i.ActivityTick >= start && i.ActivityTick <= end)
                 .ToList();
 
         }
@@ -691,14 +693,12 @@ namespace MILEZO.MOB.Data.Productions.TurkeyBroiler
             foreach (var data in moveDatas.Where(i => i.ActivityTick >= start && i.ActivityTick <= end).ToList())
             {
                 var curTotal = data.NumberOfAnimals.Value;
-                // Data was loaded by LocationId, so a record whose LocationId differs can only
-                // come from a list built another way; the sign rule still holds for such lists.
+                // The list holds moves out of this house and moves into it (LocationId differs).
                 if (data.LocationId != locationId)
                 {
-                    // Moves out of this location are stored as positive and flipped here, and
-                    // callers subtract the result, so a move into this house (LocationId differs)
-                    // adds birds. Example: 50 birds moved in gives -50, and the caller's Total -=
-                    // -50 raises the count by 50.
+                    // Moves out of this location stay positive; a move into this house is flipped
+                    // here, and callers subtract the result, so it adds birds. Example: 50 birds
+                    // moved in gives -50, and the caller's Total -= -50 raises the count by 50.
                     curTotal = -curTotal;
                 }
 
